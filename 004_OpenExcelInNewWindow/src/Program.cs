@@ -83,7 +83,7 @@ namespace OpenExcelInNewWindow
             using (var procObj = new System.Diagnostics.Process())
             {
                 procObj.StartInfo = new System.Diagnostics.ProcessStartInfo();
-                procObj.StartInfo.FileName = appName;
+                procObj.StartInfo.FileName = appName.Trim('"');
                 procObj.StartInfo.UseShellExecute = true;
                 // With /t the arguments become, for example, /x /t "C:\a.xlsx".
                 var args = "/x " + filePath;
