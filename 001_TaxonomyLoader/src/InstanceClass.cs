@@ -838,7 +838,7 @@ namespace TaxonomyLoader
             {
 
                 sb.Append("<link:footnoteLink xlink:type=\"extended\" xlink:role=\"http://www.xbrl.org/2003/role/link\">");
-                sb.Append(InstanceFootNote.GetXML(insd.insFns));
+                sb.Append(InstanceElement.GetXML(insd.insFns, 0, insd.insFns.Count));
                 sb.Append("</link:footnoteLink>");
             }
 
@@ -1005,7 +1005,7 @@ namespace TaxonomyLoader
                     else
                         ctxInstCounter = insd.insFns.Count;
 
-                    sb.Append(InstanceFootNote.GetXML(insd.insFns, ctxInstCount, ctxInstCounter));
+                    sb.Append(InstanceElement.GetXML(insd.insFns, ctxInstCount, ctxInstCounter));
                     WriteToFile(ref sb, ref sw);
                     ctxInstCount = ctxInstCounter;
                 }

@@ -14,7 +14,7 @@ namespace TaxonomyLoader
     /// static _DTS field, so every instance reads the same loaded set.
     /// </summary>
     [Serializable]
-    public class TaxonomyManaging
+    public partial class TaxonomyManaging
     {
         /// <summary>
         /// This is the depth of the last node appended to parentDomainsHref in FillDomainsRec. It

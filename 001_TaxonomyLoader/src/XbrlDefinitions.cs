@@ -9,7 +9,7 @@ namespace TaxonomyLoader
     /// holds its own colon, so code that splits these names must rejoin every piece but the last to
     /// get the namespace back.
     /// </summary>
-    public static class XbrlType
+    public static partial class XbrlType
     {
         public const string Decimal = "http://www.xbrl.org/2003/instance:decimalItemType";
         public const string Float = "http://www.xbrl.org/2003/instance:floatItemType";
