@@ -505,9 +505,10 @@ namespace TXTextControl
             return true;
         }
 
+        /// <summary>The tables in document order.</summary>
         public IEnumerator GetEnumerator()
         {
-            return owner.TableList.ToList().GetEnumerator();
+            return owner.TableList.OrderBy(t => t.AllCells.Select(c => c.Position).DefaultIfEmpty(0).First()).ToList().GetEnumerator();
         }
     }
 }

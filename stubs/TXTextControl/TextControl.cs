@@ -564,7 +564,26 @@ namespace TXTextControl
             {
                 case StringStreamType.HTMLFormat:
                     var builder = DocumentReaders.ReadHtml(text);
-                    ReplaceText(position, 0, builder.GetText());
+                    if (position < Box.TextLength)
+                    {
+                        // The inserted paragraphs end with a line break, so the text after them keeps its own paragraph.
+                        ReplaceText(position, 0, builder.Text.ToString());
+                    }
+                    else
+                    {
+                        // At the end, the inserted paragraphs start on a line of their own; the last cell does not grow.
+                        string inserted = builder.GetText();
+                        if (position > 0 && Box.Text[position - 1] != '\n')
+                        {
+                            inserted = "\n" + inserted;
+                            position++;
+                            EditStructure(position - 1, 0, inserted, null);
+                        }
+                        else
+                        {
+                            EditStructure(position, 0, inserted, null);
+                        }
+                    }
                     foreach (var layout in builder.Tables)
                         TableList.Add(new Table(this, layout, position));
                     break;

@@ -185,11 +185,18 @@ namespace TidyNet
                 }
             }
 
+            // Entities become characters; only &, < and > are written escaped, and a no-break space as
+            // its number when quoted (HTML's named entities are not XML's).
+            foreach (var node in root.DescendantsAndSelf().OfType<HtmlTextNode>().ToList())
+            {
+                if (node.ParentNode != null && (node.ParentNode.Name == "script" || node.ParentNode.Name == "style")) continue;
+                string text = HtmlEntity.DeEntitize(node.Text).Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+                node.Text = options.QuoteNbsp ? text.Replace("\u00a0", "&#160;") : text;
+            }
+
             var writer = new StringWriter();
             doc.Save(writer);
             string result = writer.ToString();
-            // &nbsp; is not an XML entity: it becomes the character itself, or its number when quoted.
-            result = result.Replace("&nbsp;", options.QuoteNbsp ? "&#160;" : "\u00a0");
             if (options.Xhtml && options.DocType != DocType.Omit && root.Descendants("html").Any() && !result.Contains("<!DOCTYPE"))
             {
                 string doctype = options.DocType == DocType.Loose
