@@ -31,7 +31,7 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public object Color
+        public dynamic Color
         {
             get { return (double)Read().InteriorColor; }
             set
@@ -72,21 +72,21 @@ namespace Microsoft.Office.Interop.Excel
 
         internal Font(Func<FontData> read, Action<Action<FontData>> write) { this.read = read; this.write = write; }
 
-        public object Bold { get { return read().Bold; } set { bool v = Convert.ToBoolean((object)value); write(f => f.Bold = v); } }
-        public object Italic { get { return read().Italic; } set { bool v = Convert.ToBoolean((object)value); write(f => f.Italic = v); } }
-        public object Strikethrough { get { return read().Strikethrough; } set { bool v = Convert.ToBoolean((object)value); write(f => f.Strikethrough = v); } }
-        public object Size { get { return read().Size; } set { double v = Convert.ToDouble(value); write(f => f.Size = v); } }
-        public object Name { get { return read().Name; } set { string v = Convert.ToString((object)value); write(f => f.Name = v); } }
-        public object Color { get { return (double)read().Color; } set { int v = Convert.ToInt32((object)value); write(f => f.Color = v); } }
+        public dynamic Bold { get { return read().Bold; } set { bool v = Convert.ToBoolean((object)value); write(f => f.Bold = v); } }
+        public dynamic Italic { get { return read().Italic; } set { bool v = Convert.ToBoolean((object)value); write(f => f.Italic = v); } }
+        public dynamic Strikethrough { get { return read().Strikethrough; } set { bool v = Convert.ToBoolean((object)value); write(f => f.Strikethrough = v); } }
+        public dynamic Size { get { return read().Size; } set { double v = Convert.ToDouble((object)value); write(f => f.Size = v); } }
+        public dynamic Name { get { return read().Name; } set { string v = Convert.ToString((object)value); write(f => f.Name = v); } }
+        public dynamic Color { get { return (double)read().Color; } set { int v = Convert.ToInt32((object)value); write(f => f.Color = v); } }
 
-        public object ColorIndex
+        public dynamic ColorIndex
         {
             get { return Palette.ToIndex(read().Color); }
             set { int v = Convert.ToInt32((object)value); write(f => f.Color = v < 1 ? 0 : Palette.ToColor(v)); }
         }
 
         /// <summary>True/false or an XlUnderlineStyle value.</summary>
-        public object Underline
+        public dynamic Underline
         {
             get { return read().Underline; }
             set
@@ -113,7 +113,7 @@ namespace Microsoft.Office.Interop.Excel
             set { int v = Convert.ToInt32((object)value); range.SetStyle(s => { foreach (var e in Edges) s.Border(e).LineStyle = v; }); }
         }
 
-        public object Weight
+        public dynamic Weight
         {
             get { return this[XlBordersIndex.xlEdgeTop].Weight; }
             set { int v = Convert.ToInt32((object)value); range.SetStyle(s => { foreach (var e in Edges) s.Border(e).Weight = v; }); }
@@ -169,9 +169,9 @@ namespace Microsoft.Office.Interop.Excel
 
         /// <summary>dynamic, and read back as an XlLineStyle, as the add-in compares it with XlLineStyle values directly.</summary>
         public dynamic LineStyle { get { return (XlLineStyle)Read().LineStyle; } set { int v = Convert.ToInt32((object)value); Write(b => b.LineStyle = v); } }
-        public object Weight { get { return Read().Weight; } set { int v = Convert.ToInt32((object)value); Write(b => b.Weight = v); } }
-        public object Color { get { return (double)Read().Color; } set { int v = Convert.ToInt32((object)value); Write(b => b.Color = v); } }
-        public object ColorIndex { get { return Palette.ToIndex(Read().Color); } set { int v = Convert.ToInt32((object)value); Write(b => b.Color = v < 1 ? 0 : Palette.ToColor(v)); } }
+        public dynamic Weight { get { return Read().Weight; } set { int v = Convert.ToInt32((object)value); Write(b => b.Weight = v); } }
+        public dynamic Color { get { return (double)Read().Color; } set { int v = Convert.ToInt32((object)value); Write(b => b.Color = v); } }
+        public dynamic ColorIndex { get { return Palette.ToIndex(Read().Color); } set { int v = Convert.ToInt32((object)value); Write(b => b.Color = v < 1 ? 0 : Palette.ToColor(v)); } }
     }
 
     /// <summary>Some characters of a cell's text (Range.Characters) or of a shape's text (TextFrame.Characters).</summary>

@@ -18,7 +18,7 @@ namespace Microsoft.Office.Interop.Excel
         dynamic Formula { get; set; }
         dynamic HasFormula { get; }
         dynamic NumberFormat { get; set; }
-        object NumberFormatLocal { get; set; }
+        dynamic NumberFormatLocal { get; set; }
         int Row { get; }
         int Column { get; }
         int Count { get; }
@@ -58,13 +58,13 @@ namespace Microsoft.Office.Interop.Excel
         object AutoFit();
         dynamic Locked { get; set; }
         dynamic Hidden { get; set; }
-        object RowHeight { get; set; }
-        object ColumnWidth { get; set; }
-        object WrapText { get; set; }
-        object ShrinkToFit { get; set; }
-        object IndentLevel { get; set; }
-        object HorizontalAlignment { get; set; }
-        object VerticalAlignment { get; set; }
+        dynamic RowHeight { get; set; }
+        dynamic ColumnWidth { get; set; }
+        dynamic WrapText { get; set; }
+        dynamic ShrinkToFit { get; set; }
+        dynamic IndentLevel { get; set; }
+        dynamic HorizontalAlignment { get; set; }
+        dynamic VerticalAlignment { get; set; }
         Interior Interior { get; }
         Font Font { get; }
         Borders Borders { get; }
@@ -74,11 +74,11 @@ namespace Microsoft.Office.Interop.Excel
         CharactersIndexer Characters { get; }
         Characters get_Characters(object Start = null, object Length = null);
         Hyperlinks Hyperlinks { get; }
-        object Name { get; set; }
-        object Left { get; }
-        object Top { get; }
-        object Height { get; }
-        object Width { get; }
+        dynamic Name { get; set; }
+        dynamic Left { get; }
+        dynamic Top { get; }
+        dynamic Height { get; }
+        dynamic Width { get; }
         string Address { get; }
         string get_Address(object RowAbsolute = null, object ColumnAbsolute = null,
             XlReferenceStyle ReferenceStyle = XlReferenceStyle.xlA1, object External = null, object RelativeTo = null);
@@ -125,6 +125,8 @@ namespace Microsoft.Office.Interop.Excel
         bool DisplayRightToLeft { get; set; }
         bool DisplayPageBreaks { get; set; }
         XlEnableSelection EnableSelection { get; set; }
+        void PrintOut(object From = null, object To = null, object Copies = null, object Preview = null, object ActivePrinter = null,
+            object PrintToFile = null, object Collate = null, object PrToFileName = null, object IgnorePrintAreas = null);
         void Paste(object Destination = null, object Link = null);
         void PasteSpecial(object Format = null, object Link = null, object DisplayAsIcon = null, object IconFileName = null,
             object IconIndex = null, object IconLabel = null, object NoHTMLFormatting = null);

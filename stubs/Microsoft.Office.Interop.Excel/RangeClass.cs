@@ -136,6 +136,9 @@ namespace Microsoft.Office.Interop.Excel
             App?.RaiseSheetChange(Sheet, this);
         }
 
+        static readonly System.Text.RegularExpressions.Regex Number =
+            new System.Text.RegularExpressions.Regex(@"^[+-]?(\d+\.?\d*|\.\d+)([eE][+-]?\d+)?$");
+
         /// <summary>Stores what is typed into a cell: "=..." becomes a formula, numeric text a number (unless the format is text).</summary>
         internal void Put(int row, int col, object v)
         {
@@ -156,11 +159,16 @@ namespace Microsoft.Office.Interop.Excel
                 double d;
                 if (s.Length > 1 && s[0] == '=') { cell.Formula = s; cell.Value = null; return; }
                 if (s[0] == '\'') { cell.Value = s.Substring(1); return; }
-                if (Sheet.StyleAt(row, col).NumberFormat != "@" && s.Trim() == s &&
+                if (Sheet.StyleAt(row, col).NumberFormat != "@" && Number.IsMatch(s) &&
                     double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                 { cell.Value = d; return; }
             }
             cell.Value = v;
+            if (v is DateTime && Sheet.StyleAt(row, col).NumberFormat == "General")
+            {
+                cell.Style = Sheet.StyleAt(row, col).Clone();
+                cell.Style.NumberFormat = "m/d/yyyy";
+            }
         }
 
         public object Value2
@@ -429,6 +437,7 @@ namespace Microsoft.Office.Interop.Excel
                 return true;
             }
             InsertBlank(rows, rows ? Area.Rows : Area.Columns);
+            App?.RaiseSheetChange(Sheet, this);
             return true;
         }
 
@@ -610,7 +619,7 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public object RowHeight
+        public dynamic RowHeight
         {
             get { return Sheet.HiddenRows.Contains(Area.Row1) ? 0.0 : Sheet.RowHeightOf(Area.Row1); }
             set
@@ -621,7 +630,7 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public object ColumnWidth
+        public dynamic ColumnWidth
         {
             get { return Sheet.ColumnWidthOf(Area.Col1); }
             set
@@ -632,10 +641,10 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public object Left => Enumerable.Range(1, Area.Col1 - 1).Sum(c => Sheet.HiddenColumns.Contains(c) ? 0 : WorksheetClass.WidthPoints(Sheet.ColumnWidthOf(c)));
-        public object Top => Enumerable.Range(1, Area.Row1 - 1).Sum(r => Sheet.HiddenRows.Contains(r) ? 0 : Sheet.RowHeightOf(r));
-        public object Height => Enumerable.Range(Area.Row1, Math.Min(Area.Rows, 100000)).Sum(r => Sheet.HiddenRows.Contains(r) ? 0 : Sheet.RowHeightOf(r));
-        public object Width => Enumerable.Range(Area.Col1, Area.Columns).Sum(c => Sheet.HiddenColumns.Contains(c) ? 0 : WorksheetClass.WidthPoints(Sheet.ColumnWidthOf(c)));
+        public dynamic Left => Enumerable.Range(1, Area.Col1 - 1).Sum(c => Sheet.HiddenColumns.Contains(c) ? 0 : WorksheetClass.WidthPoints(Sheet.ColumnWidthOf(c)));
+        public dynamic Top => Enumerable.Range(1, Area.Row1 - 1).Sum(r => Sheet.HiddenRows.Contains(r) ? 0 : Sheet.RowHeightOf(r));
+        public dynamic Height => Enumerable.Range(Area.Row1, Math.Min(Area.Rows, 100000)).Sum(r => Sheet.HiddenRows.Contains(r) ? 0 : Sheet.RowHeightOf(r));
+        public dynamic Width => Enumerable.Range(Area.Col1, Area.Columns).Sum(c => Sheet.HiddenColumns.Contains(c) ? 0 : WorksheetClass.WidthPoints(Sheet.ColumnWidthOf(c)));
 
         // ---- formats ----
 
@@ -648,7 +657,7 @@ namespace Microsoft.Office.Interop.Excel
             set { string f = Convert.ToString((object)value); SetStyle(s => s.NumberFormat = f); }
         }
 
-        public object NumberFormatLocal
+        public dynamic NumberFormatLocal
         {
             get { return NumberFormat; }
             set { NumberFormat = value; }
@@ -660,31 +669,31 @@ namespace Microsoft.Office.Interop.Excel
             set { bool v = Convert.ToBoolean((object)value); SetStyle(s => s.Locked = v); }
         }
 
-        public object WrapText
+        public dynamic WrapText
         {
             get { return Style(s => s.WrapText); }
             set { bool v = Convert.ToBoolean((object)value); SetStyle(s => s.WrapText = v); }
         }
 
-        public object ShrinkToFit
+        public dynamic ShrinkToFit
         {
             get { return Style(s => s.ShrinkToFit); }
             set { bool v = Convert.ToBoolean((object)value); SetStyle(s => s.ShrinkToFit = v); }
         }
 
-        public object IndentLevel
+        public dynamic IndentLevel
         {
             get { return Style(s => s.IndentLevel); }
             set { int v = Convert.ToInt32((object)value); SetStyle(s => s.IndentLevel = v); }
         }
 
-        public object HorizontalAlignment
+        public dynamic HorizontalAlignment
         {
             get { return Style(s => s.HorizontalAlignment); }
             set { int v = Convert.ToInt32((object)value); SetStyle(s => s.HorizontalAlignment = v); }
         }
 
-        public object VerticalAlignment
+        public dynamic VerticalAlignment
         {
             get { return Style(s => s.VerticalAlignment); }
             set { int v = Convert.ToInt32((object)value); SetStyle(s => s.VerticalAlignment = v); }
@@ -716,7 +725,7 @@ namespace Microsoft.Office.Interop.Excel
 
         // ---- names and addresses ----
 
-        public object Name
+        public dynamic Name
         {
             get { return Sheet.Book?.NameList.FirstOrDefault(n => n.Sheet == Sheet && n.Area.Equals(Area)); }
             set { Sheet.Book?.AddName(Convert.ToString((object)value), Sheet, Area, null); }

@@ -137,7 +137,6 @@ namespace Microsoft.Office.Interop.Excel
             var nc = new NameClass(this, name) { Scope = scope };
             if (area.HasValue) { nc.Sheet = scope ?? Active; nc.Area = area.Value; }
             else SetNameTarget(nc, refersTo, scope);
-            if (area.HasValue && scope == null && refersTo is WorksheetClass) nc.Sheet = (WorksheetClass)refersTo;
             NameList.Add(nc);
             return nc;
         }

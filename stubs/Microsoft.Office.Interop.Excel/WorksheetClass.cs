@@ -230,6 +230,14 @@ namespace Microsoft.Office.Interop.Excel
             Validations.Clear();
             Validations.AddRange(rules);
             Book?.ShiftNames(this, rows, at, count, from, to);
+            if (Book != null)
+                foreach (var s in Book.SheetList)
+                {
+                    foreach (var cell in s.Grid.Values)
+                        if (cell.Formula != null) cell.Formula = Formulas.Shift(cell.Formula, s, this, rows, at, count, from, to);
+                    foreach (var v in s.Validations)
+                        if (v.Formula1 != null && v.Formula1.StartsWith("=")) v.Formula1 = Formulas.Shift(v.Formula1, s, this, rows, at, count, from, to);
+                }
         }
 
         // Inserted rows/columns take the format of the one before them, as Excel does by default.
@@ -337,6 +345,14 @@ namespace Microsoft.Office.Interop.Excel
                 if (Book != null && Book.Sheets.Cast<WorksheetClass>().Any(s => s != this && string.Equals(s.name, value, StringComparison.OrdinalIgnoreCase)))
                     throw Errors.Com("Cannot rename a sheet to the same name as another sheet.");
                 name = value;
+                if (Book != null && old != null && old != value)
+                    foreach (var s in Book.SheetList)
+                    {
+                        foreach (var cell in s.Grid.Values)
+                            if (cell.Formula != null) cell.Formula = Formulas.Rename(cell.Formula, old, value);
+                        foreach (var v in s.Validations)
+                            if (v.Formula1 != null && v.Formula1.StartsWith("=")) v.Formula1 = Formulas.Rename(v.Formula1, old, value);
+                    }
             }
         }
 
@@ -430,6 +446,27 @@ namespace Microsoft.Office.Interop.Excel
         public bool DisplayRightToLeft { get; set; }
         public bool DisplayPageBreaks { get; set; }
         public XlEnableSelection EnableSelection { get; set; }
+
+        /// <summary>The stand-in has no printer: with PrintToFile and PrToFileName it writes the used range's text there
+        /// (tab-separated lines); otherwise nothing is printed.</summary>
+        public void PrintOut(object From = null, object To = null, object Copies = null, object Preview = null, object ActivePrinter = null,
+            object PrintToFile = null, object Collate = null, object PrToFileName = null, object IgnorePrintAreas = null)
+        {
+            string file = Arg.Str(PrToFileName);
+            if (!Arg.Bool(PrintToFile, false) || file == null) return;
+            var a = UsedArea();
+            var lines = new List<string>();
+            for (int r = a.Row1; r <= a.Row2; r++)
+            {
+                if (HiddenRows.Contains(r)) continue;
+                var cells = new List<string>();
+                for (int c = a.Col1; c <= a.Col2; c++)
+                    if (!HiddenColumns.Contains(c))
+                        cells.Add(Convert.ToString(Format.Text(GetCell(r, c)?.Value, StyleAt(r, c).NumberFormat)));
+                lines.Add(string.Join("\t", cells));
+            }
+            System.IO.File.WriteAllLines(file.Replace('\\', '/'), lines);
+        }
 
         public void Paste(object Destination = null, object Link = null)
         {

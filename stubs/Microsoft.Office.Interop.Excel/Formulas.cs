@@ -1,0 +1,57 @@
+// Stand-in for Microsoft.Office.Interop.Excel (Excel's object model), kept in memory; see README.
+// Formula text is kept, not calculated. When rows or columns are inserted or deleted, the cell references inside
+// formulas and list-validation sources move with the cells, as in Excel.
+using System;
+using System.Text.RegularExpressions;
+
+namespace Microsoft.Office.Interop.Excel
+{
+    internal static class Formulas
+    {
+        static readonly Regex Reference = new Regex(
+            @"(?<![A-Za-z0-9_.$'!])(?:(?<sheet>'(?:[^']|'')+'|[A-Za-z_][A-Za-z0-9_.]*)!)?" +
+            @"(?<c1>\$?)(?<col1>[A-Z]{1,3})(?<r1>\$?)(?<row1>\d+)(?::(?<c2>\$?)(?<col2>[A-Z]{1,3})(?<r2>\$?)(?<row2>\d+))?(?![A-Za-z0-9_(!])");
+
+        /// <summary>The formula with the sheet prefix of references to a renamed sheet changed, as Excel does on a rename.</summary>
+        public static string Rename(string formula, string oldName, string newName)
+        {
+            var prefix = new Regex(@"(?<![A-Za-z0-9_.'])(?:" + Regex.Escape(NameClass.Quote(oldName)) + "|'" + Regex.Escape(oldName.Replace("'", "''")) + "')!",
+                RegexOptions.IgnoreCase);
+            var parts = formula.Split('"');
+            for (int i = 0; i < parts.Length; i += 2)
+                parts[i] = prefix.Replace(parts[i], NameClass.Quote(newName) + "!");
+            return string.Join("\"", parts);
+        }
+
+        /// <summary>The formula with its references to 'shifted' moved; 'home' is the sheet the formula sits on.</summary>
+        public static string Shift(string formula, WorksheetClass home, WorksheetClass shifted, bool rows, int at, int count, int from, int to)
+        {
+            if (string.IsNullOrEmpty(formula)) return formula;
+            var parts = formula.Split('"');
+            for (int i = 0; i < parts.Length; i += 2)
+                parts[i] = Reference.Replace(parts[i], m =>
+                {
+                    var target = home;
+                    if (m.Groups["sheet"].Success)
+                    {
+                        string name = m.Groups["sheet"].Value;
+                        if (name.StartsWith("'")) name = name.Substring(1, name.Length - 2).Replace("''", "'");
+                        target = home.Book?.FindSheet(name);
+                    }
+                    if (target != shifted) return m.Value;
+                    int col1 = CellAddress.ColumnNumber(m.Groups["col1"].Value), row1 = int.Parse(m.Groups["row1"].Value);
+                    bool two = m.Groups["col2"].Success;
+                    int col2 = two ? CellAddress.ColumnNumber(m.Groups["col2"].Value) : col1, row2 = two ? int.Parse(m.Groups["row2"].Value) : row1;
+                    if (row1 < 1 || row2 < 1 || row1 > Area.MaxRows || row2 > Area.MaxRows || col1 > Area.MaxColumns || col2 > Area.MaxColumns) return m.Value;
+                    var a = new Area(row1, col1, row2, col2);
+                    Area moved;
+                    string prefix = m.Groups["sheet"].Success ? m.Groups["sheet"].Value + "!" : "";
+                    if (!a.Shift(rows, at, count, from, to, out moved)) return prefix + "#REF!";
+                    string text = m.Groups["c1"].Value + CellAddress.ColumnName(moved.Col1) + m.Groups["r1"].Value + moved.Row1;
+                    if (two) text += ":" + m.Groups["c2"].Value + CellAddress.ColumnName(moved.Col2) + m.Groups["r2"].Value + moved.Row2;
+                    return prefix + text;
+                });
+            return string.Join("\"", parts);
+        }
+    }
+}
