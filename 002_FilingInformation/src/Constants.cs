@@ -17,6 +17,8 @@ namespace FilingInformation
         public const string Arabic = "ms";
         public const string English = "en";
         public const string EnglishCulture = "en-GB";
+        public const string yes = "Yes";
+        public const string no = "No";
 
         public const string FS = "FS";
         public const string EA = "EA";

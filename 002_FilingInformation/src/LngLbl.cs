@@ -4,7 +4,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using iFile20.HelperClasses;
 using System.Web;
 using System.Diagnostics;
 using Microsoft.Win32;

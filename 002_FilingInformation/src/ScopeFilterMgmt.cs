@@ -7,8 +7,6 @@ using ICSharpCode.SharpZipLib.Zip;
 using System.Windows.Forms;
 using System.Configuration;
 using System.Xml.Linq;
-using TXTextControl.Windows.Forms;
-using TXTextControl.DocumentServer;
 using TaxonomyLoader;
 
 namespace FilingInformation

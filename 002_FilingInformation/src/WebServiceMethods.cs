@@ -5,6 +5,7 @@ using System.Configuration;
 using System.Windows.Forms;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
+using ProxySettings = TaxonomyLoader.ProxySettings;
 
 namespace FilingInformation
 {

@@ -4,6 +4,7 @@ using System.Text;
 using System.Configuration;
 using System.Windows.Forms;
 using System.IO;
+using CommonData = iFile.iFileCore.Classes.CommonData;
 
 namespace iFile
 {

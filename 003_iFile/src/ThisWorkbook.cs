@@ -26,17 +26,8 @@ using iFileConstant = FilingInformation.Constant;
 using Excel = Microsoft.Office.Interop.Excel;
 using TaxonomyLoader;
 
-using iFile.iFileCore.Classes.BusinessRules.Validation;
-using iFile.iFileCore.Classes.Validation;
-using iFile.iFileCore.UI.Forms.Merge;
-using iFile.iFileCore.UI.UserControls.Merge;
 
-using iFile.iFileCore.Classes.BusinessRules;
-using iFile.iFileCore.Classes.StaticTemplates;
-using iFile.iFileCore.Classes.Store;
-using iFile.iFileCustom.Classes.Store;
 using MouseKeyboardActivityMonitor;
-using iFile.iFileCore.Classes.ScreenManagers;
 using iFile.iFileCustom.Utility;
 
 namespace iFile

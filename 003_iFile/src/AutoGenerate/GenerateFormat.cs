@@ -6,15 +6,16 @@ using System.Reflection;
 using ZenvaNia.Classes;
 using ZenvaNia.Package;
 using iFile.Classes;
+using iFile.XML;
 using iFile.Project;
 using iFile.Package;
 using Microsoft.Office.Interop.Excel;
 using iFile.ProjectCreator;
 using iFile.TaxonomyViewer;
-using iFile.XML;
-using iFileCoreBase.Manage;
-using iFileCoreBase.Objects;
-using iFileCoreBase.XML;
+using TaxonomyLoader;
+using ExtensionMethods = iFile.Classes.ExtensionMethods;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using ExcelColor2003 = iFile.iFileCore.Classes.ExcelColor2003;
 
 namespace iFile.AutoGenerate
 {

@@ -2,19 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using iFileCoreBase.Objects;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
+using ExtensionMethods = iFile.Classes.ExtensionMethods;
 using System.Text.RegularExpressions;
-using iFileCoreBase.Utilfunctions;
-using iFile.XML;
 using iFile.Classes;
+using iFile.XML;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using iFile.Package;
 using iFile.Package.Validation;
-using iFileCoreBase.HtmlGeneration;
-using iFileCoreBase.Packaging.FilingIndicator;
-using iFileCoreBase;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.AutoGenerate
 {

@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 using System.Windows.Forms;
 using System.Xml;
 using iFile.Classes;
 using iFile.Project;
-using iFile.Global.SpreadSheet;
-using iFileCoreBase.XML;
 using Microsoft.Office.Interop.Excel;
-using iFileCoreBase.Manage;
 
 namespace iFile.AutoGenerate
 {

@@ -4,9 +4,10 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using iFile.Classes;
-using iFileCoreBase.Manage;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 using iFile.TaxonomyViewer;
+using TaxonomyViewerForm = iFile.iFileCore.UI.Forms.TaxonomyViewerForm;
+using TaxonomyViewerUserControl = iFile.iFileCore.UI.UserControls.TaxonomyViewerUserControl;
 
 namespace iFile.AutoGenerate
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 
 namespace iFile.AutoGenerate
 {

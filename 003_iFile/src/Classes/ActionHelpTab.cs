@@ -2,8 +2,13 @@ using System;
 using System.Collections.Generic;
 using iFile.Classes;
 using System.Windows.Forms;
-using iFileCoreBase.Manage;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
+using HelpTab = iFile.iFileCustom.Classes.HelpTab;
+using Synonym = iFile.iFileCustom.Classes.Synonym;
+using ElementLabels = iFile.iFileCustom.Classes.ElementLabels;
+using ElementProperties = iFile.iFileCustom.Classes.ElementProperties;
+using DimDomProperties = iFile.iFileCustom.Classes.DimDomProperties;
+using ElementReferences = iFile.iFileCustom.Classes.ElementReferences;
 
 namespace iFile.Classes
 {

@@ -6,6 +6,7 @@ using System.Linq;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Core;
 using System.Reflection;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Classes
 {
@@ -78,7 +79,7 @@ namespace iFile.Classes
                     ((sender as Timer).Tag as Control).Parent.Size = new Size(((sender as Timer).Tag as Control).Parent.Width, ((sender as Timer).Tag as Control).Parent.Height - 5);
                 else
                 {
-                    ((sender as Timer).Tag as System.Windows.Forms.Label).Image = global::ZenvaNia.Properties.Resources.down12;
+                    ((sender as Timer).Tag as System.Windows.Forms.Label).Image = global::iFile.Properties.Resources.down12;
                     ((sender as Timer).Tag as Control).Parent.Size = new Size(((sender as Timer).Tag as Control).Parent.Width, TotalHeight);
                     (sender as Timer).Stop();
                 }
@@ -93,7 +94,7 @@ namespace iFile.Classes
                     ((sender as Timer).Tag as Control).Parent.Size = new Size(((sender as Timer).Tag as Control).Parent.Width, ((sender as Timer).Tag as Control).Parent.Height + 5);
                 else
                 {
-                    ((sender as Timer).Tag as System.Windows.Forms.Label).Image = global::ZenvaNia.Properties.Resources.up11;
+                    ((sender as Timer).Tag as System.Windows.Forms.Label).Image = global::iFile.Properties.Resources.up11;
                     ((sender as Timer).Tag as Control).Parent.Size = new Size(((sender as Timer).Tag as Control).Parent.Width, TotalHeight);
                     (sender as Timer).Stop();
                 }

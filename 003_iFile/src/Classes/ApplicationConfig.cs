@@ -1,9 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using System.Windows.Forms;
 
-namespace iFile.Classes
+namespace iFile.iFileCore.Classes
 {
     /// <summary>
     /// Settings read from and written back to the "AppConf" XML store as a flat list of add
@@ -35,6 +36,32 @@ namespace iFile.Classes
         public string LanguageCell { get; set; }
         public string PrevToPrevStartDate { get; set; }
         public string PrevToPrevEndDate { get; set; }
+
+        public string NatureOfReportConsolidated { get; set; }
+        public string NatureOfReportStandalone { get; set; }
+        public string RestatedDimDom { get; set; }
+        public string DefaultPrefix { get; set; }
+        public string DefaultScheme { get; set; }
+        public string DefaultHypercubeCons { get; set; }
+        public string DefaultHypercubeRes { get; set; }
+        public string ErrorHeader { get; set; }
+        public string GlobalUnitScale { get; set; }
+        public string ViewGlobalUnit { get; set; }
+        public string ViewGlobalScale { get; set; }
+        public string ScaleElementId { get; set; }
+        public string GlobalPath { get; set; }
+        public string EasheetElementId { get; set; }
+        public string FixedSheets { get; set; }
+        // Lists are stored as one comma separated value.
+        public List<string> NegatedDomainMember { get; set; }
+        public List<string> ShowPreconditionOnce { get; set; }
+        public List<string> ShowPreconditionFromOutput { get; set; }
+        public List<string> ShowPreconditionWithValue { get; set; }
+        public List<string> ExcludeComparativeElement { get; set; }
+        public List<string> DurationPreviousElements { get; set; }
+        public List<string> OnlyCompanyElr { get; set; }
+        public List<string> MandatoryDefinitionRoles { get; set; }
+        public bool UseGlobalPath { get; set; }
         #endregion
 
         /// <summary>
@@ -77,6 +104,32 @@ namespace iFile.Classes
                     LanguageCell = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "LanguageCell").Attribute("value").Value;
                     PrevToPrevStartDate = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "PrevToPrevStartDate").Attribute("value").Value;
                     PrevToPrevEndDate = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "PrevToPrevEndDate").Attribute("value").Value;
+
+                    // The filing settings below are read after all the keys above.
+                    NatureOfReportConsolidated = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "NatureOfReportConsolidated").Attribute("value").Value;
+                    NatureOfReportStandalone = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "NatureOfReportStandalone").Attribute("value").Value;
+                    RestatedDimDom = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "RestatedDimDom").Attribute("value").Value;
+                    DefaultPrefix = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "DefaultPrefix").Attribute("value").Value;
+                    DefaultScheme = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "DefaultScheme").Attribute("value").Value;
+                    DefaultHypercubeCons = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "DefaultHypercubeCons").Attribute("value").Value;
+                    DefaultHypercubeRes = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "DefaultHypercubeRes").Attribute("value").Value;
+                    ErrorHeader = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "ErrorHeader").Attribute("value").Value;
+                    GlobalUnitScale = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "GlobalUnitScale").Attribute("value").Value;
+                    ViewGlobalUnit = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "ViewGlobalUnit").Attribute("value").Value;
+                    ViewGlobalScale = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "ViewGlobalScale").Attribute("value").Value;
+                    ScaleElementId = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "ScaleElementId").Attribute("value").Value;
+                    GlobalPath = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "GlobalPath").Attribute("value").Value;
+                    EasheetElementId = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "EasheetElementId").Attribute("value").Value;
+                    FixedSheets = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "FixedSheets").Attribute("value").Value;
+                    NegatedDomainMember = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "NegatedDomainMember").Attribute("value").Value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).ToList();
+                    ShowPreconditionOnce = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "ShowPreconditionOnce").Attribute("value").Value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).ToList();
+                    ShowPreconditionFromOutput = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "ShowPreconditionFromOutput").Attribute("value").Value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).ToList();
+                    ShowPreconditionWithValue = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "ShowPreconditionWithValue").Attribute("value").Value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).ToList();
+                    ExcludeComparativeElement = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "ExcludeComparativeElement").Attribute("value").Value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).ToList();
+                    DurationPreviousElements = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "DurationPreviousElements").Attribute("value").Value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).ToList();
+                    OnlyCompanyElr = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "OnlyCompanyElr").Attribute("value").Value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).ToList();
+                    MandatoryDefinitionRoles = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "MandatoryDefinitionRoles").Attribute("value").Value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).ToList();
+                    UseGlobalPath = configXDoc.Root.Elements("add").First(p => p.Attribute("key").Value == "UseGlobalPath").Attribute("value").Value.ToLower() == "true";
                 }
             }
             catch
@@ -118,6 +171,31 @@ namespace iFile.Classes
                     "<add key='LanguageCell' value='" + LanguageCell + "' />" +
                     "<add key='PrevToPrevStartDate' value='" + PrevToPrevStartDate + "' />" +
                     "<add key='PrevToPrevEndDate' value='" + PrevToPrevEndDate + "' />" +
+
+                    "<add key='NatureOfReportConsolidated' value='" + NatureOfReportConsolidated + "' />" +
+                    "<add key='NatureOfReportStandalone' value='" + NatureOfReportStandalone + "' />" +
+                    "<add key='RestatedDimDom' value='" + RestatedDimDom + "' />" +
+                    "<add key='DefaultPrefix' value='" + DefaultPrefix + "' />" +
+                    "<add key='DefaultScheme' value='" + DefaultScheme + "' />" +
+                    "<add key='DefaultHypercubeCons' value='" + DefaultHypercubeCons + "' />" +
+                    "<add key='DefaultHypercubeRes' value='" + DefaultHypercubeRes + "' />" +
+                    "<add key='ErrorHeader' value='" + ErrorHeader + "' />" +
+                    "<add key='GlobalUnitScale' value='" + GlobalUnitScale + "' />" +
+                    "<add key='ViewGlobalUnit' value='" + ViewGlobalUnit + "' />" +
+                    "<add key='ViewGlobalScale' value='" + ViewGlobalScale + "' />" +
+                    "<add key='ScaleElementId' value='" + ScaleElementId + "' />" +
+                    "<add key='GlobalPath' value='" + GlobalPath + "' />" +
+                    "<add key='EasheetElementId' value='" + EasheetElementId + "' />" +
+                    "<add key='FixedSheets' value='" + FixedSheets + "' />" +
+                    "<add key='NegatedDomainMember' value='" + (NegatedDomainMember == null ? "" : string.Join(",", NegatedDomainMember)) + "' />" +
+                    "<add key='ShowPreconditionOnce' value='" + (ShowPreconditionOnce == null ? "" : string.Join(",", ShowPreconditionOnce)) + "' />" +
+                    "<add key='ShowPreconditionFromOutput' value='" + (ShowPreconditionFromOutput == null ? "" : string.Join(",", ShowPreconditionFromOutput)) + "' />" +
+                    "<add key='ShowPreconditionWithValue' value='" + (ShowPreconditionWithValue == null ? "" : string.Join(",", ShowPreconditionWithValue)) + "' />" +
+                    "<add key='ExcludeComparativeElement' value='" + (ExcludeComparativeElement == null ? "" : string.Join(",", ExcludeComparativeElement)) + "' />" +
+                    "<add key='DurationPreviousElements' value='" + (DurationPreviousElements == null ? "" : string.Join(",", DurationPreviousElements)) + "' />" +
+                    "<add key='OnlyCompanyElr' value='" + (OnlyCompanyElr == null ? "" : string.Join(",", OnlyCompanyElr)) + "' />" +
+                    "<add key='MandatoryDefinitionRoles' value='" + (MandatoryDefinitionRoles == null ? "" : string.Join(",", MandatoryDefinitionRoles)) + "' />" +
+                    "<add key='UseGlobalPath' value='" + UseGlobalPath.ToString().ToLower() + "' />" +
 
                     "</ApplicationConfig>";
 

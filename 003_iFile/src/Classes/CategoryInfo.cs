@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using iFile.XML;
 using iFile.Project.FormA;
 using System.IO;
 

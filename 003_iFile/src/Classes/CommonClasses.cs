@@ -9,6 +9,7 @@ using System.Reflection;
 using MouseKeyboardActivityMonitor.WinApi;
 using ICSharpCode.SharpZipLib.Zip;
 using Excel = Microsoft.Office.Interop.Excel;
+using ExcelColor2003 = iFile.iFileCore.Classes.ExcelColor2003;
 
 namespace iFile.Classes
 {
@@ -359,8 +360,8 @@ namespace iFile.Classes
             string type = "";
             bool AbstractFlag = false;
 
-            iFileCoreBase.Manage.TaxonomyManaging tm = new iFileCoreBase.Manage.TaxonomyManaging();
-            iFileCoreBase.Objects.XsdElement xsd = tm.GetElementDetailByHref(ElHref);
+            TaxonomyLoader.TaxonomyManaging tm = new TaxonomyLoader.TaxonomyManaging();
+            TaxonomyLoader.XsdElement xsd = tm.GetElementDetailByHref(ElHref);
             
             // Taxonomy elements take priority. Only when the href is unknown is the user-defined
             // element store consulted. A null result there throws NullReferenceException.
@@ -386,7 +387,7 @@ namespace iFile.Classes
             else
             {
                 //Get table format according to the type 
-                if (iFileCoreBase.XML.XbrlType.IsStringType(type)) //string type
+                if (TaxonomyLoader.XbrlType.IsStringType(type)) //string type
                 {
                     tc.TableFormat = "String";
                 }
@@ -456,7 +457,7 @@ namespace iFile.Classes
 
         private string GetLabelValue()
         {
-            iFileCoreBase.Manage.TaxonomyManaging tm = new iFileCoreBase.Manage.TaxonomyManaging();
+            TaxonomyLoader.TaxonomyManaging tm = new TaxonomyLoader.TaxonomyManaging();
             return tm.GetLabelValue(DomHref, "http://www.xbrl.org/2003/role/label");
         }
 

@@ -12,19 +12,13 @@ using System.Xml;
 using ZenvaNia.Classes;
 using iFile.Package;
 using iFile.Project;
-using iFile.VSTO_Sample;
-using iFile.XFDL_Creator_Instance_Checker.Common_Code;
-using iFile.XFDL_Creator_Instance_Checker;
-using iFileCoreBase.Manage;
-using iFileCoreBase.Objects;
-using iFileCoreBase.XML.Instance;
-using iFileCoreBase.XML;
-using iFileCoreBase.XmlCreator;
+using TaxonomyLoader;
 using Microsoft.Office.Interop.Excel;
 using iFile;
 using ICSharpCode.SharpZipLib.Zip;
-using iFile.Rubicon;
 using Microsoft.Office.Core;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using ApplicationConfig = iFile.iFileCore.Classes.ApplicationConfig;
 
 
 
@@ -1036,7 +1030,7 @@ namespace iFile.Classes
             try
             {
                 // Brings the dialog to the front so it is not hidden behind the Excel window.
-                ZenvaNia.Classes.BringExcelToFront.BringWindowToFront(objSaveFileDialog.Title);
+                iFile.iFileCore.Classes.BringExcelToFront.BringWindowToFront(objSaveFileDialog.Title);
             }
             catch { }
             objSaveFileDialog.Filter = "Zip folder(*.zip)|*.zip";
@@ -1172,7 +1166,7 @@ namespace iFile.Classes
         /// <param name="range">Excel Range from which the values are to be fetched</param>
         /// <param name="isRngHor">Is Horizontal</param>
         /// <returns>List of all the values which the given range.</returns>
-        public static List<string> GetListValues(Microsoft.Office.Interop.Excel.Range range, bool isRngHor)
+        public static List<string> GetListValues(Microsoft.Office.Interop.Excel.Range range, bool isRngHor = false)
         {
             Array arr = ReadAllValues(range);
             List<string> strValueList = new List<string>();
@@ -1204,7 +1198,7 @@ namespace iFile.Classes
         /// <param name="range">Excel Range from which the values are to be fetched</param>
         /// <param name="isRngHor">Is Horizontal</param>
         /// <returns>List of all the values which the given range.</returns>
-        public static List<string> GetMergedListValues(Microsoft.Office.Interop.Excel.Range range, bool isRngHor)
+        public static List<string> GetMergedListValues(Microsoft.Office.Interop.Excel.Range range, bool isRngHor = false)
         {
             Array arr = ReadAllValues(range);
             List<string> strValueList = new List<string>();

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
-using iFileCoreBase.Manage;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 
 namespace iFile.Classes
 {

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 using System.Windows.Forms;
-using iFileCoreBase.Common;
-using iFileCoreBase.Manage;
 namespace iFile.Classes
 {
     /// <summary>
@@ -53,7 +51,7 @@ namespace iFile.Classes
         {
             List<LoadScoping> lsc = new List<LoadScoping>();
 
-            iFileCoreBase.Manage.TaxonomyManaging tm = new iFileCoreBase.Manage.TaxonomyManaging();
+            TaxonomyLoader.TaxonomyManaging tm = new TaxonomyLoader.TaxonomyManaging();
 
             foreach (DefinitionLinkbase defLink in TaxonomyManaging._DTS.DefinitionLinkbases)
             {
@@ -123,7 +121,7 @@ namespace iFile.Classes
         {
             List<ScopingQuestion> lsc = new List<ScopingQuestion>();
 
-            iFileCoreBase.Manage.TaxonomyManaging tm = new iFileCoreBase.Manage.TaxonomyManaging();
+            TaxonomyLoader.TaxonomyManaging tm = new TaxonomyLoader.TaxonomyManaging();
 
             foreach (DefinitionLinkbase defLink in TaxonomyManaging._DTS.DefinitionLinkbases)
             {
@@ -246,7 +244,7 @@ namespace iFile.Classes
         public static List<LoadChildElements> getComplexTypeValues(string trname, string enumType) 
         {
             List<LoadChildElements> lstElements = new List<LoadChildElements>();
-            iFileCoreBase.Manage.TaxonomyManaging tm = new TaxonomyManaging();
+            TaxonomyLoader.TaxonomyManaging tm = new TaxonomyManaging();
 
            // The complex type is looked up before the type is known to need it. For
            // booleanItemType, Yes and No are returned without using it.

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using iFile.Project.FormA;
 using Microsoft.Office.Tools.Excel;
 using ZenvaNia.Classes;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 
 
 

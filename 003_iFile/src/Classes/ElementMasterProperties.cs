@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZenvaNia.Classes;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 using System.Xml.Serialization;
 using Microsoft.Office.Tools.Excel;
 using System.Windows.Forms;
-using iFileCoreBase.Manage;
 using iFile.Project;
 
 namespace iFile.Classes

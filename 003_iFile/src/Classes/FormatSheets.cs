@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Microsoft.Office.Interop.Excel;
-using iFileCoreBase.Manage;
-using iFile.XML;
+using TaxonomyLoader;
 using System.Text.RegularExpressions;
 using iFile.Package;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using iFile.XML;
+using ExcelColor2003 = iFile.iFileCore.Classes.ExcelColor2003;
 
 
 namespace iFile.Classes

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace iFile.Classes
+namespace iFile.iFileCustom.Classes
 {
     /// <summary>
     /// Data holder for the help pane of one element. The lists are not created here, so each stays
@@ -58,6 +58,11 @@ namespace iFile.Classes
         /// </summary>
         private List<DimDomProperties> m_DimDomProperty;
         public List<DimDomProperties> DimDomProperty
+        {
+            get { return m_DimDomProperty; }
+            set { m_DimDomProperty = value; }
+        }
+        public List<DimDomProperties> lstDimensionDomain
         {
             get { return m_DimDomProperty; }
             set { m_DimDomProperty = value; }

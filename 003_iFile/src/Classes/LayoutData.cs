@@ -7,8 +7,9 @@ using Microsoft.Win32;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 
-using iFileCoreBase.Manage;
-using iFileCoreBase.XML;
+using TaxonomyLoader;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using ExcelColor2003 = iFile.iFileCore.Classes.ExcelColor2003;
 
 
 namespace iFile.Classes
@@ -17,7 +18,7 @@ namespace iFile.Classes
     {
         public const string PerShareLabel = " per Share";
 
-        public static List<LayoutCellProperties> GetLayoutXbrlData(Microsoft.Office.Interop.Excel.Worksheet wSheet, LayoutDetails lyt, DateTime globalStartDate, DateTime globalEndDate, string globalUnit, string globalScale, bool getInstanceData, bool getCustomPlaceholders, out List<ErrorResult> layoutErrors, List<FormulaRelation> lstFormRelation)
+        public static List<LayoutCellProperties> GetLayoutXbrlData(Microsoft.Office.Interop.Excel.Worksheet wSheet, LayoutDetails lyt, DateTime globalStartDate, DateTime globalEndDate, string globalUnit, string globalScale, bool getInstanceData, bool getCustomPlaceholders, out List<ErrorResult> layoutErrors, List<FormulaRelation> lstFormRelation = null)
         {
             int repeatCount = 0;
             Exception exThrown = null;
@@ -656,8 +657,8 @@ namespace iFile.Classes
                             string unitForCell = string.Empty;
                             string strScaleForCell = string.Empty;
 
-                            iFileCoreBase.Manage.TaxonomyManaging taxonomyManaging = new iFileCoreBase.Manage.TaxonomyManaging();
-                            iFileCoreBase.Objects.XsdElement objElement = taxonomyManaging.GetElementDetailByHref(customLytProp.PrimaryElement.ElHref);
+                            TaxonomyLoader.TaxonomyManaging taxonomyManaging = new TaxonomyLoader.TaxonomyManaging();
+                            TaxonomyLoader.XsdElement objElement = taxonomyManaging.GetElementDetailByHref(customLytProp.PrimaryElement.ElHref);
                             if (objElement == null)
                             {
                                 ElementLink link = new ElementLink();
@@ -920,7 +921,7 @@ namespace iFile.Classes
                                         if (domainList[i].DomHref != string.Empty)
                                         {
                                             // Check if Def Arc exists for Dim & Dom pair 
-                                            iFileCoreBase.Objects.DefinitionArc defArcFound = taxonomyManaging.GetDefArcForDomain(domainList[i].DimHref, domainList[i].DomHref);
+                                            TaxonomyLoader.DefinitionArc defArcFound = taxonomyManaging.GetDefArcForDomain(domainList[i].DimHref, domainList[i].DomHref);
                                             if (defArcFound == null)
                                             {
                                                 ElementLink link = new ElementLink();

@@ -2,9 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Office.Tools.Excel.Extensions;
 using System.Text.RegularExpressions;
 using Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using ExcelColor2003 = iFile.iFileCore.Classes.ExcelColor2003;
 
 namespace iFile.Classes
 {

@@ -4,11 +4,9 @@ using System.Xml.Linq;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
-using iFileCoreBase.Manage;
-using iFileCoreBase.Objects;
-using iFileCoreBase.Miscel;
-using iFile.CustomControls;
+using TaxonomyLoader;
 using iFile.Project;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Classes
 {

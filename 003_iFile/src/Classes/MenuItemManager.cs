@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using iFile.Package;
 using Excel = Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Classes
 {
@@ -350,7 +351,7 @@ namespace iFile.Classes
 								MessageBoxButtons.OK, MessageBoxIcon.Error);
 							break;
 						}
-						if (iFileCoreBase.Manage.TaxonomyManaging._DTS==null)
+						if (TaxonomyLoader.TaxonomyManaging._DTS==null)
 						{
 							MessageBox.Show("No Taxonomy Loaded!", "BRADENO iFile");
 						}
@@ -379,7 +380,7 @@ namespace iFile.Classes
 					{
 						if  (CommonData.CheckLayout(ref ws8,ref anRng8,ref _LayoutDetails8))
 						{
-							if (iFileCoreBase.Manage.TaxonomyManaging._DTS==null)
+							if (TaxonomyLoader.TaxonomyManaging._DTS==null)
 							{
 								MessageBox.Show("No Taxonomy Loaded!","BRADENO iFile");
 							}
@@ -493,7 +494,7 @@ namespace iFile.Classes
 							// placeholder always gets its dimension set.
 							if (_LayoutEditorBL.AddPlaceholderToLayout("#TYPDIM#",true,ref _LayoutDetails8,ref ws8,anRng8.Row,ExtensionMethods.Chr(anRng8.Column),PlaceholderType.Left))
 							{
-								if (iFileCoreBase.Manage.TaxonomyManaging._DTS == null)
+								if (TaxonomyLoader.TaxonomyManaging._DTS == null)
 								{
 									MessageBox.Show("Please load a Taxonomy", "BRADENO iFile");
 									break;
@@ -541,7 +542,7 @@ namespace iFile.Classes
 								break;
 							}
 							//check taxonomy is loaded or not
-							else if (iFileCoreBase.Manage.TaxonomyManaging._DTS==null)
+							else if (TaxonomyLoader.TaxonomyManaging._DTS==null)
 							{
 								MessageBox.Show("Please load a Taxonomy", "BRADENO iFile");
 								break;
@@ -604,7 +605,7 @@ namespace iFile.Classes
 
 					case "Validate":
 						iFile.ProjectCreator.ValidateTemplate VT=new iFile.ProjectCreator.ValidateTemplate();
-						if (iFileCoreBase.Manage.TaxonomyManaging._DTS!=null)
+						if (TaxonomyLoader.TaxonomyManaging._DTS!=null)
 						{
 							VT.Validation();
 						}
@@ -618,7 +619,7 @@ namespace iFile.Classes
 					{
 						if  (CommonData.CheckLayout(ref ws8,ref anRng8,ref _LayoutDetails8))
 						{
-							if (iFileCoreBase.Manage.TaxonomyManaging._DTS!=null)
+							if (TaxonomyLoader.TaxonomyManaging._DTS!=null)
 							{
 								// Dynamic-domain placeholders added from this command are anchored
 								// at the layout's start column, not at the active cell.
@@ -637,7 +638,7 @@ namespace iFile.Classes
 					case "AddPlcDynInTable":
 						if  (CommonData.CheckLayout(ref ws8,ref anRng8,ref _LayoutDetails8))
 						{
-							if (iFileCoreBase.Manage.TaxonomyManaging._DTS!=null)
+							if (TaxonomyLoader.TaxonomyManaging._DTS!=null)
 							{
 								iFile.ProjectCreator.Select_Table_Columns AddDynDomPlc=new iFile.ProjectCreator.Select_Table_Columns(_LayoutDetails8,"#DYNDOM#");
 								AddDynDomPlc.Show();
@@ -655,7 +656,7 @@ namespace iFile.Classes
 						{	
 							if (RightClickPopup.GetPlaceholderLayoutForActiveCell(ref activeCol,ref activeRow, ref _placeholder,ref _LayoutDetails8))
 							{	
-								if(iFileCoreBase.Manage.TaxonomyManaging._DTS!=null)
+								if(TaxonomyLoader.TaxonomyManaging._DTS!=null)
 								{
 									// SetDimension only applies to #DYNDOM# placeholders. For
 									// those it uses the active column, unlike AddPlcDynDom, which
@@ -1229,7 +1230,7 @@ namespace iFile.Classes
 					}
 
 					case "TxnVw":
-						if (iFileCoreBase.Manage.TaxonomyManaging._DTS==null)
+						if (TaxonomyLoader.TaxonomyManaging._DTS==null)
 						{
 							System.Windows.Forms.OpenFileDialog fileOpenDlg = new System.Windows.Forms.OpenFileDialog() ;
 							fileOpenDlg.Title="Please select a XBRL schema file";
@@ -1250,7 +1251,7 @@ namespace iFile.Classes
 						}
 						else
 						{
-							iFile.TaxonomyViewer.TaxonomyViewerForm TaxonomyViewer = iFile.TaxonomyViewer.TaxonomyViewerForm.GetTaxonomyViewerForm();
+							iFile.iFileCore.UI.Forms.TaxonomyViewerForm TaxonomyViewer = iFile.iFileCore.UI.Forms.TaxonomyViewerForm.GetTaxonomyViewerForm();
 							TaxonomyViewer.Show();
 							TaxonomyViewer.Activate();
 						}
@@ -1265,7 +1266,7 @@ namespace iFile.Classes
 							break;
 						}
 
-						if (iFileCoreBase.Manage.TaxonomyManaging._DTS!=null)
+						if (TaxonomyLoader.TaxonomyManaging._DTS!=null)
 						{
 							CommonData.SetCellAddress();
 							CommonData.isOnlyValidate = false;
@@ -1577,7 +1578,7 @@ namespace iFile.Classes
 								MessageBox.Show("Please Select the Table Placeholder Cell of iFile Sheet.", "BRADENO iFile");
 							break;
 						}
-						if (iFileCoreBase.Manage.TaxonomyManaging._DTS == null)
+						if (TaxonomyLoader.TaxonomyManaging._DTS == null)
 						{
 							MessageBox.Show("No Taxonomy Loaded!", "BRADENO iFile");
 							break;
@@ -1599,7 +1600,7 @@ namespace iFile.Classes
 								MessageBox.Show("Please Select the Table Placeholder Cell of iFile Sheet.", "BRADENO iFile");
 							break;
 						}
-						if (iFileCoreBase.Manage.TaxonomyManaging._DTS == null)
+						if (TaxonomyLoader.TaxonomyManaging._DTS == null)
 						{
 							MessageBox.Show("No Taxonomy Loaded!", "BRADENO iFile");
 							break;

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-namespace iFile.Classes
+namespace iFile.iFileCore.Classes
 {
     public class Placeholder
     {
@@ -35,6 +35,11 @@ namespace iFile.Classes
         public int EndRow { get { return _EndRow; } set { _EndRow = value; } }
         private string _PlaceholderId;
         public string PlaceholderId { get { return _PlaceholderId; } set { _PlaceholderId = value; } }
+        private bool _Precedence;
+        /// <summary>
+        /// Marks the placeholder whose value wins when more than one applies
+        /// </summary>
+        public bool Precedence { get { return _Precedence; } set { _Precedence = value; } }
         /// <summary>
         /// A placeholder region is valid only when it is one row or one column wide and its start
         /// is not after its end. For example, A1:A5 or B3:F3 pass, while B2:C4 fails because both

@@ -4,14 +4,14 @@ using System.Linq;
 using System.Xml.Linq;
 using Microsoft.Office.Interop.Excel;
 using iFile.Project;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 using Microsoft.Office.Core;
 using System.Windows.Forms;
 using iFile.Package;
 using Excel = Microsoft.Office.Interop.Excel;
-using RightClickMenuLib;
 using System.Web;
 using System.Runtime.CompilerServices;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Classes
 {

@@ -2,16 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Office.Interop.Excel;
-using iFile.XML;
 using System.Windows.Forms;
 
-namespace iFile.Classes
+namespace iFile.iFileCore.Classes
 {
     /// <summary>
     /// Static helpers for classifying sheets, plus instance methods that add, rename, delete and
     /// list worksheets in the workbook held by CommonData.
     /// </summary>
-    class SheetEditorBL
+    public class SheetEditorBL
     {
 
         /// <summary>
@@ -40,7 +39,7 @@ namespace iFile.Classes
         {
             // A sheet missing from the sheet tables is treated as not a statement rather than
             // raising an error.
-            SheetTablesSheet sht = SheetTables.GetSheetXmlForSheet(sheetName);
+            TableXmlSheet sht = TableXml.GetSheetXmlForSheet(sheetName);
             if (sht == null)
             {
                 return false;
@@ -53,11 +52,20 @@ namespace iFile.Classes
 
         }
 
+        /// <summary>
+        /// Same as IsDefaultSheet(sheetName); the answer is also given through the ref flag
+        /// </summary>
+        public static bool IsDefaultSheet(string sheetName, ref bool isDefault)
+        {
+            isDefault = IsDefaultSheet(sheetName);
+            return isDefault;
+        }
+
         public static bool IsDefaultSheet(string sheetName)
         {
             // The sheet is matched against the DefaultSheets file by its extended link name, not
             // by its worksheet name, so renaming a sheet does not change the result.
-            string linkName = SheetTables.GetExtLinkFromSheetName(sheetName);
+            string linkName = TableXml.GetExtLinkFromSheetName(sheetName);
 
             var xdoc = CommonData.GetXml("DefaultSheets");
             // Every Sheet element needs a LinkName attribute; one without it throws a
@@ -153,7 +161,7 @@ namespace iFile.Classes
             // Setting the name throws when it duplicates an existing sheet, which leaves the new
             // sheet in the workbook under its default name.
             sh.Name = sht.SheetName;
-            sht.WriteSheetInformation(ref sh);
+            sht.WriteSheetInformation(ref sh, false);
             sh.Range["B2"].Select();
             // Gridlines are a window setting, so this affects the active window, which is the new
             // sheet after Select.
@@ -174,12 +182,28 @@ namespace iFile.Classes
                 sh = CommonData._WORKBOOK.Sheets.Add(CommonData._WORKBOOK.ActiveSheet, System.Reflection.Missing.Value, 1, XlSheetType.xlWorksheet) as Worksheet;
 
             sh.Name = sht.SheetName;
-            sht.WriteSheetInformation(ref sh);
+            sht.WriteSheetInformation(ref sh, false);
             sh.Range["B2"].Select();
             CommonData._WORKBOOK.Application.ActiveWindow.DisplayGridlines = false;
             CommonData._WORKBOOK.Protect(CommonData._PROJECTCONFIG.SecurityCode, true, true);
             return true;
 
+        }
+
+        /// <summary>
+        /// Add an empty worksheet with the given name after the last sheet of the workbook;
+        /// a web address, when given, is put in its first cell as a hyperlink
+        /// </summary>
+        /// <param name="sheetName">name of the new worksheet</param>
+        /// <param name="webAddress">hyperlink address for cell A1, or empty for none</param>
+        /// <returns>operation success=true</returns>
+        public bool AddBlankWorksheet(string sheetName, string webAddress)
+        {
+            Worksheet sh = CommonData._WORKBOOK.Sheets.Add(System.Reflection.Missing.Value, CommonData._WORKBOOK.Sheets[CommonData._WORKBOOK.Sheets.Count], 1, XlSheetType.xlWorksheet) as Worksheet;
+            sh.Name = sheetName;
+            if (!string.IsNullOrEmpty(webAddress))
+                sh.Hyperlinks.Add(sh.Range["A1"], webAddress, System.Reflection.Missing.Value, System.Reflection.Missing.Value, webAddress);
+            return true;
         }
 
         /// <summary>
@@ -199,7 +223,7 @@ namespace iFile.Classes
             if (!isRenamed)
             {
                 sh = CommonData._WORKBOOK.Sheets[sht.SheetName] as Worksheet;
-                sht.WriteSheetInformation(ref sh);
+                sht.WriteSheetInformation(ref sh, false);
             }
             else
             {
@@ -215,7 +239,7 @@ namespace iFile.Classes
                     MessageBox.Show("Cannot rename worksheet with same name as one of the existing worksheets", "BRADENO iFile");
                     return false;
                 }
-                sht.WriteSheetInformation(ref sh);
+                sht.WriteSheetInformation(ref sh, false);
             }
 
             return true;
@@ -264,6 +288,14 @@ namespace iFile.Classes
         /// <param name="getLayouts"></param>
         /// <param name="getPlaceholders"></param>
         /// <returns></returns>
+        /// <summary>
+        /// Details of one iFile worksheet with its layouts and their placeholders
+        /// </summary>
+        public SheetDetails GetSheetDetails(string sheetName)
+        {
+            return GetSheetDetails(sheetName, true, true);
+        }
+
         public SheetDetails GetSheetDetails(string sheetName, bool getLayouts, bool getPlaceholders)
         {
             // The details are read before the sheet's existence is checked; if the sheet is

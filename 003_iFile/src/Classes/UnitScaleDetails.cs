@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 
 namespace iFile.Classes
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
-using iFile.XML;
 
 namespace iFile.Classes
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using iFile.Helpers;
 using System.Configuration;
 
 namespace iFile.Classes

@@ -6,11 +6,12 @@ using ZenvaNia.Classes;
 using iFile.Classes;
 using iFile.Project;
 using Microsoft.Office.Interop.Excel;
-using iFileCoreBase;
+using TaxonomyLoader;
+using ExtensionMethods = iFile.Classes.ExtensionMethods;
 using System.Reflection;
 using ICSharpCode.SharpZipLib.Zip;
-using iFileCoreBase.Manage;
 using System.Xml.Linq;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Package
 {
@@ -146,7 +147,7 @@ namespace iFile.Package
         {
             ReadDynDimDom objReadDynDimDom = new ReadDynDimDom();
             List<DependentDimDom> listDependentDimDom = objReadDynDimDom.GetListOfDom();
-            List<iFileCoreBase.Objects.DefinitionArc> listDefinitionArc = new List<iFileCoreBase.Objects.DefinitionArc>();
+            List<TaxonomyLoader.DefinitionArc> listDefinitionArc = new List<TaxonomyLoader.DefinitionArc>();
             for (int i = 0; i < DynamicPlc.Count; i++)
             {
                 int colorIndex = Convert.ToInt32(ws.get_Range(DynamicPlc[i].StartCol + ActRow).Interior.ColorIndex);

@@ -1,3 +1,4 @@
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 namespace iFile.Package
 {
     using iFile.Classes;

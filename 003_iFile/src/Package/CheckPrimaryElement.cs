@@ -5,6 +5,7 @@ using Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using ZenvaNia.Classes;
 using iFile.TaxonomyViewer;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Package
 {
@@ -337,9 +338,9 @@ namespace iFile.Package
         public static bool CanChangeUnitScale(string col, int row, ref Worksheet ws, ref LayoutDetails lytDet,ref string datatype)
         {
             Classes.PrimaryElement pe = Project.GetPlaceholderValue.GetPrimaryElementForCell(col, row, ref ws, ref lytDet, null);
-            iFileCoreBase.Manage.TaxonomyManaging tMgmt = new iFileCoreBase.Manage.TaxonomyManaging();
+            TaxonomyLoader.TaxonomyManaging tMgmt = new TaxonomyLoader.TaxonomyManaging();
             datatype = "";
-            iFileCoreBase.Objects.XsdElement xl = tMgmt.GetElementDetailByHref(pe.ElHref);
+            TaxonomyLoader.XsdElement xl = tMgmt.GetElementDetailByHref(pe.ElHref);
             if (xl == null)
             {
                 NewElementRep el = new NewElementRep();
@@ -351,7 +352,7 @@ namespace iFile.Package
                 datatype = xl.Type;                
             }
 
-            if (iFileCoreBase.XML.XbrlType.IsStringType(datatype)) return false;
+            if (TaxonomyLoader.XbrlType.IsStringType(datatype)) return false;
             else if (datatype == "http://www.xbrl.org/2003/instance:decimalItemType"
                     || datatype == "http://www.xbrl.org/2003/instance:monetaryItemType"
                     || datatype == "http://www.xbrl.org/dtr/type/numeric:percentItemType"

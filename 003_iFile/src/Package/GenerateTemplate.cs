@@ -9,6 +9,7 @@ using iFile.Classes;
 using iFile.XML;
 using iFile.AutoGenerate;
 using iFile.Project;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Package
 {

@@ -11,6 +11,7 @@ using Microsoft.Office.Interop.Excel;
 using System.IO;
 using ZenvaNia.Classes;
 using iFile.Project;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Package
 {
@@ -29,7 +30,7 @@ namespace iFile.Package
         /// </summary>
         public static HelpWindow formObject = null;
         private Worksheet ws;
-        private iFileCoreBase.Manage.TaxonomyManaging txm;
+        private TaxonomyLoader.TaxonomyManaging txm;
         public WebBrowser _web;
         /// <summary>
         /// Static cache of the cell properties from the last layout read. Entries are matched on

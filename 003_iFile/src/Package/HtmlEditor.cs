@@ -157,7 +157,7 @@ namespace iFile.Package
         {
             get
             {
-                if (ReadyState != iFile.Package.ReadyState.Complete)
+                if (ReadyState != iFile.Classes.ReadyState.Complete)
                     return Color.Black;
                 else
                     return ConvertToColor(doc.queryCommandValue("ForeColor").ToString());
@@ -539,7 +539,7 @@ namespace iFile.Package
             {
                 // Returns null before the document is Complete, or when the command value is not a
                 // string.
-                if (ReadyState != iFile.Package.ReadyState.Complete)
+                if (ReadyState != iFile.Classes.ReadyState.Complete)
                     return null;
                 string fontName = doc.queryCommandValue("FontName") as string;
                 if (fontName == null)
@@ -622,7 +622,7 @@ namespace iFile.Package
             {
                 // Returns NA until the document is Complete, and also for any value outside 1 to
                 // 7.
-                if (ReadyState != iFile.Package.ReadyState.Complete)
+                if (ReadyState != iFile.Classes.ReadyState.Complete)
                     return FontSize.NA;
                 switch (doc.queryCommandValue("FontSize").ToString())
                 {
@@ -916,7 +916,7 @@ namespace iFile.Package
             // ToolStripButtonBold
             // 
             this.ToolStripButtonBold.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.ToolStripButtonBold.Image = ZenvaNia.Properties.Resources.bold1;
+            this.ToolStripButtonBold.Image = iFile.Properties.Resources.bold1;
             this.ToolStripButtonBold.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ToolStripButtonBold.Name = "ToolStripButtonBold";
             this.ToolStripButtonBold.Size = new System.Drawing.Size(23, 22);
@@ -926,7 +926,7 @@ namespace iFile.Package
             // ToolStripButtonItalic
             // 
             this.ToolStripButtonItalic.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.ToolStripButtonItalic.Image = ZenvaNia.Properties.Resources.italic;
+            this.ToolStripButtonItalic.Image = iFile.Properties.Resources.italic;
             this.ToolStripButtonItalic.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ToolStripButtonItalic.Name = "ToolStripButtonItalic";
             this.ToolStripButtonItalic.Size = new System.Drawing.Size(23, 22);
@@ -937,7 +937,7 @@ namespace iFile.Package
             // ToolStripButtonUn
             // 
             this.ToolStripButtonUn.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.ToolStripButtonUn.Image = ZenvaNia.Properties.Resources.underscore;
+            this.ToolStripButtonUn.Image = iFile.Properties.Resources.underscore;
             this.ToolStripButtonUn.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ToolStripButtonUn.Name = "ToolStripButtonUn";
             this.ToolStripButtonUn.Size = new System.Drawing.Size(23, 22);
@@ -948,7 +948,7 @@ namespace iFile.Package
             // ToolStripButtonForeC
             // 
             this.ToolStripButtonForeC.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.ToolStripButtonForeC.Image = ZenvaNia.Properties.Resources.color;
+            this.ToolStripButtonForeC.Image = iFile.Properties.Resources.color;
             this.ToolStripButtonForeC.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ToolStripButtonForeC.Name = "ToolStripButtonForeC";
             this.ToolStripButtonForeC.Size = new System.Drawing.Size(23, 22);
@@ -959,7 +959,7 @@ namespace iFile.Package
             // ToolStripButtonOrd
             // 
             this.ToolStripButtonOrd.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.ToolStripButtonOrd.Image = ZenvaNia.Properties.Resources.ol;
+            this.ToolStripButtonOrd.Image = iFile.Properties.Resources.ol;
             this.ToolStripButtonOrd.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ToolStripButtonOrd.Name = "ToolStripButtonOrd";
             this.ToolStripButtonOrd.Size = new System.Drawing.Size(23, 22);
@@ -970,7 +970,7 @@ namespace iFile.Package
             // ToolStripButtonBul
             // 
             this.ToolStripButtonBul.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.ToolStripButtonBul.Image = ZenvaNia.Properties.Resources.uol;
+            this.ToolStripButtonBul.Image = iFile.Properties.Resources.uol;
             this.ToolStripButtonBul.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ToolStripButtonBul.Name = "ToolStripButtonBul";
             this.ToolStripButtonBul.Size = new System.Drawing.Size(23, 22);
@@ -981,7 +981,7 @@ namespace iFile.Package
             // ToolStripButtonJsL
             // 
             this.ToolStripButtonJsL.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.ToolStripButtonJsL.Image = ZenvaNia.Properties.Resources.lj;
+            this.ToolStripButtonJsL.Image = iFile.Properties.Resources.lj;
             this.ToolStripButtonJsL.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ToolStripButtonJsL.Name = "ToolStripButtonJsL";
             this.ToolStripButtonJsL.Size = new System.Drawing.Size(23, 22);
@@ -992,7 +992,7 @@ namespace iFile.Package
             // ToolStripButtonJc
             // 
             this.ToolStripButtonJc.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.ToolStripButtonJc.Image = ZenvaNia.Properties.Resources.cj;
+            this.ToolStripButtonJc.Image = iFile.Properties.Resources.cj;
             this.ToolStripButtonJc.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ToolStripButtonJc.Name = "ToolStripButtonJc";
             this.ToolStripButtonJc.Size = new System.Drawing.Size(23, 22);
@@ -1003,7 +1003,7 @@ namespace iFile.Package
             // ToolStripButtonRj
             // 
             this.ToolStripButtonRj.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.ToolStripButtonRj.Image = ZenvaNia.Properties.Resources.rj;
+            this.ToolStripButtonRj.Image = iFile.Properties.Resources.rj;
             this.ToolStripButtonRj.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ToolStripButtonRj.Name = "ToolStripButtonRj";
             this.ToolStripButtonRj.Size = new System.Drawing.Size(23, 22);

@@ -16,9 +16,10 @@ using Microsoft.Office.Interop.Excel;
 using iFile.Classes;
 using iFile.Project.FormA;
 using ZenvaNia.Classes;
-using iFile.FilingInfoStartUp;
 using System.Threading;
 using iFile.Project;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using ExcelColor2003 = iFile.iFileCore.Classes.ExcelColor2003;
 #endregion
 
 namespace iFile.Package

@@ -1,4 +1,3 @@
-using dallalinDLL;
 using iFile.Classes;
 using iFile.Project;
 using System;
@@ -6,6 +5,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 using UIComponents;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using AddCustomdate = iFile.iFileCore.UI.Forms.AddCustomdate;
 
 namespace iFile.Package
 {

@@ -4,14 +4,14 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using iFile.Classes;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 using System.Xml;
 using ZenvaNia.Classes;
 using System.IO;
 using iFile.Package.DigitalSignature;
-using iFile.Presentation_Controls;
 using iFile.ProjectCreator;
 using iFile.Project;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Package
 {
@@ -632,7 +632,7 @@ namespace iFile.Package
 
             // The viewer form comes from a shared accessor, and Activate brings an already open
             // viewer to the front.
-            TaxonomyViewer.TaxonomyViewerForm tv = TaxonomyViewer.TaxonomyViewerForm.GetTaxonomyViewerForm();
+            iFile.iFileCore.UI.Forms.TaxonomyViewerForm tv = iFile.iFileCore.UI.Forms.TaxonomyViewerForm.GetTaxonomyViewerForm();
             tv.Show();
             tv.Activate();
         }

@@ -11,17 +11,14 @@ using iFile.Classes;
 using iFile.Project;
 using iFile.TaxonomyViewer;
 using iFile.Package.InsGen;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 using Microsoft.Office.Core;
-using IrbXbrlNs.Dts.Models.Instance;
-using BRADENO.iFileImport;
-using BRADENO.DOItPackages;
 using ZenvaNia.Classes;
 using Excel = Microsoft.Office.Interop.Excel;
 using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
-using Microsoft.VisualStudio.Tools.Office.Excel.ResourceAccess;
-using iFile.Ribbons;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using TaxonomyViewerForm = iFile.iFileCore.UI.Forms.TaxonomyViewerForm;
 namespace iFile.Package
 {
     public partial class RightClickPopup : UserControl

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using iFile.Classes;
 using ZenvaNia.Classes;
 using Excel = Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Package
 {

@@ -2,7 +2,6 @@
 
 #region Using Directives
 
-using ICSharpCode.SharpZipLib.Checksums;
 using ICSharpCode.SharpZipLib.Zip;
 using iFile.Classes;
 using iFile.Project;
@@ -12,11 +11,11 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using iFile.Controls;
 using System.Web.UI;
 using System.Linq;
 
 using Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 #endregion
 
@@ -284,7 +283,7 @@ namespace iFile.Package
                     Clipboard.Clear();
                     return;
                 }
-                iFileCoreBase.Manage.TaxonomyManaging tm = new iFileCoreBase.Manage.TaxonomyManaging();
+                TaxonomyLoader.TaxonomyManaging tm = new TaxonomyLoader.TaxonomyManaging();
                 var currentDS = CommonData.listCustomSheetDetails.Find(p => p.Type == "DynamicDim");
                 Microsoft.Office.Interop.Excel.Range rng = wSheet.get_Range(clmnid + rowid, Type.Missing);
                 bool isDynamicCell = CheckPrimaryElement.IsCurrentCellTextDropDown(clmnid, rowid, ref wSheet);
@@ -402,7 +401,7 @@ namespace iFile.Package
                                                 }
                                                 else
                                                 {
-                                                    iFileCoreBase.Objects.SimpleRestriction simpleRestrictionObj = CopyPasteData.GetSimpleData(type);
+                                                    TaxonomyLoader.SimpleRestriction simpleRestrictionObj = CopyPasteData.GetSimpleData(type);
                                                     if (simpleRestrictionObj != null)
                                                     {
                                                         lstTypeval = simpleRestrictionObj.Enumerations;

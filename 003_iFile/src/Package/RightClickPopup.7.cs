@@ -14,7 +14,7 @@ namespace iFile.Package
         /// Exact, case-sensitive match on the literal "#SERIAL#"; any other casing or surrounding
         /// spaces is not treated as the serial marker.
         /// </summary>
-        static bool isSerial(iFile.Classes.Placeholder p) { return p.PlaceholderId == "#SERIAL#"; }
+        static bool isSerial(iFile.iFileCore.Classes.Placeholder p) { return p.PlaceholderId == "#SERIAL#"; }
 
         /// <summary>
         /// Type must equal "DynamicDim" or "TypeDim" exactly; a null Type matches neither.

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Microsoft.Office.Core;
 using iFile.Classes;
 using iFile.Project;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Package
 {
@@ -92,15 +93,15 @@ namespace iFile.Package
             else
             {
                 //find it from taxonomy 
-                iFileCoreBase.Manage.TaxonomyManaging tm = new iFileCoreBase.Manage.TaxonomyManaging();
-                iFileCoreBase.Objects.XsdElement xe = tm.GetElementDetailByHref(pel.ElHref);
+                TaxonomyLoader.TaxonomyManaging tm = new TaxonomyLoader.TaxonomyManaging();
+                TaxonomyLoader.XsdElement xe = tm.GetElementDetailByHref(pel.ElHref);
                 ne = new TaxonomyViewer.NewElement();
                 ne.ElName = xe.Name;
                 ne.BalanceType = xe.Balance;
                 ne.DataType = xe.Type;
                 ne.ElType = "PrimaryElement";
                 ne.PeriodType = xe.PeriodType;
-                if (iFileCoreBase.Manage.TaxonomyManaging.language == "ar")
+                if (TaxonomyLoader.TaxonomyManaging.language == "ar")
                 {
                     ne.ArabicLabels = new Dictionary<string, string>();
                     ne.ArabicLabels.Add(pel.LabelRole, strLabelValue);
@@ -462,7 +463,7 @@ namespace iFile.Package
                 PrimaryElement pe = new PrimaryElement();
                 pe.SetElHrfLabRol(p);
                 
-                TaxonomyViewer.TaxonomyElementDetails fls = new TaxonomyViewer.TaxonomyElementDetails(pe, lblValue);
+                iFile.iFileCore.UI.Forms.TaxonomyElementDetails fls = new iFile.iFileCore.UI.Forms.TaxonomyElementDetails(pe, lblValue);
                 fls.ShowDialog();
 
             }
@@ -477,7 +478,7 @@ namespace iFile.Package
                     return;
                 int P = ld.GetCurrentDomainPosition(pl);
                 DomainElement de = DomainElement.GetDomainList(p)[P];
-                TaxonomyViewer.TaxonomyElementDetails fls = new TaxonomyViewer.TaxonomyElementDetails(de, lblValue);
+                iFile.iFileCore.UI.Forms.TaxonomyElementDetails fls = new iFile.iFileCore.UI.Forms.TaxonomyElementDetails(de, lblValue);
                 fls.ShowDialog();
             }
 

@@ -5,16 +5,12 @@ using Excel = Microsoft.Office.Interop.Excel;
 using Office = Microsoft.Office.Interop.Excel;
 using System.Collections.Generic;
 using iFile.Classes;
-using System.Web.Services.Protocols;
 using System.Web;
-using iFile.CommonClasses;
-using iFile.ESRS;
 using ZenvaNia;
-using ZenvaNia.CommonClasses;
-using ZenvaNia.Forms;
 using System.Data;
 using ICSharpCode.SharpZipLib.Core;
 using ZenvaNia.Classes;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 namespace iFile.Package
 {
     public partial class RightClickPopup : UserControl

@@ -7,6 +7,8 @@ using System.Data;
 using System.Drawing;
 using iFile.Classes;
 using ZenvaNia.Classes;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using ExcelColor2003 = iFile.iFileCore.Classes.ExcelColor2003;
 
 namespace iFile.Package
 {

@@ -7,6 +7,7 @@ using iFile.Classes;
 
 using Worksheet = Microsoft.Office.Interop.Excel.Worksheet;
 using Range = Microsoft.Office.Interop.Excel.Range;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Project
 {

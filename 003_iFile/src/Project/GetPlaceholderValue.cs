@@ -4,6 +4,7 @@ using Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using System.Linq;
 using iFile.Classes;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 namespace iFile.Project
 {
     /// <summary>

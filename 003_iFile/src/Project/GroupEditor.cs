@@ -2,6 +2,7 @@ using iFile.Classes;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 namespace iFile.Project
 {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using iFile.Classes;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Project
 {

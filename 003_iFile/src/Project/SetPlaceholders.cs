@@ -8,6 +8,8 @@ using iFile.Classes;
 using iFile.Package;
 
 using Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 
 namespace iFile.Project

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using iFile.Classes;
-using iFileCoreBase.Objects;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 
 using Microsoft.Office.Interop.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.ProjectCreator
 {

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using iFileCoreBase.Manage;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 using ListView = System.Windows.Forms.ListView;
 using MessageBox = System.Windows.Forms.MessageBox;
 using iFile.Classes;
@@ -11,7 +10,8 @@ using Excel = Microsoft.Office.Interop.Excel;
 using iFile.Package;
 using System.Reflection;
 using System.Windows;
-using iFile.CustomControls;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using ExtensionMethods = iFile.Classes.ExtensionMethods;
 
 namespace iFile.ProjectCreator
 {

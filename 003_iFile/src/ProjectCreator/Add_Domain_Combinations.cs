@@ -4,10 +4,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using iFileCoreBase.Objects;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 using Microsoft.Office.Interop.Excel;
 using System.Text.RegularExpressions;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.ProjectCreator
 {

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using iFile.Classes;
-using iFileCoreBase.Manage;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 using Excel = Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.ProjectCreator
 {

@@ -3,6 +3,7 @@ using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 namespace iFile.ProjectCreator
 {
     /// <summary>

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using iFile.Classes;
 using iFile.Project;
 using Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.ProjectCreator
 {

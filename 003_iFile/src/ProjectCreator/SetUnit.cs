@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using iFile.Classes;
 using iFile.Project;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.ProjectCreator
 {

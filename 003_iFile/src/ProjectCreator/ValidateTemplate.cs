@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZenvaNia.Classes;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 using Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using iFile.Classes;
 using iFile.Project;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 namespace iFile.ProjectCreator
 {

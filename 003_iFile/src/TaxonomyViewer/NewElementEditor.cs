@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using iFileCoreBase.Utils;
+using TaxonomyLoader;
 using System.Text.RegularExpressions;
 
-using iFileCoreBase;
-using iFileCoreBase.XML;
 
 namespace iFile.TaxonomyViewer
 {

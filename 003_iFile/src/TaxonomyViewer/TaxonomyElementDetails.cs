@@ -1,12 +1,10 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using iFile.Classes;
-using iFileCoreBase.Manage;
-using iFileCoreBase.Objects;
-using iFileCoreBase.XML;
+using iFile.iFileCore.Classes;
+using TaxonomyLoader;
 
-namespace iFile.TaxonomyViewer
+namespace iFile.iFileCore.UI.Forms
 {
     /// <summary>
     /// Read-only dialog for one presentation line item or one hypercube domain. Any other object

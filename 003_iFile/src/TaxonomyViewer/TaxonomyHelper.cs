@@ -3,11 +3,12 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using iFile.Classes;
-using iFileCoreBase.Manage;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 using Microsoft.Office.Tools.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
 using sd = System.Drawing;
+using TaxonomyViewerForm = iFile.iFileCore.UI.Forms.TaxonomyViewerForm;
+using TaxonomyViewerUserControl = iFile.iFileCore.UI.UserControls.TaxonomyViewerUserControl;
 
 namespace iFile.TaxonomyViewer
 {
@@ -370,7 +371,7 @@ namespace iFile.TaxonomyViewer
             if (element.ParentElement == null) return;
             TreeNode tn1 = new TreeNode(element.ParentElement.Name);
             tn1.Tag = element;
-            List<iFileCoreBase.Objects.TupleChildData> tplData = element.TupleChild;
+            List<TaxonomyLoader.TupleChildData> tplData = element.TupleChild;
             if (tplData != null) {
                 foreach (TupleChildData tplCld in tplData) {
                     GetTupleTreeRecursive(tplCld, ref tn1);

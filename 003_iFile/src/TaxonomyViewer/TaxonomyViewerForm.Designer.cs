@@ -1,4 +1,4 @@
-namespace iFile.TaxonomyViewer
+namespace iFile.iFileCore.UI.Forms
 {
     partial class TaxonomyViewerForm
     {

@@ -2,15 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using iFile.Classes;
-using iFile.Package;
+using iFile.iFileCore.Classes;
+using iFile.iFileCore.UI.UserControls;
+using iFile.iFileCustom.Utility;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 using Name = Microsoft.Office.Interop.Excel.Name;
-using iFileCoreBase.Objects;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 
-namespace iFile.TaxonomyViewer
+namespace iFile.iFileCore.UI.Forms
 {
     public partial class TaxonomyViewerForm : Form
     {
@@ -60,6 +60,16 @@ namespace iFile.TaxonomyViewer
                     obj.Top = (WindowHeight - obj.Height) / 2;
             }
             return obj;
+        }
+
+        static TaxonomySearchUserControl objUc = null;
+        //Getting the shared Taxonomy search user control shown in the task pane
+        public static TaxonomySearchUserControl GetTaxonomyViewerUC()
+        {
+            // One instance is kept, so the task pane can tell whether it already shows it.
+            if (objUc == null || objUc.IsDisposed)
+                objUc = new TaxonomySearchUserControl();
+            return objUc;
         }
 
         public static void ClearTaxonomyViewerForm()
@@ -203,7 +213,7 @@ namespace iFile.TaxonomyViewer
         private bool CheckInitialConditions()
         {
             // Initial conditions to add the element id to the respective active cells.
-            if (!RightClickPopup.GetPlaceholderLayoutForActiveCell(ref ActCol, ref ActRow, ref Plc, ref LayoutDetail))
+            if (!ActionToolMenu.GetPlaceholderLayoutForActiveCell(ref ActCol, ref ActRow, ref Plc, ref LayoutDetail))
             {
                 MessageBox.Show("select cell from table placeholder");
                 return false;

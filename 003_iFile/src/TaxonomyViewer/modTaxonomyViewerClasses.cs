@@ -1,14 +1,13 @@
 using System.Text;
 using System.Web;
-using System.Web.Services;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 using System;
 using System.Data;
 using Microsoft.Office.Interop.Excel;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using iFile.Classes;
-using iFileCoreBase.XML;
+using SubstitutionGroupType = iFile.iFileCore.Classes.SubstitutionGroupType;
 
 namespace iFile.TaxonomyViewer
 {

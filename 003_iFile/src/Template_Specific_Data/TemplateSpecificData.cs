@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using iFile.Classes;
 using iFile.Package;
 using Excel = Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Template_Specific_Data
 {

@@ -11,27 +11,26 @@ using System.Diagnostics;
 using System.Reflection;
 using System.ComponentModel;
 using System.Configuration;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 using System.Runtime.InteropServices;
 using MouseKeyboardActivityMonitor.WinApi;
 using MouseKeyboardActivityMonitor;
 using iFile.Classes;
-using iFileCoreBase.Manage;
 using System.Web;
 using System.Threading;
 using System.Collections.Generic;
-using iFile.com.businesslogic.iFile;
 using iFile;
-using iFile.com.database;
 using iFile.Project;
 using iFile.Project.FormA;
 using iFile.Package;
-using BIXBase;
 using System.Globalization;
 using System.Security.Permissions;
 using System.ComponentModel.Design;
 using ZenvaNia.Package;
 using ZenvaNia.Classes;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
+using ApplicationConfig = iFile.iFileCore.Classes.ApplicationConfig;
 
 namespace ZenvaNia
 {
@@ -989,7 +988,7 @@ namespace ZenvaNia
                         {
                             SimpleRestriction rest = null;
                             string type = elemtDetails.Type;
-                            if (!iFileCoreBase.XML.XbrlType.IsKnownXbrlType(type))
+                            if (!TaxonomyLoader.XbrlType.IsKnownXbrlType(type))
                             {
                                 // A type such as "ns:sub:name" is split into the name after the
                                 // last colon and the prefix before it ("ns:sub"). That pair is
@@ -1006,7 +1005,7 @@ namespace ZenvaNia
                                         nsppre = nsppre + ":" + temp[i];
                                 }
 
-                                rest = iFileCoreBase.XML.XbrlType.GetSimpleRestrictionForType(typename, nsppre, ref type);
+                                rest = TaxonomyLoader.XbrlType.GetSimpleRestrictionForType(typename, nsppre, ref type);
                             }
 
                             // Only enumeration-restricted types and XBRL booleans get a list
@@ -1162,7 +1161,7 @@ namespace ZenvaNia
                 if (elementType != null)
                 {
 
-                    if (!iFileCoreBase.XML.XbrlType.IsKnownXbrlType(elementType))
+                    if (!TaxonomyLoader.XbrlType.IsKnownXbrlType(elementType))
                     {
                         string[] temp = elementType.Split(new char[] { ':' });
                         string typename = temp[temp.Length - 1];
@@ -1175,7 +1174,7 @@ namespace ZenvaNia
                                 nsppre = nsppre + ":" + temp[i];
                         }
 
-                        rest = iFileCoreBase.XML.XbrlType.GetSimpleRestrictionForType(typename, nsppre, ref elementType);
+                        rest = TaxonomyLoader.XbrlType.GetSimpleRestrictionForType(typename, nsppre, ref elementType);
                     }
                 }
 

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using iFile.Classes;
 using iFile.TaxonomyViewer;
 using Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Package.AddItem
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using iFile.TaxonomyViewer;
 using iFile.Classes;
+using TaxonomyElementDetails = iFile.iFileCore.UI.Forms.TaxonomyElementDetails;
 
 namespace iFile.Package.AddItem
 {
@@ -21,7 +22,7 @@ namespace iFile.Package.AddItem
             List<NewElement> prims = nRep.GetPrimaryElements();
             prims.Sort();
             lsbxNewLineItems.DataSource = prims;
-            if(iFileCoreBase.Manage.TaxonomyManaging.language == "ar")
+            if(TaxonomyLoader.TaxonomyManaging.language == "ar")
                 lsbxNewLineItems.DisplayMember = "StdArabicLabel";
             else
                 lsbxNewLineItems.DisplayMember = "StdLabel";
@@ -36,7 +37,7 @@ namespace iFile.Package.AddItem
             PrimaryElement p = new PrimaryElement();
             p.SetElHrfLabRol(newEl.ElHref);
             string Label = "";
-            if (iFileCoreBase.Manage.TaxonomyManaging.language == "ar")
+            if (TaxonomyLoader.TaxonomyManaging.language == "ar")
                 Label = newEl.StdArabicLabel;
             else
                 Label = newEl.StdLabel;
@@ -50,7 +51,7 @@ namespace iFile.Package.AddItem
                 return;
             NewElement newEl = lsbxNewLineItems.SelectedItem as NewElement;
             if (MessageBox.Show(LngLbl.Get("Confirm delete lineitem '")+
-                (iFileCoreBase.Manage.TaxonomyManaging.language == "ar" ?
+                (TaxonomyLoader.TaxonomyManaging.language == "ar" ?
                     newEl.StdArabicLabel:newEl.StdLabel)+"' ?"+
                 Environment.NewLine+LngLbl.Get("This action cannot be undone"), LngLbl.Get("Confirm Delete"), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Cancel)
                 return;
@@ -75,7 +76,7 @@ namespace iFile.Package.AddItem
                 return;
             NewElement newEl = lsbxNewLineItems.SelectedItem as NewElement;
             List<string> allitems = new List<string>();
-            if (iFileCoreBase.Manage.TaxonomyManaging.language == "ar")
+            if (TaxonomyLoader.TaxonomyManaging.language == "ar")
                 allitems = newEl.GetShortLabelLabelRoleArabic();
             else
                 allitems = newEl.GetShortLabelLabelRole();

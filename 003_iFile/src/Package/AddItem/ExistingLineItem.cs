@@ -6,9 +6,10 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 using iFile.Classes;
 using iFile.TaxonomyViewer;
+using TaxonomyElementDetails = iFile.iFileCore.UI.Forms.TaxonomyElementDetails;
 
 
 namespace iFile.Package.AddItem
@@ -28,7 +29,7 @@ namespace iFile.Package.AddItem
         private Button btnXbrlDetails;
         private CheckBox chkOverridePos;
 
-        List<iFileCoreBase.Objects.LabelArc> allLabelArcs = new List<iFileCoreBase.Objects.LabelArc>();
+        List<TaxonomyLoader.LabelArc> allLabelArcs = new List<TaxonomyLoader.LabelArc>();
 
 
         public ExistingLineItem(string parPrLab)
@@ -38,7 +39,7 @@ namespace iFile.Package.AddItem
             this.txtParLineItem.Text = parPrLab;
 
             TaxonomyManaging tm = new TaxonomyManaging();
-            List<iFileCoreBase.Objects.LabelArc> concAr = tm.GetLabelArcs("", "", "");
+            List<TaxonomyLoader.LabelArc> concAr = tm.GetLabelArcs("", "", "");
 
             for (int i = 0; i < concAr.Count; i++)
             {
@@ -52,7 +53,7 @@ namespace iFile.Package.AddItem
                 }
 
                 string sHref = concAr[i].FromHref;
-                iFileCoreBase.Objects.XsdElement xe = tm.GetElementDetailByHref(sHref);
+                TaxonomyLoader.XsdElement xe = tm.GetElementDetailByHref(sHref);
                 // Only concrete concepts may be offered; abstract elements are dropped here so
                 // they can never be added to the sheet.
                 if (xe.IsAbstract)
@@ -118,7 +119,7 @@ namespace iFile.Package.AddItem
             if (this.lsbxLabels.SelectedIndex < 0)
                 return;
 
-            iFileCoreBase.Objects.LabelArc laSel = this.lsbxLabels.SelectedItem as iFileCoreBase.Objects.LabelArc;
+            TaxonomyLoader.LabelArc laSel = this.lsbxLabels.SelectedItem as TaxonomyLoader.LabelArc;
             string sLbName = laSel.LabelValue;
 
             var result = MessageBox.Show(LngLbl.Get("Confirm adding lineitem '") + sLbName + LngLbl.Get("' to '") + this.txtParLineItem.Text + LngLbl.Get("' as '") + (this.chkSibling.Checked ? "Sibling' ?" : "Child' ?"), LngLbl.Get("Confirm Add"), MessageBoxButtons.YesNo);
@@ -137,8 +138,8 @@ namespace iFile.Package.AddItem
 
             string sElHrfLabRol = pe.GetElHrfLabRol();
 
-            iFileCoreBase.Manage.TaxonomyManaging tm = new iFileCoreBase.Manage.TaxonomyManaging();
-            iFileCoreBase.Objects.XsdElement xeDet = tm.GetElementDetailByHref(sHref);
+            TaxonomyLoader.TaxonomyManaging tm = new TaxonomyLoader.TaxonomyManaging();
+            TaxonomyLoader.XsdElement xeDet = tm.GetElementDetailByHref(sHref);
 
             NewElement newElement = new NewElement();
 
@@ -175,7 +176,7 @@ namespace iFile.Package.AddItem
             if (this.lsbxLabels.SelectedIndex < 0)
                 return;
 
-            iFileCoreBase.Objects.LabelArc laSel = this.lsbxLabels.SelectedItem as iFileCoreBase.Objects.LabelArc;
+            TaxonomyLoader.LabelArc laSel = this.lsbxLabels.SelectedItem as TaxonomyLoader.LabelArc;
 
             PrimaryElement pe = new PrimaryElement();
             // Href and role are joined with "@" into the same combined key that GetElHrfLabRol is
@@ -210,7 +211,7 @@ namespace iFile.Package.AddItem
             // Every space-separated word must appear in the label, case-insensitively: "cash bank"
             // keeps "Bank Cash Balances" but not "Cash on hand". Each pass narrows the previous
             // result.
-            List<iFileCoreBase.Objects.LabelArc> finAr = allLabelArcs;
+            List<TaxonomyLoader.LabelArc> finAr = allLabelArcs;
             foreach (string spls in lSp)
             {
                 finAr = finAr.FindAll(p => p.LabelValue.ToUpper().Contains(spls));

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using iFile.Classes;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Package.AddItem
 {
@@ -332,7 +333,7 @@ namespace iFile.Package.AddItem
 
         #endregion
 
-        public NewDomain(iFile.Classes.Placeholder plc, iFile.Classes.LayoutDetails lytDet, ref Microsoft.Office.Interop.Excel.Worksheet ws, string dimHref, string hycHref)
+        public NewDomain(iFile.iFileCore.Classes.Placeholder plc, iFile.Classes.LayoutDetails lytDet, ref Microsoft.Office.Interop.Excel.Worksheet ws, string dimHref, string hycHref)
         {
             InitializeComponent();
 
@@ -347,7 +348,7 @@ namespace iFile.Package.AddItem
 
             txtDimLab.Text = dimLabel;
 
-            iFileCoreBase.Objects.XsdElement el = txm.GetElementDetailByHref(dimHref);
+            TaxonomyLoader.XsdElement el = txm.GetElementDetailByHref(dimHref);
             txtDimName.Text = el.Name;
             txtDimName.Tag = dimHref;
 
@@ -361,7 +362,7 @@ namespace iFile.Package.AddItem
             lsbxDomLabArr.DataSource = domLabs;
             lsbxDomLabArr.DisplayMember = "StdArabicLabel";
 
-            if (iFileCoreBase.Manage.TaxonomyManaging.language == "ar")
+            if (TaxonomyLoader.TaxonomyManaging.language == "ar")
             {
                 tabControl1.SelectedIndex = 1;
 
@@ -375,7 +376,7 @@ namespace iFile.Package.AddItem
         private void ApplyNewDomainToTemplate(iFile.TaxonomyViewer.NewElement nel)
         {
             String domlabel = nel.StdLabel;
-            if (iFileCoreBase.Manage.TaxonomyManaging.language == "ar")
+            if (TaxonomyLoader.TaxonomyManaging.language == "ar")
                 domlabel = nel.StdArabicLabel;
 
             Microsoft.Office.Interop.Excel.Worksheet ws = iFile.Classes.CommonData._WORKBOOK.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet;
@@ -757,10 +758,10 @@ namespace iFile.Package.AddItem
         }
 
         #region Independent variables
-        private iFile.Classes.Placeholder domPlc = null;
+        private iFile.iFileCore.Classes.Placeholder domPlc = null;
         private iFile.Classes.LayoutDetails lyt = null;
         private iFile.Classes.LayoutEditorBL lytbl = new iFile.Classes.LayoutEditorBL();
-        private iFileCoreBase.Manage.TaxonomyManaging txm = new iFileCoreBase.Manage.TaxonomyManaging();
+        private TaxonomyLoader.TaxonomyManaging txm = new TaxonomyLoader.TaxonomyManaging();
 
         #endregion
 
@@ -776,7 +777,7 @@ namespace iFile.Package.AddItem
             }
             if (txtDomLabArr.Text == "")
             {
-                if (iFileCoreBase.Manage.TaxonomyManaging.language == "ar")
+                if (TaxonomyLoader.TaxonomyManaging.language == "ar")
                 {
                     System.Windows.Forms.MessageBox.Show(LngLbl.Get("Please enter Arabic label for the new domain"));
                     txtDomLabArr.Focus();
@@ -831,7 +832,7 @@ namespace iFile.Package.AddItem
                 return;
             }
 
-            if (System.Windows.Forms.MessageBox.Show(LngLbl.Get("Conifrm Apply Domain ") + (iFileCoreBase.Manage.TaxonomyManaging.language == "ar" ? newdomlabelarr : newdomlabel)
+            if (System.Windows.Forms.MessageBox.Show(LngLbl.Get("Conifrm Apply Domain ") + (TaxonomyLoader.TaxonomyManaging.language == "ar" ? newdomlabelarr : newdomlabel)
                 + LngLbl.Get(" to the template ?"), "", System.Windows.Forms.MessageBoxButtons.YesNo) == DialogResult.No) return;
 
             iFile.TaxonomyViewer.NewElement el = new iFile.TaxonomyViewer.NewElement();

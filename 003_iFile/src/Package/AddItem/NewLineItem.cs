@@ -10,8 +10,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 using ICSharpCode.SharpZipLib.Zip;
 
 using iFile.Classes;
-using iFileCoreBase;
-using iFileCoreBase.XML;
+using TaxonomyLoader;
 
 
 namespace iFile.Package.AddItem
@@ -39,19 +38,19 @@ namespace iFile.Package.AddItem
             InitializeComponent();
             txtParLineItem.Text = parPrLab;
 
-            ddlLabelRole.DataSource = iFileCoreBase.XML.LabelRole.GetShortLabelRoles();
+            ddlLabelRole.DataSource = TaxonomyLoader.LabelRole.GetShortLabelRoles();
 
-            List<string> dtypes = iFileCoreBase.XML.XbrlType.GetShortXbrlDataTypes();
+            List<string> dtypes = TaxonomyLoader.XbrlType.GetShortXbrlDataTypes();
             // Index 0 of each type list is the "--select--" placeholder. SaveElement relies on
             // this and treats SelectedIndex <= 0 as nothing chosen.
             dtypes.Insert(0, "--select--");
             ddlDataType.DataSource = dtypes;
 
-            List<string> ptypes = iFileCoreBase.XML.XbrlPeriodType.GetXbrlPeriodTypes();
+            List<string> ptypes = TaxonomyLoader.XbrlPeriodType.GetXbrlPeriodTypes();
             ptypes.Insert(0, "--select--");
             ddlPerType.DataSource = ptypes;
 
-            List<string> btypes = iFileCoreBase.XML.XbrlBalanceType.GetXbrlBalanceTypes();
+            List<string> btypes = TaxonomyLoader.XbrlBalanceType.GetXbrlBalanceTypes();
             btypes.Insert(0, "--select--");
             ddlBalType.DataSource = btypes;
 
@@ -66,7 +65,7 @@ namespace iFile.Package.AddItem
             lsbxNewLineItems.DataSource = lsbxData;
             // The display member follows the taxonomy language, so in Arabic mode the list shows
             // the Arabic standard label.
-            if (iFileCoreBase.Manage.TaxonomyManaging.language == "ar")
+            if (TaxonomyLoader.TaxonomyManaging.language == "ar")
                 lsbxNewLineItems.DisplayMember = "StdArabicLabel";
             else
                 lsbxNewLineItems.DisplayMember = "StdLabel";
@@ -95,7 +94,7 @@ namespace iFile.Package.AddItem
             txtArabicLabel.Text = "";
             lsBxLabs.DataSource = null;
             lsbxLabArabic.DataSource = null;
-            ddlLabelRole.SelectedItem = iFileCoreBase.XML.LabelRole.GetShortFromLabelRole("http://www.xbrl.org/2003/role/label");
+            ddlLabelRole.SelectedItem = TaxonomyLoader.LabelRole.GetShortFromLabelRole("http://www.xbrl.org/2003/role/label");
             ddlDataType.SelectedItem = "--select--";
             ddlBalType.SelectedItem = "--select--";
             ddlPerType.SelectedItem = "--select--";
@@ -166,7 +165,7 @@ namespace iFile.Package.AddItem
                 }
                 // An Arabic standard label is required only in Arabic mode. In English mode the
                 // Arabic list may be empty.
-                if (iFileCoreBase.Manage.TaxonomyManaging.language == "ar")
+                if (TaxonomyLoader.TaxonomyManaging.language == "ar")
                 {
                     if (lsbxLabArabic.DataSource == null || (lsbxLabArabic.DataSource as List<string>).Count == 0)
                     {
@@ -229,7 +228,7 @@ namespace iFile.Package.AddItem
             // The placeholder is stored as an empty balance type, not as the literal text.
             if (ddlBalType.SelectedValue.ToString() == "--select--") nel.BalanceType = "";
             else nel.BalanceType = ddlBalType.SelectedValue.ToString();
-            nel.DataType = iFileCoreBase.XML.XbrlType.GetXbrlTypeFromShort(ddlDataType.SelectedValue.ToString());
+            nel.DataType = TaxonomyLoader.XbrlType.GetXbrlTypeFromShort(ddlDataType.SelectedValue.ToString());
             nel.PeriodType = ddlPerType.SelectedValue.ToString();
             nel.Labels = TaxonomyViewer.NewElement.GetLabelDict(lsBxLabs.DataSource as List<string>);
             nel.ArabicLabels = TaxonomyViewer.NewElement.GetLabelDict(lsbxLabArabic.DataSource as List<string>);
@@ -258,7 +257,7 @@ namespace iFile.Package.AddItem
             ResetForm();
             lsbxNewLineItems.DataSource = null;
             lsbxNewLineItems.DataSource = rep.GetPrimaryElements();
-            if (iFileCoreBase.Manage.TaxonomyManaging.language == "ar")
+            if (TaxonomyLoader.TaxonomyManaging.language == "ar")
                 lsbxNewLineItems.DisplayMember = "StdArabicLabel";
             else
                 lsbxNewLineItems.DisplayMember = "StdLabel";
@@ -344,7 +343,7 @@ namespace iFile.Package.AddItem
                 {
                     // In Arabic mode the Arabic label is mandatory. Otherwise the user may go on
                     // without one.
-                    if(iFileCoreBase.Manage.TaxonomyManaging.language == "ar")
+                    if(TaxonomyLoader.TaxonomyManaging.language == "ar")
                     {
                         MessageBox.Show(LngLbl.Get("Please enter Arabic label for the new lineitem"));
                         txtArabicLabel.Focus();
@@ -381,7 +380,7 @@ namespace iFile.Package.AddItem
                         foreach (string s in dic.Keys)
                         {
                             lrole = s;
-                            if (ddlLabelRole.SelectedItem.ToString() == iFileCoreBase.XML.LabelRole.GetShortFromLabelRole(lrole))
+                            if (ddlLabelRole.SelectedItem.ToString() == TaxonomyLoader.LabelRole.GetShortFromLabelRole(lrole))
                             {
                                 MessageBox.Show(LngLbl.Get("Cannot add another label with same labelrole"));
                                 return;
@@ -402,7 +401,7 @@ namespace iFile.Package.AddItem
                             foreach (string s in dic.Keys)
                             {
                                 lrole = s;
-                                if (ddlLabelRole.SelectedItem.ToString() == iFileCoreBase.XML.LabelRole.GetShortFromLabelRole(lrole))
+                                if (ddlLabelRole.SelectedItem.ToString() == TaxonomyLoader.LabelRole.GetShortFromLabelRole(lrole))
                                 {
                                     MessageBox.Show(LngLbl.Get("Cannot add another arabic label with same label-role"));
                                     return;
@@ -505,7 +504,7 @@ namespace iFile.Package.AddItem
             // element name regenerated from the English label.
             if (!toAddAnotherLabel)
             {
-                if(ddlLabelRole.SelectedItem.ToString() == iFileCoreBase.XML.LabelRole.GetShortFromLabelRole("http://www.xbrl.org/2003/role/label"))
+                if(ddlLabelRole.SelectedItem.ToString() == TaxonomyLoader.LabelRole.GetShortFromLabelRole("http://www.xbrl.org/2003/role/label"))
                 {
                     string sTemp = txtLabel.Text;
                     sTemp = sTemp.Trim();

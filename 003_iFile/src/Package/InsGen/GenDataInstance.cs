@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Deployment.Application;
 using System.Diagnostics;
 using System.Linq;
 using System.Web;
@@ -15,13 +14,10 @@ using System.Xml.Serialization;
 using System.Net.NetworkInformation;
 using Microsoft.Win32;
 
-using iFileCoreBase.Objects;
-using iFileCoreBase.XML;
-using iFileCoreBase.RulesEngine;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
+using ExtensionMethods = iFile.Classes.ExtensionMethods;
 
 using iFile.Project;
-using iFile.CustomCode;
 using iFile.Classes;
 
 using ZenvaNia.Classes;

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using iFile.Classes;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
+using ExtensionMethods = iFile.Classes.ExtensionMethods;
 using System.Text.RegularExpressions;
 using Microsoft.Office.Interop.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
 using iFile.TaxonomyViewer;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Package.InsGen
 {
@@ -15,9 +17,9 @@ namespace iFile.Package.InsGen
     /// </summary>
     class GenExtension
     {
-        private List<iFileCoreBase.Objects.PresentationArc> m_PresArcs;
-        private List<iFileCoreBase.Objects.DefinitionArc> m_DefArcs;
-        private readonly iFileCoreBase.Manage.TaxonomyManaging txm = new iFileCoreBase.Manage.TaxonomyManaging();
+        private List<TaxonomyLoader.PresentationArc> m_PresArcs;
+        private List<TaxonomyLoader.DefinitionArc> m_DefArcs;
+        private readonly TaxonomyLoader.TaxonomyManaging txm = new TaxonomyLoader.TaxonomyManaging();
 
         /// <summary>
         /// Results are appended to the ref lists, which are shared across sheets: allHycs gathers
@@ -25,7 +27,7 @@ namespace iFile.Package.InsGen
         /// dimension. Any exception is swallowed, so a failing sheet may leave the lists partly
         /// filled.
         /// </summary>
-        public void CreateTaxonomyExtension(Microsoft.Office.Interop.Excel.Worksheet ws, bool _WithExtension, ref List<string> allHycs, ref List<iFileCoreBase.Objects.DefinitionArc> tempdefaultDefArcs, ref List<iFileCoreBase.Objects.DefinitionLink> tempDfLinks, ref List<iFileCoreBase.Objects.CalculationLink> tempCaLinks, ref List<PresentationLink> tempPrLinks)
+        public void CreateTaxonomyExtension(Microsoft.Office.Interop.Excel.Worksheet ws, bool _WithExtension, ref List<string> allHycs, ref List<TaxonomyLoader.DefinitionArc> tempdefaultDefArcs, ref List<TaxonomyLoader.DefinitionLink> tempDfLinks, ref List<TaxonomyLoader.CalculationLink> tempCaLinks, ref List<PresentationLink> tempPrLinks)
         {
             GenerationDetails GD = new GenerationDetails();
             NewElementRep NER = new NewElementRep();
@@ -196,17 +198,17 @@ namespace iFile.Package.InsGen
                             newPrimelms.Add(PrimEL);
                         }
 
-                        List<iFileCoreBase.Objects.PresentationArc> newPres = CreatePresentationArcs(newPrimelms);
+                        List<TaxonomyLoader.PresentationArc> newPres = CreatePresentationArcs(newPrimelms);
 
-                        List<iFileCoreBase.Objects.PresentationArc> allPres = new List<iFileCoreBase.Objects.PresentationArc>();
+                        List<TaxonomyLoader.PresentationArc> allPres = new List<TaxonomyLoader.PresentationArc>();
                         allPres.AddRange(newPres);
-                        List<iFileCoreBase.Objects.DefinitionArc> newDefs = null;
+                        List<TaxonomyLoader.DefinitionArc> newDefs = null;
                         if (newAbstractSelectedHyc != "")
                         {
                             newDefs = CreateDefinitionArcs(newAbstractSelectedHyc, selectedDimensionRefs, AllDomainElements, ref tempdefaultDefArcs);
 
                             //Hypercube to Primary                        
-                            iFileCoreBase.Objects.PresentationArc newPresArcHyc = new iFileCoreBase.Objects.PresentationArc();
+                            TaxonomyLoader.PresentationArc newPresArcHyc = new TaxonomyLoader.PresentationArc();
                             newPresArcHyc.FromHref = arcroleNewPrim;
                             newPresArcHyc.FromLabel = arcroleNewPrim.GetLocatorLabelFromHref();
                             newPresArcHyc.ToHref = newAbstractSelectedHyc;
@@ -230,7 +232,7 @@ namespace iFile.Package.InsGen
                             newDefn.AddRange(LOl);
 
                             //Hypercube to Primary                        
-                            iFileCoreBase.Objects.DefinitionArc newDefArcHyc = new iFileCoreBase.Objects.DefinitionArc();
+                            TaxonomyLoader.DefinitionArc newDefArcHyc = new TaxonomyLoader.DefinitionArc();
                             newDefArcHyc.FromHref = arcroleNewPrim;
                             newDefArcHyc.FromLabel = arcroleNewPrim.GetLocatorLabelFromHref();
                             newDefArcHyc.ToHref = newAbstractSelectedHyc;
@@ -279,10 +281,10 @@ namespace iFile.Package.InsGen
                         // Arcs are merged into one list for the sheet, and an arc with the same
                         // from, to and preferred label as one already kept is dropped. Order is
                         // not compared, so the first occurrence wins.
-                        foreach (iFileCoreBase.Objects.PresentationArc tmpPresArc in allPres)
+                        foreach (TaxonomyLoader.PresentationArc tmpPresArc in allPres)
                         {
                             bool newTmpPresArc = true;
-                            foreach (iFileCoreBase.Objects.PresentationArc presArc in tempAllCalcPresArcs)
+                            foreach (TaxonomyLoader.PresentationArc presArc in tempAllCalcPresArcs)
                             {
                                 if (presArc.FromHref == tmpPresArc.FromHref && presArc.ToHref == tmpPresArc.ToHref && presArc.PreferredLabel == tmpPresArc.PreferredLabel)
                                 {
@@ -318,9 +320,9 @@ namespace iFile.Package.InsGen
         /// <summary>
         /// Uses the m_PresArcs field as an accumulator, so this is not reentrant on one instance.
         /// </summary>
-        private List<iFileCoreBase.Objects.PresentationArc> CreatePresentationArcs(List<iFile.Classes.PrimaryElement> AllPrimEls)
+        private List<TaxonomyLoader.PresentationArc> CreatePresentationArcs(List<iFile.Classes.PrimaryElement> AllPrimEls)
         {
-            m_PresArcs = new List<iFileCoreBase.Objects.PresentationArc>();
+            m_PresArcs = new List<TaxonomyLoader.PresentationArc>();
             foreach (iFile.Classes.PrimaryElement el in AllPrimEls)
             {
                 CreatePresentationArcsRecursive(el, "");
@@ -338,7 +340,7 @@ namespace iFile.Package.InsGen
             int order = 1;
             foreach (iFile.Classes.PrimaryElement pr in prel.Children)
             {
-                iFileCoreBase.Objects.PresentationArc prArc = new iFileCoreBase.Objects.PresentationArc();
+                TaxonomyLoader.PresentationArc prArc = new TaxonomyLoader.PresentationArc();
                 prArc.FromHref = prel.ElHref;
                 if (fromLabel == "") prArc.FromLabel = prel.ElHref.GetLocatorLabelFromHref();
                 else prArc.FromLabel = fromLabel;
@@ -365,14 +367,14 @@ namespace iFile.Package.InsGen
         /// domain-member arcs, and adds a default arc to the shared list only the first time that
         /// dimension is seen.
         /// </summary>
-        private List<iFileCoreBase.Objects.DefinitionArc> CreateDefinitionArcs(string hycArc, List<string> dimRefs, List<DomainElement> AllDomainElements, ref List<DefinitionArc> defaultDefArcs)
+        private List<TaxonomyLoader.DefinitionArc> CreateDefinitionArcs(string hycArc, List<string> dimRefs, List<DomainElement> AllDomainElements, ref List<DefinitionArc> defaultDefArcs)
         {
-            m_DefArcs = new List<iFileCoreBase.Objects.DefinitionArc>();
-            iFileCoreBase.Manage.TaxonomyManaging TXM = new iFileCoreBase.Manage.TaxonomyManaging();
+            m_DefArcs = new List<TaxonomyLoader.DefinitionArc>();
+            TaxonomyLoader.TaxonomyManaging TXM = new TaxonomyLoader.TaxonomyManaging();
             int order = 1;
             foreach (string dimref in dimRefs)
             {
-                iFileCoreBase.Objects.DefinitionArc drArc = new iFileCoreBase.Objects.DefinitionArc();
+                TaxonomyLoader.DefinitionArc drArc = new TaxonomyLoader.DefinitionArc();
                 drArc.ArcRole = "http://xbrl.org/int/dim/arcrole/hypercube-dimension";
                 drArc.FromHref = hycArc;
                 drArc.FromLabel = hycArc.GetLocatorLabelFromHref();
@@ -381,7 +383,7 @@ namespace iFile.Package.InsGen
                 drArc.Order = order++;
                 m_DefArcs.Add(drArc);
                 string domref = "";
-                iFileCoreBase.Objects.DefinitionArc domArc = new iFileCoreBase.Objects.DefinitionArc();
+                TaxonomyLoader.DefinitionArc domArc = new TaxonomyLoader.DefinitionArc();
                 domArc.ArcRole = "http://xbrl.org/int/dim/arcrole/dimension-domain";
                 domArc.FromHref = dimref;
                 domArc.FromLabel = dimref.GetLocatorLabelFromHref();
@@ -402,7 +404,7 @@ namespace iFile.Package.InsGen
                 m_DefArcs.Add(domArc);
 
                 bool newDefArc = true;
-                foreach (iFileCoreBase.Objects.DefinitionArc defArc in defaultDefArcs)
+                foreach (TaxonomyLoader.DefinitionArc defArc in defaultDefArcs)
                 {
                     if (defArc.FromHref == dimref)
                     {
@@ -412,7 +414,7 @@ namespace iFile.Package.InsGen
                 }
                 if (newDefArc == true)
                 {
-                    iFileCoreBase.Objects.DefinitionArc ddefArc = new iFileCoreBase.Objects.DefinitionArc();
+                    TaxonomyLoader.DefinitionArc ddefArc = new TaxonomyLoader.DefinitionArc();
                     ddefArc.FromHref = dimref;
                     ddefArc.FromLabel = dimref.GetLocatorLabelFromHref();
                     ddefArc.ArcRole = "http://xbrl.org/int/dim/arcrole/dimension-default";
@@ -430,7 +432,7 @@ namespace iFile.Package.InsGen
                     if (de.DimHref == dimref)
                     {
                         bool toBreak = false;
-                        foreach (iFileCoreBase.Objects.DefinitionArc defAr in m_DefArcs)
+                        foreach (TaxonomyLoader.DefinitionArc defAr in m_DefArcs)
                         {
                             // A member equal to the domain, or one already linked from this
                             // dimension, is skipped, so no self-arc or duplicate is produced.
@@ -444,7 +446,7 @@ namespace iFile.Package.InsGen
                         {
                             continue;
                         }
-                        iFileCoreBase.Objects.DefinitionArc memArc = new iFileCoreBase.Objects.DefinitionArc();
+                        TaxonomyLoader.DefinitionArc memArc = new TaxonomyLoader.DefinitionArc();
                         memArc.ArcRole = "http://xbrl.org/int/dim/arcrole/domain-member";
                         memArc.FromHref = domref;
                         memArc.FromLabel = domref.GetLocatorLabelFromHref();
@@ -461,12 +463,12 @@ namespace iFile.Package.InsGen
         /// <summary>
         /// The copied arcs keep the default Order and no preferred label.
         /// </summary>
-        private List<iFileCoreBase.Objects.PresentationArc> GetPresentationArcFromDefinitonArcs(List<DefinitionArc> definitionArcs)
+        private List<TaxonomyLoader.PresentationArc> GetPresentationArcFromDefinitonArcs(List<DefinitionArc> definitionArcs)
         {
-            List<iFileCoreBase.Objects.PresentationArc> prArcs = new List<iFileCoreBase.Objects.PresentationArc>();
+            List<TaxonomyLoader.PresentationArc> prArcs = new List<TaxonomyLoader.PresentationArc>();
             foreach (DefinitionArc defArc in definitionArcs)
             {
-                iFileCoreBase.Objects.PresentationArc prArc = new iFileCoreBase.Objects.PresentationArc();
+                TaxonomyLoader.PresentationArc prArc = new TaxonomyLoader.PresentationArc();
                 prArc.FromHref = defArc.FromHref;
                 prArc.FromLabel = defArc.FromLabel;
                 prArc.ToHref = defArc.ToHref;
@@ -478,13 +480,13 @@ namespace iFile.Package.InsGen
             return prArcs;
         }
 
-        private List<iFileCoreBase.Objects.DefinitionArc> GetDefinitionArcFromPresetationArcs(List<iFileCoreBase.Objects.PresentationArc> presentationArcs)
+        private List<TaxonomyLoader.DefinitionArc> GetDefinitionArcFromPresetationArcs(List<TaxonomyLoader.PresentationArc> presentationArcs)
         {
-            List<iFileCoreBase.Objects.DefinitionArc> defArcs = new List<iFileCoreBase.Objects.DefinitionArc>();
+            List<TaxonomyLoader.DefinitionArc> defArcs = new List<TaxonomyLoader.DefinitionArc>();
             int order = 1;
-            foreach (iFileCoreBase.Objects.PresentationArc prArc in presentationArcs)
+            foreach (TaxonomyLoader.PresentationArc prArc in presentationArcs)
             {
-                iFileCoreBase.Objects.DefinitionArc defArc = new iFileCoreBase.Objects.DefinitionArc();
+                TaxonomyLoader.DefinitionArc defArc = new TaxonomyLoader.DefinitionArc();
                 defArc.FromHref = prArc.FromHref;
                 defArc.FromLabel = prArc.FromLabel;
                 defArc.ToHref = prArc.ToHref;

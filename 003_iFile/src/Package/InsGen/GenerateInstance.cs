@@ -16,15 +16,11 @@ namespace iFile.Package.InsGen
     using ZenvaNia.Classes;
     using ZenvaNia.Package;
     using iFile.Classes;
-    using iFile.Package.Template;
     using iFile.TaxonomyViewer;
-    using IFrameworkAll.Classes;
-    using IFrameworkAll.XBRL;
-    using IFShared.Classes;
     using Microsoft.Office.Interop.Excel;
-    using Objects = iFileCoreBase.Objects;
-    using XML = iFileCoreBase.XML;
-    using Manage = iFileCoreBase.Manage;
+    using Objects = TaxonomyLoader;
+    using XML = TaxonomyLoader;
+    using Manage = TaxonomyLoader;
     using XL = Microsoft.Office.Interop.Excel;
     using Project = iFile.Project;
 
@@ -963,11 +959,11 @@ namespace iFile.Package.InsGen
         /// </summary>
         public void SetSchemaPathsForInstance()
         {
-            iFileCoreBase.Manage.TaxonomyLoading.SchemaNameRelPaths = new Dictionary<string, string>();
+            TaxonomyLoader.TaxonomyLoading.SchemaNameRelPaths = new Dictionary<string, string>();
             try
             {
                 string xsdFolder = CommonData.InstancePathForExtension;
-                string entryFile = (iFileCoreBase.Manage.TaxonomyManaging._DTS.EntryPath);
+                string entryFile = (TaxonomyLoader.TaxonomyManaging._DTS.EntryPath);
 
                 difPath = "";
                 // difPath is the entry file's folder relative to InstancePath, with '/' separators
@@ -991,7 +987,7 @@ namespace iFile.Package.InsGen
                 {
                     string entryFileName = Path.GetFileName(entryFile);
                     //find the entry file
-                    foreach (Objects.XsdSchema xsds in iFileCoreBase.Manage.TaxonomyManaging._DTS.XsdSchemas)
+                    foreach (Objects.XsdSchema xsds in TaxonomyLoader.TaxonomyManaging._DTS.XsdSchemas)
                     {
                         if (xsds.FileName == entryFileName)
                         {
@@ -1027,7 +1023,7 @@ namespace iFile.Package.InsGen
         {
             if (!imp.ImpSchLoc.StartsWith("http"))
             {
-                foreach (Objects.XsdSchema xsds in iFileCoreBase.Manage.TaxonomyManaging._DTS.XsdSchemas)
+                foreach (Objects.XsdSchema xsds in TaxonomyLoader.TaxonomyManaging._DTS.XsdSchemas)
                 {
                     if (imp.ImpNs == xsds.TargetNamespace)
                     {
@@ -1131,7 +1127,7 @@ namespace iFile.Package.InsGen
             sb.Append("=\"");
             sb.Append(Ns);
             sb.Append("\" ");
-            iFileCoreBase.Manage.TaxonomyManaging txm = new iFileCoreBase.Manage.TaxonomyManaging();
+            TaxonomyLoader.TaxonomyManaging txm = new TaxonomyLoader.TaxonomyManaging();
             Dictionary<string, string> allPrfNs = txm.GetAllPrefixNamespaces();
             foreach (string ns in allPrfNs.Keys)
             {
@@ -1324,7 +1320,7 @@ namespace iFile.Package.InsGen
         {
             m_DefArcs = new List<Objects.DefinitionArc>();
             //Add all the Main root nodes here
-            iFileCoreBase.Manage.TaxonomyManaging txm = new iFileCoreBase.Manage.TaxonomyManaging();
+            TaxonomyLoader.TaxonomyManaging txm = new TaxonomyLoader.TaxonomyManaging();
             int cntr = 1;
             foreach (string dimRef in dimRefs)
             {
@@ -1346,7 +1342,7 @@ namespace iFile.Package.InsGen
                 dimDomArc.FromLabel = iFile.Classes.ExtensionMethods.GetLocatorLabelFromHref(dimRef);
                 // A dimension in the base taxonomy takes its domain from the taxonomy. A new
                 // extension dimension uses "<label>Domain" as its domain href.
-                if (!iFile.Classes.NewElementExtensionMethods.IsHrefNewElement(dimRef))
+                if (!iFile.iFileCore.Classes.NewElementExtensionMethods.IsHrefNewElement(dimRef))
                 {
                     DomRef = txm.GetAbstractDomainForDimension(dimRef);
                 }

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using iFile.Classes;
 using iFile.Project;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Package.InsGen
 {

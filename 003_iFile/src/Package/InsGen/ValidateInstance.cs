@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 using ZenvaNia.Classes;
-using iFileCoreBase.Manage;
 using ZenvaNia;
 using System.Linq;
-using iFileCoreBase.XML;
 
 
 namespace iFile.Package.InsGen

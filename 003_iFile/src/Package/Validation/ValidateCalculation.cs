@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 using iFile.Classes;
-using Excel = Microsoft.Office.Interop.Excel;
-using iFileCoreBase.Objects;
 using iFile.XML;
+using Excel = Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Package.Validation
 {

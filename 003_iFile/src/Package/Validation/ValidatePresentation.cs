@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 using iFile.Classes;
 
 using Ex = Microsoft.Office.Interop.Excel;
-using Tv = iFileCoreBase.Objects;
+using Tv = TaxonomyLoader;
 using System.Text.RegularExpressions;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Package.Validation
 {

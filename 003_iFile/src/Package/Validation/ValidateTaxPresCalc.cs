@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 using iFile.Classes;
-using Tv = iFileCoreBase.Objects;
+using Tv = TaxonomyLoader;
 
 namespace iFile.Package.Validation
 {

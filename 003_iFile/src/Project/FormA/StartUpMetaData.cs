@@ -1,8 +1,5 @@
 using System;
-using ZenvaNia.BO;
-using ZenvaNia.BusinessObject;
 using ZenvaNia.Classes;
-using iFile.Forms;
 using MSExcel = Microsoft.Office.Interop.Excel;
 using System.Text;
 using System.Web;

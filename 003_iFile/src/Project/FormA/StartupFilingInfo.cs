@@ -212,7 +212,7 @@ namespace iFile.Project.FormA
                 // method returns false.
                 var tupleResult = LayoutDetailsList[0];
                 List<LoadScoping> taxonomyscopingdetails = LoadScoping.getscopingfromtaxonomy();
-                Classes.Placeholder TablePlaceholders = tupleResult.TablePlaceholder;
+                iFileCore.Classes.Placeholder TablePlaceholders = tupleResult.TablePlaceholder;
                 var data = new StartUpMetaData();
                 data.ReadStartUpDetails();
                 // Row numbers are joined to the start column letter, so StartCol must be a bare
@@ -229,7 +229,7 @@ namespace iFile.Project.FormA
                     catch
                     {
                     }
-                    var prel = GetPlaceholderValue.GetPrimaryElementForCell(tupleResult.GetLeftPrimaryCol(), Row, ref objSheet, ref tupleResult);
+                    var prel = GetPlaceholderValue.GetPrimaryElementForCell(tupleResult.GetLeftPrimaryCol(), Row, ref objSheet, ref tupleResult, TablePlaceholders);
                     // Rows whose primary element has no scoping question are cleared, set to white
                     // and left editable for user input.
                     LoadScoping answerflat = taxonomyscopingdetails.Find(p => p.ElementId == prel.ElHref);

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using iFileCoreBase.Classes.XbrlElements;
-using iFileCoreBase.Manage;
-using iFileCoreBase.SrcMgt;
+using TaxonomyLoader;
 
 using iFile.Package;
 using iFile.Classes;
 using Excel = Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Project.UsrLabelPlc
 {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Office.Interop.Excel;
 using iFile.Classes;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 namespace iFile.Project.UsrLabelPlc
 {
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Office.Interop.Excel;
 using iFile.Classes;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 namespace iFile.Project.UsrLabelPlc
 {
     /// <summary>

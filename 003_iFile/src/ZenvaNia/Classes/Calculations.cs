@@ -1,3 +1,4 @@
+using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 namespace ZenvaNia.Classes
 {
     using System.Collections.Generic;
@@ -332,7 +333,7 @@ namespace ZenvaNia.Classes
 
             DataValidations dv = new DataValidations();
             string rw = string.Empty;
-            rw = dv.ChkForRowCol(lytDet, objSheet, cell, lstLeftCustomStr, lstTopCustomStr, out isFirstRow, out isSingle, out isLast, out isLeft);
+            rw = dv.ChkForRowCol(lytDet, objSheet, cell, lstLeftCustomStr, lstTopCustomStr, ref isFirstRow, ref isSingle, ref isLast, ref isLeft);
             string[] rcarry = rw.Split('!');
             foreach (string str in rcarry)
             {

@@ -86,7 +86,7 @@ namespace ZenvaNia.Classes
 
                 mdata.ReadStartUpDetails();
              
-                iFile.Classes.SheetEditorBL sheetDetails = new iFile.Classes.SheetEditorBL();
+                iFile.iFileCore.Classes.SheetEditorBL sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
                 iFile.Classes.SheetDetails shtDetails = sheetDetails.GetSheetDetails(objSheet.Name, true, false);
                 List<ZenvaNia.Classes.CopyTable> allData = iFile.Classes.CommonData.tblcpydetails;
                 // First() throws if the sheet has no entry in tblcpydetails. The first and last
@@ -236,10 +236,10 @@ namespace ZenvaNia.Classes
                                     // own #TblHeadPlc# header.
                                     if (layoutNo % 2 == 0)
                                     {
-                                        List<iFile.Classes.Placeholder> tblHeadPlc = lytDet.GetPlaceholderInRegion("#TblHeadPlc#", PlaceholderType.Top);
+                                        List<iFile.iFileCore.Classes.Placeholder> tblHeadPlc = lytDet.GetPlaceholderInRegion("#TblHeadPlc#", PlaceholderType.Top);
                                         if (tblHeadPlc != null && tblHeadPlc.Count > 0)
                                         {
-                                            iFile.Classes.Placeholder headPh = tblHeadPlc[0];
+                                            iFile.iFileCore.Classes.Placeholder headPh = tblHeadPlc[0];
                                             if (headPh != null)
                                             {
                                                 hideEndRow = headPh.EndRow - 1;
@@ -297,7 +297,7 @@ namespace ZenvaNia.Classes
                 if (objSheet.Name == "SUP1200-Shareholders")
                 {
 
-                    iFile.Classes.SheetEditorBL sheetDetails = new iFile.Classes.SheetEditorBL();
+                    iFile.iFileCore.Classes.SheetEditorBL sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
                     iFile.Classes.SheetDetails shtDetails = sheetDetails.GetSheetDetails(objSheet.Name, true, true);
                     if (shtDetails != null && shtDetails.Layouts.Count > 0)
                     {
@@ -384,7 +384,7 @@ namespace ZenvaNia.Classes
             {
                 // Only tables with a #TYPDIM# placeholder on the left have their extra body rows
                 // removed.
-                List<iFile.Classes.Placeholder> typDimLeft = lytDet.GetPlaceholderInRegion("#TYPDIM#", PlaceholderType.Left);
+                List<iFile.iFileCore.Classes.Placeholder> typDimLeft = lytDet.GetPlaceholderInRegion("#TYPDIM#", PlaceholderType.Left);
 
                 if (typDimLeft != null && typDimLeft.Count > 0)
                 {
@@ -410,11 +410,11 @@ namespace ZenvaNia.Classes
 
                 
 
-                List<iFile.Classes.Placeholder> typDimTop = lytDet.GetPlaceholderInRegion("#TYPDIM#", PlaceholderType.Top);
+                List<iFile.iFileCore.Classes.Placeholder> typDimTop = lytDet.GetPlaceholderInRegion("#TYPDIM#", PlaceholderType.Top);
 
                 if (typDimTop != null && typDimTop.Count > 0)
                 {
-                    foreach (iFile.Classes.Placeholder ph in typDimTop)
+                    foreach (iFile.iFileCore.Classes.Placeholder ph in typDimTop)
                     {
                         // A multi-column placeholder is cleared cell by cell so that formula cells
                         // can be kept. A single-column placeholder is read as one range, and its
@@ -554,7 +554,7 @@ namespace ZenvaNia.Classes
         public static List<CopyTable> getlaoutset(Microsoft.Office.Interop.Excel.Worksheet objSheet)
         {
 
-            iFile.Classes.SheetEditorBL sheetDetails = new iFile.Classes.SheetEditorBL();
+            iFile.iFileCore.Classes.SheetEditorBL sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
             iFile.Classes.SheetDetails shtDetails = sheetDetails.GetSheetDetails(objSheet.Name, true, false);
             List<string> layoutNames = iFile.Classes.CommonData.tblcpydetails.Where(f => f.SheetName.Trim().ToString() == objSheet.Name.Trim().ToString()).Select(f => f.layouts).First();
             List<CopyTable> lstsetlayout = new List<CopyTable>();
@@ -600,7 +600,7 @@ namespace ZenvaNia.Classes
             List<iFile.Classes.LayoutDetails> layoutList = new List<iFile.Classes.LayoutDetails>();
             try
             {
-                iFile.Classes.SheetEditorBL sheetDetails = new iFile.Classes.SheetEditorBL();
+                iFile.iFileCore.Classes.SheetEditorBL sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
                 iFile.Classes.SheetDetails shtDetails = sheetDetails.GetSheetDetails(objSheet.Name, true, false);
                 List<string> layoutNames = iFile.Classes.CommonData.tblcpydetails.Where(f => f.SheetName.Trim().ToString() == objSheet.Name.Trim().ToString()).Select(f => f.layouts).First();
                 List<ZenvaNia.Classes.CopyTable> lstsetlayout = getlaoutset(objSheet);
@@ -657,7 +657,7 @@ namespace ZenvaNia.Classes
                         Microsoft.Office.Interop.Excel.Worksheet objSheet =
                 iFile.Classes.CommonData._WORKBOOK.Application.Sheets[temp.SheetName] as Microsoft.Office.Interop.Excel.Worksheet;
                       
-                        iFile.Classes.SheetEditorBL sheetDetails = new iFile.Classes.SheetEditorBL();
+                        iFile.iFileCore.Classes.SheetEditorBL sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
                         iFile.Classes.SheetDetails shtDetails = null;
                         using (XmlReader reader = XmlReader.Create(new StringReader(mdata.ScopingQuestion)))
                         {
@@ -736,7 +736,7 @@ namespace ZenvaNia.Classes
                     {
                         using (XmlReader reader = XmlReader.Create(new StringReader(mdata.ScopingQuestion)))
                         {
-                            iFile.Classes.SheetEditorBL sheetDetails = null;
+                            iFile.iFileCore.Classes.SheetEditorBL sheetDetails = null;
                             iFile.Classes.SheetDetails shtDetails = null;
                             while (reader.Read())
                             {
@@ -760,7 +760,7 @@ namespace ZenvaNia.Classes
                                         {
                                             for (int i = 0; i < diffVal; i++)
                                             {
-                                                sheetDetails = new iFile.Classes.SheetEditorBL();
+                                                sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
                                                 shtDetails = sheetDetails.GetSheetDetails(objSheet.Name, true, false);
                                                 int rowcnt = 0;
                                                 string col = string.Empty;
@@ -775,7 +775,7 @@ namespace ZenvaNia.Classes
                                         }
                                         else if (diffVal < 0)
                                         {
-                                            sheetDetails = new iFile.Classes.SheetEditorBL();
+                                            sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
                                             shtDetails = null; 
                                             for (int i = 0; i < diffVal*-1; i++)
                                             {
@@ -871,13 +871,13 @@ namespace ZenvaNia.Classes
         {
             iFile.Package.Startup startup = new iFile.Package.Startup();
 
-            List<iFile.Classes.Placeholder> typDimTop = lyt.GetPlaceholderInRegion("#TYPDIM#", PlaceholderType.Top);
+            List<iFile.iFileCore.Classes.Placeholder> typDimTop = lyt.GetPlaceholderInRegion("#TYPDIM#", PlaceholderType.Top);
 
             if (typDimTop != null && typDimTop.Count > 0)
             {
                 startup.UnlockAllSheets(wSheet.Name);
 
-                foreach (iFile.Classes.Placeholder ph in typDimTop)
+                foreach (iFile.iFileCore.Classes.Placeholder ph in typDimTop)
                 {
                     for (int i = ph.StartCol.Asc(); i <= ph.EndCol.Asc(); i++)
                     {
@@ -1033,7 +1033,7 @@ namespace ZenvaNia.Classes
         public static List<string> GetCopyLayoutsGroup(iFile.Classes.LayoutDetails lyt, Microsoft.Office.Interop.Excel.Worksheet wSheet)
         {
             List<string> lstCopyLyts = new List<string>();
-            iFile.Classes.SheetEditorBL sheetDetails = new iFile.Classes.SheetEditorBL();
+            iFile.iFileCore.Classes.SheetEditorBL sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
             iFile.Classes.SheetDetails shtDetails = sheetDetails.GetSheetDetails(wSheet.Name, true, false);
             List<ZenvaNia.Classes.CopyTable> lstSetLayout = ZenvaNia.Classes.CopyTable.getlaoutset(wSheet);
             string actuallySet = lstSetLayout.Where(f => f.layouts.Contains(lyt.LayoutName)).Select(f => f.SheetName).First();

@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Office.Interop.Excel;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 using iFile.Classes;
 using iFile.Package;
 using System.Xml.Linq;
+using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 namespace ZenvaNia.Classes
 {
@@ -172,7 +173,7 @@ namespace ZenvaNia.Classes
         /// properties are found, otherwise null.
         /// </summary>
         public ErrorResult ExecuteRules(RuleDetails ruleDet, Microsoft.Office.Interop.Excel.Worksheet ws, int rowNo, LayoutDetails lytDet, 
-            ref bool resultVal, List<LayoutCellProperties> lytCellProp, iFileCoreBase.Objects.InstanceData tempinsd)
+            ref bool resultVal, List<LayoutCellProperties> lytCellProp, TaxonomyLoader.InstanceData tempinsd)
         {
             ErrorResult errRes = null;
             resultVal = true;

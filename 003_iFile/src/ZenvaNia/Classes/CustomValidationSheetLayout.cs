@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using iFileCoreBase.Common;
+using TaxonomyLoader;
 
 namespace ZenvaNia.Classes
 {

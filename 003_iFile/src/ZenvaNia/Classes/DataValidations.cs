@@ -5,15 +5,9 @@ using System.Xml.Linq;
 using iFile.Classes;
 using iFile.Package;
 using Microsoft.Office.Interop.Excel;
-using iFileCoreBase.Manage;
-using iFileCoreBase.Interface;
-using iFileCoreBase.Model;
-using iFileCoreBase.Objects;
-using iFileCoreBase.XML;
-using ZenvaNia.Forms;
-using ZenvaNia.FrameworkOverride;
-using ZenvaNia.Controls;
-using XpPanel;
+using TaxonomyLoader;
+using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
+using ExtensionMethods = iFile.Classes.ExtensionMethods;
 
 
 namespace ZenvaNia.Classes

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using iFileCoreBase.iFileSql;
-using iFileCoreBase.Manage;
-using iFileCoreBase.Logger;
+using TaxonomyLoader;
 using System.Text.RegularExpressions;
 
 

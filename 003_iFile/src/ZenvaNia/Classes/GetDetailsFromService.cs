@@ -14,9 +14,9 @@ namespace ZenvaNia.Classes
     {
         WebClient webclint = new WebClient();
 
-        ProxySettings proxyObject = new iFile.Package.ProxySettings();
+        TaxonomyLoader.ProxySettings proxyObject = new TaxonomyLoader.ProxySettings();
 
-        iFile.Package.ProxySettings prxset = iFile.Package.ProxySettings.GetProxySettings();
+        TaxonomyLoader.ProxySettings prxset = TaxonomyLoader.ProxySettings.GetProxySettings();
 
         string url = string.Empty;
 

@@ -7,6 +7,7 @@ using iFile.Package;
 using System.Xml.Linq;
 using System.IO;
 using Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace ZenvaNia.Classes
 {

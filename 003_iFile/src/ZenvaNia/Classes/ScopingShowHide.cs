@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using iFile.Classes;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 using Microsoft.Office.Interop.Excel;
 using _Excel = Microsoft.Office.Interop.Excel;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 namespace ZenvaNia.Classes
 {

@@ -4,8 +4,7 @@ using System.Linq;
 using System.Xml.Linq;
 using System.IO;
 using System.Web;
-using iFileCoreBase.Objects;
-using iFileCoreBase.Manage;
+using TaxonomyLoader;
 using iFile.Classes;
 
 namespace ZenvaNia.Classes

@@ -10,18 +10,14 @@ using System.Linq;
 using System.Text;
 using System.IO.Compression;
 using System.Windows.Forms;
-using SifFileFactory;
-using iFileCoreBase.Manage;
-using iFileCoreBase.Objects;
+using TaxonomyLoader;
 
-using iFileCoreBase.SpSellRetOps;
 
 using System.Security.Cryptography;
-using iFileCoreBase.SendReceive;
-using iFileCoreBase;
 using iFile;
 using iFile.Classes;
 using iFile.Project.FormA;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
 namespace ZenvaNia.Classes
 {
     #region Classes
@@ -288,7 +284,7 @@ namespace iFile.Classes
 
     class ReadDynDimDom
     {
-        iFileCoreBase.Manage.TaxonomyManaging Txm = new iFileCoreBase.Manage.TaxonomyManaging();
+        TaxonomyLoader.TaxonomyManaging Txm = new TaxonomyLoader.TaxonomyManaging();
 
         #region Read Dependent Dimension
         public List<DependentDimDom> GetListOfDom()
@@ -308,7 +304,7 @@ namespace iFile.Classes
         /// <summary>
         /// Method to get dependent dimension
         /// </summary>
-        public bool GetDependentDimension(DependentDimDom DimDom, ref List<iFileCoreBase.Objects.DefinitionArc> DomList, ref string DependentDim, List<DomainElement> LeftDimDom)
+        public bool GetDependentDimension(DependentDimDom DimDom, ref List<TaxonomyLoader.DefinitionArc> DomList, ref string DependentDim, List<DomainElement> LeftDimDom)
         {
             try
             {
@@ -338,7 +334,7 @@ namespace iFile.Classes
                                 DependentDim = DimDom.SelectedDim;
                             foreach (string s in DimDom.Domains[i].DependentDom)
                             {
-                                iFileCoreBase.Objects.DefinitionArc dtemp = Txm.GetDefArcForDomain(DependentDim, s);
+                                TaxonomyLoader.DefinitionArc dtemp = Txm.GetDefArcForDomain(DependentDim, s);
                                 // DomList is appended to, not cleared, so the caller controls
                                 // whether earlier results are kept.
                                 DomList.Add(dtemp);
@@ -624,7 +620,7 @@ namespace ZenvaNia.Classes
         {
             try
             {
-                 iFileCoreBase.Manage.TaxonomyManaging Txm = new iFileCoreBase.Manage.TaxonomyManaging();
+                 TaxonomyLoader.TaxonomyManaging Txm = new TaxonomyLoader.TaxonomyManaging();
                 string domHref = string.Empty;
                 List<DomainElement> lstDomEl = new List<DomainElement>();
                 Placeholder plcHold = null;
@@ -641,7 +637,7 @@ namespace ZenvaNia.Classes
                     if (domstr != null && domstr != string.Empty)
                         lstDomEl = DomainElement.GetDomainList(domstr);
 
-                    List<iFileCoreBase.Objects.DefinitionArc> alldomlist = new List<iFileCoreBase.Objects.DefinitionArc>();
+                    List<TaxonomyLoader.DefinitionArc> alldomlist = new List<TaxonomyLoader.DefinitionArc>();
                     Txm.GetAllDomainsForDimension(strDimHref, ref alldomlist);
                     
                     var lstPlaceholder = LytDet.GetPlaceholderInRegion("#DYNDOM#", PlaceholderType.Left);
@@ -656,11 +652,11 @@ namespace ZenvaNia.Classes
                     if (alldomlist != null && alldomlist.Count > 0)
                     {
                         bool isExist = false;
-                        foreach (iFileCoreBase.Objects.DefinitionArc dom in alldomlist)
+                        foreach (TaxonomyLoader.DefinitionArc dom in alldomlist)
                         {
                             if (dom.Children != null && dom.Children.Count > 0)
 
-                                foreach (iFileCoreBase.Objects.DefinitionArc it in dom.Children)
+                                foreach (TaxonomyLoader.DefinitionArc it in dom.Children)
                                 {
                                     var str = it.DisplayLabel;
                                     ChildLabel = str;
@@ -760,7 +756,7 @@ namespace ZenvaNia.Classes
             SimpleRestriction restr = null;
             try
             {
-                if (!iFileCoreBase.XML.XbrlType.IsKnownXbrlType(datatype))
+                if (!TaxonomyLoader.XbrlType.IsKnownXbrlType(datatype))
                 {
                     string[] myArray = datatype.Split(':');
 
@@ -775,7 +771,7 @@ namespace ZenvaNia.Classes
                             sher = sher + ":" + myArray[i];
                     }
 
-                    restr = iFileCoreBase.XML.XbrlType.GetSimpleRestrictionForType(stData, sher, ref datatype);                    
+                    restr = TaxonomyLoader.XbrlType.GetSimpleRestrictionForType(stData, sher, ref datatype);                    
                 }
             }
             catch (Exception ex)

@@ -9,10 +9,6 @@ using System.Xml.Linq;
 using System.Web;
 using System.IO;
 using iFile.iFileCustom.Utility;
-using iFile.iFileCustom.Classes.Constant;
-using iFileCore.Classes;
-using iFileCore.Classes.Constant;
-using iFile.TaxonomyGeneration;
 
 namespace iFile.iFileCore.Classes
 {

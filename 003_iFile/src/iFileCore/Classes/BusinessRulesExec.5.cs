@@ -4,7 +4,6 @@ using System.Linq;
 using iFile.iFileCore.Utility;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using iFile.iFileCore.Popups;
 
 namespace iFile.iFileCore.Classes
 {

@@ -1,5 +1,4 @@
 using iFile.iFileCore.Utility;
-using iFile.XBRLLogic;
 using System;
 using System.Collections.Generic;
 using System.IO;

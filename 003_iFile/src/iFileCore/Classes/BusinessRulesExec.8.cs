@@ -1,11 +1,8 @@
 using iFile.iFileCustom.Classes;
-using RTF;
 using System;
 using System.Data;
 using System.Web;
 using System.Windows.Forms;
-using Excel;
-using iFile.My.Resources;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.Word;
 using TaxonomyLoader;
@@ -13,8 +10,6 @@ using TXTextControl;
 using DataTable = System.Data.DataTable;
 using Table = Microsoft.Office.Interop.Word.Table;
 using Point = System.Drawing.Point;
-using TXTextControl.DocumentServer;
-using TXTextControl.DocumentServer.PDF;
 
 namespace iFile.iFileCore.Classes
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Windows.Forms;
-using TableColumn = TreeViewDataGrid.TableColumn;
 using System.Xml.Linq;
 using System.Web;
 using TxT = TXTextControl;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TaxonomyLoader;
-using iFile.iFileCustom.Classes.Constant;
 using System;
 
 namespace iFile.iFileCore.Classes {
@@ -24,10 +23,10 @@ namespace iFile.iFileCore.Classes {
                 currentLblRole = lblRols[currElIndx];
             } catch { }
             var isPeriodStart = false; var isPeriodEnd = false;
-            if (currentLblRole != null && currentLblRole.ToLower().Contains(CalculationSheetHelper.PeriodStartWord)) {
+            if (currentLblRole != null && currentLblRole.ToLower().Contains(iFile.iFileCustom.Classes.Constant.CalculationSheetHelper.PeriodStartWord)) {
                 isPeriodStart = true;
             }
-            if (currentLblRole != null && currentLblRole.ToLower().Contains(CalculationSheetHelper.PeriodEndWord)) {
+            if (currentLblRole != null && currentLblRole.ToLower().Contains(iFile.iFileCustom.Classes.Constant.CalculationSheetHelper.PeriodEndWord)) {
                 isPeriodEnd = true;
             }
             foreach (var ca in calArcs) {
@@ -36,8 +35,8 @@ namespace iFile.iFileCore.Classes {
                 var foundMinusIndx = 0; var foundEl = String.Empty; var foundLblRole = String.Empty;
                 for (var i = 0; i < elHrefs.Count; i++) {
                     if (i >= currElIndx) continue;
-                    if (lblRols[i].ToLower().Contains(CalculationSheetHelper.PeriodStartWord) ||
-                        lblRols[i].ToLower().Contains(CalculationSheetHelper.PeriodEndWord)) {
+                    if (lblRols[i].ToLower().Contains(iFile.iFileCustom.Classes.Constant.CalculationSheetHelper.PeriodStartWord) ||
+                        lblRols[i].ToLower().Contains(iFile.iFileCustom.Classes.Constant.CalculationSheetHelper.PeriodEndWord)) {
                         // Opening and closing balance rows only feed a total that is itself an
                         // opening or closing balance.
                         if (!isPeriodStart && !isPeriodEnd) continue;
@@ -48,11 +47,11 @@ namespace iFile.iFileCore.Classes {
                         // closing rows, so balances of different periods never mix.
                         if (isPeriodStart) {
                             isValid = false;
-                            if (lblRols[i].ToLower().Contains(CalculationSheetHelper.PeriodStartWord)) isValid = true;
+                            if (lblRols[i].ToLower().Contains(iFile.iFileCustom.Classes.Constant.CalculationSheetHelper.PeriodStartWord)) isValid = true;
                         }
                         if (isPeriodEnd) {
                             isValid = false;
-                            if (lblRols[i].ToLower().Contains(CalculationSheetHelper.PeriodEndWord)) isValid = true;
+                            if (lblRols[i].ToLower().Contains(iFile.iFileCustom.Classes.Constant.CalculationSheetHelper.PeriodEndWord)) isValid = true;
                         }
                         if (!isValid) continue;
                         isFound = true;

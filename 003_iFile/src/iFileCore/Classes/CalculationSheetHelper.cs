@@ -1,4 +1,3 @@
-using iFile.iFileCustom.Classes.Constant;
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Excel = Microsoft.Office.Interop.Excel;
 
-using iFileAPI3;
 
 using System;
 using System.Collections.Generic;

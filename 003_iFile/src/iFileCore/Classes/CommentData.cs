@@ -2,7 +2,6 @@ using System;
 using Microsoft.Office.Interop.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Linq;
-using iFileHelp;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using Microsoft.Office.Core;
@@ -383,7 +382,7 @@ namespace iFile.iFileCore.Classes
                         {
                             // The one-cell address is built from Chr of the column number plus the
                             // row.
-                            Microsoft.Office.Interop.Excel.Range tmpRng = oRng.Worksheet.Range[iFileHelp.ExtensionMethods.Chr(i) + oRng.Row, iFileHelp.ExtensionMethods.Chr(i) + oRng.Row];
+                            Microsoft.Office.Interop.Excel.Range tmpRng = oRng.Worksheet.Range[ExtensionMethods.Chr(i) + oRng.Row, ExtensionMethods.Chr(i) + oRng.Row];
                             oComment = tmpRng.AddComment(cmt);
                             SetRangeCommentWidthHeight(tmpRng);
                             
@@ -403,7 +402,7 @@ namespace iFile.iFileCore.Classes
                 {
                     try
                     {
-                        Microsoft.Office.Interop.Excel.Range tmpRng = oRng.Worksheet.Range[iFileHelp.ExtensionMethods.Chr((int)oRng.Column) + i, iFileHelp.ExtensionMethods.Chr((int)oRng.Column) + i];
+                        Microsoft.Office.Interop.Excel.Range tmpRng = oRng.Worksheet.Range[ExtensionMethods.Chr((int)oRng.Column) + i, ExtensionMethods.Chr((int)oRng.Column) + i];
                         oComment = tmpRng.AddComment(cmt);
                         SetRangeCommentWidthHeight(tmpRng);
                         
@@ -436,7 +435,7 @@ namespace iFile.iFileCore.Classes
                     }
                     else
                     {
-                        Microsoft.Office.Interop.Excel.Range tmpRng = oRng.Worksheet.Range[iFileHelp.ExtensionMethods.Chr((int)oRng.Column) + oRng.Row, iFileHelp.ExtensionMethods.Chr((int)oRng.Column) + oRng.Row];
+                        Microsoft.Office.Interop.Excel.Range tmpRng = oRng.Worksheet.Range[ExtensionMethods.Chr((int)oRng.Column) + oRng.Row, ExtensionMethods.Chr((int)oRng.Column) + oRng.Row];
                         strCmt = CommonData._WORKBOOK.Application.WorksheetFunction.Clean(tmpRng.Comment.Text());
                     }
                 }
@@ -444,7 +443,7 @@ namespace iFile.iFileCore.Classes
                 {
                     if (oRng.Columns.Count == 1)
                     {
-                        Microsoft.Office.Interop.Excel.Range tmpRng = oRng.Worksheet.Range[iFileHelp.ExtensionMethods.Chr((int)oRng.Column) + oRng.Row, iFileHelp.ExtensionMethods.Chr((int)oRng.Column) + oRng.Row];
+                        Microsoft.Office.Interop.Excel.Range tmpRng = oRng.Worksheet.Range[ExtensionMethods.Chr((int)oRng.Column) + oRng.Row, ExtensionMethods.Chr((int)oRng.Column) + oRng.Row];
                         strCmt = CommonData._WORKBOOK.Application.WorksheetFunction.Clean(tmpRng.Comment.Text());
                     }
                 }

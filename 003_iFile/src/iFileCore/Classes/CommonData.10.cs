@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using iFile.iFileCustom.Utility;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
-using XBRLWarriorWrapper;
 using System.IO.Compression;
 using TaxonomyLoader;
 

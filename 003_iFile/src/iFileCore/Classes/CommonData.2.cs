@@ -5,19 +5,14 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using iFile.iFileCustom.Entity;
-using iFile.iFileCustom.Enums;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCustom.Utility;
-using Inline = ASBRLPRPWorkSpace.Inline;
-using iFile.iFileCustom.UserControls;
 using iFile.iFileCustom;
 using Office = Microsoft.Office;
 using Application = Microsoft.Office.Interop.Excel.Application;
 using DataTable = System.Data.DataTable;
 using ICSharpCode.SharpZipLib.Zip;
 using FilingInformation;
-using Tidy;
 
 namespace iFile.iFileCore.Classes
 {

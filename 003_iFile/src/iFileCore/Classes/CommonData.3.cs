@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using iFile.iFileCore.Classes;
 using iFile.iFileCustom.Utility;
 using iFile.Properties;
-using TXTextControl.DocumentServer.Fields;
 using System.Runtime.CompilerServices;
 
 namespace iFile.iFileCore.Classes

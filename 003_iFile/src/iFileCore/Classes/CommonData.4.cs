@@ -6,7 +6,6 @@ using Microsoft.Office.Tools.Excel;
 using TaxonomyLoader;
 using System.Xml.Linq;
 using System.IO;
-using TreeViewDataGrid.Helper;
 using iFile.iFileCustom.Utility;
 using System.Text.RegularExpressions;
 using Microsoft.Vbe.Interop;

@@ -17,7 +17,7 @@ namespace iFile.iFileCore.Classes
         public static void GetCountryElementList()
         {
             _COUNTRYELEMENT = new List<string>();
-            string xmlFile = Path.Combine(iFile.iFileCustom.Classes.Constant.CommonDir + "\\CountryElement.xml");
+            string xmlFile = Path.Combine(FilingInformation.Constant.CommonDir + "\\CountryElement.xml");
             if (File.Exists(xmlFile))
             {
                 XDocument doc = XDocument.Load(xmlFile);
@@ -59,13 +59,13 @@ namespace iFile.iFileCore.Classes
             }
         }
 
-        public static FilingInformation.Unit GetUnit(string unitStr)
+        public static iFile.iFileCore.Classes.Unit GetUnit(string unitStr)
         {
             // The first unit whose label matches exactly, case-sensitive, is returned; null when
             // none matches.
-            List<FilingInformation.Unit> units = FilingInformation.Unit.GetUnits(true, true, true, true);
+            List<iFile.iFileCore.Classes.Unit> units = iFile.iFileCore.Classes.Unit.GetUnits(true, true, true, true);
 
-            foreach (FilingInformation.Unit unit in units)
+            foreach (iFile.iFileCore.Classes.Unit unit in units)
             {
                 if (unit.UnitLabel == unitStr)
                     return unit;
@@ -74,11 +74,11 @@ namespace iFile.iFileCore.Classes
             return null;
         }
 
-        public static FilingInformation.Unit GetUnitFromID(string unitStr)
+        public static iFile.iFileCore.Classes.Unit GetUnitFromID(string unitStr)
         {
-            List<FilingInformation.Unit> units = FilingInformation.Unit.GetUnits(true, true, true, true);
+            List<iFile.iFileCore.Classes.Unit> units = iFile.iFileCore.Classes.Unit.GetUnits(true, true, true, true);
 
-            foreach (FilingInformation.Unit unit in units)
+            foreach (iFile.iFileCore.Classes.Unit unit in units)
             {
                 // The match is on UnitID, exact and case-sensitive; null when none matches.
                 if (unit.UnitID == unitStr)

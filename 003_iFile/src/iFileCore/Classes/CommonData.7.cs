@@ -10,7 +10,6 @@ using System.IO;
 using System.Net.Mail;
 using System.Xml.Linq;
 
-using RTF;
 
 namespace iFile.iFileCore.Classes
 {

@@ -1,4 +1,3 @@
-using iFile.iFileCustom.Classes.Constant;
 using iFile.iFileCustom.Utility;
 using Microsoft.Office.Interop.Excel;
 using System;

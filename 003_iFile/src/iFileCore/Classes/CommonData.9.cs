@@ -1,6 +1,5 @@
 using FilingInformation;
 using iFile.iFileCore.UI.Forms;
-using iFile.iFileCustom.Action;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCustom.UI.Forms;
 using iFile.iFileCustom.Utility;
@@ -14,9 +13,9 @@ using ICSharpCode.SharpZipLib.Zip;
 using System.Reflection;
 using System.Diagnostics;
 using System.Windows.Forms;
-using iFile.iFileCustom.Classes.Constant;
-using iFile.iFileCore.Classes.macro;
+using static iFile.iFileCustom.Classes.Constant;
 using iFile.iFileCore.Classes;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
  
  
 

@@ -1,6 +1,5 @@
 using FilingInformation;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Scripts;
 using iFile.iFileCustom.Utility;
 using System;
 using System.Collections;
@@ -16,6 +15,8 @@ using System.Xml.Linq;
 using Microsoft.Office.Interop.Excel;
 using TaxonomyLoader;
 using Window = Microsoft.Office.Interop.Excel.Window;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
+using Constant = FilingInformation.Constant;
 
 namespace iFile.iFileCore.Classes
 {

@@ -2,11 +2,10 @@ using System;
 using System.Linq;
 using System.Windows;
 using iFile.iFileCustom.Utility;
-using iFile.iFileCustom.Data;
 using Microsoft.Office.Tools.Excel;
-using iFile.iFileCustom.Data.Forms;
 using Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
+using Worksheet = Microsoft.Office.Interop.Excel.Worksheet;
 
 namespace iFile.iFileCore.Classes
 {

@@ -2,21 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using MenuChangeCore;
 using Microsoft.Office.Interop.Excel;
-using XBRLViewer;
 
 using TXTextControl;
 using System.Data.OleDb;
 using Word = Microsoft.Office.Interop.Word;
-using XBRLGenerator;
 using MouseKeyboardActivityMonitor;
 using MouseKeyboardActivityMonitor.WinApi;
 using Microsoft.Win32;
 using System.Net.Mail;
 using TreeViewDataGrid;
 using FilingInformation;
-using RTF;
 
 namespace iFile.iFileCore.Classes
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using iFile.DataAccess;
 
-using iFile.iFileCore.DataAccess;
-using iFile.iFileCore.DataAccessBL;
 
 namespace iFile.iFileCore.Classes
 {

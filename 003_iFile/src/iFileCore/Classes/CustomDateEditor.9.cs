@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using TaxonomyLoader;
 using Microsoft.Office.Interop.Excel;
-using XBRLDom;
 
 namespace iFile.iFileCore.Classes
 {

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using iFile.iFileCustom.Utility;
-using iFile.iFileCore.BusinessLayer;
-using iFile.iFileCore.Forms;
 
 namespace iFile.iFileCore.Classes
 {

@@ -9,7 +9,6 @@ using FilingInformation;
 using System;
 using System.Data;
 using System.IO;
-using FilingInformation.Classes;
 
 namespace iFile.iFileCore.Classes
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using System.Xml;
 using System.Xml.Linq;
-using iFile.iFileCustom.Forms;
 using iFile.iFileCustom.Utility;
 using TaxonomyLoader;
 

@@ -1,7 +1,7 @@
 using iFile.iFileCore.UI.Forms;
 using iFile.iFileCore.Utility;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Classes.Constant;
+using static iFile.iFileCustom.Classes.Constant;
 using iFile.iFileCustom.Utility;
 using System;
 using System.Collections.Generic;
@@ -10,6 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using TaxonomyLoader;
+using Tasks = FilingInformation.Tasks;
 
 namespace iFile.iFileCore.Classes
 {

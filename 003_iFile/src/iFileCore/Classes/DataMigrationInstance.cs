@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using iFile.Classes.Helper;
 using System.Xml;
 using System.IO;
 using System.Configuration;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using ReadXBRLDTS;
 using Excel = Microsoft.Office.Interop.Excel;
 using TaxonomyLoader;
 

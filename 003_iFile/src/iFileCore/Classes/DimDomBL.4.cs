@@ -1,5 +1,3 @@
-using iFile.iFileCore.DataCaching;
-using iFile.iFileCore.Enums;
 using iFile.iFileCore.Utility;
 using Microsoft.Office.Interop.Excel;
 using System;

@@ -7,12 +7,7 @@ using Microsoft.Office.Interop.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Data;
 using System.Windows.Forms;
-using RTE;
-using ReportFormat;
-using cBaseCommon;
-using iFile.BL;
 using iFile.iFileCore.Classes;
-using iFile.iFileCore.BL;
 
 namespace iFile.iFileCore.Classes
 {

@@ -2,7 +2,6 @@ using iFile.iFileCore.Utility;
 
 using Microsoft.Office.Interop.Excel;
 
-using RTF;
 
 using System;
 using System.Collections.Generic;

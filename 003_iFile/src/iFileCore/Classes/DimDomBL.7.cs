@@ -1,15 +1,11 @@
 using iFile.iFileCore.Classes;
 using Microsoft.Vbe.Interop;
-using RTF;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using TaxonomyLoader;
 using TXTextControl;
-using static iFile.iFileCore.Classes.Enums;
-using static iFile.iFileCore.Classes.InMemoryData;
 using ExcelVB = Microsoft.Office.Interop.Excel;
-using Switch = iFile.iFileCore.Classes.Enums.Switch;
 #pragma warning disable CS0219
 #pragma warning disable CS0168
 

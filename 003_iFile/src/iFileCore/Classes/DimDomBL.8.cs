@@ -114,7 +114,7 @@ namespace iFile.iFileCore.Classes
         {
             int firstByte, secondByte, returnValue;
             if (p_strChar == null || p_strChar.Length != 1)
-                return p_strChar != null && p_strChar.Length == 2 ? (firstByte = alphabets.IndexOf(p_strChar[0].ToString(), StringComparison.CurrentCultureIgnoreCase) + 1, secondByte = alphabets.IndexOf(p_strChar[1].ToString(), StringComparison.CurrentCultureIgnoreCase) + 1, returnValue = firstByte * 26 + secondByte) : -1;
+                return p_strChar != null && p_strChar.Length == 2 ? (firstByte = alphabets.IndexOf(p_strChar[0].ToString(), StringComparison.CurrentCultureIgnoreCase) + 1, secondByte = alphabets.IndexOf(p_strChar[1].ToString(), StringComparison.CurrentCultureIgnoreCase) + 1, returnValue = firstByte * 26 + secondByte).Item3 : -1; // the tuple is evaluated left to right; its last item is the result
             return returnValue = alphabets.IndexOf(p_strChar, StringComparison.CurrentCultureIgnoreCase) + 1;
         }
         public static int GetRowFromCellAddress(this string cellAddr)

@@ -1,5 +1,3 @@
-using iFile.b2020;
-using iFile.iFileCore.ObjectModel;
 using System.Windows.Forms;
 using static iFile.iFileCore.Classes.CommonData;
 

@@ -10,6 +10,8 @@ using System.IO;
 using FilingInformation;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCustom.Utility;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
+using Constant = FilingInformation.Constant;
 
 namespace iFile.iFileCore.Classes
 {

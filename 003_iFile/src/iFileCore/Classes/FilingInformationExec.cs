@@ -10,6 +10,7 @@ using FilingInformation;
 using iFile.iFileCustom.Utility;
 using iFile.iFileCustom;
 using System.Configuration;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
 
 namespace iFile.iFileCore.Classes
 {

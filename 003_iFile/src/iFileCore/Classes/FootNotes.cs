@@ -1,34 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using iFile.iFileCore.Comman.API;
-using iFile.iFileCore.Comman.decisiontableCommon;
-using iFile.iFileCore.Comman.headerfooter;
-using iFile.iFileCore.Comman.validationCommon;
-using iFile.iFileCore.DefinedNameCheck;
-using iFile.iFileCore.ExcelCore.ExcelWorkbookCore;
-using iFile.iFileCore.ExcelCore.HyperlinkTab;
-using iFile.iFileCore.ExcelCore.HyperlinkTab.Common;
-using iFile.iFileCore.ExcelCore.HyperlinkTab.Workbook_Creation;
-using iFile.iFileCore.ExcelCore.HyperlinkTab.Worksheet;
-using iFile.iFileCore.ExcelCore.InformationTab;
-using iFile.iFileCore.ExcelCore.MasterTab.Validation;
-using iFile.iFileCore.ExcelCore.NamedRangeTab;
-using iFile.iFileCore.ExcelCore.NumericCheckTab;
-using iFile.iFileCore.ExcelCore.NumericCheckTab.NumericCheckCore;
-using iFile.iFileCore.ExcelCore.ReportTab;
-using iFile.iFileCore.ExcelCore.StampingTab;
-using iFile.iFileCore.ExcelCore.TemplateTab;
-using iFile.iFileCore.ExcelCore.UserAccessTab.AccessRightsCore;
-using iFile.iFileCore.ExcelCore.ValidationDropDown;
-using iFile.iFileCore.Forms;
-using iFile.iFileCore.OutputFormatDecision;
-using iFile.iFileCore.Parser.Algorithms.PropertiesValidationCore;
-using iFile.iFileCore.Parser.FootNoteCore;
-using iFile.iFileCore.Parser.ParsingCore;
-using iFile.iFileCore.utility;
 using Microsoft.Office.Interop.Excel;
-using Tools = iFile.iFileCore.utility.Tools;
 
 namespace iFile.iFileCore.Classes
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using iFile.iFileCustom.Utility;
 using iFile.iFileCore.Classes;
-using iFile.iFileCustom.Classes.Constant;
 
 namespace iFile.iFileCore.Classes
 {

@@ -1,16 +1,10 @@
-using FilingInformation.FilingInformationExec;
-using iFile.Classes;
 using iFile.iFileCore.Utility;
-using iFile.iFileCore.Utility.EncryptDecrypt;
 
 
 using iFile.iFileCustom;
 
-using iFile.iFileCustom.GenFiles;
 
 
-using iFile.iFileCustom.Templates.Definitions;
-using iFile.iFileCustom.Templates.Taxonomies;
 
 using iFile.iFileCustom.Utility;
 
@@ -27,31 +21,18 @@ using System.Web;
 using System.Windows.Forms;
 using System.Xml;
 using Excel = Microsoft.Office.Interop.Excel;
-using FilingInformation = FilingInformation.FilingInformation;
 using TaxonomyLoader;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Utility.RichText;
 using TXTextControl;
-using Validations;
 
-using FilingInfoConstant = FilingInformation.FilingInformation.FilingInfoConstant;
-using static FilingInformation.FilingInformationExec.FilingInformationElementData;
-using static FilingInformation.FilingInformationExec.ImportExportCustomProperties;
+using FilingInfoConstant = iFile.iFileCore.Classes.FilingInfoConstant;
+using static iFile.iFileCore.Classes.FilingInformationElementData;
 
-using iFile.iFileCustom.Classes.Constant;
-using Microsoft.Office.Tools.Ribbon;
-using iFile.iFileCustom.Logs;
-using static TaxonomyLoader.SQLiteHelper;
-using iFile.iFileCustom.Templates.DataInstance;
 using System.Runtime.CompilerServices;
 
-using iFile.iFileCustom.Templates.Rules;
 using iFile.iFileCore.Classes;
 using Path = System.IO.Path;
-using XbrlConst = FilingInformation.FilingInformation.XbrlConst;
-using TaxonomyLoader.Classes;
 using System.Xml.Schema;
-using iFile.Logs;
 
 namespace iFile.iFileCore.Classes
 {

@@ -1,9 +1,7 @@
-using iFile.Classes;
 using MouseKeyboardActivityMonitor.WinApi;
 using Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using System.Reflection;
-using FilingInformation.Classes;
 using System.Data.OleDb;
 namespace iFile.iFileCore.Classes
 {

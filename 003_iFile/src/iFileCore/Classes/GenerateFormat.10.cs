@@ -1,20 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using iFile.iFileCustom.Classes.Constant;
+using static iFile.iFileCustom.Classes.Constant;
 
-using iFile.AppConfig;
-using iFile.LayoutPKG;
 
 using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Interop.Excel;
-using iFile.CommonUtilityServices.ExceptionLog;
 namespace iFile.iFileCore.Classes
 {
     internal partial class GenerateFormat
     {
-        public const float HdrRowHeight = 60;
-        public const float HdrWidth = 141;
 
         public void InsertSheetTitle(Worksheet ws, String shtTitle)
         {
@@ -61,7 +56,7 @@ namespace iFile.iFileCore.Classes
                     // language switch, so the lookup above sees the bare title.
                     if (CommonData._PackageName != "AR")
                     {
-                        String ReportName = iFile.AppConfig.FilingInformationElementData.GetValue(iFileCustom.Classes.FilingInfoConstant.ReportNameElement);
+                        String ReportName = iFile.iFileCore.Classes.FilingInformationElementData.GetValue(iFile.iFileCore.Classes.FilingInfoConstant.ReportNameElement);
                         shtTitle = ReportName + " " + shtTitle;
                     }
 

@@ -9,7 +9,6 @@ namespace iFile.iFileCore.Classes
     partial class GenerateFormat
     {
 
-        public const float ToolboxImgWidth = 33f;
         /// <summary>
         /// Removes one decimal place from each qualifying number or percent format in the
         /// selection, one cell at a time.

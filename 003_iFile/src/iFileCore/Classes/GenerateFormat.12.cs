@@ -15,8 +15,6 @@ namespace iFile.iFileCore.Classes
     {
 
         #region MemberVariables
-        public const float ToolboxImgWidth = 33;
-        public const float HdrRowHeight = 60;
         #endregion
 
         #region LegendCode

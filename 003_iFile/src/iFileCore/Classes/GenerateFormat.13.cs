@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
-using XB;
 using Microsoft.Vbe.Interop.Forms;
 using TaxonomyLoader;
 

@@ -1,8 +1,4 @@
-using iFile.iFileCore.Common;
-using iFile.iFileCore.Model;
-using iFile.iFileCore.Properties;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Model;
 using iFile.iFileCustom.Utility;
 using Microsoft.Office.Interop.Excel;
 using System;

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Text.RegularExpressions;
 using TaxonomyLoader;
-using iFile.iFileCustom.Classes.Constant;
-using iFile.My;
 using iFile.iFileCustom.Utility;
 
 namespace iFile.iFileCore.Classes

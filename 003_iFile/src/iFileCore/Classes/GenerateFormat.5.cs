@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
-using iFile.iFileCustom.Classes.Constant;
+using static iFile.iFileCustom.Classes.Constant;
 using Microsoft.Office.Interop.Excel;
 using TaxonomyLoader;
 using iFile.iFileCustom.Utility;
 using FilingInformation;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
 
 namespace iFile.iFileCore.Classes
 {
@@ -16,8 +17,6 @@ namespace iFile.iFileCore.Classes
         /// exactly. So the "G17" text passed to Excel is "-999999999999999" with no exponent or
         /// rounding.
         /// </summary>
-        public const Double NumericMinValue = -999999999999999;
-        public const Double NumericMaxValue = 999999999999999;
 
         #endregion
 

@@ -1,4 +1,3 @@
-using iFile.iFileCore.Database;
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Drawing;

@@ -1,5 +1,4 @@
 using Microsoft.Office.Interop.Excel;
-using RTF;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,3 @@
-using iFile.Core;
-using iFile.FilingInformation;
 using iFile.iFileCore.UI.Forms;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCustom.Utility;
@@ -17,13 +15,8 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
 using TaxonomyLoader;
-using TaxonomyLoader.Properties;
 using TXTextControl;
-using TXTextControl.DocumentServer.HTMLTextFrames;
-using iFile.iFileCore.Bll;
-using iFile.iFileCore.LogHelper;
-using iFile.iFileCustom.Classes.BaseImplementation;
-using iFile.iFileCore.ReportWrapper;
+using InstanceData = TaxonomyLoader.InstanceData;
 namespace iFile.iFileCore.Classes
 {
     class GenerateInstance

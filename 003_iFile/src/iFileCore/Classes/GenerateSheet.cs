@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Office.Interop.Excel;
 using TaxonomyLoader;
-using TXTextControl.DocumentServer;
 using TXTextControl;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCore.Classes;

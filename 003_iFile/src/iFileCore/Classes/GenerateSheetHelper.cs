@@ -1,6 +1,3 @@
-using iFile.iFileCore.FormIntercepting;
-using iFile.ProcessNodes;
-using Microsoft.VisualStudio.Tools.Excel;
 using System;
 using System.Collections.Generic;
 using System.Linq;

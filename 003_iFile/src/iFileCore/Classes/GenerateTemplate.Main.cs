@@ -25,7 +25,7 @@ namespace iFile.iFileCore.Classes
         /// </summary>
         public void DeleteCustomdatesFromSheet()
         {
-            Extensions.Startup.UnlockAllSheets("");
+            Startup.UnlockAllSheets("");
             foreach (Worksheet currWorksheet in CommonData._WORKBOOK.Sheets)
             {
                 SheetDetails sheetDetail = new SheetDetails(currWorksheet.Name);
@@ -136,7 +136,7 @@ namespace iFile.iFileCore.Classes
                 }
 
             }
-            Extensions.Startup.LockAllSheets("");
+            Startup.LockAllSheets("");
 
         }
 
@@ -361,7 +361,7 @@ namespace iFile.iFileCore.Classes
         {
             // The sheet is unlocked for editing, and the finally block locks it again even if a
             // step throws.
-            Extensions.Startup.UnlockAllSheets(currWs.Name);
+            Startup.UnlockAllSheets(currWs.Name);
             try
             {
                 bool IsDefault = false;
@@ -585,7 +585,7 @@ namespace iFile.iFileCore.Classes
             }
             finally
             {
-                Extensions.Startup.LockAllSheets(currWs.Name);
+                Startup.LockAllSheets(currWs.Name);
             }
         }
 
@@ -596,7 +596,7 @@ namespace iFile.iFileCore.Classes
         /// </summary>
         public void SetCompanyandSerialNotes(Worksheet currWs, List<LayoutCustomProperties> lstlytCust)
         {
-            Extensions.Startup.UnlockAllSheets(currWs.Name);
+            Startup.UnlockAllSheets(currWs.Name);
             try
             {
                 bool IsSkipLineItem = false;
@@ -648,7 +648,7 @@ namespace iFile.iFileCore.Classes
             }
             finally
             {
-                Extensions.Startup.LockAllSheets(currWs.Name);
+                Startup.LockAllSheets(currWs.Name);
             }
         }
     }

@@ -2,7 +2,7 @@ namespace iFile.iFileCore.Classes;
 /// <summary>
 /// these are the textdata
 /// </summary>
-public class TextData
+public partial class TextData
 {
     /// <summary>
     /// editfilinginformation-HyplEdit value

@@ -1,4 +1,3 @@
-using iFile.iFileCore.ADFParser;
 using iFile.iFileCustom.Utility;
 using System;
 using System.Collections.Generic;

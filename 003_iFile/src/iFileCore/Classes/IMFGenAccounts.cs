@@ -3,12 +3,6 @@ using System.Data.SqlClient;
 using System.Web;
 using System.Windows.Forms;
 using iFile.iFileCore.Classes;
-using TaxonomyLoader.Tables;
-using TaxonomyLoader.Tables.Document;
-using TaxonomyLoader.Tables.Rendering;
-using TaxonomyLoader.Taxonomy;
-using TaxonomyLoader.Templates;
-using TaxonomyLoader.Templates.Elements;
 
 namespace iFile.iFileCore.Classes {
     /// <summary>

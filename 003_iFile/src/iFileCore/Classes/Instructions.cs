@@ -11,7 +11,7 @@ namespace iFile.iFileCore.Classes
 	/// A guidance note loaded from Instructions.xml, keyed by element id and sheet id; InstMsg
 	/// keeps the raw markup (&lt;br/&gt;, &lt;b&gt;) until it is written to a cell.
 	/// </summary>
-	internal class Instructions
+	internal partial class Instructions
 	{
 		private string _instId;
 

@@ -1,5 +1,4 @@
 using iFile.iFileCustom.Utility;
-using iFile.iFileEngine;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,8 +1,6 @@
-using iFile.iFileCore.BLL.iFile;
 using iFile.iFileCore.Utility;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCustom.Utility;
-using iFile.iFileLibrary.BLL.iFile;
 using System;
 using System.Collections.Generic;
 using System.Linq;

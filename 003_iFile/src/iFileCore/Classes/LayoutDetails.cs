@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.CSharp.RuntimeBinder;
 using System.Windows.Forms;
-using iFile.iFileCore.BusinessLayer;
 using TaxonomyLoader;
 
 namespace iFile.iFileCore.Classes

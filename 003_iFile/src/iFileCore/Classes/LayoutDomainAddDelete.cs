@@ -1,4 +1,3 @@
-using iFile.iFileCore.Classes.Reports;
 using iFile.iFileCustom;
 using Microsoft.Office.Interop.Excel;
 using System;

@@ -1,20 +1,15 @@
 using System;
-using iFile.iFileCore.Controllers;
 using System.Windows.Forms;
 using System.Linq.Expressions;
 using System.Xml.Serialization;
 using iFile.iFileCustom.Utility;
 using iFile.iFileCustom.Classes;
-using iFile.Classes;
-using iFile.iFileCust.Classes;
-using static iFile.iFileCustom.Classes.XBRL;
 using System.Security.Cryptography.X509Certificates;
 using static iFile.iFileCore.Classes.FilingInformationExec;
 using static iFile.iFileCore.Classes.NewAnnextureValidationWindowHelper;
 using iFile.iFileCore.Classes;
 using System.Security.Cryptography;
 using Microsoft.VisualBasic.ApplicationServices;
-using static iFile.iFileCore.Controllers.NewAnnextureValidationWindowController;
 
 
 namespace iFile.iFileCore.Classes

@@ -11,13 +11,8 @@ namespace iFile.iFileCore.Classes
     using System.Web;
     using System.Windows.Forms;
     using TaxonomyLoader;
-    using iFile.It.Taxonomy;
-    using iFile.iFileCore.Extensions;
     using iFile.iFileCore.UI.Forms;
-    using iFile.iFileCore.UI.UI;
-    using iFile.iFileCustom.Others;
     using iFile.iFileCustom.Utility;
-    using iFile.FilingInformation;
 
     internal partial class PriorYearData
     {

@@ -1,6 +1,5 @@
 using Microsoft.Office.Interop.Excel;
 using Microsoft.VisualBasic;
-using RTF;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Microsoft.Office.Interop.Excel;
-using ExcelTaxonomy.ExcelCore.Classes;
 using TaxonomyLoader;
 
 namespace iFile.iFileCore.Classes

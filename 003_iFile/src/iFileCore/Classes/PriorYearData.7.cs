@@ -13,12 +13,9 @@ using Microsoft.Office.Interop.Excel;
 using iFile.iFileCore.Classes;
 using iFile.iFileCustom.Utility;
 using iFile.iFileCustom.Classes;
-using iFile.iFileLocalization.Resources;
 using System.Web;
 
-using iFile.iFileCore.BusinessLogic;
 
-using TreeViewFD;
 
 using iFile.iFileCore.UI.Forms;
 

@@ -1,10 +1,6 @@
 using iFile.iFileCore.Classes;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Forms;
-using iFile.iFileCustom.Helpers;
-using iFile.iFileCustom.Objects;
 using iFile.iFileCustom.Utility;
-using iFile.Utilities;
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;

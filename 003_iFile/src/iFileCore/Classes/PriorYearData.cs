@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using TaxonomyLoader;
 using System.IO;
 using FilingInformation;
-using RTF;
 using iFile.iFileCustom;
 using iFile;
 using iFile.iFileCustom.Classes;
@@ -13,6 +12,7 @@ using System.Xml.Linq;
 using System.Windows.Forms;
 using System.Linq;
 using iFile.iFileCore.UI.Forms;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
 
 namespace iFile.iFileCore.Classes
 {

@@ -1,12 +1,8 @@
 using FilingInformation;
-using FilingInformation.Netwide.Taxonomy;
-using iFile.iFileCommon;
 using iFile.iFileCore.UI.Forms;
 using iFile.iFileCore.Utility;
-using iFile.iFileCore.Utility.Formula_Calculation;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Classes.Constant;
-using iFile.iFileCustom.ImportExport;
+using static iFile.iFileCustom.Classes.Constant;
 using iFile.iFileCustom.Utility;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Tools.Excel;
@@ -496,7 +492,7 @@ namespace iFile.iFileCore.Classes
                 {
                     // With ignoreCalcEl, rows whose preferred label ends in a total or net label,
                     // including the negated forms, are skipped so only input lines are returned.
-                    if ((pArc.PreferredLabel.ToLower().EndsWith(CalculationSheetHelper.TotalLabel) || pArc.PreferredLabel.ToLower().EndsWith(CalculationSheetHelper.NetLabel) || pArc.PreferredLabel.ToLower().EndsWith(CalculationSheetHelper.NegatedTotalLabel) || pArc.PreferredLabel.ToLower().EndsWith(CalculationSheetHelper.NegatedNetLabel)))
+                    if ((pArc.PreferredLabel.ToLower().EndsWith(iFile.iFileCustom.Classes.Constant.CalculationSheetHelper.TotalLabel) || pArc.PreferredLabel.ToLower().EndsWith(iFile.iFileCustom.Classes.Constant.CalculationSheetHelper.NetLabel) || pArc.PreferredLabel.ToLower().EndsWith(iFile.iFileCustom.Classes.Constant.CalculationSheetHelper.NegatedTotalLabel) || pArc.PreferredLabel.ToLower().EndsWith(iFile.iFileCustom.Classes.Constant.CalculationSheetHelper.NegatedNetLabel)))
                     {
                         continue;
                     }
@@ -504,7 +500,7 @@ namespace iFile.iFileCore.Classes
 
                 if (ignorePeriodStartEnd)
                 {
-                    if ((pArc.PreferredLabel.ToLower().Contains(CalculationSheetHelper.PeriodStartWord) || pArc.PreferredLabel.ToLower().Contains(CalculationSheetHelper.PeriodEndWord)))
+                    if ((pArc.PreferredLabel.ToLower().Contains(iFile.iFileCustom.Classes.Constant.CalculationSheetHelper.PeriodStartWord) || pArc.PreferredLabel.ToLower().Contains(iFile.iFileCustom.Classes.Constant.CalculationSheetHelper.PeriodEndWord)))
                     {
                         continue;
                     }
@@ -638,8 +634,8 @@ namespace iFile.iFileCore.Classes
                         continue;
                     }
 
-                    System.Collections.Generic.List<TaxonomyLoader.MinimumTagSheetsMinimumTagSheetElement> minEls = null;
-                    TaxonomyLoader.MinimumTagSheetsMinimumTagSheet mt = null;
+                    System.Collections.Generic.List<iFile.iFileCore.Classes.MinimumTagSheetsMinimumTagSheetElement> minEls = null;
+                    iFile.iFileCore.Classes.MinimumTagSheetsMinimumTagSheet mt = null;
                     if (!minBL.IsMinimumTaggingPresentInExtLink(sh.LinkName, ref mt))
                     {
                         continue;
@@ -669,8 +665,8 @@ namespace iFile.iFileCore.Classes
                 {
                     Dictionary<string, List<string>> elDims = new Dictionary<string, List<string>>();
                     System.Collections.Generic.List<string> lineItms = GetLineItemsId(sh.LinkName, true, false, true, ref elDims, typaxisLinItms);
-                    System.Collections.Generic.List<TaxonomyLoader.MinimumTagSheetsMinimumTagSheetElement> minEls = null;
-                    TaxonomyLoader.MinimumTagSheetsMinimumTagSheet mt = null;
+                    System.Collections.Generic.List<iFile.iFileCore.Classes.MinimumTagSheetsMinimumTagSheetElement> minEls = null;
+                    iFile.iFileCore.Classes.MinimumTagSheetsMinimumTagSheet mt = null;
                     if (!minBL.IsMinimumTaggingPresentInExtLink(sh.LinkName, ref mt))
                     {
                         continue;
@@ -758,8 +754,8 @@ namespace iFile.iFileCore.Classes
                         continue;
                     }
 
-                    System.Collections.Generic.List<TaxonomyLoader.MinimumTagSheetsMinimumTagSheetElement> minEls = null;
-                    TaxonomyLoader.MinimumTagSheetsMinimumTagSheet mt = null;
+                    System.Collections.Generic.List<iFile.iFileCore.Classes.MinimumTagSheetsMinimumTagSheetElement> minEls = null;
+                    iFile.iFileCore.Classes.MinimumTagSheetsMinimumTagSheet mt = null;
                     if (!minBL.IsMinimumTaggingPresentInExtLink(sh.LinkName, ref mt))
                     {
                         continue;
@@ -830,8 +826,8 @@ namespace iFile.iFileCore.Classes
                 {
                     Dictionary<string, List<string>> elDims = new Dictionary<string, List<string>>();
                     System.Collections.Generic.List<string> lineItms = GetLineItemsId(sh.LinkName, true, false, true, ref elDims, typaxisLinItms);
-                    System.Collections.Generic.List<TaxonomyLoader.MinimumTagSheetsMinimumTagSheetElement> minEls = null;
-                    TaxonomyLoader.MinimumTagSheetsMinimumTagSheet mt = null;
+                    System.Collections.Generic.List<iFile.iFileCore.Classes.MinimumTagSheetsMinimumTagSheetElement> minEls = null;
+                    iFile.iFileCore.Classes.MinimumTagSheetsMinimumTagSheet mt = null;
                     if (!minBL.IsMinimumTaggingPresentInExtLink(sh.LinkName, ref mt))
                     {
                         continue;

@@ -2,11 +2,9 @@ using FilingInformation;
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.Forms;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Factory;
 using iFile.iFileCustom.Utility;
 using Microsoft.CSharp.RuntimeBinder;
 using Microsoft.Office.Interop.Excel;
-using RTF.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -19,6 +17,7 @@ using Constant = iFile.iFileCustom.Classes.Constant;
 using Control = System.Windows.Forms.Control;
 using DataRow = System.Data.DataRow;
 using DataTable = System.Data.DataTable;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
 
 namespace iFile.iFileCore.Classes
 {
@@ -436,7 +435,7 @@ namespace iFile.iFileCore.Classes
         {
             var startup = new iFileCore.Classes.Startup();
 
-            var shttt = new iFileCore.BL.SheetEditorBL();
+            var shttt = new iFileCore.Classes.SheetEditorBL();
             startup.UnProtect();
             Startup.UnlockAllSheets(string.Empty);
             var apptyp = CommonData._APPCONFIG.RestatedDimDom.Split(new char[] {':'})[1];
@@ -622,7 +621,7 @@ namespace iFile.iFileCore.Classes
                                 if (primPlaceHolder != null)
                                 {
                                     var startCol = primPlaceHolder.StartCol;
-                                    iFile.iFileCustom.Utility.CommonData.ResetTypedDomainMemberAfterDomainChanges(ldet, activesheet, startCol);
+                                    iFile.iFileCore.Classes.CommonData.ResetTypedDomainMemberAfterDomainChanges(ldet, activesheet, startCol);
                                 }
                             }
                         }

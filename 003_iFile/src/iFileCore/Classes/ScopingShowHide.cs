@@ -2,17 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using iFile.iFileCore.Data;
 using iFile.iFileCore.UI;
 using iFile.iFileCustom.Classes;
 using System.Windows.Forms;
 using iFile.iFileCustom.Utility;
 using iFile.iFileCore.Classes;
 using System.Xml.Linq;
-using iFile.iFileCustom.Paths;
 using Microsoft.Office.Interop.Excel;
 using TaxonomyLoader;
-using iFile.Utility;
 
 namespace iFile.iFileCore.Classes
 {

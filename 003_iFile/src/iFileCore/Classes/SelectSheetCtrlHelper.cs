@@ -1,5 +1,5 @@
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Classes.Constant;
+using static iFile.iFileCustom.Classes.Constant;
 using iFile.iFileCustom.Utility;
 using System;
 using System.Collections.Generic;
@@ -15,19 +15,16 @@ using TaxonomyLoader;
 using iFile.iFileCustom.UI.Forms;
 using iFile.iFileCustom.UI.UserControls;
 using System.Resources;
-using TXTextControl.DocumentServer.PDF;
 using TXTextControl;
 using iFile.iFileCore.UI.Forms;
 using System.Windows.Forms;
 using Application = Microsoft.Office.Interop.Excel.Application;
 using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Core;
-using iFile.iFileCustom.UI.Forms.Altova;
 using System.Reflection.Emit;
 using TreeViewDataGrid;
 using Microsoft.Vbe.Interop.Forms;
 using iFile.iFileCore.UI.UserControls;
-using Label = iFile.iFileCustom.Classes.Label;
 using System.Security.Policy;
 
 namespace iFile.iFileCore.Classes

@@ -7,8 +7,6 @@ namespace iFile.iFileCore.Classes
   using System.Linq;
   using iFile.iFileCore.Classes;
   using iFile.iFileCustom.Utility;
-  using iFile.Data;
-  using iFile.Memory;
   using System.Xml.Linq;
   using Microsoft.Office.Interop.Excel;
 

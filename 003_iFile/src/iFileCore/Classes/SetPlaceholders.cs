@@ -6,10 +6,7 @@ namespace iFile.iFileCore.Classes
   using System.Linq;
   using System.Windows.Forms;
   using iFile.iFileCore.Classes;
-  using iFile.iFileCore.Forms;
   using iFile.iFileCustom.Utility;
-  using iFile.Data;
-  using iFile.Memory;
   using Microsoft.Office.Interop.Excel;
 
   /// <summary>

@@ -6,11 +6,11 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using FilingInformation;
-using iFile.Classes;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Classes.Constant;
+using static iFile.iFileCustom.Classes.Constant;
 using iFile.iFileCustom.Utility;
 using TaxonomyLoader;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
 
 namespace iFile.iFileCore.Classes
 {

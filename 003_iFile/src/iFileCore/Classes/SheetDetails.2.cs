@@ -1,4 +1,3 @@
-using iFile.iFileCustom.Resources;
 using iFile.iFileCustom.Utility;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using TaxonomyLoader;
-using TXTextControl.SchematronValidation;
 using iFile.iFileCore.Utility;
 using iFile.iFileCore.UI.Forms;
 using iFile.iFileCore.UI.UserControls;
@@ -15,14 +14,14 @@ using iFile.iFileCore.Classes;
 using iFile.iFileCustom.Utility;
 using iFile.iFileCustom.UI.Forms;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCore.Classes.Validations;
 using FilingInformation;
-using iFile.iFileCore.Utility.Exception;
 using iFile.iFileCustom.UI.UserControls;
 using Excel = Microsoft.Office.Interop.Excel;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
 
 namespace iFile.iFileCore.Classes
 {
+    using iFileCore = iFile.iFileCore.Classes;
     /// <summary>
     /// Coordinates add-in startup: loading the taxonomy and configuration, writing filing
     /// information into the workbook's configuration cells, building the Content Page, and
@@ -1119,7 +1118,7 @@ namespace iFile.iFileCore.Classes
             {
                 packageValue = FilingInformationExec.GetValueForFilingInfoElement("ssmt-dei-1965_TypeOfSubmission");
             }
-            FilingInformation.FilingInformationExec.InitializeVariablesForPackage(packageValue);
+            iFile.iFileCore.Classes.FilingInformationExec.InitializeVariablesForPackage(packageValue);
 
             CommonData._Restated = FilingInformationExec.GetValueForFilingInfoElement(FilingInfoConstant.RestatedElementId); CommonData._IsRestated = FilingInformationExec.IsRestated();
             string isConsolidated = FilingInformationExec.GetValueForFilingInfoElement(FilingInfoConstant.ConsolidatedElementId);

@@ -12,7 +12,6 @@ using System.Data.OleDb;
 using System.Xml.Linq;
 using System.Xml.XPath;
 
-using iFile.iFilingAdmin.Classes;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace iFile.iFileCore.Classes

@@ -1,7 +1,4 @@
-using iFile.iFileEntities.Models;
-using iFile.iFileEntities.Utility;
 using iFile.iFileCustom.Utility;
-using iFile.iFileResources;
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;

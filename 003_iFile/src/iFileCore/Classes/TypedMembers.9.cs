@@ -5,7 +5,7 @@ using System.Linq;
 using TaxonomyLoader;
 using Microsoft.Office.Interop.Excel;
 using iFile.iFileCustom.Classes;
-using static iFile.iFileCustom.Classes.CommonData;
+using static iFile.iFileCore.Classes.CommonData;
 using System.Windows.Forms;
 using iFile.iFileCustom.Utility;
 using System.Text.RegularExpressions;
@@ -467,13 +467,13 @@ namespace iFile.iFileCore.Classes
 
             // The restated setting is expected to be "x:y", and the part after the colon is
             // compared. A value with no colon throws here.
-            string rstDim = iFile.iFileCustom.Classes.CommonData._APPCONFIG.RestatedDimDom.Split(':')[1];
+            string rstDim = iFile.iFileCore.Classes.CommonData._APPCONFIG.RestatedDimDom.Split(':')[1];
             string consolDim = string.Empty;
             // The consolidated setting is optional. When it is empty only the restated dimension
             // is excluded.
-            if (!string.IsNullOrEmpty(iFile.iFileCustom.Classes.CommonData._APPCONFIG.NatureOfReportConsolidated))
+            if (!string.IsNullOrEmpty(iFile.iFileCore.Classes.CommonData._APPCONFIG.NatureOfReportConsolidated))
             {
-                consolDim = iFile.iFileCustom.Classes.CommonData._APPCONFIG.NatureOfReportConsolidated.Split(':')[1];
+                consolDim = iFile.iFileCore.Classes.CommonData._APPCONFIG.NatureOfReportConsolidated.Split(':')[1];
             }
 
             // An empty element id is never treated as a valid dimension.

@@ -8,9 +8,10 @@ using FilingInformation;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 
-using iFile.BusinessLogics;
 using iFile.iFileCore.UI.Forms;
 using System.Web;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
+using AddUserLabel = iFile.iFileCustom.Classes.Constant.AddUserLabel;
 
 #region UserLabel
 namespace iFile.iFileCore.Classes

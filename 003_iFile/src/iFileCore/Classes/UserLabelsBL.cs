@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using AddUserLabel = iFile.iFileCustom.Classes.Constant.AddUserLabel;
 
 namespace iFile.iFileCore.Classes
 {

@@ -1,5 +1,4 @@
 using FilingInformation;
-using iFile.iExcel;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCustom.Utility;
 using Microsoft.Office.Interop.Excel;
@@ -10,6 +9,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using TaxonomyLoader;
 using iFileConstant = iFile.iFileCustom.Classes.Constant;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
 
 namespace iFile.iFileCore.Classes
 {

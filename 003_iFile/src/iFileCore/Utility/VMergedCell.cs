@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Drawing;
 
-using iFile.iFileCore.Utility.Culture;
 
 namespace iFile.iFileCore.Utility
 {

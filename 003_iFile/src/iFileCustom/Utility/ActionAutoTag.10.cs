@@ -1,8 +1,6 @@
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.Utility;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Configuration;
-using iFile.iFileCustom.IO;
 using iFile.iFileCustom.UI.Forms;
 using System;
 using System.Collections.Generic;

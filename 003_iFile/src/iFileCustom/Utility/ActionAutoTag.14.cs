@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Data;
-using CommonWin;
 using iFileCore = iFile.iFileCore;
 using iFileCustomClasses = iFile.iFileCustom.Classes;
 using iFile.iFileCore.Classes;

@@ -9,7 +9,6 @@ using Worksheet = Microsoft.Office.Interop.Excel.Worksheet;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCore.Classes;
 using FilingInformation;
-using iFile.iFileCustom.SharedClasses;
 using System.Text;
 
 namespace iFile.iFileCustom.Utility

@@ -15,7 +15,7 @@ using DataTable = System.Data.DataTable;
 
 namespace iFile.iFileCustom.Utility
 {
-    public class ActionAutoTag
+    public partial class ActionAutoTag
     {
         public bool OpenAndLoadExcelFile(string fileName, TextControl txtControl)
         {

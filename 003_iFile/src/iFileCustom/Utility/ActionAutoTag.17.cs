@@ -4,8 +4,6 @@ using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Core;
 using iFile.iFileCore.Classes;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Dialog;
-using iFile.iFileCustom.GUI;
 using System.Windows.Forms;
 using Application = Microsoft.Office.Interop.Excel.Application;
 

@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using Microsoft.Office.Interop.Excel;
 using iFile.iFileCore.Classes;
-using iFile.iFileCustom.BO;
 using iFile.iFileCustom;
-using nst;
 
 namespace iFile.iFileCustom.Utility
 {

@@ -4,7 +4,6 @@ using Microsoft.Office.Tools.Excel;
 using TidyNet;
 using System.Data.SqlClient;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Utility.SSMerge;
 
 namespace iFile.iFileCustom.Utility
 {

@@ -1,9 +1,5 @@
 using iFile.iFileCore.Classes;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Classes.AutomapAGGR;
-using iFile.iFileCustom.Dialog;
-using iFile.iFileCustom.Utility.db;
-using iFile.iFileCustom.Utility.DoubtfulUtil;
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;
@@ -13,8 +9,7 @@ using System.Text;
 using TXTextControl;
 using static iFile.iFileCore.Classes.ExtensionMethods;
 using System.Windows.Forms;
-using iFile.iFileCustom.Classes.Utility;
-using iFile.iFileCore.Layouts;
+using TableCell = TXTextControl.TableCell;
 
 namespace iFile.iFileCustom.Utility
 {

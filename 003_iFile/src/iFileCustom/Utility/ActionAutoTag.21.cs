@@ -1,11 +1,8 @@
 namespace iFile.iFileCustom.Utility
 {
     using iFile.iFileCore.Classes;
-    using iFile.iFileCore.EDGAR;
-    using iFile.iFileCore.Controller;
     using iFile.iFileCore.Utility;
     using iFile.iFileCustom.Classes;
-    using iFile.iFileCustom.Controller;
     using System;
     using System.Collections.Generic;
     using System.Data;

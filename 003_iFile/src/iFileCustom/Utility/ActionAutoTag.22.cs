@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using iFilingTaxonomyEditor = iFile.iFileCustom.Utility.TaxonomyEditor;
 using Office = Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 

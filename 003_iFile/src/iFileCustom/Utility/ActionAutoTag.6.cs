@@ -1,5 +1,4 @@
 using iFile.iFileCore.Classes;
-using iFile.iFileCore.Utilities;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCustom.UI.Forms;
 using System;

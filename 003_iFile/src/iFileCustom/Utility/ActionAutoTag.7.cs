@@ -8,8 +8,6 @@ using iFile.iFileCore.Classes;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCustom.UI.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
-using iFile.iFileCore.Classes.GLAccess;
-using GOLD.iFile;
 
 namespace iFile.iFileCustom.Utility
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using Microsoft.Office.Interop.Excel;
-using iFile.iFileUI.Common.Utilities;
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.Forms;
 using TreeViewDataGrid;

@@ -5,7 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using iFile.iFileCore.UI.Forms;
 using iFile.iFileCore.Classes;
-using iFile.iFileCustom.Classes.Constant;
+using static iFile.iFileCustom.Classes.Constant;
 using static iFile.iFileCore.Classes.FilingInfoConstant;
 
 namespace iFile.iFileCustom.Utility

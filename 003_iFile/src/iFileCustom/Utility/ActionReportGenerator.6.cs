@@ -5,7 +5,6 @@ using System.Text;
 using System.Data;
 using TXTextControl;
 using System.Drawing.Printing;
-using iFile.iFileCore.Archives;
 using iFile.iFileCore.Classes;
 using Microsoft.Office.Interop.Excel;
 using System.Text.RegularExpressions;

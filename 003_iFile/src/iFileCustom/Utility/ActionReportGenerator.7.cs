@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using iFileCore = iFile.iFileCore;
-using iFileCoreStructures = iFile.iFileCore.Structures;
-using iFileCustomDef = iFile.iFileCustom.Definitions;
-using iFileCustomEnums = iFile.iFileCustom.Enumerations;
-using iFileCustomStructures = iFile.iFileCustom.Structures;
 using MSXL2 = Microsoft.Office.Interop.Excel;
 using System.Xml.Serialization;
 using iFile.iFileCore.Classes;
 
 namespace iFile.iFileCustom.Utility
 {
-    public class ActionReportGenerator
+    public partial class ActionReportGenerator
     {
         #region --- Custom function ---
         /// <summary>

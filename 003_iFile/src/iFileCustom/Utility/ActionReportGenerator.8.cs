@@ -7,9 +7,7 @@ using System.Web;
 using System.Windows.Forms;
 
 using iFile.iFileCore.Classes;
-using WPWordProcesing;
 using Worksheet = Microsoft.Office.Interop.Excel.Worksheet;
-using iFile.iFileSolution;
 using TaxonomyLoader;
 using TreeViewDataGrid;
 

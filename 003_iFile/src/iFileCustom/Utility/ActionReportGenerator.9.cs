@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using iFile.iFileCustom.Navigator;
-using iFile.iFileCustom.Global;
-using iFile.iFileCustom.Legislations.Custom;
 using TXTextControl;
 using iFile.iFileCustom.Utility;
 

@@ -1,10 +1,9 @@
 using iFile.iFileCore.Classes;
-using iFile.iFileCore.Settings;
 using iFile.iFileCore.UI.Forms;
 using iFile.iFileCore.UI.UserControls;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Classes.Constant;
-using iFile.iFileCustom.Templates;
+using static iFile.iFileCustom.Classes.Constant;
+using FrmHtmlEditor = iFile.iFileCustom.UI.Forms.FrmHtmlEditor;
 using iFile.iFileCustom.UI.Forms;
 using iFile.iFileCustom.UI.UserControls;
 using System;

@@ -1,15 +1,9 @@
 using System;
 using System.Windows.Forms;
-using iFile.iFileHost;
 using Microsoft.Office.Interop.Excel;
 using TXTextControl;
-using XBRLProcessor.BL;
-using XBRLProcessor.BL.CalculationEngine;
-using XBRLProcessor.BL.CalculationEngine.Validation;
 using iFile.iFileCore.Classes;
 using Microsoft.Office.Tools.Excel;
-using TXTextControl.DocumentServer.PDF;
-using TXTextControl.DocumentServer.PDF.TXTextControl.SaveSettings;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace iFile.iFileCustom.Utility

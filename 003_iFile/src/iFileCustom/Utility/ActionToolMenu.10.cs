@@ -9,8 +9,6 @@ using Microsoft.VisualBasic.CompilerServices;
 
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.Forms;
-using iFile.iFileCustom.Helpers;
-using RTF;
 
 using static iFile.iFileCore.Classes.CommonData;
 using static iFile.iFileCore.Classes.ExtensionMethods;

@@ -5,24 +5,18 @@ using System.Xml.Serialization;
 using TaxonomyLoader;
 using Office = Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
-using iFile.iFileCustom.UI.Forms.MainActions;
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.Forms;
-using iFile.iFileCore.Util;
-using iFile.iFileCore.Properties;
 using System.IO.Compression;
 using System.Linq;
 using iFile.iFileCore.UI.UserControls;
 using TextBox = System.Windows.Forms.TextBox;
-using iFile.iFileCore.UI.Delegate;
-using iFile.iFileCustom.UI.Forms.Popups;
 using System.Data;
-using iFile.iFileCore.UI.Forms.MainActions;
 using iFile.iFileCustom.UI.UserControls;
 using System.Text.RegularExpressions;
 using System.Net.NetworkInformation;
 using System.Windows.Forms.VisualStyles;
-using iFile.iFileCore.Classes.DuplicatedLabelCheck;
+using ExtensionMethods = iFile.iFileCore.Classes.ExtensionMethods;
 
 namespace iFile.iFileCustom.Utility
 {
@@ -179,7 +173,7 @@ namespace iFile.iFileCustom.Utility
             }
             catch (Exception ex)
             {
-                iFileCore.Util.ApplicationLog.WriteLog(ex);
+                iFile.iFileCustom.Utility.ApplicationLog.WriteLog(ex);
                 throw ex;
             }
         }

@@ -7,6 +7,7 @@ using iFile.iFileCore;
 using iFile.iFileCore.Classes;
 using TaxonomyLoader;
 using static iFile.iFileCore.Classes.ExtensionMethods;
+using ExtensionMethods = iFile.iFileCore.Classes.ExtensionMethods;
 
 namespace iFile.iFileCustom.Utility
 {
@@ -64,13 +65,13 @@ namespace iFile.iFileCustom.Utility
                             {
                                 // Child and child-copy columns are skipped, so they get no
                                 // formDict entry.
-                                for (int j = Asc(layout.TablePlaceholder.StartCol); j <= Asc(layout.TablePlaceholder.EndCol); j++)
+                                for (int j = ExtensionMethods.Asc(layout.TablePlaceholder.StartCol); j <= ExtensionMethods.Asc(layout.TablePlaceholder.EndCol); j++)
                                 {
-                                    if (SheetCustomization.IsChildColumnCheck(sheetDetails.SheetName, layout.LayoutName, Chr(j)) || SheetCustomization.IsChildCopyColumnCheck(sheetDetails.SheetName, layout.LayoutName, Chr(j)))
+                                    if (SheetCustomization.IsChildColumnCheck(sheetDetails.SheetName, layout.LayoutName, ExtensionMethods.Chr(j)) || SheetCustomization.IsChildCopyColumnCheck(sheetDetails.SheetName, layout.LayoutName, ExtensionMethods.Chr(j)))
                                     {
                                         continue;
                                     }
-                                    rngVal = excelSheet.Range[Chr(j) + layout.TablePlaceholder.StartRow];
+                                    rngVal = excelSheet.Range[ExtensionMethods.Chr(j) + layout.TablePlaceholder.StartRow];
 
                                     List<string> lstFormula = new List<string>();
                                     string _formula = ZeroFormulaCalculation.GetFormulaForCell(ref rngVal);
@@ -81,7 +82,7 @@ namespace iFile.iFileCustom.Utility
                                         _formula = _formula.Substring(1);
                                         ZeroFormulaCalculation.GetRelatedFormula(_formula, excelSheet, ref lstFormula, isHorizontal, layout.TablePlaceholder.StartRow.ToString());
                                     }
-                                    formDict.Add(Chr(j), lstFormula);
+                                    formDict.Add(ExtensionMethods.Chr(j), lstFormula);
                                 }
                             }
                             else
@@ -141,10 +142,10 @@ namespace iFile.iFileCustom.Utility
 
 
 
-                            for (int j = Asc(layout.TablePlaceholder.StartCol); j <= Asc(layout.TablePlaceholder.EndCol); j++)
+                            for (int j = ExtensionMethods.Asc(layout.TablePlaceholder.StartCol); j <= ExtensionMethods.Asc(layout.TablePlaceholder.EndCol); j++)
                             {
-                                string _strChr = Chr(j);
-                                PrimaryElement primElContext = GetPlaceholderValue.GetPrimaryElementForCell(Chr(j), i, ref excelSheet, ref layout, layoutPrimElLabel, true);
+                                string _strChr = ExtensionMethods.Chr(j);
+                                PrimaryElement primElContext = GetPlaceholderValue.GetPrimaryElementForCell(ExtensionMethods.Chr(j), i, ref excelSheet, ref layout, layoutPrimElLabel, true);
 
                                 if (primElContext != null)
                                 {
@@ -159,7 +160,7 @@ namespace iFile.iFileCustom.Utility
                                         continue;
                                     }
                                 }
-                                tmpRange = excelSheet.Range[Chr(j) + i];
+                                tmpRange = excelSheet.Range[ExtensionMethods.Chr(j) + i];
 
                                 // A plain value in any column keeps the row visible.
                                 if (Convert.ToBoolean(tmpRange.HasFormula) == false)
@@ -297,7 +298,7 @@ namespace iFile.iFileCustom.Utility
                                 // end column; for example, an end column of "F" puts it in "I".
                                 // The arithmetic works on a single character, so it assumes
                                 // single-letter columns.
-                                excelSheet.Range[Chr(Asc(layout.EndCol) + 3) + i].Value2 = "BCH";
+                                excelSheet.Range[ExtensionMethods.Chr(ExtensionMethods.Asc(layout.EndCol) + 3) + i].Value2 = "BCH";
                                 excelSheet.Range[layout.TablePlaceholder.StartCol + i].EntireRow.Hidden = true;
                                 k = k + 1;
                             }
@@ -343,7 +344,7 @@ namespace iFile.iFileCustom.Utility
                                     // primeEl.Row through endel.Row spans the heading's block.
                                     GetExpansionOfElement(parent, ref endel);
 
-                                    for (int j = Asc(layout.TablePlaceholder.StartCol); j <= Asc(layout.TablePlaceholder.EndCol); j++)
+                                    for (int j = ExtensionMethods.Asc(layout.TablePlaceholder.StartCol); j <= ExtensionMethods.Asc(layout.TablePlaceholder.EndCol); j++)
                                     {
                                         // When the whole block lies inside the selection, any
                                         // visible cell with a value keeps the heading. Otherwise,
@@ -355,7 +356,7 @@ namespace iFile.iFileCustom.Utility
                                             {
 
 
-                                                tmpRange = excelSheet.Range[Chr(j) + y];
+                                                tmpRange = excelSheet.Range[ExtensionMethods.Chr(j) + y];
                                                 if (Convert.ToBoolean(tmpRange.EntireRow.Hidden))
                                                 {
                                                     continue;
@@ -376,7 +377,7 @@ namespace iFile.iFileCustom.Utility
                                             // heading's own row does not count as a visible child.
                                             for (int y = primeEl.Row + 1; y <= endel.Row; y++)
                                             {
-                                                tmpRange = excelSheet.Range[Chr(j) + y];
+                                                tmpRange = excelSheet.Range[ExtensionMethods.Chr(j) + y];
                                                 if (!Convert.ToBoolean(tmpRange.EntireRow.Hidden))
                                                 {
                                                     _loop = true;
@@ -403,7 +404,7 @@ namespace iFile.iFileCustom.Utility
                                 }
                                 if (!_selected)
                                 {
-                                    excelSheet.Range[Chr(Asc(layout.EndCol) + 3) + i].Value2 = "BCH";
+                                    excelSheet.Range[ExtensionMethods.Chr(ExtensionMethods.Asc(layout.EndCol) + 3) + i].Value2 = "BCH";
                                     excelSheet.Range[layout.TablePlaceholder.StartCol + i].EntireRow.Hidden = true;
 
                                     k = k + 1;
@@ -440,7 +441,7 @@ namespace iFile.iFileCustom.Utility
                                 }
                                 // Header rows are marked with the same "BCH" marker as the data
                                 // rows they belong to.
-                                excelSheet.Range[Chr(Asc(layout.EndCol) + 3) + toppH.StartRow].Value2 = "BCH";
+                                excelSheet.Range[ExtensionMethods.Chr(ExtensionMethods.Asc(layout.EndCol) + 3) + toppH.StartRow].Value2 = "BCH";
                                 tmpRange.EntireRow.Hidden = true;
                             }
                             // The row directly above the table's first row is hidden as well,

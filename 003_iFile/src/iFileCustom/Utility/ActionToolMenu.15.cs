@@ -3,7 +3,6 @@ using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using iFile.iFileCustom.CSDocumnetService;
 
 namespace iFile.iFileCustom.Utility
 {

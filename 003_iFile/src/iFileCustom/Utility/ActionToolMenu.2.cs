@@ -12,16 +12,12 @@ using Microsoft.VisualBasic;
 
 using Excel = Microsoft.Office.Interop.Excel;
 using TaxonomyLoader;
-using iFile.iFileCore.BLL;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCore.UI.UserControls;
 using iFile.iFileCustom.UI.UserControls;
 using iFile.iFileCustom.UI.Forms;
-using iFile.iFileCore.Model;
-using iFile.iFileCore.DAL;
+using CMenu = iFile.iFileCustom.Classes.Constant.Menu.MenuKey;
 using System.Runtime.Remoting.Lifetime;
-using iFile.Rule.Templates;
-using DevExpress.Pdf.Native.BouncyCastle.Utilities;
 
 namespace iFile.iFileCustom.Utility
 {

@@ -1,4 +1,3 @@
-using FileProcessor;
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.Forms;
 using iFile.iFileCustom.Classes;
@@ -19,7 +18,7 @@ namespace iFile.iFileCustom.Utility
     /// Handlers for the add-in's toolbox menu. Most of them act on CommonData._WORKBOOK and its
     /// active sheet and cell.
     /// </summary>
-    public class ActionToolMenu
+    public partial class ActionToolMenu
     {
         private void ChangeLanguage()
         {

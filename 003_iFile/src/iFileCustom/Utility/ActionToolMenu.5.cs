@@ -34,7 +34,7 @@ namespace iFile.iFileCustom.Utility
             Worksheet curSheet = (Worksheet)CommonData._WORKBOOK.ActiveSheet;
             if (curSheet.Name == CommonData._PROJECTCONFIG.StartupSheet)
             {
-                MsgBox.Show(Utility.MessageResource.BP03_05_EM02, MessageBoxIcon.Error);
+                MsgBox.Show(MessageResource.BP03_05_EM02, MessageBoxIcon.Error);
                 return;
             }
             cellValue = string.Empty;
@@ -46,19 +46,19 @@ namespace iFile.iFileCustom.Utility
             isSuccess = GetPlaceholderLayoutForActiveCell(ref cellValue, ref rowValue, ref placeholderActiveCell, ref MarkingLayoutDetails);
             if (!isSuccess)
             {
-                MsgBox.Show(Utility.MessageResource.BP03_05_EM02, MessageBoxIcon.Error);
+                MsgBox.Show(MessageResource.BP03_05_EM02, MessageBoxIcon.Error);
                 return;
             }
             // For Tabel Type Textblock
             if (placeholderActiveCell.PlaceholderId == "#TABLE#")
             {
-                MsgBox.Show(Utility.MessageResource.BP03_05_EM02, MessageBoxIcon.Error);
+                MsgBox.Show(MessageResource.BP03_05_EM02, MessageBoxIcon.Error);
                 return;
             }
             // For Non Table Textblock
             if (!CheckPrimaryElement.IsCurrentCellTextBlock(cellValue, rowValue, ref curSheet))
             {
-                MsgBox.Show(Utility.MessageResource.BP03_05_EM02, MessageBoxIcon.Error);
+                MsgBox.Show(MessageResource.BP03_05_EM02, MessageBoxIcon.Error);
                 return;
             }
 

@@ -4,21 +4,14 @@ using System.Linq;
 using System.Data;
 using System.Windows.Forms;
 using TXTextControl;
-using Microsoft.Office.Tools.Ribbon;
 using iFile.iFileCore.Classes;
-using TXTextControl.DocumentServer;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.Word;
-using TXTextControl.DocumentServer.PdfA;
-using Microsoft.Office.Tools.Excel.Extensions;
 using TaxonomyLoader;
 using System.Security.Cryptography;
-using System.Windows.Controls;
 using System.Xml.XPath;
 using System.Xml.Schema;
-using iFile.iFileCore.Properties;
-using iFile.iFileCustom.Taxonomy;
 
 
 namespace iFile.iFileCustom.Utility

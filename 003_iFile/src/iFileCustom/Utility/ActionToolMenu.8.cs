@@ -4,8 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using ControlMenu.Pros.ToolStrip;
-using Microsoft.Office.Tools.Ribbon;
 using Microsoft.Office.Interop.Excel;
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.Forms;

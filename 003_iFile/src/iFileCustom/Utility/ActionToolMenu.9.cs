@@ -3,7 +3,6 @@ namespace iFile.iFileCustom.Utility
     using System;
     using System.Linq;
     using System.Windows.Forms;
-    using Microsoft.Office.Tools.Ribbon;
     using iFile.iFileCore.Classes;
     using iFile.iFileCore.UI.Forms;
     using Microsoft.Office.Interop.Excel;

@@ -31,7 +31,7 @@ namespace iFile.iFileCustom.Utility
                 // The editor content is written in Word format to the given path, and the
                 // confirmation shows only when the save succeeds.
                 txc.Save(filename, TXTextControl.StreamType.MSWord);
-                iFile.iFileCore.Classes.MsgBox.Show(MessageResource.GEN_07, MessageBoxIcon.Information);
+                iFile.iFileCustom.Utility.MsgBox.Show(MessageResource.GEN_07, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {

@@ -6,6 +6,7 @@ using System.IO.IsolatedStorage;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using FilingInformation;
+using CommonData = iFile.iFileCore.Classes.CommonData;
 
 namespace iFile.iFileCustom.Utility
 {

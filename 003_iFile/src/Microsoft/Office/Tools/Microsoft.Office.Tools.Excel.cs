@@ -9,7 +9,6 @@ namespace Microsoft.Office.Tools {
     //     action pane, data bind them, and show and hide the action pane.
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("b835a67a-c3c0-45ba-9a3f-c878bf531dd5")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface ActionsPane : System.IDisposable {
         //
         // Summary:
@@ -110,7 +109,6 @@ namespace Microsoft.Office.Tools.Excel {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("71A6F4AE-FF75-472B-8E1C-47F913AA9F3F")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Factory {
         //
         // Summary:

@@ -7,10 +7,8 @@ using System.Windows.Forms;
 
 using iFile.Project;
 using iFile.Classes;
-using iFileCoreBase.Manage;
-using iFileCoreBase.Objects;
-using iFileCoreBase.XML;
-using iFileCoreBase;
+using TaxonomyLoader;
+using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 namespace ZenvaNia.Package.InsGen
 {

@@ -5,11 +5,8 @@ using System.Linq;
 using Microsoft.Office.Core;
 using Microsoft.Office.Tools.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
-using braroMexCoreBase.Manage;
-using braroMexCoreBase.Objects;
+using TaxonomyLoader;
 using System.Windows.Forms;
-using braroMexCoreBase.Control;
-using braroMex.Classes;
 
 namespace braroMex.Package.AddItem
 {

@@ -1,8 +1,7 @@
-using braroMex.braroMexCore.Classes;
-using braroMex.braroMexCore.UI.Forms;
-using braroMex.braroMexCore.Utility;
-using braroMex.braroMexCustom.Classes;
-using braroMex.braroMexCustom.Utility;
+using iFile.iFileCore.UI.Forms;
+using iFile.iFileCore.Utility;
+using iFile.iFileCustom.Classes;
+using iFile.iFileCustom.Utility;
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;
@@ -10,7 +9,7 @@ using System.Linq;
 using TaxonomyLoader;
 using Range = Microsoft.Office.Interop.Excel.Range;
 
-namespace braroMex.braroMexCore.Classes
+namespace iFile.iFileCore.Classes
 {
     public class GenTableLinkbaseSheet
     {

@@ -1,15 +1,16 @@
-using braroMex.braroMexCore.Classes;
+using iFile.iFileCore.Classes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.Excel;
-using braroMex.braroMexCustom.Classes;
-using braroMex.braroMexCore.UI.UserControls;
+using iFile.iFileCustom.Classes;
+using iFile.iFileCore.UI.UserControls;
 using TaxonomyLoader;
+using DimensionDomain = iFile.iFileCustom.Classes.DimDomProperties;
 
-namespace braroMex.braroMexCustom.Utility
+namespace iFile.iFileCustom.Utility
 {
     public class ActionHelpTab
     {
@@ -47,7 +48,7 @@ namespace braroMex.braroMexCustom.Utility
             }
             this.CellLabel = cellLabel;
 
-            this.helpws = braroMex.braroMexCore.Classes.CommonData._WORKBOOK.ActiveSheet as Worksheet;
+            this.helpws = iFile.iFileCore.Classes.CommonData._WORKBOOK.ActiveSheet as Worksheet;
             // ActiveCell can be null, for example when a chart is selected. In that case the
             // column stays empty and the row stays 0, and later lookups find nothing.
             this.actRng = this.helpws.Application.ActiveCell;
@@ -99,7 +100,7 @@ namespace braroMex.braroMexCustom.Utility
                 }
             }
         }
-        private List<braroMex.braroMexCustom.Classes.DimensionDomain> GetDimensionDomainForCell(string Tag)
+        private List<DimensionDomain> GetDimensionDomainForCell(string Tag)
         {
             List<DimensionDomain> lstDimensionDomain = new List<DimensionDomain>();
 
@@ -196,7 +197,7 @@ namespace braroMex.braroMexCustom.Utility
 
             return lstDimensionDomain;
         }
-        public void ReadLayoutCellProperties(braroMex.braroMexCore.Classes.LayoutDetails lyt, Worksheet ws)
+        public void ReadLayoutCellProperties(iFile.iFileCore.Classes.LayoutDetails lyt, Worksheet ws)
         {
             try
             {
@@ -207,9 +208,9 @@ namespace braroMex.braroMexCustom.Utility
                 lstLytCellProp = new List<LayoutCellProperties>();
                 // Dates are formatted as yyyy-MM-dd. Errors collected in lstErrors are not used
                 // here; only the returned cell properties matter.
-                lstLytCellProp = LayoutData.GetLayoutData(ws, lyt, braroMex.braroMexCore.Classes.GetPlaceholderValue.GlobalCurrentStartDate(),
-                braroMex.braroMexCore.Classes.GetPlaceholderValue.GlobalCurrentEndDate(), braroMex.braroMexCore.Classes.GetPlaceholderValue.GlobalUnit(),
-                braroMex.braroMexCore.Classes.GetPlaceholderValue.GlobalScale(), lstValidSuffixes, ref lstErrors, "yyyy-MM-dd", true, null);
+                lstLytCellProp = LayoutData.GetLayoutData(ws, lyt, iFile.iFileCore.Classes.GetPlaceholderValue.GlobalCurrentStartDate(),
+                iFile.iFileCore.Classes.GetPlaceholderValue.GlobalCurrentEndDate(), iFile.iFileCore.Classes.GetPlaceholderValue.GlobalUnit(),
+                iFile.iFileCore.Classes.GetPlaceholderValue.GlobalScale(), lstValidSuffixes, ref lstErrors, "yyyy-MM-dd", true, null);
             }
             catch (Exception)
             {

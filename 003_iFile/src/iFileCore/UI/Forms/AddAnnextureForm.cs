@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using IfcSecurityAndAccessRights.Classes;
 using iFile.iFileCore.Classes;
 using iFile.iFileCustom.UI.Forms;
 using Microsoft.Office.Tools.Excel;

@@ -8,15 +8,11 @@ using TreeViewDataGrid;
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.Utility;
 using iFile.iFileCustom.Utility;
-using iFile.iFileCore.Validations;
 using iFile.iFileCore.UI.Forms;
 using System.Drawing;
 using TaxonomyLoader;
 using System.Text.RegularExpressions;
 using Microsoft.VisualBasic;
-using iFile.iFileCore.Classes.XmlValueObjects;
-using iFile.iFileCore.Classes.XmlBusinessObjects;
-using iFile.iFileCore.Classes.GenServices;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCustom.UI.Forms;
 using System.Security.Cryptography;
@@ -976,7 +972,7 @@ namespace iFile.iFileCore.UI.Forms
             }
             catch
             {
-                MsgBox.Show(iFile.iFileCore.Validations.MessageResource.BP06_11_EM13, System.Windows.Forms.MessageBoxIcon.Error);
+                MsgBox.Show(iFile.MessageResource.BP06_11_EM13, System.Windows.Forms.MessageBoxIcon.Error);
                 this.Close();
                 return;
             }

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using iFile.iFileCore.Classes.Helpers;
 using iFile.iFileCustom.UI.Forms;
 using System.Configuration;
 using System.Linq;

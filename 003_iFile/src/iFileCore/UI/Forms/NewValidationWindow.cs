@@ -1,6 +1,7 @@
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.UserControls;
-using iFile.iFileCustom.Classes.Constant;
+using static iFile.iFileCustom.Classes.Constant;
+using NotesPreview = iFile.iFileCustom.UI.UserControls.NotesPreview;
 using iFile.iFileCustom.UI.Forms;
 using iFile.iFileCustom.UI.UserControls;
 using iFile.iFileCustom.Utility;

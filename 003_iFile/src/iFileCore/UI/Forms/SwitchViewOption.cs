@@ -1,6 +1,5 @@
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.UserControls;
-using iFile.iFileCore.UI.Utility;
 using iFile.iFileCore.Utility;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCustom.UI.Forms;

@@ -9,8 +9,6 @@ using TaxonomyLoader;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Runtime.InteropServices;
 using iFile.iFileCustom.Utility;
-using iFile.iFileCore.Operation;
-using iFile.iFileCustom.Enumeration;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCustom.UI.Forms;
 using iFile.iFileCore.Utility;
@@ -19,6 +17,8 @@ using System.Drawing;
 using System.Reflection;
 using WinFormsApp = System.Windows.Forms.Application;
 using iFile.Properties;
+using ExtensionMethods = iFile.iFileCore.Classes.ExtensionMethods;
+using InstanceData = TaxonomyLoader.InstanceData;
 namespace iFile.iFileCore.UI.Forms
 {
 	/// <summary>

@@ -1,6 +1,4 @@
 using iFile.iFileCore.Classes;
-using iFile.iFileCore.Switches;
-using iFile.iFileCore.UI.Widgets;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

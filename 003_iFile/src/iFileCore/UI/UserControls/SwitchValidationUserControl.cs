@@ -9,15 +9,15 @@ using Microsoft.Office.Interop.Excel;
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.Forms;
 using iFile.iFileCustom.UI.Forms;
-using iFile.iFileCustom.WordProcess;
 using iFile.iFileCustom.Utility;
 using iFile.iFileCustom.UI.UserControls;
-using IWorksheetCell = iFile.iFileCustom.IExcelProcess.Abstraction.IWorksheetCell;
-using iFile.iFileCore.Common.Process;
 using FilingInformation;
 using System.Diagnostics;
 using System.IO;
 using Font = System.Drawing.Font;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
+using BaseForm = iFile.iFileCustom.UI.Forms.BaseForm;
+using CommonData = iFile.iFileCore.Classes.CommonData;
 namespace iFile.iFileCore.UI.UserControls
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using iFile.iFileCore.Controllers;
 using iFile.iFileCore.Utility;
 using TaxonomyLoader;
 using System.Linq;

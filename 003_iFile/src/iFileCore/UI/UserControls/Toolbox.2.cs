@@ -5,13 +5,13 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using iFile.iFileCore.Classes;
-using iFile.iFileCore.IO;
 using iFile.iFileCustom.Utility;
 using iFile.iFileCustom.Classes;
 using Microsoft.Office.Interop.Excel;
 using _Excel = Microsoft.Office.Interop.Excel;
-using iFile.iFileCore.Validator;
-using taxonomie = iFile.iFileCore.Classes.taxonomy; //#79224 Annexture New Location
+using CommonData = iFile.iFileCore.Classes.CommonData;
+using Constant = iFile.iFileCustom.Classes.Constant;
+using LngLbl = iFile.iFileCore.Classes.LngLbl;
 namespace iFile.iFileCore.UI.UserControls
 {
     public partial class Toolbox : UserControl

@@ -1,7 +1,5 @@
 using FilingInformation;
 
-using iFile.iFileCommon.CsvImportXbrl.CsvImplementation;
-using iFile.iFileCommon.UserDefaults;
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.Forms;
 using iFile.iFileCustom.Utility;
@@ -19,6 +17,9 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using Excel = Microsoft.Office.Interop.Excel;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
+using CommonData = iFile.iFileCore.Classes.CommonData;
+using LngLbl = iFile.iFileCore.Classes.LngLbl;
 
 namespace iFile.iFileCore.UI.UserControls
 {

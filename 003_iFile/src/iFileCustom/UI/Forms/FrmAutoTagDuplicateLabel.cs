@@ -1,11 +1,5 @@
 using iFile.iFileCore.Classes;
-using iFile.iFileCore.Enums;
-using iFile.iFileCore.Interfaces;
-using iFile.iFileCore.TaxonomyClasses;
-using iFile.iFileCore.Utilities;
-using iFile.iFileCore.XbrlClasses;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Constants;
 using iFile.iFileCustom.Utility;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,7 @@ using Core = iFile.iFileCore;
 
 namespace iFile.iFileCustom.UI.Forms
 {
-    public class FrmHelpWindow : BaseForm
+    public partial class FrmHelpWindow : BaseForm
     {
         /// <summary>
         /// Required designer variable.

@@ -7,26 +7,21 @@ using System.Windows.Forms;
 
 using TXTextControl;
 using System.Data.SqlClient;
-using RTF;
 using TidyNet;
 
 using iFile.iFileCore.Classes;
 using iFile.iFileCustom.Utility;
 
-using iFile.iFileCustom.UI.Common;
-using iFile.iFileCustom.SqlDataAccess;
 using TaxonomyLoader;
 using System.Xml.XPath;
-using iFile.iFileCustom.UI.Forms.SubForms;
 using Excel = Microsoft.Office.Interop.Excel;
 
 using Microsoft.Win32;
 
-using iFile.iFileCustom.SqlDataAccess.DataManagers;
-using iFile.iFileCustom.JQueryFileUpload;
 using System.Security.Principal;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Web;
+using TableCell = TXTextControl.TableCell;
 
 namespace iFile.iFileCustom.UI.Forms
 {

@@ -9,6 +9,7 @@ using TXTextControl;
 using iFile.iFileCore.Classes;
 using iFile.iFileCustom.UI.UserControls;
 using iFile.iFileCustom.Utility;
+using TableCell = TXTextControl.TableCell;
 
 namespace iFile.iFileCustom.UI.Forms
 {

@@ -1,8 +1,6 @@
 #region
 
 using iFile.iFileCore.Classes;
-using iFile.iFileCustom.AppData;
-using iFile.iFileCustom.AppData.DataObject;
 using iFile.iFileCustom.Classes;
 using iFile.iFileCustom.UI.UserControls;
 using iFile.iFileCustom.Utility;
@@ -18,6 +16,7 @@ using TXTextControl;
 using Control = System.Windows.Forms.Control;
 using Page = TXTextControl.Page;
 using Section = TXTextControl.Section;
+using TableCell = TXTextControl.TableCell;
 
 #endregion
 

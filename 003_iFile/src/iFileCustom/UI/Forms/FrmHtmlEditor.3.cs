@@ -4,11 +4,13 @@ using System.Drawing;
 using System.Text;
 using FilingInformation;
 using iFile.iFileCore.Classes;
-using iFile.iFileCore.Tools;
 using iFile.iFileCore.UI.Forms;
 using iFile.iFileCustom.Utility;
 using Microsoft.Office.Interop.Excel;
 using ProgressForm = iFile.iFileCore.UI.Forms.ProgressForm;
+using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
+using CommonData = iFile.iFileCore.Classes.CommonData;
+using LngLbl = iFile.iFileCore.Classes.LngLbl;
 
 namespace iFile.iFileCustom.UI.Forms
 {

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.Forms;
-using iFile.iFileCustom.Entities;
 using iFile.iFileCustom.Utility;
 using iFile.iFileCustom.UI.UserControls;
 using TXTextControl;

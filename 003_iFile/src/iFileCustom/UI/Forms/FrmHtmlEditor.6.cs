@@ -12,8 +12,6 @@ using Microsoft.CSharp.RuntimeBinder;
 
 using TXTextControl;
 
-using VIE.DataAccessServices;
-using VIE.DataAccessServices.ResourcesDataAccess;
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.Forms;
 using iFile.iFileCore.UI.UserControls;
@@ -24,7 +22,7 @@ using iFile.iFileCustom.Utility;
 using DialogResult = System.Windows.Forms.DialogResult;
 
 using HtmlDocument = System.Windows.Forms.HtmlDocument;
-using InsertBreakResult = VIE.DataAccessServices.ResourcesDataAccess.InsertBreakResult;
+using TableCell = TXTextControl.TableCell;
 
 namespace iFile.iFileCustom.UI.Forms
 {

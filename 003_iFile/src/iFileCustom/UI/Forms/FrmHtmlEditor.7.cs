@@ -4,16 +4,13 @@ using System.Drawing;
 using TXTextControl;
 using iFile.iFileCore.Classes;
 using ICSharpCode.SharpZipLib.Zip;
-using iFile.iFileCore.Classes.Excel;
 using System.Linq;
-using iFile.iFileCustom.Settings;
 using System.Web;
 using System.Collections.Generic;
 using iFile.iFileCore;
 using iFile.iFileCustom.Utility;
-using iFile.iFileCore.Classes.Common;
 using System.Windows.Forms;
-using iFile.iFileCustom.Setup;
+using TableCell = TXTextControl.TableCell;
 
 namespace iFile.iFileCustom.UI.Forms
 {

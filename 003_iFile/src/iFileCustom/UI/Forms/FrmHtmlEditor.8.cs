@@ -1,16 +1,10 @@
 using iFile.iFileCore;
 using iFile.iFileCore.Classes;
-using iFile.iFileCore.Enums;
-using iFile.iFileCore.Interfaces.ExtensionMethods;
-using iFile.iFileCore.UserControls;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.UI.AddinDialogs;
-using iFile.iFileCustom.UI.EventArgs;
 using iFile.iFileCustom.UI.UserControls;
 using iFile.iFileCustom.Utility;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using Microsoft.VisualBasic.Compatibility.VB6;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -28,7 +22,7 @@ using Screen = System.Windows.Forms.Screen;
 using TaxonomyLoader;
 using System.Configuration.Internal;
 using System.Web.UI.WebControls;
-using TreeViewDataGrid.Column;
+using ExtensionMethods = iFile.iFileCore.Classes.ExtensionMethods;
 
 namespace iFile.iFileCustom.UI.Forms
 {

@@ -4,20 +4,13 @@ using System.Linq;
 using System.Windows.Forms;
 using TXTextControl;
 using iFile.iFileCore.Classes;
-using iFile.iFileCore.UI.EventArguments;
-using iFile.iFileCore.Utils;
-using iFile.iFileCore.Integration;
-using iFile.iFileCore.UI.ServerHelpers;
 using iFile.iFileCustom.Utility;
-using iFile.iFileCustom.UI.Controls;
 using Microsoft.Office.Tools.Excel;
 using System.Text;
-using TXTextControl.DocumentServer;
 using System.Data;
 using iFile.iFileCustom.Classes;
 using Microsoft.Office.Interop.Excel;
 using iFile.iFileCore.UI.Forms;
-using iFile.iFileCore.Repositories.EF;
 
 namespace iFile.iFileCustom.UI.Forms
 {

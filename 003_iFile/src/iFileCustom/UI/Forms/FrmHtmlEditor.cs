@@ -1,6 +1,5 @@
 using iFile.iFileCore.Classes;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.UI.Dialogs;
 using iFile.iFileCustom.UI.UserControls;
 using iFile.iFileCustom.Utility;
 using Microsoft.Office.Interop.Excel;
@@ -15,6 +14,7 @@ using System.Text;
 using System.Windows.Forms;
 using TXTextControl;
 using File = System.IO.File;
+using TableCell = TXTextControl.TableCell;
 
 namespace iFile.iFileCustom.UI.Forms
 {

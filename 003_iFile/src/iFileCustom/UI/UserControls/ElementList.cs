@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
+using FrmHtmlEditor = iFile.iFileCustom.UI.Forms.FrmHtmlEditor;
 
 namespace iFile.iFileCustom.UI.UserControls
 {

@@ -8,12 +8,10 @@ using Microsoft.Office.Interop.Excel;
 using Microsoft.VisualBasic;
 using iFile.iFileCore.Classes;
 using iFile.iFileCustom.Classes;
-using iFile.iFileCustom.Forms;
 using iFile.iFileCustom.UI.Forms;
 using iFile.iFileCustom.Utility;
 using TaxonomyLoader;
 using TXTextControl;
-using TXTextControl.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace iFile.iFileCustom.UI.UserControls

@@ -8,7 +8,6 @@ namespace Microsoft.Office.Interop.Word {
     //     Provides items that describe the page setup.
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("00020971-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface PageSetup {
         //
         // Summary:
@@ -35,7 +34,6 @@ namespace Microsoft.Office.Interop.Word {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("0002095E-0000-0000-C000-000000000046")]
     [System.Reflection.DefaultMemberAttribute("Text")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Range {
         //
         // Summary:
@@ -110,7 +108,6 @@ namespace Microsoft.Office.Interop.Word {
     //     EndOf methods.
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("00020975-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Reflection.DefaultMemberAttribute("Text")]
     public interface Selection {
         //
@@ -131,7 +128,6 @@ namespace Microsoft.Office.Interop.Word {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("00020951-0000-0000-C000-000000000046")]
     [System.Reflection.DefaultMemberAttribute("Range")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Table {
         //
         // Summary:
@@ -157,7 +153,6 @@ namespace Microsoft.Office.Interop.Word {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("0002094D-0000-0000-C000-000000000046")]
     [System.Reflection.DefaultMemberAttribute("Item")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Tables : System.Collections.IEnumerable {
         //
         // Summary:
@@ -175,7 +170,6 @@ namespace Microsoft.Office.Interop.Word {
     // Summary:
     //     Specifies the way in which Microsoft Word automatically sizes table columns
     //     to fit their contents. Used for the AutoFitBehavior method.
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdAutoFitBehavior")]
     public enum WdAutoFitBehavior {
         
         // Summary:
@@ -197,7 +191,6 @@ namespace Microsoft.Office.Interop.Word {
     
     // Summary:
     //     Specifies the orientation of the page.
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdOrientation")]
     public enum WdOrientation {
         
         // Summary:
@@ -211,7 +204,6 @@ namespace Microsoft.Office.Interop.Word {
     
     // Summary:
     //     Specifies how to save the open documents.
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdSaveOptions")]
     public enum WdSaveOptions {
         
         // Summary:
@@ -235,7 +227,6 @@ namespace Microsoft.Office.Interop.Word {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("00020962-0000-0000-C000-000000000046")]
     [System.Reflection.DefaultMemberAttribute("Caption")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Window {
         //
         // Summary:
@@ -257,7 +248,6 @@ namespace Microsoft.Office.Interop.Word {
     //     Represents the Microsoft Word application.
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("00020970-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Reflection.DefaultMemberAttribute("Name")]
     public interface _Application {
         //
@@ -301,7 +291,6 @@ namespace Microsoft.Office.Interop.Word {
     //     Represents a document in the current Microsoft Word session.
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("0002096B-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Reflection.DefaultMemberAttribute("Name")]
     public interface _Document {
         //

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Xml.Serialization;
+
+namespace iFile.iFileCore.Classes
+{
+    /// <summary>
+    /// Reads and writes the files of a data migration (template data, content page data, tasks)
+    /// as XML, and records in the workbook's project configuration that the template was
+    /// migrated to this tool version and that the full-view links were put in place.
+    /// </summary>
+    class DataMigrationHelper
+    {
+        public void SaveTemplateData(TemplateData templateData, string path)
+        {
+            Save(templateData, path);
+        }
+
+        public TemplateData LoadTemplateData(string path)
+        {
+            return Load<TemplateData>(path);
+        }
+
+        public void SaveContentPageData(List<BackupInformation> contentPageData, string path)
+        {
+            Save(contentPageData, path);
+        }
+
+        public void SaveTasks(FilingInformation.Tasks tasks, string path)
+        {
+            Save(tasks, path);
+        }
+
+        public FilingInformation.Tasks LoadTaks(string path)
+        {
+            return Load<FilingInformation.Tasks>(path);
+        }
+
+        /// <summary>
+        /// Stamps the template with the tool's AppVersion, so the next start finds it up to date
+        /// and does not migrate it again.
+        /// </summary>
+        public void WriteTemplateVersion()
+        {
+            CommonData._PROJECTCONFIG.VersionNo = ConfigurationManager.AppSettings["AppVersion"];
+            CommonData._PROJECTCONFIG.WriteProjectConfig();
+        }
+
+        /// <summary>
+        /// Records that the notes were rebuilt from the full-view link data, so the next start
+        /// uses that link data too.
+        /// </summary>
+        public void WriteIsTriggered()
+        {
+            CommonData._PROJECTCONFIG.IsTriggered = "true";
+            CommonData._PROJECTCONFIG.WriteProjectConfig();
+        }
+
+        private static void Save<T>(T data, string path)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (StreamWriter writer = new StreamWriter(path))
+            {
+                new XmlSerializer(typeof(T)).Serialize(writer, data);
+            }
+        }
+
+        private static T Load<T>(string path)
+        {
+            using (StreamReader reader = new StreamReader(path))
+            {
+                return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
+            }
+        }
+    }
+}
