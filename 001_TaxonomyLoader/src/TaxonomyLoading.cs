@@ -286,7 +286,8 @@ namespace TaxonomyLoader
 
         /// <summary>
         /// The tables of a table linkbase: each generic link holding a table:table resource gives
-        /// its role and the href of the roleRef that declares the role.
+        /// its role and the href of the roleRef that declares the role, and its breakdowns, nodes
+        /// and arcs.
         /// </summary>
         private TableLinkbase ReadTables(string path)
         {
@@ -297,14 +298,141 @@ namespace TaxonomyLoader
             nsm.AddNamespace("link", NodeName.linkbaseNs);
             nsm.AddNamespace("gen", NodeName.genLinkNs);
             nsm.AddNamespace("table", "http://xbrl.org/2014/table");
+            nsm.AddNamespace("formula", "http://xbrl.org/2008/formula");
             nsm.AddNamespace("xlink", AttributeName.hrefNs);
             foreach (XmlElement genLink in doc.SelectNodes("//gen:link[table:table]", nsm))
             {
                 string role = genLink.GetAttribute("role", AttributeName.roleNs);
                 XmlElement roleRef = (XmlElement)doc.SelectSingleNode("//link:roleRef[@roleURI='" + role + "']", nsm);
-                tlb.lstTables.Add(new Tables { RoleUri = role, Roleref = roleRef == null ? null : Locator.ResolveHref(roleRef.GetAttribute("href", AttributeName.hrefNs)) });
+                Tables tbl = new Tables { RoleUri = role, Roleref = roleRef == null ? null : Locator.ResolveHref(roleRef.GetAttribute("href", AttributeName.hrefNs)) };
+                ReadTableLink(genLink, tbl, nsm);
+                tlb.lstTables.Add(tbl);
             }
             return tlb;
+        }
+
+        /// <summary>
+        /// Fills a table from its extended link: the table resource, its breakdown, breakdown-tree
+        /// and subtree arcs (each kind sorted by order), breakdowns, rule nodes with their rule
+        /// sets, aspect nodes and dimension relationship nodes.
+        /// </summary>
+        private static void ReadTableLink(XmlElement genLink, Tables tbl, XmlNamespaceManager nsm)
+        {
+            XmlElement table = (XmlElement)genLink.SelectSingleNode("table:table", nsm);
+            tbl.id = table.GetAttribute("id");
+            tbl.label = table.GetAttribute("label", AttributeName.labelNs);
+
+            foreach (XmlElement arc in genLink.SelectNodes("table:tableBreakdownArc", nsm))
+                tbl.TableBreakdownArc.Add(new TableArc { from = arc.GetAttribute("from", AttributeName.labelNs), to = arc.GetAttribute("to", AttributeName.labelNs), axis = arc.GetAttribute("axis"), order = ArcOrder(arc) });
+            foreach (XmlElement arc in genLink.SelectNodes("table:breakdownTreeArc", nsm))
+                tbl.BreakdownTreeArc.Add(new TableArc { from = arc.GetAttribute("from", AttributeName.labelNs), to = arc.GetAttribute("to", AttributeName.labelNs), order = ArcOrder(arc) });
+            foreach (XmlElement arc in genLink.SelectNodes("table:definitionNodeSubtreeArc", nsm))
+                tbl.definationSubTreeArc.Add(new DefinationSubTreeArc { from = arc.GetAttribute("from", AttributeName.labelNs), to = arc.GetAttribute("to", AttributeName.labelNs), order = ArcOrder(arc) });
+            tbl.TableBreakdownArc = tbl.TableBreakdownArc.OrderBy(p => p.order).ToList();
+            tbl.BreakdownTreeArc = tbl.BreakdownTreeArc.OrderBy(p => p.order).ToList();
+            tbl.definationSubTreeArc = tbl.definationSubTreeArc.OrderBy(p => p.order).ToList();
+
+            foreach (XmlElement bd in genLink.SelectNodes("table:breakdown", nsm))
+                tbl.Breakdown.Add(new Breakdown { Label = bd.GetAttribute("label", AttributeName.labelNs), Id = bd.GetAttribute("id") });
+
+            foreach (XmlElement node in genLink.SelectNodes("table:ruleNode", nsm))
+            {
+                Rulenode rn = new Rulenode();
+                rn.XLinkLabel = node.GetAttribute("label", AttributeName.labelNs);
+                rn.id = node.GetAttribute("id");
+                rn.Abstract = node.HasAttribute("abstract") && XmlConvert.ToBoolean(node.GetAttribute("abstract"));
+                rn.TagSelector = node.GetAttribute("tagSelector");
+                rn.PrimaryElement = ReadConceptRule(node, nsm);
+                rn.DomainElement = ReadDimensionRules(node, nsm);
+                foreach (XmlElement set in node.SelectNodes("table:ruleSet", nsm))
+                {
+                    CellWiseElements cwe = new CellWiseElements();
+                    cwe.Id = set.GetAttribute("tag");
+                    cwe.XRuleNode = rn;
+                    cwe.primElement = ReadConceptRule(set, nsm) ?? rn.PrimaryElement;
+                    List<ExplicitMember> setMembers = ReadDimensionRules(set, nsm);
+                    cwe.DomainElement = rn.DomainElement.FindAll(p => !setMembers.Exists(q => q.DimensionNs == p.DimensionNs && q.Dimension == p.Dimension));
+                    cwe.DomainElement.AddRange(setMembers);
+                    rn.RuleSet.Add(cwe);
+                }
+                tbl.rulenode.Add(rn);
+                tbl.CellWiseElementsList.AddRange(rn.RuleSet);
+            }
+
+            foreach (XmlElement node in genLink.SelectNodes("table:aspectNode", nsm))
+            {
+                AspectNode an = new AspectNode();
+                an.XLinkLabel = node.GetAttribute("label", AttributeName.labelNs);
+                an.id = node.GetAttribute("id");
+                XmlElement dimAspect = (XmlElement)node.SelectSingleNode("table:dimensionAspect", nsm);
+                if (dimAspect != null)
+                {
+                    string[] dim = ResolveQName(dimAspect, dimAspect.InnerText);
+                    an.TypedDimension = new ExplicitMember { DimensionNs = dim[0], Dimension = dim[1] };
+                }
+                tbl.AspectNode.Add(an);
+            }
+
+            foreach (XmlElement node in genLink.SelectNodes("table:dimensionRelationshipNode", nsm))
+            {
+                XmlElement dimension = (XmlElement)node.SelectSingleNode("table:dimension", nsm);
+                if (dimension == null)
+                    continue;
+                string[] dim = ResolveQName(dimension, dimension.InnerText);
+                XmlNode linkrole = node.SelectSingleNode("table:linkrole", nsm);
+                tbl.DynamicDimension.Add(new ExplicitMember { DimensionNs = dim[0], Dimension = dim[1], dimLinkrole = linkrole == null ? null : linkrole.InnerText.Trim() });
+            }
+        }
+
+        /// <summary>
+        /// The concept of a rule node's or rule set's formula:concept rule, or null without one.
+        /// </summary>
+        private static InstanceElement ReadConceptRule(XmlElement parent, XmlNamespaceManager nsm)
+        {
+            XmlElement qname = (XmlElement)parent.SelectSingleNode("formula:concept/formula:qname", nsm);
+            if (qname == null)
+                return null;
+            string[] concept = ResolveQName(qname, qname.InnerText);
+            return new InstanceElement { ElementNs = concept[0], Element = concept[1] };
+        }
+
+        /// <summary>
+        /// The members of the formula:explicitDimension rules directly under a rule node or rule
+        /// set; a rule without a member qname is left out.
+        /// </summary>
+        private static List<ExplicitMember> ReadDimensionRules(XmlElement parent, XmlNamespaceManager nsm)
+        {
+            List<ExplicitMember> members = new List<ExplicitMember>();
+            foreach (XmlElement exd in parent.SelectNodes("formula:explicitDimension", nsm))
+            {
+                XmlElement qname = (XmlElement)exd.SelectSingleNode("formula:member/formula:qname", nsm);
+                if (qname == null)
+                    continue;
+                string[] dim = ResolveQName(exd, exd.GetAttribute("dimension"));
+                string[] dom = ResolveQName(qname, qname.InnerText);
+                members.Add(new ExplicitMember { DimensionNs = dim[0], Dimension = dim[1], DomainNs = dom[0], Domain = dom[1] });
+            }
+            return members;
+        }
+
+        /// <summary>
+        /// A QName as namespace and local name, the prefix resolved where the QName is written;
+        /// a QName without prefix takes the default namespace there.
+        /// </summary>
+        private static string[] ResolveQName(XmlNode context, string qname)
+        {
+            qname = qname.Trim();
+            int colon = qname.IndexOf(':');
+            string prefix = colon < 0 ? string.Empty : qname.Substring(0, colon);
+            return new string[] { context.GetNamespaceOfPrefix(prefix), qname.Substring(colon + 1) };
+        }
+
+        /// <summary>
+        /// The order attribute of an arc; 1 when it has none, as XLink arcs default to.
+        /// </summary>
+        private static double ArcOrder(XmlElement arc)
+        {
+            return arc.HasAttribute("order") ? XmlConvert.ToDouble(arc.GetAttribute("order")) : 1;
         }
 
         /// <summary>

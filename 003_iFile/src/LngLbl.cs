@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using iFile.Classes;
 
-namespace iFile
+namespace iFile.Classes
 {
     /// <summary>
     /// Translation lookups. These apply only when the taxonomy language is "ar"; any other language

@@ -1337,6 +1337,12 @@ namespace iFile {
             }
         }
         
+        public static string FetchMasterData_1 {
+            get {
+                return ResourceManager.GetString("FetchMasterData_1", resourceCulture);
+            }
+        }
+        
         public static string GEN_01 {
             get {
                 return ResourceManager.GetString("GEN_01", resourceCulture);
@@ -1481,9 +1487,39 @@ namespace iFile {
             }
         }
         
+        public static string MasterDataChk_1 {
+            get {
+                return ResourceManager.GetString("MasterDataChk_1", resourceCulture);
+            }
+        }
+        
         public static string Prepop_1 {
             get {
                 return ResourceManager.GetString("Prepop_1", resourceCulture);
+            }
+        }
+        
+        public static string ValidatingFileForBusinessRuleValidation {
+            get {
+                return ResourceManager.GetString("ValidatingFileForBusinessRuleValidation", resourceCulture);
+            }
+        }
+        
+        public static string ValidatingXbrlFileForCustomBusinessRule {
+            get {
+                return ResourceManager.GetString("ValidatingXbrlFileForCustomBusinessRule", resourceCulture);
+            }
+        }
+        
+        public static string VerChk_07 {
+            get {
+                return ResourceManager.GetString("VerChk_07", resourceCulture);
+            }
+        }
+        
+        public static string VerChk_08 {
+            get {
+                return ResourceManager.GetString("VerChk_08", resourceCulture);
             }
         }
         
@@ -1520,6 +1556,12 @@ namespace iFile {
         public static string Ws_Msg6 {
             get {
                 return ResourceManager.GetString("Ws_Msg6", resourceCulture);
+            }
+        }
+        
+        public static string XbrlInstanceFileIsBeingGenerated {
+            get {
+                return ResourceManager.GetString("XbrlInstanceFileIsBeingGenerated", resourceCulture);
             }
         }
     }

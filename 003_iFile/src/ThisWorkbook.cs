@@ -283,7 +283,7 @@ namespace iFile
                 CommonData._WORKBOOK.Unprotect(CommonData.SecureStringToString(CommonData._PROJECTCONFIG.SecurityCode));
                 ((Worksheet)CommonData._WORKBOOK.Sheets["Introduction"]).Visible = XlSheetVisibility.xlSheetVeryHidden;
 
-                CommonData.LoadIxvivelTemplateSettings();
+                CommonData.LoadAcraTemplateSettings();
 
                 if (IsPrompUserFilingInfo)
                 {
@@ -1041,7 +1041,7 @@ namespace iFile
                     TempFolderPath.DeleteGuidFolder(CommonData.Guid);
                 }
 
-                CommonData.RestoreIxvivelTemplateSettings();
+                CommonData.RestoreAcraTemplateSettings();
 
                 this.Application.OnKey("^v", Type.Missing);
                 this.Application.AutoCorrect.ReplaceText = true;

@@ -196,6 +196,8 @@ namespace Microsoft.Office.Interop.Excel
         public float Width { get; set; }
         public float Height { get; set; }
         public XlPlacement Placement { get; set; } = XlPlacement.xlFreeFloating;
+        /// <summary>Selecting a shape activates its sheet (the stand-in keeps cell selections only).</summary>
+        public void Select(object Replace = null) => sheet.Activate();
         /// <summary>The macro a click on the shape runs (kept, not run).</summary>
         public string OnAction { get; set; }
         public MsoAutoShapeType AutoShapeType { get; internal set; }

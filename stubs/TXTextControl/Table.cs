@@ -484,6 +484,22 @@ namespace TXTextControl
             this.owner = owner;
         }
 
+        /// <summary>Inserts an empty table of the given size at the input position.</summary>
+        public bool Add(int rows, int columns)
+        {
+            if (rows < 1 || columns < 1) return false;
+            var html = new System.Text.StringBuilder("<table>");
+            for (int r = 0; r < rows; r++)
+            {
+                html.Append("<tr>");
+                for (int c = 0; c < columns; c++) html.Append("<td></td>");
+                html.Append("</tr>");
+            }
+            html.Append("</table>");
+            owner.Insert(owner.Box.SelectionStart, html.ToString(), StringStreamType.HTMLFormat);
+            return true;
+        }
+
         public int Count
         {
             get { return owner.TableList.Count; }

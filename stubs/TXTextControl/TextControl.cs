@@ -283,6 +283,12 @@ namespace TXTextControl
             Box.SelectAll();
         }
 
+        /// <summary>Selects length characters from a 0-based position.</summary>
+        public void Select(int start, int length)
+        {
+            Box.Select(start, length);
+        }
+
         public void Undo()
         {
             Box.Undo();

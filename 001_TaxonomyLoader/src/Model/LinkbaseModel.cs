@@ -370,22 +370,63 @@ namespace TaxonomyLoader
 
     /// <summary>
     /// One table of a table linkbase: the link role it is defined in and the roleRef href of
-    /// that role ("schemaFile#roleTypeId").
+    /// that role ("schemaFile#roleTypeId"), the table resource, and the breakdowns, nodes and
+    /// arcs of its extended link. SheetName, TblHeader and the rule-set flags are set by the
+    /// caller that lays the table out.
     /// </summary>
     [Serializable()]
     public class Tables
     {
         public string RoleUri { get; set; }
         public string Roleref { get; set; }
+        public string id { get; set; }
+        public string label { get; set; }
+        public List<TableArc> TableBreakdownArc { get; set; }
+        public List<TableArc> BreakdownTreeArc { get; set; }
+        public List<DefinationSubTreeArc> definationSubTreeArc { get; set; }
+        public List<Breakdown> Breakdown { get; set; }
+        public List<Rulenode> rulenode { get; set; }
+        public List<AspectNode> AspectNode { get; set; }
+        /// <summary>
+        /// One entry per rule set of a rule node: the concept and dimension members a cell gets
+        /// when a tag selector on the other axis picks that rule set.
+        /// </summary>
+        public List<CellWiseElements> CellWiseElementsList { get; set; }
+        /// <summary>
+        /// The dimensions of the table's dimension relationship nodes, each with its link role
+        /// in dimLinkrole.
+        /// </summary>
+        public List<ExplicitMember> DynamicDimension { get; set; }
+        public string SheetName { get; set; }
+        public string TblHeader { get; set; }
+        public bool IsXRuleSet { get; set; }
+        public bool IsYRuleSet { get; set; }
+
+        public Tables()
+        {
+            TableBreakdownArc = new List<TableArc>();
+            BreakdownTreeArc = new List<TableArc>();
+            definationSubTreeArc = new List<DefinationSubTreeArc>();
+            Breakdown = new List<Breakdown>();
+            rulenode = new List<Rulenode>();
+            AspectNode = new List<AspectNode>();
+            CellWiseElementsList = new List<CellWiseElements>();
+            DynamicDimension = new List<ExplicitMember>();
+        }
     }
 
     [Serializable()]
     public class TableLinkbase
     {
         public List<Tables> lstTables { get; set; }
+        /// <summary>
+        /// Groups of tables shown on one sheet. Standard table linkbases carry none, so the
+        /// reader leaves it empty.
+        /// </summary>
+        public List<TableSet> lstTableSet { get; set; }
         public string FileName { get; set; }
 
-        public TableLinkbase() { lstTables = new List<Tables>(); }
+        public TableLinkbase() { lstTables = new List<Tables>(); lstTableSet = new List<TableSet>(); }
     }
 
     /// <summary>

@@ -283,7 +283,7 @@ namespace iFile.AutoGenerate
             string outputFile = "";
             InstanceClass insGen = new InstanceClass();
             bool isPackage = false;
-            outputFile = insGen.GenerateInstance(_instance, instFileOutput, namespacePrefixes, nsrefs, CommonData._PROJECTCONFIG.VersionNo,ref isPackage,String.Empty);
+            insGen.GenerateInstance(_instance, instFileOutput, namespacePrefixes, nsrefs, CommonData._PROJECTCONFIG.VersionNo,ref isPackage,String.Empty, new string[0], new string[0]);
         }
     }
 }

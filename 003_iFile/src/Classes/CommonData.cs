@@ -976,7 +976,7 @@ namespace iFile.Classes
         /// </summary>
         public static void SaveInstanceDocument()
         {
-            string tempInstanceFolder = InsGen.TempFolderPath.GetTempInstanceFolderPath();
+            string tempInstanceFolder = iFile.Package.InsGen.TempFolderPath.GetTempInstanceFolderPath();
             DirectoryInfo dir = new DirectoryInfo(tempInstanceFolder);
             GenerationDetails objGenDet = new GenerationDetails();
             string instanceFilePath = dir.FullName + Path.GetFileNameWithoutExtension(objGenDet.SchemaFileName) + ".xml";

@@ -9,6 +9,7 @@ using Microsoft.Office.Core;
 using System.Windows.Forms;
 using iFile.Package;
 using Excel = Microsoft.Office.Interop.Excel;
+using RightClickMenuLib;
 using System.Web;
 using System.Runtime.CompilerServices;
 using Placeholder = iFile.iFileCore.Classes.Placeholder;

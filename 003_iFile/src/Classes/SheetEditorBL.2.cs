@@ -59,6 +59,31 @@ namespace iFile.Classes
         }
 
         /// <summary>
+        /// Details of all iFile worksheets (those with a SheetID), only the active ones when asked,
+        /// with their layouts (and placeholders) when asked.
+        /// </summary>
+        public List<SheetDetails> GetWorksheets(bool getActiveOnly, bool getLayouts, bool getPlaceholders)
+        {
+            List<SheetDetails> ls = new List<SheetDetails>();
+
+            LayoutEditorBL lbl = new LayoutEditorBL();
+            foreach (Worksheet sh in CommonData._WORKBOOK.Sheets)
+            {
+                SheetDetails sht = new SheetDetails(sh.Name);
+                if (sht.SheetID == null || sht.SheetID == "")
+                    continue;
+                if (!sht.IsActive && getActiveOnly)
+                    continue;
+                if (getLayouts)
+                {
+                    sht.Layouts = lbl.GetLayoutDetailsFromSheet(sht.SheetName, getPlaceholders);
+                }
+                ls.Add(sht);
+            }
+            return ls;
+        }
+
+        /// <summary>
         /// Details of one iFile worksheet, with its layouts (and their placeholders) when asked.
         /// </summary>
         public SheetDetails GetSheetDetails(string sheetName, bool getLayouts, bool getPlaceholders)

@@ -12,6 +12,7 @@ using System.Reflection;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Xml.Linq;
 using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using CustomLineItem = iFile.iFileCore.Classes.CustomLineItem;
 
 namespace iFile.Package
 {

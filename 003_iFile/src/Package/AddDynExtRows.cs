@@ -7,6 +7,7 @@ namespace iFile.Package
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
+    using Font = System.Drawing.Font;
 
     public class AddDynExtRows : Form
     {

@@ -1,9 +1,8 @@
 using System;
-using iFile.Classes;
 using Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 
-namespace iFile.Package
+namespace iFile.iFileCore.Classes
 {
     public class CustomLineItem
     {

@@ -20,6 +20,7 @@ using System.Threading;
 using iFile.Project;
 using Placeholder = iFile.iFileCore.Classes.Placeholder;
 using ExcelColor2003 = iFile.iFileCore.Classes.ExcelColor2003;
+using CalendarCell = FilingInformation.CalendarCell;
 #endregion
 
 namespace iFile.Package
@@ -721,7 +722,7 @@ namespace iFile.Package
                 for (int row = placeholder.StartRow; row <= placeholder.EndRow; row++)
                 {
                     Range rg = (Range)worksheet.get_Range(placeholder.StartCol + row, Type.Missing);
-                    var prel = GetPlaceholderValue.GetPrimaryElementForCell(lstlayoutdetails[1].GetLeftPrimaryCol(), row, ref worksheet, ref objlayoutdetails);
+                    var prel = GetPlaceholderValue.GetPrimaryElementForCell(lstlayoutdetails[1].GetLeftPrimaryCol(), row, ref worksheet, ref objlayoutdetails, null);
                     // Each table row is matched to a question through the primary element href.
                     // Rows without a matching question are blanked, greyed (ColorIndex 15) and
                     // locked.

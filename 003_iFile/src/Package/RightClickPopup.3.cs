@@ -546,7 +546,7 @@ namespace iFile.Package
                 //declare method object
                 ExchangeRates bo = new ExchangeRates();
                 //decalre variables
-                var elementDetails = new List<ElementDetails>();
+                var elementDetails = new List<ElementDetailsForDecimal>();
                 //assign term details by calling method
                 elementDetails = bo.GetExchangeRateElementsForDecimal();
                 //assign values to global variables

@@ -153,8 +153,8 @@ namespace iFile.Package
 
                     #region Apply Default Currency to Currency dimension combination
                     SheetEditorBL sheetEditorBL = new SheetEditorBL();
-                    SheetDetails currentSheetDetails = sheetEditorBL.GetSheetDetails(wSheet.Name, showInvalid: true, includePlaceholders: true);
-                    List<LayoutDetails> lstLayoutGroup = CopyTable.GetCopyLayoutsGroup(currentLayoutDetails, wSheet);
+                    SheetDetails currentSheetDetails = sheetEditorBL.GetSheetDetails(wSheet.Name, true, true);
+                    List<string> lstLayoutGroup = CopyTable.GetCopyLayoutsGroup(currentLayoutDetails, wSheet);
                     if (lstLayoutGroup != null && lstLayoutGroup.Count > 0 && currentSheetDetails.Layouts != null && currentSheetDetails.Layouts.Count > 0)
                     {
                         string defaultCurrency = CommonData.CurrencyName;
@@ -166,7 +166,7 @@ namespace iFile.Package
                             // Each layout in the copy group is looked up by name in the freshly
                             // loaded sheet details, and the one currency header is applied to the
                             // whole group.
-                            LayoutDetails currentCopyLayout = currentSheetDetails.Layouts.Find(cpLayout => cpLayout.LayoutName == lstLayoutGroup[i].LayoutName);
+                            LayoutDetails currentCopyLayout = currentSheetDetails.Layouts.Find(cpLayout => cpLayout.LayoutName == lstLayoutGroup[i]);
                             CopyTable.SetTableHeader(currentCopyLayout, wSheet, defaultCurrency);
                         }
                     }
@@ -369,7 +369,7 @@ namespace iFile.Package
                             if (!CheckPrimaryElement.IsCurrentCellFormulaCell(clmnid, rowid, ref wSheet) && !CheckPrimaryElement.IsCurrentCellWithDefaultValue(clmnid + rowid, wSheet) && !CheckPrimaryElement.IsCellDisable(rowid, clmnid, wSheet)
                         && !CheckPrimaryElement.IsCurrentCellGrayout(clmnid, rowid, ref wSheet))
                             {
-                                PrimaryElement prel = iFile.Project.GetPlaceholderValue.GetPrimaryElementForCell(clmnid, rowid, ref wSheet, ref currentLayout);
+                                PrimaryElement prel = iFile.Project.GetPlaceholderValue.GetPrimaryElementForCell(clmnid, rowid, ref wSheet, ref currentLayout, null);
                                 if (prel != null)
                                 {
                                     var element = tm.GetElementDetailByHref(prel.ElHref);
@@ -469,7 +469,7 @@ namespace iFile.Package
                                                 {
                                                     // Parent data is matched by sheet row, so a row with
                                                     // no parent entry is left unchanged.
-                                                    ParentChildRelations cprel = lstparentdata.Find(p => p.rowid == rowid);
+                                                    ParentChildRelations cprel = lstparentdata.Find(p => p.ElementRowNo == rowid);
                                                     if (cprel != null)
                                                     {
                                                         CopyPasteData.SetParentChildData(cprel, rowid, currentLayout.LayoutName, ref wSheet);

@@ -2,7 +2,6 @@ using iFile.Classes;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 namespace iFile.Project
 {

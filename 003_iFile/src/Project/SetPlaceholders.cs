@@ -9,7 +9,6 @@ using iFile.Package;
 
 using Microsoft.Office.Interop.Excel;
 using Placeholder = iFile.iFileCore.Classes.Placeholder;
-using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 
 namespace iFile.Project

@@ -12,6 +12,7 @@ using System.Reflection;
 using System.Windows;
 using Placeholder = iFile.iFileCore.Classes.Placeholder;
 using ExtensionMethods = iFile.Classes.ExtensionMethods;
+using CustomLineItem = iFile.iFileCore.Classes.CustomLineItem;
 
 namespace iFile.ProjectCreator
 {

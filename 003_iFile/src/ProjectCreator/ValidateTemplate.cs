@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using iFile.Classes;
 using iFile.Project;
 using Placeholder = iFile.iFileCore.Classes.Placeholder;
-using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 namespace iFile.ProjectCreator
 {

@@ -520,6 +520,16 @@ namespace iFile.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        public static System.Drawing.Bitmap down12 {
+            get {
+                object obj = ResourceManager.GetObject("down12", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         public static System.Drawing.Bitmap down_new {
             get {
                 object obj = ResourceManager.GetObject("down_new", resourceCulture);

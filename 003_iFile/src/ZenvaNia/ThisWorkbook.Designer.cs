@@ -127,7 +127,7 @@ namespace ZenvaNia
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private void InitializeControls()
         {
-            this.ActionsPane = new Microsoft.Office.Tools.ActionsPane(this.ItemProvider, this.HostContext, "ActionsPane", this, "ActionsPane");
+            this.ActionsPane = ((Microsoft.Office.Tools.Excel.Factory)this.HostContext.GetService(typeof(Microsoft.Office.Tools.Excel.Factory))).CreateActionsPane(this.HostContext, this.ItemProvider, "ActionsPane", "ActionsPane", this);
         }
 
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "10.0.0.0")]

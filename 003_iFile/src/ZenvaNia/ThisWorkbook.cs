@@ -29,7 +29,6 @@ using System.ComponentModel.Design;
 using ZenvaNia.Package;
 using ZenvaNia.Classes;
 using Placeholder = iFile.iFileCore.Classes.Placeholder;
-using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 using ApplicationConfig = iFile.iFileCore.Classes.ApplicationConfig;
 
 namespace ZenvaNia
@@ -872,7 +871,7 @@ namespace ZenvaNia
                 {
                     string primaryElementHref = string.Empty;
                     PrimaryElement pEle = null;
-                    pEle = GetPlaceholderValue.GetPrimaryElementForCell(colname, rowid, ref wSheet, ref lytDet, pEle);
+                    pEle = GetPlaceholderValue.GetPrimaryElementForCell(colname, rowid, ref wSheet, ref lytDet, ph);
 
                     // Without a primary element, Cancel stays false, so Excel's normal cell
                     // editing applies.

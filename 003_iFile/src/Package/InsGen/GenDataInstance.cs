@@ -22,6 +22,7 @@ using iFile.Classes;
 
 using ZenvaNia.Classes;
 using iFile.Package.InsGen;
+using InstanceData = TaxonomyLoader.InstanceData;
 
 namespace iFile.Package.InsGen
 {

@@ -380,11 +380,11 @@ namespace iFile.Package.InsGen
                 string InstancePath = di.FullName + "\\" + Path.GetFileNameWithoutExtension(details.SchemaFileName) + ".xml";
 
                 if (_WithExtension)
-                    schemaInstance = xmlclass.GenerateInstance(_insd, details.SchemaFileName, _allPrfNs, _NamespacesUsed, instanceComment, ref isConflict, InstancePath);
+                    xmlclass.GenerateInstance(_insd, details.SchemaFileName, _allPrfNs, _NamespacesUsed, instanceComment, ref isConflict, InstancePath, new string[0], new string[0]);
                 else
                 {
                     string EntryPath = Manage.TaxonomyManaging._DTS.EntryPath;
-                    schemaInstance = xmlclass.GenerateInstance(_insd, EntryPath, _allPrfNs, _NamespacesUsed, instanceComment, ref isConflict, InstancePath);
+                    xmlclass.GenerateInstance(_insd, EntryPath, _allPrfNs, _NamespacesUsed, instanceComment, ref isConflict, InstancePath, new string[0], new string[0]);
                     lstFinalFile.Add(Path.GetFileNameWithoutExtension(details.SchemaFileName) + ".xml");
                 }
 
@@ -395,7 +395,7 @@ namespace iFile.Package.InsGen
                     // presentation linkbase
                     if (_PrLinks.Count > 0)
                     {
-                        presInstance = XML.PresentationClasses.WritePresentationLinkbase(ref roles, _PrLinks, details.SchemaFileName);
+                        presInstance = XML.PresentationClasses.WritePresentationLinkbase(ref roles, null, _PrLinks, details.SchemaFileName, new List<string>(), null);
                         // The writers emit hrefs as ".xsd#pref_" placeholders. They are rewritten
                         // to point at the real schema file name and prefix. For example, with the
                         // schema "ext.xsd" and the prefix "abc", ".xsd#pref_X" becomes
@@ -1202,7 +1202,7 @@ namespace iFile.Package.InsGen
                 }
             }
 
-            string labelString = Objects.LabelLinkbase.GetLabelLinkbaseString(locators, labelArcs, labelNodes);
+            string labelString = Objects.LabelLinkbase.GetLabelLinkbaseString(locators, labelArcs, labelNodes, null);
 
             return labelString;
         }

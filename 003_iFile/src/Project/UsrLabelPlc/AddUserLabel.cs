@@ -5,13 +5,12 @@ using System.Windows.Forms;
 
 using TaxonomyLoader;
 
-using iFile.Package;
-using iFile.Classes;
+using iFile.iFileCore.Classes;
 using Excel = Microsoft.Office.Interop.Excel;
-using Placeholder = iFile.iFileCore.Classes.Placeholder;
 
 namespace iFile.Project.UsrLabelPlc
 {
+    using GetPlaceholderValue = iFile.iFileCore.Classes.GetPlaceholderValue;
     public partial class AddUserLabel : Form
     {
         /// <summary>
@@ -109,11 +108,10 @@ namespace iFile.Project.UsrLabelPlc
 
         private void btnSubmit_Click(object sender, EventArgs e)
         {
-            Startup s = new Startup();
             // Sheets are unlocked before any cell or label write and locked again afterwards.
-            s.UnlockAllSheets(curWs.Name);
+            Startup.UnlockAllSheets(curWs.Name);
 
-            UserLabelsBL uLBL = new UserLabelsBL();
+            iFile.iFileCore.Classes.UserLabelsBL uLBL = new iFile.iFileCore.Classes.UserLabelsBL();
             string finalUserLabel = "";
             int UserLabelcnt = dgUserLabel.Rows.Count;
             for (int i = 0; i < UserLabelcnt; i++)
@@ -147,19 +145,18 @@ namespace iFile.Project.UsrLabelPlc
             if (usrLblPlc.PlaceholderId != "#DIMUSRLBL#")
                 curWs.get_Range(curCol + curRow.ToString(), Type.Missing).Value2 = finalUserLabel;
 
-            s.LockAllSheets(curWs.Name);
+            Startup.LockAllSheets(curWs.Name);
             Close();
             
         }
 
         public void UpdateUserLabels()
         {
-            Startup s = new Startup();
             // Same unlock, write, lock sequence as btnSubmit_Click, but the form stays open so a
             // caller can save without the dialog closing.
-            s.UnlockAllSheets(curWs.Name);
+            Startup.UnlockAllSheets(curWs.Name);
             
-            UserLabelsBL uLBL = new UserLabelsBL();
+            iFile.iFileCore.Classes.UserLabelsBL uLBL = new iFile.iFileCore.Classes.UserLabelsBL();
             string finalUserLabel = string.Empty;
             int UserLabelcnt = dgUserLabel.Rows.Count;
             for (int i = 0; i < UserLabelcnt; i++)
@@ -189,7 +186,7 @@ namespace iFile.Project.UsrLabelPlc
             if (usrLblPlc.PlaceholderId != "#DIMUSRLBL#")
                 curWs.get_Range(curCol + curRow.ToString(), Type.Missing).Value2 = finalUserLabel;
 
-            s.LockAllSheets(curWs.Name);
+            Startup.LockAllSheets(curWs.Name);
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Office.Interop.Excel;
 using iFile.Classes;
 using Placeholder = iFile.iFileCore.Classes.Placeholder;
-using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 namespace iFile.Project.UsrLabelPlc
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 namespace ZenvaNia.Classes
 {
     using System.Collections.Generic;

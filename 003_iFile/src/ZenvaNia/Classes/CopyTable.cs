@@ -60,6 +60,10 @@ namespace ZenvaNia.Classes
                 return _scopingid;
             }
         }
+        /// <summary>
+        /// Key start column of the copied table, optional attribute cell_kstart.
+        /// </summary>
+        public string cell_kstart { get; set; }
         public List<string> skipLayout
         {
             set
@@ -86,7 +90,7 @@ namespace ZenvaNia.Classes
 
                 mdata.ReadStartUpDetails();
              
-                iFile.iFileCore.Classes.SheetEditorBL sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
+                iFile.Classes.SheetEditorBL sheetDetails = new iFile.Classes.SheetEditorBL();
                 iFile.Classes.SheetDetails shtDetails = sheetDetails.GetSheetDetails(objSheet.Name, true, false);
                 List<ZenvaNia.Classes.CopyTable> allData = iFile.Classes.CommonData.tblcpydetails;
                 // First() throws if the sheet has no entry in tblcpydetails. The first and last
@@ -297,7 +301,7 @@ namespace ZenvaNia.Classes
                 if (objSheet.Name == "SUP1200-Shareholders")
                 {
 
-                    iFile.iFileCore.Classes.SheetEditorBL sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
+                    iFile.Classes.SheetEditorBL sheetDetails = new iFile.Classes.SheetEditorBL();
                     iFile.Classes.SheetDetails shtDetails = sheetDetails.GetSheetDetails(objSheet.Name, true, true);
                     if (shtDetails != null && shtDetails.Layouts.Count > 0)
                     {
@@ -531,6 +535,7 @@ namespace ZenvaNia.Classes
                             // missing one throws a NullReferenceException.
                             tempcpy.isfromScoping = shtname.Attribute("isfromScoping").Value.Trim().ToString();
                             tempcpy.scopingID = shtname.Attribute("ID").Value.Trim().ToString();
+                            tempcpy.cell_kstart = (string)shtname.Attribute("cell_kstart");
                             if (shtname.Attribute("skipLayout") != null)
                             {
                                 List<string> skiplyt = new List<string>();
@@ -554,7 +559,7 @@ namespace ZenvaNia.Classes
         public static List<CopyTable> getlaoutset(Microsoft.Office.Interop.Excel.Worksheet objSheet)
         {
 
-            iFile.iFileCore.Classes.SheetEditorBL sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
+            iFile.Classes.SheetEditorBL sheetDetails = new iFile.Classes.SheetEditorBL();
             iFile.Classes.SheetDetails shtDetails = sheetDetails.GetSheetDetails(objSheet.Name, true, false);
             List<string> layoutNames = iFile.Classes.CommonData.tblcpydetails.Where(f => f.SheetName.Trim().ToString() == objSheet.Name.Trim().ToString()).Select(f => f.layouts).First();
             List<CopyTable> lstsetlayout = new List<CopyTable>();
@@ -600,7 +605,7 @@ namespace ZenvaNia.Classes
             List<iFile.Classes.LayoutDetails> layoutList = new List<iFile.Classes.LayoutDetails>();
             try
             {
-                iFile.iFileCore.Classes.SheetEditorBL sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
+                iFile.Classes.SheetEditorBL sheetDetails = new iFile.Classes.SheetEditorBL();
                 iFile.Classes.SheetDetails shtDetails = sheetDetails.GetSheetDetails(objSheet.Name, true, false);
                 List<string> layoutNames = iFile.Classes.CommonData.tblcpydetails.Where(f => f.SheetName.Trim().ToString() == objSheet.Name.Trim().ToString()).Select(f => f.layouts).First();
                 List<ZenvaNia.Classes.CopyTable> lstsetlayout = getlaoutset(objSheet);
@@ -657,7 +662,7 @@ namespace ZenvaNia.Classes
                         Microsoft.Office.Interop.Excel.Worksheet objSheet =
                 iFile.Classes.CommonData._WORKBOOK.Application.Sheets[temp.SheetName] as Microsoft.Office.Interop.Excel.Worksheet;
                       
-                        iFile.iFileCore.Classes.SheetEditorBL sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
+                        iFile.Classes.SheetEditorBL sheetDetails = new iFile.Classes.SheetEditorBL();
                         iFile.Classes.SheetDetails shtDetails = null;
                         using (XmlReader reader = XmlReader.Create(new StringReader(mdata.ScopingQuestion)))
                         {
@@ -736,7 +741,7 @@ namespace ZenvaNia.Classes
                     {
                         using (XmlReader reader = XmlReader.Create(new StringReader(mdata.ScopingQuestion)))
                         {
-                            iFile.iFileCore.Classes.SheetEditorBL sheetDetails = null;
+                            iFile.Classes.SheetEditorBL sheetDetails = null;
                             iFile.Classes.SheetDetails shtDetails = null;
                             while (reader.Read())
                             {
@@ -760,7 +765,7 @@ namespace ZenvaNia.Classes
                                         {
                                             for (int i = 0; i < diffVal; i++)
                                             {
-                                                sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
+                                                sheetDetails = new iFile.Classes.SheetEditorBL();
                                                 shtDetails = sheetDetails.GetSheetDetails(objSheet.Name, true, false);
                                                 int rowcnt = 0;
                                                 string col = string.Empty;
@@ -775,7 +780,7 @@ namespace ZenvaNia.Classes
                                         }
                                         else if (diffVal < 0)
                                         {
-                                            sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
+                                            sheetDetails = new iFile.Classes.SheetEditorBL();
                                             shtDetails = null; 
                                             for (int i = 0; i < diffVal*-1; i++)
                                             {
@@ -1033,7 +1038,7 @@ namespace ZenvaNia.Classes
         public static List<string> GetCopyLayoutsGroup(iFile.Classes.LayoutDetails lyt, Microsoft.Office.Interop.Excel.Worksheet wSheet)
         {
             List<string> lstCopyLyts = new List<string>();
-            iFile.iFileCore.Classes.SheetEditorBL sheetDetails = new iFile.iFileCore.Classes.SheetEditorBL();
+            iFile.Classes.SheetEditorBL sheetDetails = new iFile.Classes.SheetEditorBL();
             iFile.Classes.SheetDetails shtDetails = sheetDetails.GetSheetDetails(wSheet.Name, true, false);
             List<ZenvaNia.Classes.CopyTable> lstSetLayout = ZenvaNia.Classes.CopyTable.getlaoutset(wSheet);
             string actuallySet = lstSetLayout.Where(f => f.layouts.Contains(lyt.LayoutName)).Select(f => f.SheetName).First();

@@ -88,7 +88,11 @@ namespace ZenvaNia.Classes
                             SheetName = xele1.Attribute("SheetName").Value.Trim(),
                             PrimaryElement = xele1.Attribute("PrimaryElement").Value.Trim(),
                             DimensionAxis = xele1.Attribute("DimensionAxis").Value.Trim(),
-                            listParentChildMapping = lst
+                            listParentChildMapping = lst,
+                            Type = sht.Type,
+                            DimensionCellAddress = (string)xele1.Attribute("DimensionCellAddress"),
+                            TypedValueCell = (string)xele1.Attribute("TypedValueCell"),
+                            layouttype = (string)xele1.Attribute("layouttype")
 
                         };
                         sht.listSheetRange.Add(cs);
@@ -289,6 +293,27 @@ namespace ZenvaNia.Classes
                 lstParentChildMapping = value;
             }
         }
+
+        /// <summary>
+        /// Type of the customization the entry belongs to ("TypeDim", "DynamicDim"...).
+        /// </summary>
+        public string Type { get; set; }
+
+        /// <summary>
+        /// Column of the dimension cell, optional attribute DimensionCellAddress.
+        /// </summary>
+        public string DimensionCellAddress { get; set; }
+
+        /// <summary>
+        /// "Yes" when the typed value column is tagged from the parent layout, optional attribute
+        /// TypedValueCell.
+        /// </summary>
+        public string TypedValueCell { get; set; }
+
+        /// <summary>
+        /// Kind of layout ("member"...), optional attribute layouttype.
+        /// </summary>
+        public string layouttype { get; set; }
 
         public CustomSheetDetails()
         {

@@ -6,7 +6,6 @@ using TaxonomyLoader;
 using iFile.Classes;
 using iFile.Package;
 using System.Xml.Linq;
-using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 namespace ZenvaNia.Classes
 {

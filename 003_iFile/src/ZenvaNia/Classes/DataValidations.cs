@@ -6,7 +6,6 @@ using iFile.Classes;
 using iFile.Package;
 using Microsoft.Office.Interop.Excel;
 using TaxonomyLoader;
-using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 using ExtensionMethods = iFile.Classes.ExtensionMethods;
 
 

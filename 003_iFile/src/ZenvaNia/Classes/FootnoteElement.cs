@@ -1,3 +1,5 @@
+using iFile.Classes;
+
 namespace ZenvaNia.Classes
 {
     /// <summary>
@@ -25,6 +27,22 @@ namespace ZenvaNia.Classes
         {
             get { return m_CellAddress; }
             set { m_CellAddress = value; }
+        }
+
+        /// <summary>
+        /// Row of CellAddress, for example 12 for "F12".
+        /// </summary>
+        public int Row
+        {
+            get { return m_CellAddress.GetRowFromCellAddress(); }
+        }
+
+        /// <summary>
+        /// Column letters of CellAddress, for example "F" for "F12".
+        /// </summary>
+        public string Col
+        {
+            get { return m_CellAddress.GetColumnFromCellAddress(); }
         }
 
         private string m_ColLabel;

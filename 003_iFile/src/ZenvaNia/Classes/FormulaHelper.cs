@@ -11,7 +11,6 @@ using Microsoft.Office.Core;
 using System.Windows.Forms;
 using iFile.Classes;
 using iFile.Package;
-using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 namespace ZenvaNia.Classes
 {

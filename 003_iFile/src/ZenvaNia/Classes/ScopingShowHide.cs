@@ -7,7 +7,6 @@ using TaxonomyLoader;
 using Microsoft.Office.Interop.Excel;
 using _Excel = Microsoft.Office.Interop.Excel;
 using Placeholder = iFile.iFileCore.Classes.Placeholder;
-using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 namespace ZenvaNia.Classes
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Web;
-using System.Web.Services;
-using System.Web.Services.Protocols;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Data;

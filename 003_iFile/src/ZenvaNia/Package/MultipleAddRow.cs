@@ -63,7 +63,7 @@ namespace ZenvaNia.Package
             int actRow = (currws.Application.ActiveCell).Row;
             string actCol = ((currws.Application.ActiveCell)).Column.Chr();
 
-            iFile.iFileCore.Classes.SheetEditorBL objsaBL = new iFile.iFileCore.Classes.SheetEditorBL();
+            iFile.Classes.SheetEditorBL objsaBL = new iFile.Classes.SheetEditorBL();
             iFile.Classes.SheetDetails objsd = objsaBL.GetSheetDetails(currws.Name, true, false);
 
             try

@@ -7,7 +7,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
 using System.Windows.Forms;
-using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 namespace ZenvaNia.ProjectCreator
 {

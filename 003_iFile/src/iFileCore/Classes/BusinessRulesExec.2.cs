@@ -33,7 +33,7 @@ namespace iFile.iFileCore.Classes
                     // without extension and lower-cased, ends with
                     // `PriorYearData.SerialNotesWrod`. Otherwise `srnoDoc` stays null and the
                     // serial-number rules are skipped.
-                    if (fileTitle.ToLower().EndsWith(PriorYearData.SerialNotesWrod))
+                    if (fileTitle.ToLower().EndsWith(iFile.iFileCustom.Classes.Constant.PriorYearData.SerialNotesWrod))
                     {
                         srnoDoc = XDocument.Load(srnoPath);
                     }

@@ -52,7 +52,7 @@ namespace iFile.iFileCore.Classes
 
                         // Every fact is expected to reference an existing context; a missing one
                         // makes Find return null and the member loop throws.
-                        InstanceContext instCtx = insd.insCtxs.Find(m => m.ID == instEle.contextRef);
+                        InstanceContext instCtx = insd.insCtxs.Find(m => m.Id == instEle.contextRef);
 
                         bool instFlage = false;
 
@@ -85,7 +85,7 @@ namespace iFile.iFileCore.Classes
             {
                 foreach (InstanceElement instEle in instmeleNdim)
                 {
-                    InstanceContext instCtx = insd.insCtxs.Find(m => m.ID == instEle.contextRef);
+                    InstanceContext instCtx = insd.insCtxs.Find(m => m.Id == instEle.contextRef);
 
                     bool instFlage = false;
 
@@ -227,7 +227,7 @@ namespace iFile.iFileCore.Classes
                     foreach (InstanceElement instEle in instmElement)
                     {
 
-                        InstanceContext instCtx = insd.insCtxs.Find(m => m.ID == instEle.contextRef);
+                        InstanceContext instCtx = insd.insCtxs.Find(m => m.Id == instEle.contextRef);
 
                         bool instFlage = false;
 
@@ -256,7 +256,7 @@ namespace iFile.iFileCore.Classes
             {
                 foreach (InstanceElement instEle in instmeleNdim)
                 {
-                    InstanceContext instCtx = insd.insCtxs.Find(m => m.ID == instEle.contextRef);
+                    InstanceContext instCtx = insd.insCtxs.Find(m => m.Id == instEle.contextRef);
 
                     bool instFlage = false;
 
@@ -290,7 +290,7 @@ namespace iFile.iFileCore.Classes
                 {
                     foreach (InstanceElement instEle in allMatchingElement)
                     {
-                        InstanceContext instCtx = insd.insCtxs.Find(m => m.ID == instEle.contextRef);
+                        InstanceContext instCtx = insd.insCtxs.Find(m => m.Id == instEle.contextRef);
 
                         // Each fact is sorted into current, prior or other period; the last fact
                         // in each bucket supplies the context reported.
@@ -372,7 +372,7 @@ namespace iFile.iFileCore.Classes
                 {
                     foreach (InstanceElement instEle in refMatchingElement)
                     {
-                        InstanceContext instCtx = insd.insCtxs.Find(m => m.ID == instEle.contextRef);
+                        InstanceContext instCtx = insd.insCtxs.Find(m => m.Id == instEle.contextRef);
 
                         if (instCtx.IsInstant)
                         {
@@ -593,10 +593,10 @@ namespace iFile.iFileCore.Classes
 
                                 if (chkEle.ToCheckContext)
                                 {
-                                    // Context checking matches by element ID containing the
+                                    // Context checking matches by a context reference containing the
                                     // if-element's context reference, so it is a substring match
                                     // rather than an equality test.
-                                    allCheEle = insd.insEls.FindAll(m => m.ID.Contains(instEle.contextRef));
+                                    allCheEle = insd.insEls.FindAll(m => m.contextRef.Contains(instEle.contextRef));
                                 }
                                 else
                                 {

@@ -127,7 +127,7 @@ namespace iFile.iFileCore.Classes
                                                 // A detail section without minimum tagging is
                                                 // skipped with no result. When the check succeeds
                                                 // but gives back no sheet, nothing is added either.
-                                                if (minTagBL.IsMinimumTaggingPresentInExtLink(lnk.DetailExtLinkRoleUri, out mts))
+                                                if (minTagBL.IsMinimumTaggingPresentInExtLink(lnk.DetailExtLinkRoleUri, ref mts))
                                                 {
                                                     if (mts != null)
                                                     {
@@ -264,7 +264,7 @@ namespace iFile.iFileCore.Classes
                     // Only the exact texts "0" and "0.0" count as zero. Values such as "0.00" or
                     // "-0" still count as reported.
                     if (chkEle.IsIgnoreZero)
-                        temp = insd.insEls.FindAll(x => x.prefixElement.ToUpper() == chkEle.IfElement.ToUpper() && !(x.Value == "0" || x.Value == "0.0"));
+                        temp = insd.insEls.FindAll(x => x.prefixElement.ToUpper() == chkEle.IfElement.ToUpper() && !(x.value == "0" || x.value == "0.0"));
                     else
                         temp = insd.insEls.FindAll(x => x.prefixElement.ToUpper() == chkEle.IfElement.ToUpper());
 
@@ -275,7 +275,7 @@ namespace iFile.iFileCore.Classes
                         {
                             // A fact whose context is not in the instance is skipped and cannot
                             // make the rule pass.
-                            TaxonomyLoader.InstanceContext ctx = insd.insCtxs.Find(x => x.contextRef == inst.contextRef);
+                            TaxonomyLoader.InstanceContext ctx = insd.insCtxs.Find(x => x.Id == inst.contextRef);
                             if (ctx != null)
                             {
                                 bool bTest = true;
@@ -400,7 +400,7 @@ namespace iFile.iFileCore.Classes
                             // unchanged.
                             if (strHref != null && strHref != string.Empty)
                             {
-                                List<TaxonomyLoader.DefinitionElementDimension> dimCtx = dims.FindAll(x => x.eleHref == strHref);
+                                List<TaxonomyLoader.DefinitionElementDimension> dimCtx = dims.FindAll(x => x.ElementHref == strHref);
                                 if (dimCtx == null)
                                     dimCtx = new List<TaxonomyLoader.DefinitionElementDimension>();
                                 dimCtx.Add(dims1);

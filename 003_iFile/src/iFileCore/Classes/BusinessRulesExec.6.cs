@@ -223,7 +223,7 @@ namespace iFile.iFileCore.Classes
                                             // produce no results for the item.
                                             if (chkEle.TypeofMatch == "Date")
                                             {
-                                                List<DefinitionElementDimension> dimNor = listDefElementDims.FindAll(item1 => item1.containsNOR);
+                                                List<DefinitionElementDimension> dimNor = listDefElementDims.FindAll(item1 => item1.DimensionHrefs.Contains(strNOR));
                                                 if (dimNor == null)
                                                     dimNor = new List<DefinitionElementDimension>();
                                                 dimNor.Add(dimNORCons);
@@ -331,7 +331,7 @@ namespace iFile.iFileCore.Classes
             {
                 // Facts are matched on their id against the id part of the configured name, so a
                 // prefix in the config does not need to match the instance.
-                elements = insd.insEls.FindAll(item => item.idName == ExtensionMethods.ElementId(chkEle.IfElement));
+                elements = insd.insEls.FindAll(item => item.prefixElement.ElementId() == ExtensionMethods.ElementId(chkEle.IfElement));
 
                 if (elements != null && elements.Count > 0)
                 {
@@ -354,7 +354,7 @@ namespace iFile.iFileCore.Classes
                 {
                     if (chkEle.ThenElement != null && chkEle.ThenElement != string.Empty)
                     {
-                        elements = insd.insEls.FindAll(item => item.idName == ExtensionMethods.ElementId(chkEle.ThenElement));
+                        elements = insd.insEls.FindAll(item => item.prefixElement.ElementId() == ExtensionMethods.ElementId(chkEle.ThenElement));
 
                         if (elements != null && elements.Count > 0)
                         {
@@ -414,7 +414,7 @@ namespace iFile.iFileCore.Classes
                     {
                         foreach (PrimaryElement primEle in primElements)
                         {
-                            List<InstanceElement> elements = insd.insEls.FindAll(item => item.idName == ExtensionMethods.ElementId(primEle.ElHref));
+                            List<InstanceElement> elements = insd.insEls.FindAll(item => item.prefixElement.ElementId() == ExtensionMethods.ElementId(primEle.ElHref));
                             if (elements != null && elements.Count > 0)
                             {
 
@@ -443,7 +443,7 @@ namespace iFile.iFileCore.Classes
                         foreach (string lineItem in lineitems)
                         {
                             // Line items with no facts in the instance are not checked.
-                            List<InstanceElement> elements = insd.insEls.FindAll(item => item.idName == ExtensionMethods.ElementId(lineItem));
+                            List<InstanceElement> elements = insd.insEls.FindAll(item => item.prefixElement.ElementId() == ExtensionMethods.ElementId(lineItem));
                             if (elements != null && elements.Count > 0)
                             {
                                 // When the link has no serial mapping at all, every line item
@@ -514,15 +514,15 @@ namespace iFile.iFileCore.Classes
                                 // Text-block items are exempt from this check.
                                 if (TaxonomyLoader.XbrlType.IsNotTextBlockType(instElementType.Type))
                                 {
-                                    // Facts are matched on idName equal to the line item string as
+                                    // Facts are matched on their element id equal to the line item string as
                                     // it stands.
-                                    List<InstanceElement> instEles = insd.insEls.FindAll(item1 => item1.idName == item);
+                                    List<InstanceElement> instEles = insd.insEls.FindAll(item1 => item1.prefixElement.ElementId() == item);
                                     if (instEles != null && instEles.Count > 0)
                                     {
                                         foreach (InstanceElement instEle in instEles)
                                         {
                                             // get instance element explicit members
-                                            InstanceContext instCon = insd.insCtxs.Find(item1 => item1.id == instEle.contextRef);
+                                            InstanceContext instCon = insd.insCtxs.Find(item1 => item1.Id == instEle.contextRef);
 
                                             bool isCompExplPresent = false;
                                             foreach (ExplicitMember item1 in instCon.explicitMembers)

@@ -27,7 +27,7 @@ namespace iFile.iFileCore.Classes
             {
                 List<LinksLink> lstLnk = null;
                 if (CommonData.LinkElementData.Items != null)
-                    lstLnk = CommonData.LinkElementData.Items.FindAll(x => x.ExtendedLinkName == extLinkNam);
+                    lstLnk = CommonData.LinkElementData.Items.FindAll(x => x.ElementExtLinkRoleUri == extLinkNam);
 
                 if (lstLnk == null || lstLnk.Count == 0)
                     return lstBizRes;
@@ -38,21 +38,15 @@ namespace iFile.iFileCore.Classes
                 {
                     foreach (var primEle in prmSerialInfos)
                     {
-                        var lnk = lstLnk.Find(x => x.LinkVisibility.ExtendedHref.LinkFile == primEle.ElHref.LinkFile
-                        && x.LinkVisibility.ExtendedHref.XBRLInstanceOrLink == primEle.ElHref.XBRLInstanceOrLink
-                        && x.LinkVisibility.ExtendedHref.ExtendedLinkPath == primEle.ElHref.ExtendedLinkPath
-                        && x.LinkVisibility.ArcHref.LinkFile == primEle.ElHref.LinkFile
-                        && x.LinkVisibility.ArcHref.XBRLInstanceOrLink == primEle.ElHref.XBRLInstanceOrLink
-                        && x.LinkVisibility.ArcHref.ExtendedLinkPath == primEle.ElHref.ExtendedLinkPath
-                        && x.LinkVisibility.ArcHref.ArcIndex == primEle.ElHref.ArcIndex
-                        && x.LinkVisibility.ArcHref.ToIndex == primEle.ElHref.ToIndex);
+                        var lnk = lstLnk.Find(x => x.ElementId != null
+                        && x.ElementId.ElementId() == primEle.ElHref.ElementId());
 
                         if (lnk != null && lnk.TextBlockHref != null && lnk.TextBlockHref != string.Empty)
                         {
                             if (prmSerialInfosForIndexNote != null && prmSerialInfosForIndexNote.Count > 0)
                             {
                                 // get prim element info from the prmSerialInfos for the index core note using the prim element id dif from this loop element
-                                PrimaryElement prmElNote = prmSerialInfosForIndexNote.Find(prl => (prl.PrimElementId == Convert.ToInt64(lnk.TextBlockHref)));
+                                PrimaryElement prmElNote = prmSerialInfosForIndexNote.Find(prl => (prl.ElHref.ElementId() == lnk.TextBlockHref.ElementId()));
 
                                 // if there is no element id dif in the index note for the primary element id dif then report block serial number issue
                                 if (prmElNote == null)
@@ -112,7 +106,7 @@ namespace iFile.iFileCore.Classes
                 if (element.Contains("("))
                 {
                     string[] elvalSpl = element.Split('(');
-                    InstanceElement instEle = insd.insEls.FirstOrDefault(en => en.PrimElementId == Convert.ToInt64(elvalSpl[0]));
+                    InstanceElement instEle = insd.insEls.FirstOrDefault(en => en.prefixElement.ElementId() == elvalSpl[0]);
 
                     if (instEle == null)
                     {
@@ -153,7 +147,7 @@ namespace iFile.iFileCore.Classes
                 }
                 else
                 {
-                    InstanceElement instEle = insd.insEls.FirstOrDefault(en => en.PrimElementId == Convert.ToInt64(element));
+                    InstanceElement instEle = insd.insEls.FirstOrDefault(en => en.prefixElement.ElementId() == element);
 
                     if (instEle == null)
                     {
@@ -198,7 +192,7 @@ namespace iFile.iFileCore.Classes
 
                             double ftnotAg = ftnotAggrValue.Value;
 
-                            List<InstanceElement> lstInEl = insd.insEls.FindAll(x => x.xBrlFtNtTag == instFnt.xlinkLabel);
+                            List<InstanceElement> lstInEl = insd.insEls.FindAll(x => x.footnoteId == instFnt.Id);
 
                             if (lstInEl != null && lstInEl.Count > 0)
                             {
@@ -311,7 +305,7 @@ namespace iFile.iFileCore.Classes
         string contextMatch, InstanceData insd)
         {
             List<BusinessRuleResult> bzRs = new List<BusinessRuleResult>();
-            List<InstanceElement> lstInstEle = insd.insEls.FindAll(x => x.PrimElementId == System.Convert.ToInt64(elementId));
+            List<InstanceElement> lstInstEle = insd.insEls.FindAll(x => x.prefixElement.ElementId() == elementId);
             List<InstanceElement> lstBeforeContxtFitlEle = new List<InstanceElement>();
             if (contextMatch == "Any")
             {
@@ -324,7 +318,7 @@ namespace iFile.iFileCore.Classes
                 {
                     foreach (var inst in lstBeforeContxtFitlEle)
                     {
-                        var ins = insd.insCtxs.Find(x => x.ContextId == inst.contextRef);
+                        var ins = insd.insCtxs.Find(x => x.Id == inst.contextRef);
 
                         if (ins != null)
                         {
@@ -394,21 +388,20 @@ namespace iFile.iFileCore.Classes
                 DateTime startDate = GetPlaceholderValue.GlobalCurrentStartDate();
                 DateTime endDate = GetPlaceholderValue.GlobalCurrentEndDate();
 
-                InstanceElement inselRptFreq = GenDataInstance._insd.insEls.Find((principalworkbook) => principalworkbook.PrimElementId == 38000001);
-                iFile.iFileCustom.Classes.Question ques = new iFile.iFileCustom.Classes.Question();
-                string isAnnual = ques.Item.Find(item => item.label == "Usestartandendofperiodofcurrentreportingperiod").value;
+                InstanceElement inselRptFreq = GenDataInstance._insd.insEls.Find((principalworkbook) => principalworkbook.prefixElement.ElementId() == "38000001");
+                string isAnnual = FilingInformationExec.GetValueForFilingInfoElement("Usestartandendofperiodofcurrentreportingperiod");
 
                 if (isAnnual != "1" && CommonData.lytMandatoryList != null && CommonData.lytMandatoryList.Count > 0)
                 {
                     foreach (var lytEle in CommonData.lytMandatoryList)
                     {
-                        var lstIEl = insd.insEls.FindAll(ind => ind.xBrlTagPrimElementId == lytEle.PrimaryElement.ElHref.ElementId()).ToList();                        
+                        var lstIEl = insd.insEls.FindAll(ind => ind.prefixElement.ElementId() == lytEle.PrimaryElement.ElHref.ElementId()).ToList();                        
 
                         bool hasOptions = false;
                         DateTime eleEndDate = endDate;
                         foreach (var iEle in lstIEl)
                         {
-                            var instContext = insd.insCtxs.Find(x => x.ContextId == iEle.contextRef);
+                            var instContext = insd.insCtxs.Find(x => x.Id == iEle.contextRef);
                             if (instContext != null)
                             {
                                 if ((instContext.IsInstant && instContext.InstanceDate == endDate)
@@ -424,8 +417,8 @@ namespace iFile.iFileCore.Classes
                                     {
                                         foreach (DomainElement dmEle in lytEle.DomainElements)
                                         {
-                                            var expMem = instContext.explicitMembers.Find(x => (x.dimension.TrimEnd(new char[] { '\n', '\r', ' ', '\t' }) == dmEle.Dimension.TrimEnd(new char[] { '\n', '\r', ' ', '\t' })
-                                            && x.member.TrimEnd(new char[] { '\n', '\r', ' ', '\t' })  == dmEle.DomainMember.TrimEnd(new char[] { '\n', '\r', ' ', '\t' })));
+                                            var expMem = instContext.explicitMembers.Find(x => (x.prefixDimension.ElementId().TrimEnd(new char[] { '\n', '\r', ' ', '\t' }) == dmEle.DimHref.ElementId().TrimEnd(new char[] { '\n', '\r', ' ', '\t' })
+                                            && x.prefixDomain.ElementId().TrimEnd(new char[] { '\n', '\r', ' ', '\t' })  == dmEle.DomHref.ElementId().TrimEnd(new char[] { '\n', '\r', ' ', '\t' })));
                                             if (expMem == null)
                                             {
                                                 hasOptions = false;
@@ -467,7 +460,7 @@ namespace iFile.iFileCore.Classes
                                         {
                                             foreach (DomainElement dmEle in lytEle.DomainElements)
                                             {
-                                                var expMem = lytE.DimDomList.Find(x => (x.Dimension == dmEle.Dimension && x.DomainMember == dmEle.DomainMember));
+                                                var expMem = lytE.DimDomList.Find(x => (x.DimensionId == dmEle.DimHref.ElementId() && x.DomainId == dmEle.DomHref.ElementId()));
                                                 if (expMem == null)
                                                 {
                                                     hasOpt = false;
@@ -492,13 +485,13 @@ namespace iFile.iFileCore.Classes
                                                 if (sheetDetails != null && sheetDetails.SheetID != string.Empty)
                                                 {
                                                     string extLinkName = sheetDetails.ExtendedLink;
-                                                    TaxonomyManaging.ExtendedLink extLink = extLinks.Find(x => x.ExtendedLinkName == extLinkName);
+                                                    TaxonomyManaging.ExtendedLink extLink = extLinks.Find(x => x.RoleUri == extLinkName);
                                                     if (extLink != null)
                                                     {
                                                         string elName = extLink.Title.Substring(extLink.Title.IndexOf("]") + 1);
                                                         if (CommonData._ToolLanguage == "ms")
                                                         {
-                                                            LabelDescripttion sLbl = CommonData._LABELDESC.Find(x => x.ExtendedLinkName == extLinkName);
+                                                            LabelDescripttion sLbl = CommonData._LABELDESC.Find(x => x.EngLabel == extLink.Title);
                                                             if (sLbl != null)
                                                             {
                                                                 elName = sLbl.ArLabel.Substring(sLbl.ArLabel.IndexOf("]") + 1);

@@ -558,7 +558,7 @@ namespace iFile.iFileCore.Classes
         {
             // && binds tighter than ||, so the id length test guards only the IssuanceDate
             // comparison. The other element-name comparisons are evaluated on their own.
-            return (p.id.Length > 0 && p.name.ElementName == "IssuanceDate" || p.name.ElementName == "DatesAxis" || p.name.ElementName == "ReportingPeriod" || (p.name.ElementName == "StartDateOfPreviousInterimPeriod" && p.name.ElementName == "StartDateOfCurrentInterimPeriod"));
+            return (p.ElementId.Length > 0 && p.Element == "IssuanceDate" || p.Element == "DatesAxis" || p.Element == "ReportingPeriod" || (p.Element == "StartDateOfPreviousInterimPeriod" && p.Element == "StartDateOfCurrentInterimPeriod"));
         };
         #endregion
         #endregion

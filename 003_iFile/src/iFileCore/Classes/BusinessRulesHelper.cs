@@ -58,7 +58,7 @@ namespace iFile.iFileCore.Classes
 
             foreach (var calculationRole in calculationRoles)
             {
-                List<CalculationArc> flatCalculationArcs = txm.GetFlatCalculationArcs(calculationRole);
+                List<CalculationArc> flatCalculationArcs = txm.GetFlatCalculationArcs(calculationRole, false);
 
                 // Arcs without children cannot be checked for completeness, so they are removed in
                 // place, with the index stepped back after each removal.
@@ -447,7 +447,7 @@ namespace iFile.iFileCore.Classes
 
             foreach (string defLink in calculationRoles)
             {
-                List<DefinitionArc> flatDefinitionArcs = txm.GetFlatDefinitionArcs(defLink);
+                List<DefinitionArc> flatDefinitionArcs = txm.GetFlatDefinitionArcs(defLink, false);
 
                 List<DefinitionDimensionDomainParCh> parentHrefs = new List<DefinitionDimensionDomainParCh>();
                 List<string> validHrefs = new List<string>();

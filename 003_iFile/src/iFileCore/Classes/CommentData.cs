@@ -11,7 +11,7 @@ using TXTextControl;
 
 namespace iFile.iFileCore.Classes
 {
-    class CommentData
+    partial class CommentData
 
 
     {

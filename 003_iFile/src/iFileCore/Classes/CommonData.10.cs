@@ -334,7 +334,7 @@ namespace iFile.iFileCore.Classes
             {
                 // The match needs both the layout name and the current report name. Find returns
                 // the first match, or null when there is none.
-                return (currentlyt.LayoutName == lyt.LayoutName && currentlyt.ReportType == rptName) ? true : false;
+                return (currentlyt.LayoutName == lyt.LayoutName && currentlyt.PackageName == rptName) ? true : false;
             });
 
             if(lytFileDetails != null )
@@ -365,7 +365,7 @@ namespace iFile.iFileCore.Classes
             {
                 // This is a substring match, so the first entry whose file name appears anywhere
                 // in the given name wins.
-                return (FileName.Contains(currentlyt.FileName) && currentlyt.ReportType == rptName) ? true : false;
+                return (FileName.Contains(currentlyt.FileName) && currentlyt.PackageName == rptName) ? true : false;
             });
 
             if (lytFileDetails != null)

@@ -228,7 +228,7 @@ namespace iFile.iFileCore.Classes
                         if (layout.LayoutType == "LytHyc" && !ListFixSheets.Contains(sheetDetail.SheetName))
                             continue;
 
-                        Placeholder placeHolder = layout.Placeholders.Find(r => r.MappingName == "TablePlaceHolder");
+                        Placeholder placeHolder = layout.TablePlaceholder;
 
                         // Every row of the table placeholder is visited and locked at the end of
                         // the loop, including rows with no element and rows whose element is
@@ -236,7 +236,7 @@ namespace iFile.iFileCore.Classes
                         for (int row = placeHolder.StartRow; row <= placeHolder.EndRow; row++)
                         {
                             var layoutDetail = layout;
-                            PrimaryElement element = GetPlaceholderValue.GetPrimaryElementForCell(placeHolder.StartCol, row, ref ws, ref layoutDetail, placeHolder, true);
+                            PrimaryElement element = GetPlaceholderValue.GetPrimaryElementForCell(placeHolder.StartCol, row, ref ws, ref layoutDetail, layout.GetPrecedencePlaceholder("#PRIM#"), true);
                             if (element != null)
                             {
                                 TaxonomyLoader.XsdElement xsElement = taxonomyManaging.GetElementDetailByHref(element.ElHref);

@@ -170,7 +170,7 @@ namespace iFile.iFileCore.Classes
             }
         }
 
-        public static void DisplaySwitchInstanceError(string type, List<ErrorsToDisplay> customList, object data = null)
+        public static void DisplaySwitchInstanceError(string type, List<ErrorsToDisplay> customList = null, object data = null)
         {
             // Settings are restored before the errors are shown, so the switch view opens on the
             // restored state.
@@ -310,7 +310,7 @@ namespace iFile.iFileCore.Classes
                         //HANDLING EXISTING CUSTOM FORMULAE FOR CASH AND CASH EQUIVALENT
                         if (layout != null)
                         {
-                            Placeholder coaPh = layout.Placeholders.Find(x => x.ParsedAs == Placeholder.Type.COA);
+                            Placeholder coaPh = layout.GetPrecedencePlaceholder("#PRIM#");
 
                             // The last table row is treated as the closing balance row and the row
                             // above it as the opening balance row.

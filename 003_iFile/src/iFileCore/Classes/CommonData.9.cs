@@ -285,7 +285,7 @@ namespace iFile.iFileCore.Classes
                     else if (wSheet.Name != ControlsUI.GeneralInfoSheet && wSheet.Name != "EA8")
                     {
                         var action = new iFile.iFileCustom.Utility.ActionToolMenu();
-                        action.ClearSheetData(false, sheetWS: wSheet);
+                        action.ClearSheetData(false, wSheet);
                         wSheet.Visible = Microsoft.Office.Interop.Excel.XlSheetVisibility.xlSheetHidden;
                     }
                 }

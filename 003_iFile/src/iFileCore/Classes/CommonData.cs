@@ -414,7 +414,7 @@ namespace iFile.iFileCore.Classes
             throw ex;
         }
 
-        public static List<string> GetListValues(Microsoft.Office.Interop.Excel.Range range, bool isRngHor)
+        public static List<string> GetListValues(Microsoft.Office.Interop.Excel.Range range, bool isRngHor = false)
         {
             Array valA = ReadAllValues(range);
             List<string> lstVal = new List<string>();

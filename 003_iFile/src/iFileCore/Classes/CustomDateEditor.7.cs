@@ -8,7 +8,7 @@ namespace iFile.iFileCore.Classes
     {
         #region Public Methods
 
-        public bool AddDatesInLayoutForImportData(List<DateValue> lstLytDt, LayoutDetails lytDet, Worksheet currWs, string strTag)
+        public bool AddDatesInLayoutForImportData(List<DateValue> lstLytDt, LayoutDetails lytDet, Worksheet currWs, string strTag = null)
         {
             int insertedGr = 0;
             string strStartDt = string.Empty;
@@ -55,7 +55,7 @@ namespace iFile.iFileCore.Classes
                 // before the next date is added. Otherwise the next insert would use stale
                 // coordinates.
                 List<LayoutDetails> lstLytDet = objBL.GetLayoutDetailsFromSheet(currWs.Name, false);
-                lytDet = lstLytDet.Find(p =>p.Id ==lytDet.Id);
+                lytDet = lstLytDet.Find(p =>p.LayoutID ==lytDet.LayoutID);
                 objBL.GetLayoutDetailsFromLayoutCordinates(ref currWs, ref lytDet, true);
                  
             }

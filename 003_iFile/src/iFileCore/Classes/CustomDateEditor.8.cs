@@ -321,7 +321,7 @@ namespace iFile.iFileCore.Classes
         /// <param name="lyt">The lyt.</param>
         /// <param name="strTag">The string tag.</param>
         /// <param name="IsGensheet">if set to <c>true</c> [is gensheet].</param>
-        public void SetRestatedInLayout(string StDate, string EndDate, Microsoft.Office.Interop.Excel.Worksheet currWs, LayoutDetails lyt, string strTag, bool IsGensheet)
+        public void SetRestatedInLayout(string StDate, string EndDate, Microsoft.Office.Interop.Excel.Worksheet currWs, LayoutDetails lyt, string strTag, bool IsGensheet = false)
         {
             try
             {
@@ -408,7 +408,7 @@ namespace iFile.iFileCore.Classes
         /// <param name="lyt">The lyt.</param>
         /// <param name="strTag">The string tag.</param>
         /// <param name="IsClearAll">if set to <c>true</c> [is clear all].</param>
-        public void ClearRestatedInLayout(string StDate, string EndDate, Microsoft.Office.Interop.Excel.Worksheet currWs, LayoutDetails lyt, string strTag, bool IsClearAll)
+        public void ClearRestatedInLayout(string StDate, string EndDate, Microsoft.Office.Interop.Excel.Worksheet currWs, LayoutDetails lyt, string strTag, bool IsClearAll = false)
         {
             try
             {

@@ -37,7 +37,7 @@ namespace iFile.iFileCore.Classes
         /// <param name="currWs">Current Worksheet</param>
         /// <param name="strTag">tag to differentiate between consolidate and partial columns</param>
         /// <param name="retRow">return new row where dates are inserted</param>
-        public bool AddDateToLayout(string StDate, string EndDate, LayoutDetails lyt, Worksheet currWs, string strTag, out int retRow, bool IsGenSheet)
+        public bool AddDateToLayout(string StDate, string EndDate, LayoutDetails lyt, Worksheet currWs, string strTag, out int retRow, bool IsGenSheet = false)
         {
             bool retValue = false;
             retRow = 0;

@@ -587,7 +587,7 @@ namespace iFile.iFileCore.Classes
                 if (!String.IsNullOrEmpty(shtDet.ExtendedLink))
                 {
                     ProgressForm activeProgressForm = ProgressForm.ActiveInstance();
-                    activeProgressForm.SetActionName(LngLbl.Get("Performing data migration for", CommonData._ToolLanguage) + " " + ws.Name);
+                    activeProgressForm.SetActionName(LngLbl.Get("Performing data migration for", CommonData._ToolLanguage) + " " + ws.Name, false);
 
                     // Worksheets.Count - 5 presumes five sheets take no share of the bar. A
                     // workbook of 25 sheets gives 100 / 20 = 5 percent per sheet. With exactly
@@ -1091,7 +1091,7 @@ namespace iFile.iFileCore.Classes
                                 {
                                     if (cellValue.Contains("E"))
                                     {
-                                        cellValue = cellValue.ToLongString();
+                                        cellValue = iFile.iFileCore.Utility.FormatDecimalToString.ToLongString(cellValue);
                                     }
                                     eleInfo.Value = ((decimal)multiplier * Convert.ToDecimal(cellValue)).ToString();
                                 }

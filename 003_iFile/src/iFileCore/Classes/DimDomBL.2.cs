@@ -46,7 +46,7 @@ namespace iFile.iFileCore.Classes
             if (isVertical)
             {
                 // Only instant-period left placeholders define dimensions in vertical layouts.
-                List<Placeholder> lft = lytDet.LeftPlaceholders().FindAll(x => x.PerType == Placeholder.PerType.Instant);
+                List<Placeholder> lft = lytDet.LeftPlaceholders().FindAll(x => x.PlaceholderId == "#DOM#");
                 if (lft != null && lft.Count != 0)
                 {
                     foreach (Placeholder dm in lft)
@@ -105,7 +105,7 @@ namespace iFile.iFileCore.Classes
                                     #region Exists Check
                                     // Dimensions are matched to the cell's domain elements by
                                     // exact DomName equality.
-                                    Predicate<DomainElement> cond = x => x.DomName.Equals(ci.ColumnName);
+                                    Predicate<DomainElement> cond = x => x.DimHref.Equals(ci.ColumnName);
 
                                     // A key is created the first time a dimension is seen, so
                                     // repeated calls keep appending to the same list.
@@ -162,7 +162,7 @@ namespace iFile.iFileCore.Classes
                             foreach (ColumnInfo ci in dims)
                             {
                                 #region Exists Check
-                                Predicate<DomainElement> cond = x => x.DomName.Equals(ci.ColumnName);
+                                Predicate<DomainElement> cond = x => x.DimHref.Equals(ci.ColumnName);
 
                                 if (!shtDomArcs.Keys.Contains(ci.ColumnName))
                                 {
@@ -206,7 +206,7 @@ namespace iFile.iFileCore.Classes
             else
             {
                 // In horizontal layouts, only instant-period top placeholders define dimensions.
-                List<Placeholder> top = lytDet.TopPlaceholders().FindAll(x => x.PerType == Placeholder.PerType.Instant);
+                List<Placeholder> top = lytDet.TopPlaceholders().FindAll(x => x.PlaceholderId == "#DOM#");
                 if (top != null && top.Count != 0)
                 {
                     foreach (Placeholder dm in top)
@@ -309,7 +309,7 @@ namespace iFile.iFileCore.Classes
                                 {
 
                                     #region Exists Check
-                                    Predicate<DomainElement> cond = x => x.DomName.Equals(ci.ColumnName);
+                                    Predicate<DomainElement> cond = x => x.DimHref.Equals(ci.ColumnName);
 
                                     if (!shtDomArcs.Keys.Contains(ci.ColumnName))
                                     {
@@ -358,7 +358,7 @@ namespace iFile.iFileCore.Classes
                             foreach (ColumnInfo ci in dims)
                             {
                                 #region Exists Check
-                                Predicate<DomainElement> cond = x => x.DomName.Equals(ci.ColumnName);
+                                Predicate<DomainElement> cond = x => x.DimHref.Equals(ci.ColumnName);
 
                                 if (!shtDomArcs.Keys.Contains(ci.ColumnName))
                                 {

@@ -224,7 +224,7 @@ namespace iFile.iFileCore.Classes
                 // Only top placeholders that start on the table's first row, sit left of the table
                 // and span more than one row count as dimension header rows.
                 List<Placeholder> topPhs = lytDet.TopPlaceholders().FindAll(o => o.StartRow == lytDet.TablePlaceholder.StartRow
-                    && o.StartCol < lytDet.TablePlaceholder.StartCol
+                    && o.StartCol.Asc() < lytDet.TablePlaceholder.StartCol.Asc()
                     && o.EndRow != o.StartRow);
                 if (topPhs != null && topPhs.Count > 0)
                 {

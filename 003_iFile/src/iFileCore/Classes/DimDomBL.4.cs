@@ -25,7 +25,7 @@ namespace iFile.iFileCore.Classes
 
             if (isVertical)
             {
-                var leftPlhds = lytDet.LeftPlaceholders().FindAll(x => string.Equals(x.Type, PlaceholderType.DimMem) || string.Equals(x.Type, PlaceholderType.DomMemIDItem));
+                var leftPlhds = lytDet.LeftPlaceholders().FindAll(x => string.Equals(x.PlaceholderId, PlaceholderType.DimMem) || string.Equals(x.PlaceholderId, PlaceholderType.DomMemIDItem));
                 if (leftPlhds != null)
                 {
                     foreach (Placeholder plhd in leftPlhds)
@@ -51,7 +51,7 @@ namespace iFile.iFileCore.Classes
             }
             else
             {
-                var topPlhds = lytDet.TopPlaceholders().FindAll(x => string.Equals(x.Type, PlaceholderType.DimMem) || string.Equals(x.Type, PlaceholderType.DomMemIDItem));
+                var topPlhds = lytDet.TopPlaceholders().FindAll(x => string.Equals(x.PlaceholderId, PlaceholderType.DimMem) || string.Equals(x.PlaceholderId, PlaceholderType.DomMemIDItem));
                 if (topPlhds != null)
                 {
                     foreach (Placeholder plhd in topPlhds)
@@ -87,14 +87,14 @@ namespace iFile.iFileCore.Classes
 
             // Left placeholders take priority. Any DimMem or DomMemIDItem placeholder on the left
             // returns Left without reading a cell.
-            var leftPlhds = lytDet.LeftPlaceholders().FindAll(x => string.Equals(x.Type, PlaceholderType.DimMem) || string.Equals(x.Type, PlaceholderType.DomMemIDItem));
+            var leftPlhds = lytDet.LeftPlaceholders().FindAll(x => string.Equals(x.PlaceholderId, PlaceholderType.DimMem) || string.Equals(x.PlaceholderId, PlaceholderType.DomMemIDItem));
             if (leftPlhds != null && leftPlhds.Count > 0)
             {
                 dimPos = PlaceholderType.Left;
             }
             else
             {
-                var topPlhds = lytDet.TopPlaceholders().FindAll(x => string.Equals(x.Type, PlaceholderType.DimMem) || string.Equals(x.Type, PlaceholderType.DomMemIDItem));
+                var topPlhds = lytDet.TopPlaceholders().FindAll(x => string.Equals(x.PlaceholderId, PlaceholderType.DimMem) || string.Equals(x.PlaceholderId, PlaceholderType.DomMemIDItem));
                 if (topPlhds != null && topPlhds.Count > 0)
                 {
                     // Top is returned only when at least one top placeholder's cell holds a valid

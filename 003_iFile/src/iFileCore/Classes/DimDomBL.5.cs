@@ -195,6 +195,14 @@ namespace iFile.iFileCore.Classes
             }
         }//Date,Group,* another method for COM
 
+        /// <summary>
+        /// Matches the domain placeholders of a layout.
+        /// </summary>
+        private static bool FindDimensionPlaceholders(Placeholder plc)
+        {
+            return plc.PlaceholderId == "#DOM#";
+        }
+
 
         private void AddRemoveColumnsToCompany(Worksheet curWs, ref LayoutDetails curLytDet, int dcCount)
         {
@@ -255,7 +263,7 @@ namespace iFile.iFileCore.Classes
 
                             List<Placeholder> topPlaceholders = curLytDet.TopPlaceholders();
 
-                            var result = topPlaceholders.FindAll(FindDimensionPlaceholderss);
+                            var result = topPlaceholders.FindAll(FindDimensionPlaceholders);
                         }
                         Range rng = curWs.Range[curLytDet.TablePlaceholder.StartCol + curLytDet.TablePlaceholder.StartRow, curLytDet.TablePlaceholder.EndCol + curLytDet.TablePlaceholder.StartRow];
                         rng.ShrinkToFit = false;

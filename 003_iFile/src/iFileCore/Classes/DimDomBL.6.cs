@@ -26,7 +26,7 @@ namespace iFile.iFileCore.Classes
         /// <param name="domArcs">Domain arcs of current domain arc network.</param>
         /// <returns></returns>
         public List<LayoutDetails> WriteHorizontalDomains(Worksheet curWs, ref LayoutDetails curLytDet,
-            List<string> domTags, Dictionary<string, List<string>> domArcs, bool backupData)
+            List<string> domTags, Dictionary<string, List<string>> domArcs, bool backupData = false)
         {
             Dictionary<string, List<string>> highlightDomainList = null;
             MinimumTaggingBL mt = new MinimumTaggingBL();
@@ -53,7 +53,7 @@ namespace iFile.iFileCore.Classes
                 iFileCustom.Utility.ActionToolMenu classToolMenu = new iFileCustom.Utility.ActionToolMenu();
                 // The layout is cleared before columns are added or removed so that old domain
                 // cells do not remain in the resized area.
-                classToolMenu.ClearLayoutData(relatedLyt, curWs, null);
+                classToolMenu.ClearLayoutData(relatedLyt, curWs, null, 0, true);
                 AddRemoveColumns(curWs, ref relatedLyt, domTags.Count);
                 WriteHorizontalDomainsToCompany(curWs, ref relatedLyt, domTags, domArcs, highlightDomainList);
                 WriteHorizontalDomainToGroup(curWs, ref relatedLyt, domTags, domArcs, highlightDomainList);
@@ -64,7 +64,8 @@ namespace iFile.iFileCore.Classes
 
             // The layouts were rebuilt by the loop, so the caller's reference is swapped for the
             // fresh entry with the same LayoutID; it becomes null if no related layout matches.
-            curLytDet = relatedLayouts.Find(x => x.LayoutID == curLytDet.LayoutID);
+            string curLytID = curLytDet.LayoutID;
+            curLytDet = relatedLayouts.Find(x => x.LayoutID == curLytID);
             return relatedLayouts;
         }
 
@@ -77,7 +78,7 @@ namespace iFile.iFileCore.Classes
         /// <param name="domArcs">Domain arcs of current domain arc network.</param>
         /// <returns></returns>
         public List<LayoutDetails> WriteVerticalDomains(Worksheet curWs, ref LayoutDetails curLytDet,
-            List<string> domTags, Dictionary<string, List<string>> domArcs, bool backupData)
+            List<string> domTags, Dictionary<string, List<string>> domArcs, bool backupData = false)
         {
             Dictionary<string, List<string>> highlightDomainList = null;
             MinimumTaggingBL mt = new MinimumTaggingBL();
@@ -97,7 +98,7 @@ namespace iFile.iFileCore.Classes
                 if (backupData)
                     tableCellData.SaveData(ref curWs, ref relatedLyt, false, false);
                 iFileCustom.Utility.ActionToolMenu classToolMenu = new iFileCustom.Utility.ActionToolMenu();
-                classToolMenu.ClearLayoutData(relatedLyt, curWs, null);
+                classToolMenu.ClearLayoutData(relatedLyt, curWs, null, 0, true);
                 AddRemoveRows(curWs, ref relatedLyt, domTags.Count);
                 //Write Domain Tags
                 var domTag_Cnt = domTags.Count;
@@ -116,7 +117,7 @@ namespace iFile.iFileCore.Classes
                 }
                 List<Placeholder> placeholder = relatedLyt.LeftPlaceholders();
                 List<Placeholder> relDimPlc = placeholder
-                    .FindAll(x => x.bIsPlaceHolderTagged && x.HyGrpTag == DomainElement.S_HycDimDom);
+                    .FindAll(x => x.PlaceholderId == "#DOM#");
 
                 for (var i1 = 0; i1 < relDimPlc.Count; i1++)
                 {
@@ -140,7 +141,8 @@ namespace iFile.iFileCore.Classes
                     tableCellData.RestoreData(ref curWs, ref relatedLyt, false, false);
             }
 
-            curLytDet = relatedLayouts.Find(x => x.LayoutID == curLytDet.LayoutID);
+            string curLytID = curLytDet.LayoutID;
+            curLytDet = relatedLayouts.Find(x => x.LayoutID == curLytID);
             return relatedLayouts;
         }
 
@@ -151,7 +153,7 @@ namespace iFile.iFileCore.Classes
             var domValues = new List<string>();
             var domArcs = new Dictionary<string,List<string>>();
             
-            GetExistingLytDomComb(ws, lyt, existDomain, ref domValues, ref domArcs);
+            GetExistingLytDomComb(ws, lyt, existDomain, ref domValues, ref domArcs, false);
             // Reads the combination written in the top domain row of the chosen column; it may be
             // null when the cell is empty.
             string dims = System.Convert.ToString(ws.Range[colName + lyt.GetTopDomainRow(), System.Type.Missing].Value2);
@@ -272,7 +274,7 @@ namespace iFile.iFileCore.Classes
                             tempRng.Value2 = "Total";
                     }
 
-                    int cntDonDimPlaceholder = relLyt.LeftPlaceholders().Count(x => x.bIsPlaceHolderTagged && x.HyGrpTag == DomainElement.S_HycDimDom);
+                    int cntDonDimPlaceholder = relLyt.LeftPlaceholders().Count(x => x.PlaceholderId == "#DOM#");
 
                     //Loop to write total against the domains where the domain values are deleted.
                     string total = string.Empty;

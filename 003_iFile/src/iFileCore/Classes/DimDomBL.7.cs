@@ -69,9 +69,9 @@ namespace iFile.iFileCore.Classes
                 {
                     List<LayoutCellProperties> layoutDetails = LayoutData.GetLayoutData(wsObj, layoutDetail, startDate, endDate, unit, scale, defaultLineItemsin, ref listError, "yyyy-MM-dd", false, null);
 
-                    // Find returns null when no placeholder is named "Monetary". The
-                    // vertical/horizontal test below receives that null.
-                    Placeholder placeholder = layoutDetail.Placeholders.Find(i => i.Name == "Monetary");
+                    // The primary item placeholder decides the orientation; it is null when the
+                    // layout has none, and the vertical/horizontal test below receives that null.
+                    Placeholder placeholder = layoutDetail.GetPrecedencePlaceholder("#PRIM#");
 
                     #region Vertical Placeholder
                     if (layoutDetail.IsPlaceholderVertical(placeholder))
@@ -99,7 +99,7 @@ namespace iFile.iFileCore.Classes
                                         { 
                                             // The first default domain element decides the member
                                             // the cell's value belongs to.
-                                            domains = lcp.DomainElements.FindAll(i => i.IsDefault == true);
+                                            domains = lcp.DomainElements.FindAll(i => !string.IsNullOrEmpty(i.DomHref));
                                         }
                                         if (domains != null && domains.Count > 0)
                                         {
@@ -174,7 +174,7 @@ namespace iFile.iFileCore.Classes
                                         List<DomainElement> domains = null;
                                         if (lcp.DomainElements != null)
                                         {
-                                            domains = lcp.DomainElements.FindAll(i => i.IsDefault == true);
+                                            domains = lcp.DomainElements.FindAll(i => !string.IsNullOrEmpty(i.DomHref));
                                         }
                                         if (domains != null && domains.Count > 0)
                                         {

@@ -12,7 +12,7 @@ namespace iFile.iFileCore.Classes
         public static bool isValidDim(string dim)
         {
 
-            var splitDim = System.Text.RegularExpressions.Regex.Split(dim, ObjectModel.DomainElement.S_HycDimDom);
+            var splitDim = System.Text.RegularExpressions.Regex.Split(dim, DomainElement.S_HycDimDom);
             dim = splitDim[1].ElementId();
             string restatedDim = CommonData._APPCONFIG.RestatedDimDom.Split(':')[1];
             string consolidatedDim = string.Empty;

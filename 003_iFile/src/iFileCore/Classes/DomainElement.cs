@@ -10,7 +10,7 @@ namespace iFile.iFileCore.Classes
 	/// A dimension/domain member, encoded as "hyc::dim::dom" or "dim::dom". Lists of them are
 	/// joined with ":::", and "0" stands for an empty member.
 	/// </summary>
-	public class DomainElement
+	public partial class DomainElement
 	{
 		public static string S_DimCom;
 

@@ -17,7 +17,7 @@ namespace iFile.iFileCore.Classes
     /// One linked taxonomy element: an element id together with the sheet (ELR name) it sits on,
     /// grouped with its partners in a GroupElement.
     /// </summary>
-    public class ElementLink
+    public partial class ElementLink
     {
         #region Member Variables
 

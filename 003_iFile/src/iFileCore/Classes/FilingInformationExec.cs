@@ -11,6 +11,7 @@ using iFile.iFileCustom.Utility;
 using iFile.iFileCustom;
 using System.Configuration;
 using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
+using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace iFile.iFileCore.Classes
 {

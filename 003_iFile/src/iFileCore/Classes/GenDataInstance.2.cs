@@ -226,7 +226,7 @@ namespace iFile.iFileCore.Classes
                                     // Drops the leading '=' so that GetRelatedFormula gets only
                                     // the expression.
                                     formula = formula.Substring(1);
-                                    formula.GetRelatedFormula(ws, ref listOfZeroCells, bRow, _LAYOUT.TablePlaceholder.StartRow.ToString());
+                                    ZeroFormulaCalculation.GetRelatedFormula(formula, ws, ref listOfZeroCells, bRow, _LAYOUT.TablePlaceholder.StartRow.ToString());
                                 }
                                 // Every column gets a key, even with no formula, so a later
                                 // ContainsKey lookup finds an empty list rather than nothing.
@@ -245,7 +245,7 @@ namespace iFile.iFileCore.Classes
                                 if (!string.IsNullOrEmpty(formula))
                                 {
                                     formula = formula.Substring(1);
-                                    formula.GetRelatedFormula(ws, ref listOfZeroCells, bRow, _LAYOUT.TablePlaceholder.StartCol);
+                                    ZeroFormulaCalculation.GetRelatedFormula(formula, ws, ref listOfZeroCells, bRow, _LAYOUT.TablePlaceholder.StartCol);
                                 }
                                 zeroFormulaDict.Add(rowNumber.ToString(), listOfZeroCells);
                             }
@@ -638,7 +638,7 @@ namespace iFile.iFileCore.Classes
                                             if (!string.IsNullOrEmpty(formula))
                                             {
                                                 formula = formula.Substring(1);
-                                                formula.GetRelatedFormula(ws, ref listofChildCells, bRow, _LAYOUT.TablePlaceholder.StartCol);
+                                                ZeroFormulaCalculation.GetRelatedFormula(formula, ws, ref listofChildCells, bRow, _LAYOUT.TablePlaceholder.StartCol);
                                             }
                                             iscontains0 = ZeroFormulaCalculation.CheckIfChildCellContains0(ws, listofChildCells, null, bRow);
                                         }

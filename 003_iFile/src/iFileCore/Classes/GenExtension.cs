@@ -18,7 +18,7 @@ namespace iFile.iFileCore.Classes
         /// sheet has no details or is not active. Calling it twice for the same sheet adds its
         /// links twice.
         /// </summary>
-        public void CreateTaxonomyExtension(Worksheet ws, bool _WithExtension)
+        public void CreateTaxonomyExtension(Worksheet ws, bool _WithExtension = true)
         {
             GenerationDetails gd = new GenerationDetails();
             NewElementRep nr = new NewElementRep();

@@ -82,7 +82,7 @@ namespace iFile.iFileCore.Classes
                                 // For a custom type, prmType is replaced by the base type that the
                                 // restriction resolves to, so later type checks see a known XBRL
                                 // type.
-                                simRestriction = TaxonomyLoader.XbrlType.GetSimpleRestrictionForType(typeId, nmSpace, out prmType);
+                                simRestriction = TaxonomyLoader.XbrlType.GetSimpleRestrictionForType(typeId, nmSpace, ref prmType);
                             }
                         }
                         Excel.Range trng = ws.Range[((char)tupcol).ToString() + lyt.TablePlaceholder.StartRow];
@@ -184,7 +184,7 @@ namespace iFile.iFileCore.Classes
                                             nmSpace = nmSpace + ":" + typesNamespaceArr[i];
                                         }
                                     }
-                                    simRestriction = TaxonomyLoader.XbrlType.GetSimpleRestrictionForType(typeId, nmSpace, out prmType);
+                                    simRestriction = TaxonomyLoader.XbrlType.GetSimpleRestrictionForType(typeId, nmSpace, ref prmType);
                                 }
                             }
                             Excel.Range ElemRng = null;
@@ -290,7 +290,7 @@ namespace iFile.iFileCore.Classes
                                             nmSpace = nmSpace + ":" + typesNamespaceArr[i];
                                         }
                                     }
-                                    simRestriction = TaxonomyLoader.XbrlType.GetSimpleRestrictionForType(typeId, nmSpace, out prmType);
+                                    simRestriction = TaxonomyLoader.XbrlType.GetSimpleRestrictionForType(typeId, nmSpace, ref prmType);
                                 }
                             }
                             Excel.Range ElemRng = ws.Range[((char)tcol).ToString() + rpRow,
@@ -1285,7 +1285,7 @@ namespace iFile.iFileCore.Classes
                                                         nmSpace = nmSpace + ":" + typesNamespaceArr[k];
                                                     }
                                                 }
-                                                simRestriction = TaxonomyLoader.XbrlType.GetSimpleRestrictionForType(typeId, nmSpace, out prmType);
+                                                simRestriction = TaxonomyLoader.XbrlType.GetSimpleRestrictionForType(typeId, nmSpace, ref prmType);
                                             }
                                         }
                                         // Only string-typed cells are reformatted here. The

@@ -21,7 +21,7 @@ namespace iFile.iFileCore.Classes
                 if (!CommonData._LOCKEDSHEETNAMES.Contains(ws.Name.ToUpper()) && SheetEditorBL.IsiFileSheet(ws.Name))
                 {
                     String extLinkName = sht.ExtendedLink;
-                    TaxonomyLoader.TaxonomyManaging.ExtendedLink extLink = allExtLinks.Find(delegate (TaxonomyLoader.TaxonomyManaging.ExtendedLink match) { return (match.Name == extLinkName); });
+                    TaxonomyLoader.TaxonomyManaging.ExtendedLink extLink = allExtLinks.Find(delegate (TaxonomyLoader.TaxonomyManaging.ExtendedLink match) { return (match.RoleUri == extLinkName); });
                     if (extLink != null && extLink.Title != null)
                     {
                         // Taxonomy titles carry a bracketed prefix; everything after the first "]"
@@ -37,7 +37,7 @@ namespace iFile.iFileCore.Classes
                             // The Malay label is looked up by the English title text, so this must
                             // run after the title is taken from the extended link and before the
                             // report name is prefixed.
-                            LabelDescripttion objLbl = CommonData._LABELDESC.Find(match => match.ConceptLink == shtTitle.Trim());
+                            LabelDescripttion objLbl = CommonData._LABELDESC.Find(match => match.EngLabel == shtTitle.Trim());
                             if (objLbl != null)
                             {
                                 shtTitle = objLbl.ArLabel.Substring(objLbl.ArLabel.IndexOf("]") + 1);
@@ -175,10 +175,10 @@ namespace iFile.iFileCore.Classes
             {
                 List<TaxonomyLoader.TaxonomyManaging.ExtendedLink> allExtLinks = txm.GetExtendedLinks(String.Empty);
                 String extLinkName = sht.ExtendedLink;
-                TaxonomyLoader.TaxonomyManaging.ExtendedLink extLink = allExtLinks.Find(delegate (TaxonomyLoader.TaxonomyManaging.ExtendedLink match) { return (match.Name == extLinkName); });
+                TaxonomyLoader.TaxonomyManaging.ExtendedLink extLink = allExtLinks.Find(delegate (TaxonomyLoader.TaxonomyManaging.ExtendedLink match) { return (match.RoleUri == extLinkName); });
                 // extLink.Title is compared without the "]" prefix stripped, unlike
                 // InsertSheetTitle, and extLink is not null-checked here.
-                LabelDescripttion objLbl = CommonData._LABELDESC.Find(match => match.ConceptLink == extLink.Title);
+                LabelDescripttion objLbl = CommonData._LABELDESC.Find(match => match.EngLabel == extLink.Title);
                 if (strLanguage == "ms")
                 {
                     shapeSheetTitle.TextFrame.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignLeft;
@@ -252,7 +252,7 @@ namespace iFile.iFileCore.Classes
 
                     if (vwLink != String.Empty)
                     {
-                        Placeholder oPlh = oLyt.Placeholders.Find(match => match.PhType == "RtLtHlk");
+                        Placeholder oPlh = oLyt.TablePlaceholder;
                         // The view-switch link sits in row 3 of the placeholder's start column,
                         // merged with the next column to its right; the RtLtHlk placeholder must
                         // exist when vwLink is given.

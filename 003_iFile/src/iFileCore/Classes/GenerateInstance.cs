@@ -36,7 +36,7 @@ namespace iFile.iFileCore.Classes
         public static List<string> lstFinalFile = null;
         private string _difPath = "";
 
-        public GenerateInstance(bool withExtension, bool IsOnlyValidate)
+        public GenerateInstance(bool withExtension, bool IsOnlyValidate = false)
         {
             _WithExtension = false;
             _IsOnlyValidate = IsOnlyValidate;

@@ -2,6 +2,7 @@ using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using LayoutTypes = iFile.iFileCore.Classes;
 namespace iFile.iFileCore.Classes
 {
     internal class GenerateTemplate

@@ -509,7 +509,7 @@ namespace iFile.iFileCore.Classes
         /// <param name="ws">The ws.</param>
         /// <param name="lytDet">The layout details.</param>
         /// <returns>Dimension member</returns>
-        public static List<DomainElement> GetDimensionDomainForCell(string column, int row, ref Worksheet ws, ref LayoutDetails lytDet, bool removeTotal)
+        public static List<DomainElement> GetDimensionDomainForCell(string column, int row, ref Worksheet ws, ref LayoutDetails lytDet, bool removeTotal = false)
         {
             object dom = ws.Range[lytDet.GetLeftDomainCol() + row].Value2;
             object domel = ws.Range[column + lytDet.GetTopDomainRow()].Value2;
@@ -711,7 +711,7 @@ namespace iFile.iFileCore.Classes
         /// <param name="lytDet">The layout details.</param>
         /// <param name="prPlc">The precedence placeholder.</param>
         /// <returns></returns>
-        public static PrimaryElement GetPrimaryElementForCell(string column, int row, ref Worksheet ws, ref LayoutDetails lytDet, Placeholder prPlc, bool getLabel = true)
+        public static PrimaryElement GetPrimaryElementForCell(string column, int row, ref Worksheet ws, ref LayoutDetails lytDet, Placeholder prPlc = null, bool getLabel = true)
         {
             // Each attempt that throws triggers a garbage collection and is retried, up to five
             // attempts in all. A successful attempt returns from inside the loop. After five

@@ -28,7 +28,7 @@ namespace iFile.iFileCore.Classes
         /// <param name="retRow"></param>
         /// <param name="IsGenSheet"></param>
         /// <returns></returns>
-        public bool AddCompanyToLayout(LayoutDetails lytDet, Excel.Worksheet currWs, out int retRow, bool IsGenSheet)
+        public bool AddCompanyToLayout(LayoutDetails lytDet, Excel.Worksheet currWs, out int retRow, bool IsGenSheet = false)
         {
             // Stays false on every path except the LayoutByCompany branch, where it becomes true
             // once a layout copy has been attempted.

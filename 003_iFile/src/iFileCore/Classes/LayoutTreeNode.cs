@@ -96,7 +96,7 @@ namespace iFile.iFileCore.Classes
         }
 
         /// <returns> Ex: ProfessionalRiskMember </returns>
-        public List<string> GetIndentElementList(bool withIndent, bool SkipHyc)
+        public List<string> GetIndentElementList(bool withIndent = false, bool SkipHyc = false)
         {
             // The first entry is the root. With withIndent each entry is the label indented by two
             // spaces per level; otherwise it is href + "@" + label role, for example "a.xsd#x" and

@@ -108,7 +108,7 @@ namespace iFile.iFileCore.Classes
 
 
                                 Excel.Range primaryCell = (Excel.Range)worksheet.Range[pcolPhlr.Chr() + pcolRow];
-                                PrimaryElement prel = GetPlaceholderValue.GetPrimaryElementForCell(pcolPhlr.Chr(), pcolRow, ref worksheet, ref layoutdetail);
+                                PrimaryElement prel = GetPlaceholderValue.GetPrimaryElementForCell(pcolPhlr.Chr(), pcolRow, ref worksheet, ref layoutdetail, null);
                                 // Cells with no primary element, such as header or label cells,
                                 // are skipped.
                                 if (prel != null)
@@ -119,7 +119,7 @@ namespace iFile.iFileCore.Classes
                                         foreach (var item in negativeElements)
                                         {
                                             bool found = false;
-                                            List<DomainElement> dimensions = GetPlaceholderValue.GetDimensionDomainForCell(pcolPhlr.Chr(), pcolRow, ref worksheet, ref layoutdetail);
+                                            List<DomainElement> dimensions = GetPlaceholderValue.GetDimensionDomainForCell(pcolPhlr.Chr(), pcolRow, ref worksheet, ref layoutdetail, false);
                                             string[] cellDims = new string[dimensions.Count];
 
                                             for (int i = 0; i < dimensions.Count; i++)

@@ -30,6 +30,11 @@ namespace iFile.iFileCore.Classes
         /// The Name to Identify the Table
         /// </summary>
         public const string Table = "#TABLE#";
+
+        /// <summary>
+        /// The Name to Identify the Company
+        /// </summary>
+        public const string Company = "#COMP#";
         
         /// <summary>
         /// The Name to Identify the Global Start Date

@@ -2,7 +2,7 @@ namespace iFile.iFileCore.Classes;
 /// <summary>
 /// denotes type of placeholder
 /// </summary>
-struct PlaceholderType
+partial struct PlaceholderType
 {
 	/// <summary>
 	/// These are static fields, not const, so they can be reassigned at runtime and are read when
@@ -14,4 +14,14 @@ struct PlaceholderType
 	public static string Left = "Left";
 	public static string Right = "Right";
 	public static string Global = "Global";
+	/// <summary>
+	/// Kinds of placeholder, given by the placeholder id they match (Placeholder.PlaceholderId).
+	/// </summary>
+	public static string DimMem = "#DOM#";
+	public static string DomMemIDItem = "#EXTDOM#";
+	public static string PrimaryValue = "#PRIM#";
+	public static string NotesValue = "#SERIALTONOTES#";
+	public static string UserLabel = "#PRMUSRLBL#";
+	public static string PrimaryUserLabelDomainValue = "#DIMUSRLBL#";
+	public static string Table = "#TABLE#";
 }

@@ -16,16 +16,16 @@ namespace iFile.iFileCore.Classes
     {
         /// <summary>
         /// Collects prior-year facts not yet placed in the template: top-level facts and tuple
-        /// children whose isPopulatedFromAddnData is not true, minus fixed-sheet line items with no
+        /// children whose mtchValWithTemplate is not true, minus fixed-sheet line items with no
         /// explicit members and minus Filing Information elements.
         /// </summary>
         private List<InstanceElement> GetUnMatchedEles()
         {
             List<InstanceElement> unMatchedEls = new List<InstanceElement>();
 
-            // "!= true" also keeps facts whose isPopulatedFromAddnData is null, so unflagged facts
+            // Facts whose mtchValWithTemplate is not set were not filled into the template, so they
             // count as unmatched.
-            unMatchedEls.AddRange(insData.insEls.FindAll(x => x.isPopulatedFromAddnData != true));
+            unMatchedEls.AddRange(insData.insEls.FindAll(x => x.mtchValWithTemplate != true));
 
             unMatchedEls.AddRange(GetTupleUnMatchedEles());
 
@@ -150,7 +150,7 @@ namespace iFile.iFileCore.Classes
                             {
                                 // Throws if the element has no contextRef attribute; a context
                                 // that is not found leaves the element in the list.
-                                ctx = insData.insCtxs.Find(x => x.Id == unMatchedEls[i].ElementAttributes["contextRef"]);
+                                ctx = insData.insCtxs.Find(x => x.Id == unMatchedEls[i].contextRef);
                                 // Only facts whose context has no explicit members are removed;
                                 // dimensional facts for the same line item stay unmatched.
                                 if (ctx != null && ctx.explicitMembers.Count == 0)
@@ -201,7 +201,7 @@ namespace iFile.iFileCore.Classes
             List<InstanceElement> unMatchedEls = new List<InstanceElement>();
             foreach (TupleInstance tpl in insData.TplTnst)
             {
-                unMatchedEls.AddRange(tpl.ChildElements.FindAll(x => x.isPopulatedFromAddnData != true));
+                unMatchedEls.AddRange(tpl.ChildElements.FindAll(x => x.mtchValWithTemplate != true));
 
                 unMatchedEls.AddRange(GetTupleUnMatchedElesRec(tpl));
             }
@@ -214,7 +214,7 @@ namespace iFile.iFileCore.Classes
             List<InstanceElement> unMatchedEls = new List<InstanceElement>();
             foreach (TupleInstance tpl in childTuple.ChildTuples)
             {
-                unMatchedEls.AddRange(tpl.ChildElements.FindAll(x => x.isPopulatedFromAddnData != true));
+                unMatchedEls.AddRange(tpl.ChildElements.FindAll(x => x.mtchValWithTemplate != true));
 
                 unMatchedEls.AddRange(GetTupleUnMatchedElesRec(tpl));
             }

@@ -240,7 +240,7 @@ namespace iFile.iFileCore.Classes
 
                         List<ErrorsToDisplay> errors = null;
 
-                        List<LayoutCellProperties> lytDataList = LayoutData.GetLayoutData(worksheet, lyt, curSD, curED, unit, scale, TypedAxisDefaultLinItmHrefs, ref errors, DateConstant.TemplateDateFormat);
+                        List<LayoutCellProperties> lytDataList = LayoutData.GetLayoutData(worksheet, lyt, curSD, curED, unit, scale, TypedAxisDefaultLinItmHrefs, ref errors, DateConstant.TemplateDateFormat, true, ColRowRangeNames);
 
                         // All hrefs in the cell properties are cut down to element ids in place,
                         // so they can be compared directly with the fact and context ids below.

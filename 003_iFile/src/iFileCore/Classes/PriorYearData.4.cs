@@ -69,9 +69,8 @@ namespace iFile.iFileCore.Classes
                 GroupCompanyEditor gce = new GroupCompanyEditor();
                 gce.DeleteCompanyFromLayout(lyt, ws);
                 lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                // After deletion the layout is found again by an axis string holding "@@C" but not
-                // "@@Cd".
-                lyt = lyts.Find(x => x.AxisStr.Contains("@@C") && !x.AxisStr.Contains("@@Cd"));
+                // After deletion the layout is found again by its layout index.
+                lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
                 lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
             }
 
@@ -104,10 +103,9 @@ namespace iFile.iFileCore.Classes
                         string[] arr = da.strDate.Split("@".ToCharArray());
                         cde.AddDateToLayout(arr[0], arr[1], lyt, ws, "Consolidated", out NoOfCols, false);
                         // Each added column changes the sheet, so the layout is re-read and
-                        // matched by its "@@Cd" axis and both dates, with "/" turned into "-" as
-                        // in the axis string.
+                        // matched by its layout index.
                         lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                        lyt = lyts.Find(x => x.AxisStr.Contains("@@Cd") && x.AxisStr.Contains(arr[0].Replace("/", "-")) && x.AxisStr.Contains(arr[1].Replace("/", "-")));
+                        lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
                         lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
 
                         // The restated mark is changed only for the date equal to _StEnDateStr,
@@ -116,14 +114,14 @@ namespace iFile.iFileCore.Classes
                         {
                             cde.SetRestatedInLayout(arr[0], arr[1], ws, lyt, "Consolidated", false);
                             lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                            lyt = lyts.Find(x => x.AxisStr.Contains("@@Cd") && x.AxisStr.Contains(arr[0].Replace("/", "-")) && x.AxisStr.Contains(arr[1].Replace("/", "-")));
+                            lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
                             lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
                         }
                         else if (!da.IsRestated && CommonData._IsRestated && da.strDate == _StEnDateStr)
                         {
                             cde.ClearRestatedInLayout(arr[0], arr[1], ws, lyt, "Consolidated", false);
                             lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                            lyt = lyts.Find(x => x.AxisStr.Contains("@@Cd") && x.AxisStr.Contains(arr[0].Replace("/", "-")) && x.AxisStr.Contains(arr[1].Replace("/", "-")));
+                            lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
                             lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
                         }
                     }
@@ -147,21 +145,21 @@ namespace iFile.iFileCore.Classes
 
 
                         lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                        lyt = lyts.Find(x => x.AxisStr.Contains("@@Cd") && x.AxisStr.Contains(arr[0].Replace("/", "-")) && x.AxisStr.Contains(arr[1].Replace("/", "-")));
+                        lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
                         lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
 
                         if (da.IsRestated && CommonData._IsRestated && da.strDate == _StEnDateStr)
                         {
                             cde.SetRestatedInLayout(arr[0], arr[1], ws, lyt, "Separate", false);
                             lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                            lyt = lyts.Find(x => x.AxisStr.Contains("@@Cd") && x.AxisStr.Contains(arr[0].Replace("/", "-")) && x.AxisStr.Contains(arr[1].Replace("/", "-")));
+                            lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
                             lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
                         }
                         else if (!da.IsRestated && CommonData._IsRestated && da.strDate == _StEnDateStr)
                         {
                             cde.ClearRestatedInLayout(arr[0], arr[1], ws, lyt, "Separate", false);
                             lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                            lyt = lyts.Find(x => x.AxisStr.Contains("@@Cd") && x.AxisStr.Contains(arr[0].Replace("/", "-")) && x.AxisStr.Contains(arr[1].Replace("/", "-")));
+                            lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
                             lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
                         }
                     }
@@ -264,9 +262,9 @@ namespace iFile.iFileCore.Classes
                 }
             }
 
-            // The placeholder of type "chrperiodcoveredby" decides whether the line items run down
-            // rows or across columns.
-            Placeholder PlChr = lyt.Placeholders.Find(x => x.Type.ToLower() == "chrperiodcoveredby");
+            // The primary item placeholder decides whether the line items run down rows or across
+            // columns.
+            Placeholder PlChr = lyt.GetPrecedencePlaceholder("#PRIM#");
             List<string> axis = GetAxis(ws, lyt, false);
 
             List<PrimaryElement> PlricEls = new List<PrimaryElement>();

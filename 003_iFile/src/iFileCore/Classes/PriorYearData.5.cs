@@ -21,9 +21,7 @@ namespace iFile.iFileCore.Classes
         /// </summary>
         private void AddNeededDatesInLayout(Microsoft.Office.Interop.Excel.Worksheet ws, LayoutDetails lyt, TemplateDateInfo dateInfo, string extLinkName)
         {
-            Placeholder tablePlaceholder = lyt.Placeholders.Find(x => x.PlaceholderID == "OT_TABLE_TA" || x.PlaceholderID == "OT_TABLE_TB"
-                || x.PlaceholderID == "OT_TABLE_TA(i)" || x.PlaceholderID == "OT_TABLE_TB(i)" || x.PlaceholderID == "OT_TABLE_TA(d)" || x.PlaceholderID == "OT_TABLE_TB(d)"
-                || x.PlaceholderID == "OT_TABLE_IA" || x.PlaceholderID == "OT_TABLE_IB");
+            Placeholder tablePlaceholder = lyt.GetPrecedencePlaceholder("#PRIM#");
 
             List<string> selectedAxis = GetAxis(ws, lyt);
             // Copied before the currency axis is added. Cells inside the table are matched without
@@ -141,7 +139,7 @@ namespace iFile.iFileCore.Classes
             {
                 string cntxRef = unit.contextRef;
                 bool consFound = false;
-                var insCtx = insData.insCtxs.Find(x => x.id == cntxRef);
+                var insCtx = insData.insCtxs.Find(x => x.Id == cntxRef);
                 if (insCtx.explicitMembers != null)
                 {
                     foreach (ExplicitMember explicitMbr in insCtx.explicitMembers)
@@ -221,7 +219,7 @@ namespace iFile.iFileCore.Classes
             // With both current and previous bounds set, a date survives only if its start is one
             // of the two starts and its end is one of the two ends. A current start paired with a
             // previous end also passes this test.
-            if (Iterator._currstartDate != DateTime.MinValue && CurrentStartEndDateForImportPrior._CurrStartDate != DateTime.MinValue)
+            if (CurrentStartEndDateForImportPrior._PrevStartDate != DateTime.MinValue && CurrentStartEndDateForImportPrior._CurrStartDate != DateTime.MinValue)
             {
                 for (int i = 0; i < lstDiffDates.Count; i++)
                 {
@@ -291,7 +289,7 @@ namespace iFile.iFileCore.Classes
                         collDetailsThisWs = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
                         // Matched on sheet and layout name. If the re-read layout is missing, lyt
                         // becomes null here.
-                        lyt = collDetailsThisWs.Find(x => x.WsName == currsheet && x.Layout == lyt.Layout);
+                        lyt = collDetailsThisWs.Find(x => x.LayoutName == lyt.LayoutName);
                         lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
                     }
                 }
@@ -307,13 +305,13 @@ namespace iFile.iFileCore.Classes
                     cdEditor.AddDatesInLayoutForImportData(lstDiffDates, lyt, ws);
 
                     collDetailsThisWs = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                    lyt = collDetailsThisWs.Find(x => x.WsName == currsheet && x.Layout == lyt.Layout);
+                    lyt = collDetailsThisWs.Find(x => x.LayoutName == lyt.LayoutName);
                     lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
 
                     cdEditor.AddDatesInLayoutForImportData(lstConsDiffDates, lyt, ws, "Consolidated");
 
                     collDetailsThisWs = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                    lyt = collDetailsThisWs.Find(x => x.WsName == currsheet && x.Layout == lyt.Layout);
+                    lyt = collDetailsThisWs.Find(x => x.LayoutName == lyt.LayoutName);
                     lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
                 }
             }
@@ -336,7 +334,7 @@ namespace iFile.iFileCore.Classes
                             // each marker because it can shift cells.
                             cde.SetRestatedInLayout(iDate.StartDate.ToString("dd/MM/yyyy"), iDate.EndDate.ToString("dd/MM/yyyy"), ws, lyt, "Consolidated");
                             collDetailsThisWs = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                            lyt = collDetailsThisWs.Find(x => x.WsName == currsheet && x.Layout == lyt.Layout);
+                            lyt = collDetailsThisWs.Find(x => x.LayoutName == lyt.LayoutName);
                             lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
 
                         }
@@ -355,7 +353,7 @@ namespace iFile.iFileCore.Classes
                             cde.SetRestatedInLayout(iDate.StartDate.ToString("dd/MM/yyyy"), iDate.EndDate.ToString("dd/MM/yyyy"), ws, lyt, "Separate");
 
                             collDetailsThisWs = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                            lyt = collDetailsThisWs.Find(x => x.WsName == currsheet && x.Layout == lyt.Layout);
+                            lyt = collDetailsThisWs.Find(x => x.LayoutName == lyt.LayoutName);
                             lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
                         }
                     }
@@ -433,7 +431,7 @@ namespace iFile.iFileCore.Classes
                         // Instant contexts are compared on their end date only. Duration contexts
                         // must match on both start and end, each against either the current or the
                         // previous bound.
-                        InstanceContext insCtx = insData.insCtxs.Find(x => x.id == unMatchedEles[s1].contextRef);
+                        InstanceContext insCtx = insData.insCtxs.Find(x => x.Id == unMatchedEles[s1].contextRef);
                         if (insCtx.IsInstant)
                         {
                             if (insCtx.InstanceDate != CurrentStartEndDateForImportPrior._CurrEndDate && insCtx.InstanceDate != CurrentStartEndDateForImportPrior._PrevEndDate)

@@ -46,10 +46,10 @@ namespace iFile.iFileCore.Classes
                 {
                     if (lyt.IsRoot)
                     {
-                        Placeholder pchPriMem = lyt.Placeholders.Find(x => x.Tag == "mem" || x.Tag == "tuple");
-                        Placeholder pchPreferredLbBl = lyt.Placeholders.Find(x => x.Tag == "pri-lb-bl");
-                        Placeholder pchScrptdBl = lyt.Placeholders.Find(x => x.Tag == "ser-scr-bl");
-                        Placeholder pchDomBl = lyt.Placeholders.Find(x => x.Tag == "dom-mem-bl");
+                        Placeholder pchPriMem = lyt.GetPrecedencePlaceholder("#PRIM#");
+                        Placeholder pchPreferredLbBl = lyt.Placeholders.Find(x => x.PlaceholderId == "#PRMUSRLBL#");
+                        Placeholder pchScrptdBl = lyt.Placeholders.Find(x => x.PlaceholderId == "#SERIALTONOTES#");
+                        Placeholder pchDomBl = lyt.Placeholders.Find(x => x.PlaceholderId == "#DIMUSRLBL#");
                         // In a vertical layout, primary elements run down StartCol and dimension
                         // domains run across the top row. The other branch handles the transposed
                         // arrangement.
@@ -153,8 +153,8 @@ namespace iFile.iFileCore.Classes
                                                 if (!string.IsNullOrEmpty(contxmLbl))
                                                 {
                                                     // A note is added only when none exists yet for the
-                                                    // same element and domain pair.
-                                                    if (scBLs.Find(x => x.ElHref == prmEle.ElHref && x.DomElHref == prmEle.DomElHref) == null)
+                                                    // same element.
+                                                    if (scBLs.Find(x => x.ElHref == prmEle.ElHref) == null)
                                                     {
                                                         if (pchScrptdBl != null)
                                                             ws.get_Range(pchScrptdBl.StartCol + rwIndex, System.Type.Missing).Value2 = contxmLbl;
@@ -220,7 +220,7 @@ namespace iFile.iFileCore.Classes
                                                 }
                                                 if (!string.IsNullOrEmpty(contxmLbl))
                                                 {
-                                                    if (scBLs.Find(x => x.ElHref == prmEle.ElHref && x.DomElHref == prmEle.DomElHref) == null)
+                                                    if (scBLs.Find(x => x.ElHref == prmEle.ElHref) == null)
                                                     {
                                                         if (pchScrptdBl != null)
                                                             ws.get_Range(rowAscii.Chr() + pchScrptdBl.StartRow, System.Type.Missing).Value2 = contxmLbl;

@@ -235,8 +235,8 @@ namespace iFile.iFileCore.Classes
                             int currentRow = lytcellp.RowNo;
                             // The multiplier applies only when this cell is a layout placeholder.
                             // Period start and end labels are excluded.
-                            Placeholder ph = lyt.Placeholders.Find(pl => pl.ColHeader == currentCol
-                                && pl.RowNumber == currentRow);
+                            Placeholder ph = lyt.Placeholders.Find(pl => pl.StartCol == currentCol
+                                && pl.StartRow == currentRow);
 
                             double multFactor = 1;
 
@@ -371,8 +371,8 @@ namespace iFile.iFileCore.Classes
                 // instead.
                 if (!string.IsNullOrEmpty(ie.footnoteId))
                 {
-                    // Footnotes are matched by label. A missing footnote is silently ignored.
-                    InstanceFootNote ft = insData.insFns.Find(fn => fn.FootnoteLabel == ie.footnoteId);
+                    // Footnotes are matched by the fact id their locator points to. A missing footnote is silently ignored.
+                    InstanceFootNote ft = insData.insFns.Find(fn => fn.Id == ie.footnoteId);
 
                     if (ft != null)
                     {

@@ -95,7 +95,7 @@ namespace iFile.iFileCore.Classes
                         // After each insertion the layout is read again from the sheet. The old
                         // lyt object still holds the column positions from before the insertion.
                         var relatedLyt = lytBl.GetRelatedLayoutDetails(ws.Name, lyt.LayoutIndex);  
-                        int lytId = lyt.LayoutID;
+                        string lytId = lyt.LayoutID;
                         // The layout is found again by LayoutID, which stays the same when columns
                         // move.
                         lyt = relatedLyt.Find(x => x.LayoutID == lytId);
@@ -113,7 +113,7 @@ namespace iFile.iFileCore.Classes
                         // Adding company columns can move every layout on the sheet, so the full
                         // list is rebuilt rather than merged.
                         lytDet = lytBl.GetLayoutDetailsFromSheet(ws.Name, true);
-                        int lytId = lyt.LayoutID;
+                        string lytId = lyt.LayoutID;
                         int lytIndex = lyt.LayoutIndex;
                         lyt = lytDet.Find(x => x.LayoutID == lytId);
                         // The list is reversed to match the order the caller walks it.
@@ -129,7 +129,7 @@ namespace iFile.iFileCore.Classes
                         // Nothing was added, but the related layouts are still refreshed so lyt
                         // and lytDet match what is on the sheet.
                         var relatedLyt = lytBl.GetRelatedLayoutDetails(ws.Name, lyt.LayoutIndex);
-                        int lytId = lyt.LayoutID;
+                        string lytId = lyt.LayoutID;
                         lyt = relatedLyt.Find(x => x.LayoutID == lytId);
                         lytDet = UpdateLayoutDetails(lytDet, relatedLyt);
                     }
@@ -151,7 +151,7 @@ namespace iFile.iFileCore.Classes
             List<string> dims = new List<string>();
             foreach (var ele in mtchEles)
             {
-                var insCntx = insData.insCtxs.Find(x => x.contextRef == ele.contextRef);
+                var insCntx = insData.insCtxs.Find(x => x.Id == ele.contextRef);
                 if (insCntx.explicitMembers == null)
                 {
                     insCntx.explicitMembers = new List<ExplicitMember>();
@@ -203,7 +203,7 @@ namespace iFile.iFileCore.Classes
             List<ColumnInfo> colInfo = new List<ColumnInfo>();
             List<string> existingLytCmb = new List<string>();
             Dictionary<string, List<string>> existingLytDompro = new Dictionary<string, List<string>>();
-            var plcholder = lyt.Placeholders.Find(x => x.PlaceholderID == 20);
+            var plcholder = lyt.Placeholders.Find(x => x.PlaceholderId == "#DOM#");
             if (plcholder != null)
             {
                 DimDomBL dimdomBl = new DimDomBL();

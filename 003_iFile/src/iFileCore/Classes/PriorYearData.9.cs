@@ -79,7 +79,7 @@ namespace iFile.iFileCore.Classes
             {
                 InstanceContext insCntx = insData.insCtxs.Find(delegate(InstanceContext currInsCtx)
                 {
-                    return currInsCtx.ContextId == mtchEles[i].ContextRef;
+                    return currInsCtx.Id == mtchEles[i].contextRef;
                 });
                 bool InTuple = true;
                 for (int j = 0; j < insCntx.explicitMembers.Count; j++)
@@ -175,7 +175,7 @@ namespace iFile.iFileCore.Classes
                 #region first check if there are dbs in the table block header
 
                 List<Placeholder> dbPhlders = lyt.Placeholders.FindAll(delegate(Placeholder phldr)
-                { return phldr.ElementId == "#DOMBLOCK#"; });
+                { return phldr.PlaceholderId == "#DOMBLOCK#"; });
 
                 Placeholder primaryPh = lyt.GetPrecedencePlaceholder("#PRIM#");
 

@@ -209,7 +209,7 @@ namespace iFile.iFileCore.Classes
             // Only required the current for tax version //
             if (InstanceFilePath.StartsWith(TempFolderPath.GetMigrationFolderPath()))
             {
-                var tmVer = insData.insEls.Find(elem => elem.id == StartupElementKeys.GetElementNameForStartupKey("_CurrTaxonomyVersion"));
+                var tmVer = insData.insEls.Find(elem => elem.ElementId == StartupElementKeys.GetElementNameForStartupKey("_CurrTaxonomyVersion"));
                 if (tmVer != null)
                     TaxonomyVersionBeforeDataMigration = tmVer.value;
             }
@@ -471,7 +471,7 @@ namespace iFile.iFileCore.Classes
                     if (presentationLinkbase != null && presentationLinkbase.PresentationLinks != null && presentationLinkbase.PresentationLinks.Count > 0)
                     {
                         filingInfoPresentationLink = presentationLinkbase.PresentationLinks.Find(ll =>
-                            ll.RoleBase.Equals(strLinkName, StringComparison.OrdinalIgnoreCase));
+                            ll.Role.Equals(strLinkName, StringComparison.OrdinalIgnoreCase));
                         if (filingInfoPresentationLink != null)
                         {
                             break;
@@ -495,12 +495,12 @@ namespace iFile.iFileCore.Classes
             // Sorting reorders the caller's arc list in place.
             listOfArcs.Sort(pc);
             // Find is used only to walk the arcs: the predicate always returns false, so filingArc
-            // stays null and every ToID is collected in sort order.
+            // stays null and every arc target id is collected in sort order.
             filingArc = listOfArcs.Find(ll =>
             {
-                tags.Add(ll.ToID);
-                if (ll.HasChildItem())
-                    GetAllTagsInPresentationLink(ll.ChildItems);
+                tags.Add(ll.ToHref.ElId());
+                if (ll.Children.Count > 0)
+                    GetAllTagsInPresentationLink(ll.Children);
                 return false;
             });
             return tags;
@@ -542,7 +542,7 @@ namespace iFile.iFileCore.Classes
                 {
                     LayoutEditorBL laybl = new LayoutEditorBL();
                     var AreaIndexDetails = laybl.GetLayoutDetailsFromSheet(item.SheetName, true);
-                    var areaDetails = AreaIndexDetails.Find(ll => ll.AreaName == "AreaC");
+                    var areaDetails = AreaIndexDetails.Find(ll => ll.LayoutName == "AreaC");
                     _sheet = CommonData._WORKBOOK.Application.Sheets[item.SheetName] as Worksheet;
                     if (areaDetails != null && _sheet.Name == item.SheetName)
                     {

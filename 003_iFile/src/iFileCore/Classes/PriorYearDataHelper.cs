@@ -91,7 +91,7 @@ namespace iFile.iFileCore.Classes
         /// <param name="elementName">Element Name</param>
         /// <param name="contextName">Context prefix name</param>
         /// <returns>Value</returns>
-        public string GetValueFromInstanceForElementName(InstanceData insData, string elementName, string contextName)
+        public string GetValueFromInstanceForElementName(InstanceData insData, string elementName, string contextName = null)
         {
             InstanceElement insEl = null;
             if (contextName != null)
@@ -1049,7 +1049,7 @@ namespace iFile.iFileCore.Classes
             return check;
         }
 
-        public System.Collections.Generic.List<DateValue> GetDifferentDates(System.Collections.Generic.List<InstanceElement> mtchEles, Microsoft.Office.Interop.Excel.Worksheet ws, LayoutDetails lytDet, InstanceData insData, TemplateDateInfo dateInfo, string grpCmpTag)
+        public System.Collections.Generic.List<DateValue> GetDifferentDates(System.Collections.Generic.List<InstanceElement> mtchEles, Microsoft.Office.Interop.Excel.Worksheet ws, LayoutDetails lytDet, InstanceData insData, TemplateDateInfo dateInfo, string grpCmpTag = null)
         {
             System.Collections.Generic.List<DateValue> allDateValues = new System.Collections.Generic.List<DateValue>();
             CustomDateEditor custDateEditor = new CustomDateEditor();

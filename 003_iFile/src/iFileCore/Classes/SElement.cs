@@ -1048,7 +1048,7 @@ namespace iFile.iFileCore.Classes
                 if (prog != null)
                 {
                     prog.SetActionName(
-                        LngLbl.Get(Resources.MessageResource.Prepop_1, CommonData._ToolLanguage), false);
+                        LngLbl.Get(MessageResource.Prepop_1, CommonData._ToolLanguage), false);
                 }
 
                 var serVEle = GetServiceLinksFromXml();

@@ -190,7 +190,7 @@ namespace iFile.iFileCore.Classes
                             // Sheets that are hidden or very hidden are left untouched.
                             if (sheet.Visible == XlSheetVisibility.xlSheetVisible)
                             {
-                                SheetDetails sheetDetails = sheetEditorBL.GetSheetDetails(sheetRCH.Sheetname, isForScoping: true,isNeedCellDetails:true);
+                                SheetDetails sheetDetails = sheetEditorBL.GetSheetDetails(sheetRCH.Sheetname, true, true);
                                 if (sheetRCH.IsCell)
                                 {
                                     LayoutDetails lytToCheck = null;
@@ -470,7 +470,7 @@ namespace iFile.iFileCore.Classes
                 return true;
         }
 
-        public static void EnableDisableCell(int row, string column, string sheet, bool isReset,bool toHideRow,LayoutDetails lytD)
+        public static void EnableDisableCell(int row, string column, string sheet, bool isReset,bool toHideRow,LayoutDetails lytD = null)
         {
             Worksheet objSheet = null;
             Range rng = (objSheet = (CommonData._WORKBOOK.Sheets[sheet] as Worksheet)).Range[column + row];

@@ -360,7 +360,7 @@ namespace iFile.iFileCore.Classes
         /// unlocked sheet, the action pane is rebuilt, and protection is restored in finally even
         /// if a step throws.
         /// </summary>
-        public void ChangeLabelsForLanguage(string strLanguage, bool fromIntroSheet, List<string> Addsheets)
+        public void ChangeLabelsForLanguage(string strLanguage, bool fromIntroSheet, List<string> Addsheets = null)
         {
             ProgressForm frm = null;
             if (fromIntroSheet == true)

@@ -21,7 +21,7 @@ namespace iFile.iFileCore.Classes
     /// <param name="ws"></param>
     /// <param name="suppressWidth"></param>
     /// <returns></returns>
-    public bool ShowSerialToNote(Excel.Worksheet ws, bool suppressWidth)
+    public bool ShowSerialToNote(Excel.Worksheet ws, bool suppressWidth = false)
     {
       // Becomes true only when a serial placeholder is added, at the left or at the top; callers
       // use it to know whether the sheet changed.
@@ -178,7 +178,7 @@ namespace iFile.iFileCore.Classes
     /// <param name="curWs"></param>
     /// <param name="suppressWidth"></param>
     /// <returns></returns>
-    public bool HideSerialToNote(Excel.Worksheet curWs, bool suppressWidth)
+    public bool HideSerialToNote(Excel.Worksheet curWs, bool suppressWidth = false)
     {
       bool _retval = false;
       Startup.UnlockAllSheets(curWs.Name);

@@ -705,7 +705,7 @@ namespace iFile.iFileCore.Classes
             }
             if (string.IsNullOrEmpty(dumpData))
             {
-                MsgBox.Show(FilingInformation.MessageResource.VerChk_06.Get(CommonData._ToolLanguage), MessageBoxIcon.Warning);
+                MsgBox.Show(FilingInformation.LngLbl.Get(FilingInformation.MessageResource.VerChk_06, CommonData._ToolLanguage), MessageBoxIcon.Warning);
                 return;
             }
             FilingInformation.MasterData.dumpMasterDataInTempFile(dumpData, "auditor");
@@ -744,7 +744,7 @@ namespace iFile.iFileCore.Classes
             XDocument xdoc = XDocument.Parse(dumpData);
             if (xdoc.Root.Element("auditFirmName") == null)
             {
-                MsgBox.Show(MessageResource.Ws_Msg3.Get(CommonData._ToolLanguage), MessageBoxIcon.Error);
+                MsgBox.Show(LngLbl.Get(MessageResource.Ws_Msg3, CommonData._ToolLanguage), MessageBoxIcon.Error);
                 return;
             }
 
@@ -888,7 +888,7 @@ namespace iFile.iFileCore.Classes
             }
             if (string.IsNullOrEmpty(dumpData))
             {
-                MsgBox.Show(FilingInformation.MessageResource.VerChk_06.Get(CommonData._ToolLanguage), MessageBoxIcon.Warning);
+                MsgBox.Show(FilingInformation.LngLbl.Get(FilingInformation.MessageResource.VerChk_06, CommonData._ToolLanguage), MessageBoxIcon.Warning);
                 return;
             }
 
@@ -912,7 +912,7 @@ namespace iFile.iFileCore.Classes
             XDocument xdoc = XDocument.Parse(dumpData);
             if (xdoc.Root.Element("auditFirmName") == null)
             {
-                MsgBox.Show(MessageResource.Ws_Msg3.Get(CommonData._ToolLanguage), MessageBoxIcon.Error);
+                MsgBox.Show(LngLbl.Get(MessageResource.Ws_Msg3, CommonData._ToolLanguage), MessageBoxIcon.Error);
                 return;
             }
 

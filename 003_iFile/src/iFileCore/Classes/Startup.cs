@@ -501,7 +501,7 @@ namespace iFile.iFileCore.Classes
         /// Protect call applies its options fresh. Selection stays unrestricted on protected
         /// sheets.
         /// </summary>
-        public static void LockAllSheets(string sheetName)
+        public static void LockAllSheets(string sheetName = "")
         {
             //Lock sheet
             if (sheetName != string.Empty)
@@ -541,7 +541,7 @@ namespace iFile.iFileCore.Classes
         /// <summary>
         /// Unprotect
         /// </summary>        
-        public static void UnlockAllSheets(string sheetName)
+        public static void UnlockAllSheets(string sheetName = "")
         {
             // An empty name unprotects every worksheet. A named sheet that cannot be unprotected
             // is ignored, while errors in the all-sheets loop propagate.
@@ -745,7 +745,7 @@ namespace iFile.iFileCore.Classes
         {
             try
             {
-                ExecRule.Load();// loading rules
+                CommonUtil.LoadRules();// loading rules
                 CommonData.GetMandatoryElementList();
                 if (CommonData._PackageName == "FS1965")
                 {

@@ -98,7 +98,7 @@ namespace iFile.iFileCore.Classes
             // can be restored.
             allValues = new List<TableCellData>();
             Placeholder pHolder;
-            long totalValues, count;
+            int totalValues, count;
             TableCellData tblCellData;
             System.Collections.Generic.List<FootNoteInfo> lstFootnote;
 

@@ -257,7 +257,7 @@ namespace iFile.iFileCore.Classes
                 InstanceContext instanceCorById = null;
                 // Each matching instance element is resolved to its context by ContextRef; the
                 // dimension values of that context become one candidate row.
-                instanceCorById = insData.insCtxs.Find(ins => ins.Id == lstinstele.ContextRef);
+                instanceCorById = insData.insCtxs.Find(ins => ins.Id == lstinstele.contextRef);
                 DataRow dr1 = dt1.NewRow();
 
                 foreach (string xeleinDim in dimen)
@@ -273,7 +273,7 @@ namespace iFile.iFileCore.Classes
                         tempdim = xeleinDim;
                     }
                     string strHref = tmNew.GetHrefById(tempdim);
-                    ExplicitMember exm = instanceCorById.explicitMembers.Find(m => m.ExMemHref == strHref);
+                    ExplicitMember exm = instanceCorById.explicitMembers.Find(m => m.DimensionHref == strHref);
                     // A dimension is filled when the context carries a typed value for it, or
                     // whenever the sheet is not one of the fixed sheets; on non-fixed sheets exm
                     // can be null here, and the later branches handle that case.

@@ -33,7 +33,7 @@ namespace iFile.iFileCore.Classes
 
                 switch (dimensionRegion)
                 {
-                    case PlaceholderType.Left:
+                    case string region when region == PlaceholderType.Left:
                         // The row range is inclusive of EndRow.
                         for (int i = lyt.TablePlaceholder.StartRow; i <= lyt.TablePlaceholder.EndRow; i++)
                         {

@@ -40,7 +40,7 @@ namespace iFile.iFileCore.Classes
             
             // Find returns null when the layout has no #COMP# placeholder; the company label is
             // then left unset.
-            var placeHolderComp = lyt.Placeholders.Find(x => x.LabelName == "#COMP#");
+            var placeHolderComp = lyt.Placeholders.Find(x => x.PlaceholderId == PlaceholderIdentifier.Company);
             
             string strCol = string.Empty;
             // Domain on the left: walk the table rows, and each row becomes one TypedDimLayoutData

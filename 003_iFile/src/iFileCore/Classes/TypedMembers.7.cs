@@ -25,7 +25,7 @@ namespace iFile.iFileCore.Classes
             }
             List<Placeholder> startDatePlaceholders = lyt.GetPlaceholderInRegion("#STDT#", PlaceholderType.Top);
             List<Placeholder> endDatePlaceholders = lyt.GetPlaceholderInRegion("#ENDT#", PlaceholderType.Top);
-            Placeholder ph = lyt.Placeholders.Find(ph1 => ph1.PlaceholderId == MenuPlaceholders.COMP_PLACEHOLDER);
+            Placeholder ph = lyt.Placeholders.Find(ph1 => ph1.PlaceholderId == PlaceholderIdentifier.Company);
 
             if (dimPos == PlaceholderType.Left)
             {

@@ -189,7 +189,7 @@ namespace iFile.iFileCore.Classes
 								string layoutName = layoutAndChildColumn.Split('|')[0];
 								childColumn = layoutAndChildColumn.Split('|')[1];
 								SheetEditorBL sheetEditor = new SheetEditorBL();
-								SheetDetails sheetDetails = sheetEditor.GetSheetDetails(currWs.Name, blnLoadlayouts: true, blnSkipLockCheck: true);
+								SheetDetails sheetDetails = sheetEditor.GetSheetDetails(currWs.Name, true, true);
 								childLayout = sheetDetails.Layouts.Find((LayoutDetails l) => l.LayoutName == layoutName);
 								// Child cells are read before the parent column is renumbered, so
 								// each old serial value can still be matched to the new one.

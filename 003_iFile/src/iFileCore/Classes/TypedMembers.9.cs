@@ -28,7 +28,7 @@ namespace iFile.iFileCore.Classes
             {
                 List<Placeholder> lstPlaceHolder = lyt.GetPlaceholderInRegion("#DOM#", PlaceholderType.Left);
 
-                var plcdim = lyt.Placeholders.Find(x => x.Name == InputConstants.TypedDimList);
+                var plcdim = lyt.Placeholders.Find(x => x.PlaceholderId == "#TYPDIM#");
 
                 int iLoop = lyt.TablePlaceholder.StartRow;
 
@@ -261,7 +261,7 @@ namespace iFile.iFileCore.Classes
         {
             List<Placeholder> lstPlaceHolder = lyt.GetPlaceholderInRegion("#DOM#", PlaceholderType.Top);
 
-            var plcdim = lyt.Placeholders.Find(x => x.Name == InputConstants.TypedDimList);
+            var plcdim = lyt.Placeholders.Find(x => x.PlaceholderId == "#TYPDIM#");
 
             //Write Top Typed Member DimensionDomain
             for (int icol = ExtensionMethods.Asc(lyt.TablePlaceholder.StartCol); icol <= ExtensionMethods.Asc(lyt.TablePlaceholder.EndCol); icol++)
@@ -426,7 +426,7 @@ namespace iFile.iFileCore.Classes
             // This returns the first top placeholder whose left domain cell holds a dimension
             // other than the restated or consolidated one, or null if there is none.
             List<Placeholder> lstTopPlc = lytDet.TopPlaceholders();
-            List<Placeholder> lsttop = lstTopPlc.FindAll(x => x.Type == PlaceholderType.Top);
+            List<Placeholder> lsttop = lstTopPlc.FindAll(x => x.PlaceholderId == "#DOM#");
 
             if (lsttop != null)
             {

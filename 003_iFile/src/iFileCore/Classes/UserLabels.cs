@@ -11,7 +11,7 @@ using System.Text.RegularExpressions;
 using iFile.iFileCore.UI.Forms;
 using System.Web;
 using ApplicationLog = iFile.iFileCustom.Utility.ApplicationLog;
-using AddUserLabel = iFile.iFileCustom.Classes.Constant.AddUserLabel;
+using AddUserLabel = iFile.Project.UsrLabelPlc.AddUserLabel;
 
 #region UserLabel
 namespace iFile.iFileCore.Classes

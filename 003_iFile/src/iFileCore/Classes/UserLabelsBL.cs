@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
-using AddUserLabel = iFile.iFileCustom.Classes.Constant.AddUserLabel;
+using AddUserLabel = iFile.Project.UsrLabelPlc.AddUserLabel;
 
 namespace iFile.iFileCore.Classes
 {
@@ -284,7 +284,7 @@ namespace iFile.iFileCore.Classes
 		/// then formats and locks them. Sheets are unlocked for the duration and locked again at
 		/// the end. Returns true if any label placeholder was added.
 		/// </summary>
-		public bool ShowUserLabel(Worksheet ws, bool suppressWidth)
+		public bool ShowUserLabel(Worksheet ws, bool suppressWidth = false)
 		{
 			bool result = false;
 			SheetEditorBL sheetEditorBL = new SheetEditorBL();
@@ -485,7 +485,7 @@ namespace iFile.iFileCore.Classes
 		/// saving their contents. Any exception is swallowed. The method then returns whether a
 		/// deletion happened before the failure, and the sheets may be left unlocked.
 		/// </summary>
-		public bool HideUserLabel(Worksheet curWs, bool suppressWidth)
+		public bool HideUserLabel(Worksheet curWs, bool suppressWidth = false)
 		{
 			bool result = false;
 			bool result2;

@@ -301,7 +301,6 @@ namespace iFile.iFileCustom.Classes
         #region [Add User Label]
         public struct AddUserLabel
         {
-            public static char s_Lbl = ':'; // separates the user labels joined in one cell
             public static string ClearText = "Clear ";
             public static string ConfirmationText = "Confirmation";
             public static string AreYouSureText = "Are you sure?";

@@ -73,10 +73,10 @@ namespace iFile.iFileCustom.Utility
                     if (targetCell != null && !((targetCell.Column >= lyt.StartCol.Asc()) && (targetCell.Column <= lyt.EndCol.Asc()) && (targetCell.Row >= lyt.StartRow) && (targetCell.Row <= lyt.EndRow)))
                             continue;
 
-                    primaryPlaceHld = lyt.Placeholders.Find(h => h.Type == PlaceholderType.PrimaryValue);
-                    notesPlaceHld = lyt.Placeholders.Find(h => h.Type == PlaceholderType.NotesValue);
-                    userLabelPlaceHld = lyt.Placeholders.Find(h => h.Type == PlaceholderType.UserLabel);
-                    primaryUserLabelDomainHld = lyt.Placeholders.Find(h => h.Type == PlaceholderType.PrimaryUserLabelDomainValue);
+                    primaryPlaceHld = lyt.Placeholders.Find(h => h.PlaceholderId == PlaceholderType.PrimaryValue);
+                    notesPlaceHld = lyt.Placeholders.Find(h => h.PlaceholderId == PlaceholderType.NotesValue);
+                    userLabelPlaceHld = lyt.Placeholders.Find(h => h.PlaceholderId == PlaceholderType.UserLabel);
+                    primaryUserLabelDomainHld = lyt.Placeholders.Find(h => h.PlaceholderId == PlaceholderType.PrimaryUserLabelDomainValue);
 
                     if (primaryPlaceHld != null)
                     {

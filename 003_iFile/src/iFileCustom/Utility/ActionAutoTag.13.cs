@@ -51,6 +51,14 @@ namespace iFile.iFileCustom.Utility
         }
 
         /// <summary>
+        /// The tag of a domain member, as the auto tagging writes it: the member's href.
+        /// </summary>
+        private string getDomEleValue(DomainElement domEle)
+        {
+            return domEle.DomHref;
+        }
+
+        /// <summary>
         /// Checks if the data already exists and accordingly modifies data for target
         /// </summary>
         private void CheckDataExistAndUpdateValueForTarget(List<Range> rngUpdatedList,

@@ -497,7 +497,7 @@ namespace iFile.iFileCustom.Utility
         }
         #endregion
 
-        internal bool OnDragDropEditorText(string txt, int colCount)
+        internal bool OnDragDropEditorText(string txt)
         {
             foreach (var tableCellTxt in txt.Split(new string[] { "\r\n" }, StringSplitOptions.None))
             {

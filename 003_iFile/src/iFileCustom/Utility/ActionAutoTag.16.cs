@@ -329,8 +329,8 @@ namespace iFile.iFileCustom.Utility
             SheetDetails sheetDetails = sheetEditorBL.GetSheetDetails(ws.Name, true, true);
             LayoutEditorBL layoutEditorBL = new LayoutEditorBL();
             List<LayoutDetails> existingLayouts = sheetDetails.Layouts;
-            var layoutDetails = layoutEditorBL.GetLayoutForCell(col.ToChr(), row, ref existingLayouts);
-            var ScaleLabel = GetPlaceholderValue.GetLocalScale(col.ToChr(), row, ref ws, ref layoutDetails);
+            var layoutDetails = layoutEditorBL.GetLayoutForCell(col.Chr(), row, ref existingLayouts);
+            var ScaleLabel = GetPlaceholderValue.GetLocalScale(col.Chr(), row, ref ws, ref layoutDetails);
             if (String.IsNullOrEmpty(ScaleLabel))
             {
                 ScaleLabel = GetPlaceholderValue.GlobalScale();
@@ -438,27 +438,27 @@ namespace iFile.iFileCustom.Utility
                     SheetDetails sheetDetails = objSheetEditorBL.GetSheetDetails(ws.Name, true, true);
                     LayoutEditorBL objLayoutBL = new LayoutEditorBL();
                     var existingLayouts = sheetDetails.Layouts;
-                    LayoutDetails currentLayout = objLayoutBL.GetLayoutForCell(target.Column.ToChr(), target.Row, ref existingLayouts);
+                    LayoutDetails currentLayout = objLayoutBL.GetLayoutForCell(target.Column.Chr(), target.Row, ref existingLayouts);
                     Placeholder placeholder = currentLayout.Placeholders.Find(x => x.PlaceholderId == "#NDHDR#");
                     // A cell counts as a notes cell only if it lies inside the placeholder's rows
                     // and columns, bounds included, and the cell is locked. The same test is
                     // repeated for #NDHDR#, #NDBDY# and #NF#.
                     if (placeholder != null && placeholder.EndRow >= target.Row && placeholder.StartRow <= target.Row && placeholder.EndCol.Asc() >= target.Column && placeholder.StartCol.Asc() <= target.Column
-                         && Convert.ToBoolean(ws.Cells[target.Column.ToChr() + target.Row].Locked) == true)
+                         && Convert.ToBoolean(ws.Cells[target.Column.Chr() + target.Row].Locked) == true)
                     {
                         return true;
                     }
 
                     placeholder = currentLayout.Placeholders.Find(x => x.PlaceholderId == "#NDBDY#");
                     if (placeholder != null && placeholder.EndRow >= target.Row && placeholder.StartRow <= target.Row && placeholder.EndCol.Asc() >= target.Column && placeholder.StartCol.Asc() <= target.Column
-                           && Convert.ToBoolean(ws.Cells[target.Column.ToChr() + target.Row].Locked) == true)
+                           && Convert.ToBoolean(ws.Cells[target.Column.Chr() + target.Row].Locked) == true)
                     {
                         return true;
                     }
 
                     placeholder = currentLayout.Placeholders.Find(x => x.PlaceholderId == "#NF#");
                     if (placeholder != null && placeholder.EndRow >= target.Row && placeholder.StartRow <= target.Row && placeholder.EndCol.Asc() >= target.Column && placeholder.StartCol.Asc() <= target.Column
-                           && Convert.ToBoolean(ws.Cells[target.Column.ToChr() + target.Row].Locked) == true)
+                           && Convert.ToBoolean(ws.Cells[target.Column.Chr() + target.Row].Locked) == true)
                     {
                         return true;
                     }
@@ -481,7 +481,7 @@ namespace iFile.iFileCustom.Utility
                     SheetDetails sheetDetails = objSheetEditorBL.GetSheetDetails(ws.Name, true, true);
                     LayoutEditorBL objLayoutBL = new LayoutEditorBL();
                     var existingLayouts = sheetDetails.Layouts;
-                    LayoutDetails currentLayout = objLayoutBL.GetLayoutForCell(target.Column.ToChr(), target.Row, ref existingLayouts);
+                    LayoutDetails currentLayout = objLayoutBL.GetLayoutForCell(target.Column.Chr(), target.Row, ref existingLayouts);
                     Placeholder placeholder = currentLayout.Placeholders.Find(_ => _.PlaceholderId == identifier);
                     if (placeholder == null)
                     {

@@ -22,7 +22,7 @@ namespace iFile.iFileCustom.Utility
         {
             // Returns null for a null or empty list or an empty tag. The tag comparison is ordinal
             // and case-sensitive, and rules with an empty tag are never matched.
-            AggregationRule compMaster = list != null && list.Count > 0 && !string.IsNullOrEmpty(tag) ? list.Find(x => !string.IsNullOrEmpty(x.Tag) && x.Tag.Equals(tag)) : null;
+            AggregationRule compMaster = list != null && list.Count > 0 && !string.IsNullOrEmpty(tag) ? list.Find(x => !string.IsNullOrEmpty(x.ElementName) && x.ElementName.Equals(tag)) : null;
             return compMaster;
 
         }
@@ -133,7 +133,7 @@ namespace iFile.iFileCustom.Utility
                                     {
                                         if (compMst.AggregationRules != null)
                                         {
-                                            compMst.AggregationRules.Exists(x => x.Tag.Equals(tag));
+                                            compMst.AggregationRules.Exists(x => x.ElementName.Equals(tag));
                                         }
                                     }
                                     else
@@ -226,7 +226,7 @@ namespace iFile.iFileCustom.Utility
             // Only the entry named for the current company is searched here; global companies are
             // never considered. Labels must equal the line item exactly, with no cleaning applied
             // to the rule side.
-            bool lineItemExists = !string.IsNullOrEmpty(lineItem) ? DataStructure.CompanyRuleMasterObject.CompanyMaster.Exists(x=>x.CompanyName.Equals(UserConfig.Instance.CompanyName) && x.AggregationRules != null && x.AggregationRules.Exists(y=>(y.Tag.Equals(tag) && y.AggregationLabels != null && y.AggregationLabels.Exists(z => z.Labels != null && z.Labels.Exists(w => (!string.IsNullOrEmpty(w.CustomLabel) && w.CustomLabel.Equals(lineItem)) || (!string.IsNullOrEmpty(w.Label) && w.Label.Equals(lineItem))))))) : false;
+            bool lineItemExists = !string.IsNullOrEmpty(lineItem) ? DataStructure.CompanyRuleMasterObject.CompanyMaster.Exists(x=>x.CompanyName.Equals(UserConfig.Instance.CompanyName) && x.AggregationRules != null && x.AggregationRules.Exists(y=>(y.ElementName.Equals(tag) && y.AggregationLabels != null && y.AggregationLabels.Exists(z => !string.IsNullOrEmpty(z.Value) && z.Value.Equals(lineItem))))) : false;
 
             return lineItemExists;
         }
@@ -326,7 +326,7 @@ namespace iFile.iFileCustom.Utility
 
             foreach (DataRow dr in DataStructure.AutoMapResultTable.Rows)//Getting automap result table
             {
-                list.Find(x => x.Labels.Exists(y => (!string.IsNullOrEmpty(y.CustomLabel) && Convert.ToString(dr["LineItems"]).Equals(y.CustomLabel)) || (!string.IsNullOrEmpty(y.Label) && Convert.ToString(dr["LineItems"]).Equals(y.Label))));
+                list.Find(x => !string.IsNullOrEmpty(x.Value) && Convert.ToString(dr["LineItems"]).Equals(x.Value));
             }
 
             // An empty result is returned as null, so callers must check for null rather than for
@@ -352,8 +352,8 @@ namespace iFile.iFileCustom.Utility
                         return false;
                     // When any rule holds the label, the tag comes from AggregationRules[0] rather
                     // than from the rule that matched.
-                    if (x.AggregationRules != null && x.AggregationRules.Exists(y => y.AggregationLabels != null && y.AggregationLabels.Exists(z => z.Labels != null && z.Labels.Exists(z1 => (!string.IsNullOrEmpty(z1.CustomLabel) && z1.CustomLabel.Equals(lineItem)) || (!string.IsNullOrEmpty(z1.Label) && z1.Label.Equals(lineItem))))))
-                        tag = x.AggregationRules[0].Tag;
+                    if (x.AggregationRules != null && x.AggregationRules.Exists(y => y.AggregationLabels != null && y.AggregationLabels.Exists(z => !string.IsNullOrEmpty(z.Value) && z.Value.Equals(lineItem))))
+                        tag = x.AggregationRules[0].ElementName;
                     return true;
                 }))
                 {
@@ -361,8 +361,8 @@ namespace iFile.iFileCustom.Utility
                     // later match overwrites the tag, and the last match wins.
                     DataStructure.CompanyRuleMasterObject.CompanyMaster.Exists(x =>
                     {
-                        if (x.IsGlobalCompany && x.AggregationRules != null && x.AggregationRules.Exists(y => y.AggregationLabels != null && y.AggregationLabels.Exists(z => z.Labels != null && z.Labels.Exists(z1 => (!string.IsNullOrEmpty(z1.CustomLabel) && z1.CustomLabel.Equals(lineItem)) || (!string.IsNullOrEmpty(z1.Label) && z1.Label.Equals(lineItem))))))
-                            tag = x.AggregationRules[0].Tag;
+                        if (x.IsGlobalCompany && x.AggregationRules != null && x.AggregationRules.Exists(y => y.AggregationLabels != null && y.AggregationLabels.Exists(z => !string.IsNullOrEmpty(z.Value) && z.Value.Equals(lineItem))))
+                            tag = x.AggregationRules[0].ElementName;
                         return false;
                     });
                 }
@@ -390,12 +390,12 @@ namespace iFile.iFileCustom.Utility
                 {
                     if (!x.CompanyName.Equals(UserConfig.Instance.CompanyName))
                         return false;
-                    if (x.AggregationRules != null && x.AggregationRules.Exists(y => y.AggregationLabels != null && y.AggregationLabels.Exists(z => z.Labels != null && z.Labels.Exists(z1 => (!string.IsNullOrEmpty(z1.CustomLabel) && GetClearText(z1.CustomLabel).Equals(lineItem)) || (!string.IsNullOrEmpty(z1.Label) && GetClearText(z1.Label).Equals(lineItem))))))
+                    if (x.AggregationRules != null && x.AggregationRules.Exists(y => y.AggregationLabels != null && y.AggregationLabels.Exists(z => !string.IsNullOrEmpty(z.Value) && GetClearText(z.Value).Equals(lineItem))))
                     {
                         // Only the first aggregation rule's tag is collected, even when the label
                         // matched a later rule. A company whose label sits in rule two still
                         // yields rule one's tag.
-                        if (!string.IsNullOrEmpty(x.AggregationRules[0].Tag)) tags.Add(x.AggregationRules[0].Tag);
+                        if (!string.IsNullOrEmpty(x.AggregationRules[0].ElementName)) tags.Add(x.AggregationRules[0].ElementName);
                     }
                     return true;
                 }))
@@ -405,9 +405,9 @@ namespace iFile.iFileCustom.Utility
                     // out as a duplicate.
                     DataStructure.CompanyRuleMasterObject.CompanyMaster.Exists(x =>
                     {
-                        if (x.IsGlobalCompany && x.AggregationRules != null && x.AggregationRules.Exists(y => y.AggregationLabels != null && y.AggregationLabels.Exists(z => z.Labels != null && z.Labels.Exists(z1 => (!string.IsNullOrEmpty(z1.CustomLabel) && GetClearText(z1.CustomLabel).Equals(lineItem)) || (!string.IsNullOrEmpty(z1.Label) && GetClearText(z1.Label).Equals(lineItem))))))
+                        if (x.IsGlobalCompany && x.AggregationRules != null && x.AggregationRules.Exists(y => y.AggregationLabels != null && y.AggregationLabels.Exists(z => !string.IsNullOrEmpty(z.Value) && GetClearText(z.Value).Equals(lineItem))))
                         {
-                            if (!string.IsNullOrEmpty(x.AggregationRules[0].Tag)) tags.Add(x.AggregationRules[0].Tag);
+                            if (!string.IsNullOrEmpty(x.AggregationRules[0].ElementName)) tags.Add(x.AggregationRules[0].ElementName);
                         }
                         return false;
                     });

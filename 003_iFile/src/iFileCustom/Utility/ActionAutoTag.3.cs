@@ -243,21 +243,21 @@ namespace iFile.iFileCustom.Utility
                     {
                         // Company rules match when the description equals the label, ignoring case
                         // and surrounding spaces.
-                        cmpMstObject_item = cmpMstObject.CompanyRules.Find(rule => rule.Description.ToLower().Trim() == cell.Text.ToLower().Trim());
+                        cmpMstObject_item = cmpMstObject.CompanyRules.Find(rule => rule.Label.ToLower().Trim() == cell.Text.ToLower().Trim());
                     }
-                    if (cmpMstObject_item != null && !string.IsNullOrEmpty(cmpMstObject_item.Tag))// If tag is found in company master object (User Defined Data)... use it
+                    if (cmpMstObject_item != null && !string.IsNullOrEmpty(cmpMstObject_item.ElementName))// If tag is found in company master object (User Defined Data)... use it
                     {
                         Classes.DimensionDataAutoTag dimensionData = (from item in listDimensionData
                                                                       where item.DataRowIndex == cell.Row
                                                                       select item).FirstOrDefault<DimensionDataAutoTag>();
 
                         HighlightCell autoTagObject = new HighlightCell();
-                        autoTagObject.ResultantTableRowID = cmpMstObject_item.row_id;
+                        autoTagObject.ResultantTableRowID = cell.Row;
                         autoTagObject.TxtCellRow = cell.Row;
                         autoTagObject.TxTableCell = cell;
                         autoTagObject.TxTableCell.CellFormat.BackColor = System.Drawing.Color.PaleGreen;
-                        autoTagObject.ElementID = cmpMstObject_item.Tag;
-                        autoTagObject.ItemName = cmpMstObject_item.Description;
+                        autoTagObject.ElementID = cmpMstObject_item.ElementName;
+                        autoTagObject.ItemName = cmpMstObject_item.Label;
 
                         // An entry reused from the list is still added again below, so the same
                         // object can appear twice.
@@ -266,7 +266,7 @@ namespace iFile.iFileCustom.Utility
                             dimensionData = new Classes.DimensionDataAutoTag();
                         }
 
-                        dimensionData.PrimaryTag = cmpMstObject_item.Tag;
+                        dimensionData.PrimaryTag = cmpMstObject_item.ElementName;
                         dimensionData.PrimaryLabel = cell.Text.Trim();
                         listDimensionData.Add(dimensionData);
                         HighlightCell.HighlightCellsList.Add(autoTagObject);
@@ -626,11 +626,11 @@ namespace iFile.iFileCustom.Utility
                 // Match each cell data's having "Element Id" or "Description" in 'Company Master'
                 if (cmpMstObject != null)
                 {
-                    cmpMstObject.CompanyRules.Exists(rule => rule.Description.ToLower().Trim() == browsedText.ToLower().Trim());
+                    cmpMstObject.CompanyRules.Exists(rule => rule.Label.ToLower().Trim() == browsedText.ToLower().Trim());
                 }
                 if (string.IsNullOrEmpty(tags)) // If no tag is found in the company rules, look in the company master list
                 {
-                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.source_ID == cmpMstObject.Company);
+                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject.CompanyRegNo);
                 }
             }
             catch (Exception ex)
@@ -655,11 +655,11 @@ namespace iFile.iFileCustom.Utility
                 // Match each cell data's having "Element Id" or "Description" in 'Company Master'
                 if (cmpMstObject != null)
                 {
-                    cmpMstObject.CompanyRules.Exists(rule => rule.Description.ToLower().Trim() == browsedText.ToLower().Trim());
+                    cmpMstObject.CompanyRules.Exists(rule => rule.Label.ToLower().Trim() == browsedText.ToLower().Trim());
                 }
                 if (tags != null && tags.Count == 0) // If no tag is found in the company rules, look in the company master list
                 {
-                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.source_ID == cmpMstObject.Company);
+                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject.CompanyRegNo);
                 }
             }
             catch (Exception ex)
@@ -670,13 +670,13 @@ namespace iFile.iFileCustom.Utility
         }
 
         /// <summary>
-        /// Returns null when no rule object is loaded or no company has a source_ID equal to the
-        /// configured Company_UEN.
+        /// Returns null when no rule object is loaded or no company has a CompanyRegNo equal to the
+        /// company registration number.
         /// </summary>
         private CompanyMaster GetCompanyMasterObjectForCurrentUEN()
         {
             CommonUtil.LoadRules();
-            return DataStructure.CompanyRuleMasterObject != null ? DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.source_ID == DataStructure.ReadAppConfiguration.Company_UEN) : null;
+            return DataStructure.CompanyRuleMasterObject != null ? DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == DataStructure.CompanyRegistrationNo) : null;
         }
 
         /// <summary>

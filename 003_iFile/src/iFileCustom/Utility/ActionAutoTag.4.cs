@@ -169,6 +169,18 @@ namespace iFile.iFileCustom.Utility
             }
         }
 
+        private static Predicate<DataRow> bat;
+
+        /// <summary>
+        /// A row without a line item keeps no tag: the tag was not found in the document.
+        /// Returns false so that Find visits every row.
+        /// </summary>
+        private static bool bbf(DataRow row)
+        {
+            row["Tags"] = string.Empty;
+            return false;
+        }
+
         /// <summary>
         /// Finds rows whose tag equals the aggregated rule tag of another untagged line item,
         /// clears those rows' LineItems and marks matching highlighted cells orange.

@@ -539,5 +539,13 @@ namespace iFile.iFileCustom.Utility
             }
             return 1;
         }
+
+        /// <summary>
+        /// A row of the layout data set belongs to the tag when its Tags column holds it.
+        /// </summary>
+        private bool IsRowForTag(DataRow row, string tag)
+        {
+            return Convert.ToString(row["Tags"]).Equals(tag);
+        }
     }
 }

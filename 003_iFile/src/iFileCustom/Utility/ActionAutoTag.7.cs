@@ -50,7 +50,7 @@ namespace iFile.iFileCustom.Utility
 				    try{
 						// Subscribe before Show so that drag-drop mapping events raised during
 						// display reach OnDragDropEditorText.
-						importSourceDocument.DragDropAutoMap += new FrmHtmlEditor.DragDropTextEditor(OnDragDropEditorText);
+						importSourceDocument.DragDropAutoMap += sourceDocumentDragDrop = new FrmHtmlEditor.DragDropTextEditor(OnDragDropEditorText);
                         importSourceDocument.Show();
                         importSourceDocument.AttachDetachForm();
 						importSourceDocument.Activate();

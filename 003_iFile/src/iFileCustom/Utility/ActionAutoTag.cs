@@ -59,7 +59,7 @@ namespace iFile.iFileCustom.Utility
 			if (sht.SheetID != null && sht.SheetID != string.Empty)
 			{
 				string extLinkName = sht.ExtendedLink;
-				TaxonomyLoader.TaxonomyManaging.ExtendedLink extLink = _EXTLINKS.Find((TaxonomyLoader.TaxonomyManaging.ExtendedLink x) => x.Name == extLinkName);
+				TaxonomyLoader.TaxonomyManaging.ExtendedLink extLink = _EXTLINKS.Find((TaxonomyLoader.TaxonomyManaging.ExtendedLink x) => x.RoleUri == extLinkName);
 				// Keeps the text after the first "]" and trims leading spaces, so "[210000]
 				// Balance sheet" becomes "Balance sheet". With no "]", IndexOf returns -1 and the
 				// whole title is kept.
@@ -70,7 +70,7 @@ namespace iFile.iFileCustom.Utility
 				if (CommonData._ToolLanguage == "ms" && CommonData._LABELDESC != null && CommonData._LABELDESC.Count > 0)
 				{
 					List<LabelDescripttion> _descriptions = CommonData._LABELDESC;
-					LabelDescripttion desc = _descriptions.Find((LabelDescripttion x) => x.Lang == CommonData._ToolLanguage);
+					LabelDescripttion desc = _descriptions.Find((LabelDescripttion x) => x.EngLabel == extLink.Title);
 					if (desc != null)
 					{
 						title = desc.ArLabel.Substring(desc.ArLabel.IndexOf("]") + 1);
@@ -98,7 +98,7 @@ namespace iFile.iFileCustom.Utility
 					keyValue.Value.FindAll((DomainElement x) => !(x.PreferredLabel == "http://www.xbrl.org/2003/role/terseLabel"));
 				}
 			}
-			prmLbls.FindAll((PrimaryElement x) => !(x.PreferredLabel == "http://www.xbrl.org/2003/role/terseLabel"));
+			prmLbls.FindAll((PrimaryElement x) => !(x.LabelRole == "http://www.xbrl.org/2003/role/terseLabel"));
 			// A table is added to the dataset only when it has rows, so an empty sheet adds
 			// nothing.
 			if (dtLayout.Rows != null && dtLayout.Rows.Count > 0)
@@ -111,9 +111,9 @@ namespace iFile.iFileCustom.Utility
 		{
 			Worksheet sheet = null;
 			int cellCount = 0;
-			if (CommonData._WORKBOOK != null && ((Workbook)CommonData._WORKBOOK).ActiveSheet != null)
+			if (CommonData._WORKBOOK != null && CommonData._WORKBOOK.ActiveSheet != null)
 			{
-				sheet = ((Workbook)CommonData._WORKBOOK).ActiveSheet as Worksheet;
+				sheet = CommonData._WORKBOOK.ActiveSheet as Worksheet;
 			}
 			try
 			{

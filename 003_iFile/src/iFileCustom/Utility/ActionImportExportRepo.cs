@@ -26,7 +26,7 @@ namespace iFile.iFileCustom.Utility
             {
                 // Falls back to loading from the configured rule file only when the master is
                 // still null after loading the rules.
-                DataStructure.CompanyRuleMasterObject = ActionXMLSerializer<CompanyRuleMaster>.Load(DataStructure.CompanyRuleFileName);
+                DataStructure.CompanyRuleMasterObject = ActionXMLSerializer<CompanyRuleMaster>.Load(DataStructure.CompanyRuleFileName, null);
               
             }
 
@@ -70,10 +70,10 @@ namespace iFile.iFileCustom.Utility
             {
                 // Reloads the master from disk first, so unsaved in-memory changes are dropped
                 // before merging.
-                DataStructure.CompanyRuleMasterObject = ActionXMLSerializer<CompanyRuleMaster>.Load(CommonUtil.GetApplicationStartupPathConfigurationFolder() + ConfigurationManager.AppSettings["CompanyRuleFileName"]);
+                DataStructure.CompanyRuleMasterObject = ActionXMLSerializer<CompanyRuleMaster>.Load(CommonUtil.GetApplicationStartupPathConfigurationFolder() + ConfigurationManager.AppSettings["CompanyRuleFileName"], null);
                 CompanyRuleMaster localRuleMaster = new CompanyRuleMaster();
                 localRuleMaster = new CompanyRuleMaster();
-                localRuleMaster = ActionXMLSerializer<CompanyRuleMaster>.Load(openDialog.FileName);
+                localRuleMaster = ActionXMLSerializer<CompanyRuleMaster>.Load(openDialog.FileName, null);
 
                 // A file that fails to load gives null; the import stops before the master or rule
                 // file is touched.

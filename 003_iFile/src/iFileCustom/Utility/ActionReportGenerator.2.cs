@@ -1461,5 +1461,20 @@ namespace iFile.iFileCustom.Utility
         }
 
         #endregion
+
+        /// <summary>
+        /// True when no column of the row holds text.
+        /// </summary>
+        private static bool AreAllColumnsEmpty(DataRow row)
+        {
+            foreach (object item in row.ItemArray)
+            {
+                if (!string.IsNullOrEmpty(Convert.ToString(item)))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
     }
 }

@@ -47,7 +47,7 @@ namespace iFile.iFileCustom.Utility
                 try
                 {
                     Microsoft.Office.Interop.Excel.Worksheet sheet = ws;
-                    var sheetDetails = sheetEditorBL.GetSheetDetails(ws.Name, excludeHidden: true, checkHiddenSheets: true);
+                    var sheetDetails = sheetEditorBL.GetSheetDetails(ws.Name, true, true);
                     var useUserDefinedPrimLabel = true;
                     for (int layout_idx = 0; layout_idx < sheetDetails.Layouts.Count; layout_idx++)
                     {

@@ -116,22 +116,22 @@ namespace iFile.iFileCustom.Utility
                                 {
                                     Predicate<Placeholder> topun = delegate(Placeholder pl)
                                     {
-                                        return pl.PlaceholderName.ToLower().Contains("top", "unit");
+                                        return pl.PlaceholderId == "#UN#" && lyt.TopPlaceholders().Contains(pl);
                                     };
                                     Placeholder phTopUnit = lyt.Placeholders.Find(topun);
                                     Predicate<Placeholder> topsrno = delegate(Placeholder pl)
                                     {
-                                        return pl.PlaceholderName.ToLower().Equals("top", "serialnumbers");
+                                        return pl.PlaceholderId == "#SERIAL#" && lyt.TopPlaceholders().Contains(pl);
                                     };
                                     Placeholder phTopSrNo = lyt.Placeholders.Find(topsrno);
                                     Predicate<Placeholder> lftun = delegate(Placeholder pl)
                                     {
-                                        return pl.PlaceholderName.ToLower().Contains("left", "unit");
+                                        return pl.PlaceholderId == "#UN#" && lyt.LeftPlaceholders().Contains(pl);
                                     };
                                     Placeholder phLeftUnit = lyt.Placeholders.Find(lftun);
                                     Predicate<Placeholder> lftsrno = delegate(Placeholder pl)
                                     {
-                                        return pl.PlaceholderName.ToLower().Equals("left", "serialnumbers");
+                                        return pl.PlaceholderId == "#SERIAL#" && lyt.LeftPlaceholders().Contains(pl);
                                     };
                                     Placeholder phLeftSrNo = lyt.Placeholders.Find(lftsrno);
 

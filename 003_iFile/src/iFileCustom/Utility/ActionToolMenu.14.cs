@@ -383,5 +383,19 @@ namespace iFile.iFileCustom.Utility
 	            Startup.LockAllSheets(worksheetObj.Name);
 			}
 		}
+
+		/// <summary>
+		/// The primary element of a row, and the test that finds the same element (same href, same
+		/// row) among its siblings.
+		/// </summary>
+		private class mPrim
+		{
+			public PrimaryElement prel;
+
+			public bool mBChild(PrimaryElement x)
+			{
+				return x.ElHref == prel.ElHref && x.Row == prel.Row;
+			}
+		}
 	}
 }

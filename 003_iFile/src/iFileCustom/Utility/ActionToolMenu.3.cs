@@ -1,3 +1,4 @@
+using FileProcessor;
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.Forms;
 using iFile.iFileCustom.Classes;
@@ -164,13 +165,13 @@ namespace iFile.iFileCustom.Utility
         private void GenerateReviewCopy()
         {
             ActionReportGenerator objActionReportGenerator = new ActionReportGenerator();
-            bool retVal = objActionReportGenerator.GetWorkBook(CommonData._WORKBOOK, 1, false, string.Empty);
+            objActionReportGenerator.GetWorkBook(CommonData._WORKBOOK, 1, false, string.Empty);
         }
 
         private void GenerateAGMCopy()
         {
             ActionReportGenerator objActionReportGenerator = new ActionReportGenerator();
-            bool retVal = objActionReportGenerator.GetWorkBook(CommonData._WORKBOOK, 3, false, string.Empty);
+            objActionReportGenerator.GetWorkBook(CommonData._WORKBOOK, 3, false, string.Empty);
         }
 
         /// <summary>

@@ -218,6 +218,8 @@ namespace iFile.iFileCustom.Utility
 
                     //获取当前节点的下级节点中与当前节点同等级的结束节点
                     GetSameLevelElementList(pleddList, prel, ref SELL, sheetDetails.ExtendedLink);
+                    // The entry of the selected line itself among its same-level elements.
+                    Predicate<PrimaryElement> end = x => x.Row == prel.Row;
                     PrimaryElement endPrel = SELL.Find(end);
 
                     //需要移动的总行数

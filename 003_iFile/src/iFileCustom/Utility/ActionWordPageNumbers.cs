@@ -9,13 +9,9 @@ using Application = Microsoft.Office.Interop.Excel.Application;
 using Document = Microsoft.Office.Interop.Word.Document;
 using Microsoft.Office.Interop;
 using WdOrientation = Microsoft.Office.Interop.Word.WdOrientation;
-using WdUnits = Microsoft.Office.Interop.Word.WdUnits;
-using TextFrame = Microsoft.Office.Interop.Word.TextFrame;
 using WdSaveFormat = Microsoft.Office.Interop.Word.WdSaveFormat;
 using WdSaveOptions = Microsoft.Office.Interop.Word.WdSaveOptions;
 using WdBreakType = Microsoft.Office.Interop.Word.WdBreakType;
-using WdLineStyle = Microsoft.Office.Interop.Word.WdLineStyle;
-using WdLineWidth = Microsoft.Office.Interop.Word.WdLineWidth;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 

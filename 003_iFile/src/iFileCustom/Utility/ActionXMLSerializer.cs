@@ -17,7 +17,7 @@ namespace iFile.iFileCustom.Utility
         /// Writes the object as XML to a file. Any failure is logged and swallowed, so the caller
         /// gets no sign that the save did not happen.
         /// </summary>
-        public static void Save(T objectToSerialize, string path, IsolatedStorageFile isolatedStorageFolder)
+        public static void Save(T objectToSerialize, string path, IsolatedStorageFile isolatedStorageFolder = null)
         {
             try
             {

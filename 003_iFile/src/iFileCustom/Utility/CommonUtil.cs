@@ -400,7 +400,7 @@ namespace iFile.iFileCustom.Utility
             if (!String.IsNullOrEmpty(Classes.DataStructure.CompanyRuleFileName) && File.Exists(Classes.DataStructure.CompanyRuleFileName) && Classes.DataStructure.CompanyRuleMasterObject == null)
             {
 
-                Classes.DataStructure.CompanyRuleMasterObject = ActionXMLSerializer<CompanyRuleMaster>.Load(Classes.DataStructure.CompanyRuleFileName);
+                Classes.DataStructure.CompanyRuleMasterObject = ActionXMLSerializer<CompanyRuleMaster>.Load(Classes.DataStructure.CompanyRuleFileName, null);
             }
         }
         /// <summary>
@@ -413,7 +413,7 @@ namespace iFile.iFileCustom.Utility
             if (!String.IsNullOrEmpty(DataStructure.SynonymRuleFileName) && File.Exists(DataStructure.SynonymRuleFileName))
             {
 
-                DataStructure.SynonymsRuleMasterObject = ActionXMLSerializer<SynonymsRuleMaster>.Load(DataStructure.SynonymRuleFileName);
+                DataStructure.SynonymsRuleMasterObject = ActionXMLSerializer<SynonymsRuleMaster>.Load(DataStructure.SynonymRuleFileName, null);
             }
         }
         public static ScopingIconHelp GetScopingIconHelp()
@@ -421,7 +421,7 @@ namespace iFile.iFileCustom.Utility
             String fileName = GetApplicationStartupPathConfigurationFolder() + ConfigurationManager.AppSettings["ScopingIconHelp"];
             if (!String.IsNullOrEmpty(fileName) && File.Exists(fileName))
             {
-                return ActionXMLSerializer<ScopingIconHelp>.Load(fileName);
+                return ActionXMLSerializer<ScopingIconHelp>.Load(fileName, null);
             }
             else
             {
@@ -439,7 +439,7 @@ namespace iFile.iFileCustom.Utility
         }
         public static AllowedCharacters GetAllowedCharacterSets()
         {
-            AllowedCharacters objAllowedCharacters = ActionXMLSerializer<AllowedCharacters>.Load(GetApplicationStartupPathConfigurationFolder() + ConfigurationManager.AppSettings["CharactersAllowed"]);
+            AllowedCharacters objAllowedCharacters = ActionXMLSerializer<AllowedCharacters>.Load(GetApplicationStartupPathConfigurationFolder() + ConfigurationManager.AppSettings["CharactersAllowed"], null);
             return objAllowedCharacters;
         }
 

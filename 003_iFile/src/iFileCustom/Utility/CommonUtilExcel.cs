@@ -82,7 +82,7 @@ namespace iFile.iFileCustom.Utility
         #endregion
         #region "CheckTargetDataTypeDropdown"
 
-        public static bool CheckIfDropdownCell(Range Target, Worksheet ws, Boolean suppressDatatypeCheck)
+        public static bool CheckIfDropdownCell(Range Target, Worksheet ws, Boolean suppressDatatypeCheck = false)
         {
             // The datatype flag is not consulted; the result comes from the cell's text-dropdown
             // check alone.

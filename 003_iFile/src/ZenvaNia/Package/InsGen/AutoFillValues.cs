@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using iFile.Project;
 using iFile.Classes;
 using TaxonomyLoader;
-using SheetEditorBL = iFile.iFileCore.Classes.SheetEditorBL;
 
 namespace ZenvaNia.Package.InsGen
 {

@@ -7,8 +7,11 @@ using Microsoft.Office.Tools.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
 using TaxonomyLoader;
 using System.Windows.Forms;
+using iFile.Classes;
+using Placeholder = iFile.iFileCore.Classes.Placeholder;
+using NewElementExtensionMethods = iFile.iFileCore.Classes.NewElementExtensionMethods;
 
-namespace braroMex.Package.AddItem
+namespace iFile.Package.AddItem
 {
     class LineItemProcessing
     {
@@ -1008,7 +1011,7 @@ namespace braroMex.Package.AddItem
                 bool toNegate = false;
 
                 XsdElement eleDet = null;
-                braroMex.TaxonomyViewer.NewElement nelRetLoc = null;
+                TaxonomyViewer.NewElement nelRetLoc = null;
 
                 if (NewElementExtensionMethods.IsHrefNewElement(PrimEl.ElHref))
                 {

@@ -145,7 +145,7 @@ namespace iFile.iFileCore.UI.Forms
                             // It overrides whatever lock the formula copy above brought with it.
                             newRow.Locked = dicRowTemplate[iFile.iFileCore.Classes.ExtensionMethods.Chr(iCol)];
 
-                            iFile.iFileCore.Classes.DropdownCustomizations.SetDropdownCellLock(_lyt, iFile.iFileCore.Classes.ExtensionMethods.Chr(iCol), activeRow + 1, _ws);
+                            iFile.iFileCore.Classes.DropdownCustomizations.SetDropdownCellLock(_lyt, iFile.iFileCore.Classes.ExtensionMethods.Chr(iCol), activeRow + 1, _ws, false);
                         }
 
                         int Endcolumn = iFile.iFileCore.Classes.ExtensionMethods.Asc(_lyt.TablePlaceholder.EndCol);

@@ -1,6 +1,11 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using iFile.iFileCore.Classes;
+using iFile.iFileCore.Utility;
+using iFile.iFileCustom.Classes;
 
 namespace iFile.iFileCore.UI.Forms
 {
@@ -62,6 +67,45 @@ namespace iFile.iFileCore.UI.Forms
                 }
             }
             return new EditXbrlData();
+        }
+
+        /// <summary>
+        /// Imports an instance that is not in a package (data migration): its facts, with the
+        /// serial-to-note numbers and company labels from the files beside it, then restores the
+        /// content page entries saved with it. templateName names the workbook the task was made
+        /// for; the caller has already matched it.
+        /// </summary>
+        public static bool CallImportFile(bool forPriorYear, string instanceFile, string serialNoteFile, string labelFile, string templateName, string contentPageDataFile)
+        {
+            bool isImported;
+            InstancePath = true;
+            SerialNotePath = serialNoteFile;
+            CompanyLabelPath = labelFile;
+            try
+            {
+                PriorYearData priorYearData = new PriorYearData();
+                isImported = priorYearData.ImportDataFromZip(null, instanceFile, true, false, new GroupDate(), new GroupDate(), forPriorYear);
+            }
+            finally
+            {
+                InstancePath = false;
+                SerialNotePath = null;
+                CompanyLabelPath = null;
+            }
+
+            if (isImported && File.Exists(contentPageDataFile))
+            {
+                List<BackupInformation> contentPageData;
+                using (StreamReader reader = new StreamReader(contentPageDataFile))
+                {
+                    contentPageData = (List<BackupInformation>)new XmlSerializer(typeof(List<BackupInformation>)).Deserialize(reader);
+                }
+                TableXml tableXml = TableXml.GetTableXml(DataStructure.TableXMLFilePath);
+                List<string> allGroups = UtilSheetXml.GetTableXmlSheets(tableXml).Select(sht => sht.Group).Distinct().ToList();
+                Microsoft.Office.Interop.Excel.Worksheet navWs = CommonData._WORKBOOK.Sheets[BP61_14.CONST_CONTENTPAGE_SHEET] as Microsoft.Office.Interop.Excel.Worksheet;
+                new Startup().FillNavigation(navWs, contentPageData, allGroups);
+            }
+            return isImported;
         }
     }
 }

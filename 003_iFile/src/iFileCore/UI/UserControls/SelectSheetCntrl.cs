@@ -112,7 +112,7 @@ namespace iFile.iFileCore.UI.UserControls
                         if (shtEntry != null)
                         {
                             MinimumTagSheetsMinimumTagSheet extLnkEntry = null;
-                            if (minBo.IsMinimumTaggingPresentInExtLink(shtEntry.LinkName, out extLnkEntry))
+                            if (minBo.IsMinimumTaggingPresentInExtLink(shtEntry.LinkName, ref extLnkEntry))
                             {
                                 isShowFullView = true;
                                 break;
@@ -314,7 +314,7 @@ namespace iFile.iFileCore.UI.UserControls
                         MinimumTagSheetsMinimumTagSheet extLnkEntry = null;
                         // A sheet with minimum tagging in its extended link is forced checked and
                         // mandatory, whatever the rules above decided.
-                        if (minBo.IsMinimumTaggingPresentInExtLink(sht.LinkName, out extLnkEntry))
+                        if (minBo.IsMinimumTaggingPresentInExtLink(sht.LinkName, ref extLnkEntry))
                         {
                             if (extLnkEntry != null)
                             {

@@ -57,7 +57,7 @@ namespace iFile.iFileCore.UI.UserControls
                 // Child cells of the cleared parent row are unlocked so they can be filled again;
                 // their addresses combine each child's column with the active row, e.g. column "F"
                 // and row 12 give "F12".
-                Lstonlyannexture.AddRange(validationAnnexture._CellBlockList.FindAll(x => x.ParentRowNo == currentRowNo));
+                Lstonlyannexture.AddRange(validationAnnexture._CellBlockList.FindAll(x => x.ParentCol == currentColName));
                 foreach (var values in Lstonlyannexture)
                 {
                     foreach (var x in values.ChildItem)

@@ -160,7 +160,7 @@ namespace iFile.iFileCore.UI.UserControls
 
             Excel.Worksheet xlsactiveWorkSheet = CommonData._WORKBOOK.ActiveSheet as Excel.Worksheet;
 
-            AnnexureDeleteForm Annexureform = new AnnexureDeleteForm(ref xlsactiveWorkSheet);
+            DeleteAnnextureForm Annexureform = new DeleteAnnextureForm();
             Annexureform.ShowDialog();
             return;
         }

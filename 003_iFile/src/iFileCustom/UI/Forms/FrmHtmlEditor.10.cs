@@ -29,7 +29,7 @@ namespace iFile.iFileCustom.UI.Forms
             {
                 
                 TaxonomyLoader.XsdElement _xsd = null;
-                var _placeholder = layout.Placeholders.Find(ph => ph.PlaceholderType == EnumList.PlaceholderType.UNIVERSALDYNAMIC);
+                var _placeholder = layout.Placeholders.Find(ph => ph.PlaceholderId == PlaceholderType.PrimaryValue);
                 // Only cells inside the table placeholder are checked; a cell elsewhere in the
                 // layout is accepted as is.
                 if (ExtensionMethods.Asc(layout.TablePlaceholder.StartCol) <= Target.Column && ExtensionMethods.Asc(layout.TablePlaceholder.EndCol) >= Target.Column && layout.TablePlaceholder.StartRow <= Target.Row && layout.TablePlaceholder.EndRow >= Target.Row)

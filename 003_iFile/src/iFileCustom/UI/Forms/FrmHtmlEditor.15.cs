@@ -126,5 +126,96 @@ namespace iFile.iFileCustom.UI.Forms
                 index++;
             }
         }
+
+        /// <summary>
+        /// Scale given to a dropped figure by the primary element id of its target row or column;
+        /// it overrides the layout scale (non-monetary elements get 1).
+        /// </summary>
+        private Dictionary<string, long> ScaleDictionary = new Dictionary<string, long>();
+
+        /// <summary>
+        /// Bounds (text positions) of the range CheckForTableCellPredicate looks for table cells in.
+        /// </summary>
+        private static int TempStart;
+        private static int TempEnd;
+
+        private delegate void SetProgressValueDelegate();
+
+        /// <summary>
+        /// How the editor was closed; forceClosed is set when the settings could not be loaded.
+        /// </summary>
+        internal class EditorEvent
+        {
+            public bool forceClosed;
+        }
+        internal EditorEvent _eVent = new EditorEvent();
+
+        /// <summary>
+        /// Auto tags the selected tables of the source document, with the note column when it is
+        /// ticked.
+        /// </summary>
+        private void RunAutoTaggingAlgorithm()
+        {
+            AutoMapProcess(chkBoxNoteColumn.Checked ? Constant.TextEditorKeyWords.AutoTagWithNotes : Constant.TextEditorKeyWords.AutoTag);
+        }
+
+        /// <summary>
+        /// After a click, row-wise mode selects the row clicked in, and an imported document
+        /// selects the table cell clicked in (MouseDown only recorded its text).
+        /// </summary>
+        private void EditorControl_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            try
+            {
+                if (chkBoxRowWise.Checked)
+                {
+                    RowSelectOnClick();
+                }
+                else if (isImportDocuments)
+                {
+                    CellSelectMode(true);
+                }
+            }
+            catch (Exception exc)
+            {
+                iFile.iFileCustom.Utility.ApplicationLog.WriteLog(exc);
+                iFile.iFileCustom.Utility.MsgBox.Show(MessageResource.GEN_02, exc);
+            }
+        }
+
+        /// <summary>
+        /// Starts dragging the selected text out of the editor (to a cell of the sheet); the text
+        /// is kept in dragDropText for the drop, with the row and column count of the table it
+        /// was taken from.
+        /// </summary>
+        private void DragItem(string dragText)
+        {
+            if (string.IsNullOrEmpty(dragText))
+            {
+                return;
+            }
+            dragDropText = dragText;
+            TXTextControl.Table table = EditorControl.Tables.GetItem();
+            if (table != null)
+            {
+                dragDropTableRowCount = table.Rows.Count;
+                dragDropTableColumnCount = table.Columns.Count;
+            }
+            // DragOver hands the dragged text in again while the drag runs; only the first call
+            // starts the drag.
+            if (!isDraggingItem)
+            {
+                isDraggingItem = true;
+                try
+                {
+                    EditorControl.DoDragDrop(dragText, System.Windows.Forms.DragDropEffects.Copy);
+                }
+                finally
+                {
+                    isDraggingItem = false;
+                }
+            }
+        }
+        private bool isDraggingItem = false;
     }
 }

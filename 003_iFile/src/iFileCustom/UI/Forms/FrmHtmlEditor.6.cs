@@ -174,7 +174,7 @@ namespace iFile.iFileCustom.UI.Forms
                                         }
                                         else
                                         {
-                                            azn(false, DataStructure.AutoMapResultTable);
+                                            AutoMap(false, DataStructure.AutoMapResultTable);
                                             isAutoMappingPerformed = true;
                                         }
                                         progressValue = 100 / tableList.Count / 5;
@@ -202,7 +202,7 @@ namespace iFile.iFileCustom.UI.Forms
                                         }
                                         else
                                         {
-                                            azn(true, DataStructure.AutoMapResultTable);
+                                            AutoMap(true, DataStructure.AutoMapResultTable);
                                             isAutoMappingPerformed = true;
                                         }
                                         progressValue = 100 / tableList.Count / 5;
@@ -238,7 +238,7 @@ namespace iFile.iFileCustom.UI.Forms
                                     // their resultant tag exists.
                                     if (listDimensions.Count > 0 && autoTagObject.CheckIfResultantTagExistDimension(listDimensions))
                                     {
-                                        azo(false, listDimensions);
+                                        AutoMapDimension(false, listDimensions);
                                         progressValue = 100 / tableList.Count / 5;
                                         ProgressPollingCheck4Autotagging();
                                     }
@@ -268,7 +268,7 @@ namespace iFile.iFileCustom.UI.Forms
                                     ProgressPollingCheck4Autotagging();
                                     if (listDimensions.Count > 0 && autoTagObject.CheckIfResultantTagExistDimension(listDimensions))
                                     {
-                                        azo(true, listDimensions);
+                                        AutoMapDimension(true, listDimensions);
                                         progressValue = 100 / tableList.Count / 5;
                                         ProgressPollingCheck4Autotagging();
                                     }
@@ -318,11 +318,11 @@ namespace iFile.iFileCustom.UI.Forms
                 this.labelWait.Visible = false;
                 this.progressBar.Visible = false;
                 // Handlers are detached only when the named fields are non-null.
-                if (azn != null)
+                if (AutoMap != null)
                 {
                     AutoMap -= autoTagObject.obj_AutoMap;
                 }
-                if (azo != null)
+                if (AutoMapDimension != null)
                 {
                     AutoMapDimension -= autoTagObject.obj_AutoMapDimension;
                 }

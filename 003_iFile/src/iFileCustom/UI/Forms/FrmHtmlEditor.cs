@@ -76,17 +76,17 @@ namespace iFile.iFileCustom.UI.Forms
         private double progressStepValue = 0;
         private double calcProgVal = 0;
 
-        private readonly static Predicate<Placeholder> textBox = p => p.Type == PlaceholderType.Text;
-        private readonly static Predicate<Placeholder> imagePredicate = p => p.Type == PlaceholderType.Image;
+        private readonly static Predicate<Placeholder> textBox = p => p.PlaceholderId == PlaceholderType.Text;
+        private readonly static Predicate<Placeholder> imagePredicate = p => p.PlaceholderId == PlaceholderType.Image;
         /// <summary>
         /// TempStart and TempEnd are static, so this predicate uses whatever values were last
         /// stored there. Both bounds are inclusive.
         /// </summary>
         private readonly static Predicate<TableCell> CheckForTableCellPredicate = (cells) => (cells != null) && ((cells.Start >= TempStart) && (cells.Start <= TempEnd));          
-        private readonly static Predicate<Placeholder> tablePredicate = p => p.Type == PlaceholderType.Table;
-        private readonly static Predicate<Placeholder> bulletPredicate = p => p.Type == PlaceholderType.Bullet;
-        private readonly static Predicate<Placeholder> indentPredicate = p => p.Type == PlaceholderType.Indent;
-        private readonly static Predicate<Placeholder> hyperlinkPredicate = p => p.Type == PlaceholderType.Hyperlink;
+        private readonly static Predicate<Placeholder> tablePredicate = p => p.PlaceholderId == PlaceholderType.Table;
+        private readonly static Predicate<Placeholder> bulletPredicate = p => p.PlaceholderId == PlaceholderType.Bullet;
+        private readonly static Predicate<Placeholder> indentPredicate = p => p.PlaceholderId == PlaceholderType.Indent;
+        private readonly static Predicate<Placeholder> hyperlinkPredicate = p => p.PlaceholderId == PlaceholderType.Hyperlink;
 
         #endregion
 
@@ -227,10 +227,10 @@ namespace iFile.iFileCustom.UI.Forms
         public delegate bool DragDropTextEditor(string text);
         public event DragDropTextEditor DragDropAutoMap;
 
-        public delegate void AutoMapTextEditor();
+        public delegate void AutoMapTextEditor(bool isNotes, DataTable table);
         public event AutoMapTextEditor AutoMap;
 
-        public delegate void AutoMapDimensionTextEditor();
+        public delegate void AutoMapDimensionTextEditor(bool isNotes, List<DimensionDataAutoTag> dimensionDataAutoTag);
         public event AutoMapDimensionTextEditor AutoMapDimension;
         #endregion
 
