@@ -41,6 +41,7 @@ namespace FilingInformation
         private List<FilingInformationElement> _FilingInfoElements = null;
         private bool isLoaded = false;
         private bool isCalculating = false;
+        private bool isLoadingGrid = false;
         private List<string> shownMessages = new List<string>();
 
         /// <summary>
@@ -112,7 +113,9 @@ namespace FilingInformation
                 if (_FilingInfoElements == null)
                     CustomDropdown.ReadCustomDropdown(false);
                 dgFilingInfo.Rows.Clear();
+                isLoadingGrid = true;
                 FilingInformationHelper.SetFilingInformationGrid(ref dgFilingInfo, isFromSaveData, this, _FilingInfoElements);
+                isLoadingGrid = false;
                 if (ScopeFilterMgmt._DROPDOWNLIST != null)
                 {
                     foreach (dropDownRow drw in ScopeFilterMgmt._DROPDOWNLIST)
@@ -128,6 +131,7 @@ namespace FilingInformation
             finally
             {
                 isCalculating = false;
+                isLoadingGrid = false;
             }
             CalculateDataForAllRows(null);
             if (dgFilingInfo.Rows.Count > 0)
@@ -188,8 +192,10 @@ namespace FilingInformation
                         if (!(combo.DataSource is List<string>) || !EqualLists((List<string>)combo.DataSource, choices))
                             combo.DataSource = choices;
                     }
+                    // While the grid is being filled, an answer is not cleared for a rule whose
+                    // question has no row yet; the calculation after the filling does that.
                     string newValue = string.IsNullOrEmpty(valueList[i]) ? null : valueList[i];
-                    if (Convert.ToString(row.Cells["Values"].Value) != Convert.ToString(newValue) && !(row.Cells["Values"].IsInEditMode && newValue == value))
+                    if (!isLoadingGrid && Convert.ToString(row.Cells["Values"].Value) != Convert.ToString(newValue) && !(row.Cells["Values"].IsInEditMode && newValue == value))
                         row.Cells["Values"].Value = newValue;
 
                     bool isLocked = ScopeFilterMgmt._LOCKELEMENTLIST.Contains(elID) || VersionRowLink.IsDependentElIDThenLock(elID)

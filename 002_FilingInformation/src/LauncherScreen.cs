@@ -178,24 +178,28 @@ namespace FilingInformation
             this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             // btnVersionCheck
             this.btnVersionCheck.Image = global::FilingInformation.Properties.Resources.ws_updates;
-            this.btnVersionCheck.Location = new System.Drawing.Point(30, 210);
+            this.btnVersionCheck.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnVersionCheck.Location = new System.Drawing.Point(30, 260);
             this.btnVersionCheck.Name = "btnVersionCheck";
-            this.btnVersionCheck.Size = new System.Drawing.Size(40, 35);
+            this.btnVersionCheck.Size = new System.Drawing.Size(200, 35);
+            this.btnVersionCheck.Text = "Check for updates";
             this.btnVersionCheck.TabIndex = 4;
             this.toolTip1.SetToolTip(this.btnVersionCheck, "Check for updates");
             this.btnVersionCheck.Click += new System.EventHandler(this.btnVersionCheck_Click);
             // btnMasterData
             this.btnMasterData.Image = global::FilingInformation.Properties.Resources.ws_Refresh;
-            this.btnMasterData.Location = new System.Drawing.Point(80, 210);
+            this.btnMasterData.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnMasterData.Location = new System.Drawing.Point(240, 260);
             this.btnMasterData.Name = "btnMasterData";
-            this.btnMasterData.Size = new System.Drawing.Size(40, 35);
+            this.btnMasterData.Size = new System.Drawing.Size(200, 35);
+            this.btnMasterData.Text = "Fetch master data";
             this.btnMasterData.TabIndex = 5;
             this.toolTip1.SetToolTip(this.btnMasterData, "Fetch master data");
             this.btnMasterData.Click += new System.EventHandler(this.btnMasterData_Click);
             // LauncherScreen
             this.BackgroundImage = global::FilingInformation.Properties.Resources.bg;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.ClientSize = new System.Drawing.Size(480, 265);
+            this.ClientSize = new System.Drawing.Size(480, 315);
             this.Controls.Add(this.picBanner);
             this.Controls.Add(this.lblPackage);
             this.Controls.Add(this.cmbPackage);
