@@ -96,18 +96,6 @@ namespace iFile
             }
         }
 
-        /// <summary>
-        /// The workbook is the add-in's host item, so code written for an add-in reaches the
-        /// Excel application through it.
-        /// </summary>
-        internal static ThisWorkbook ThisAddIn
-        {
-            get
-            {
-                return _ThisWorkbook;
-            }
-        }
-
         internal static global::Microsoft.Office.Tools.Excel.Factory Factory
         {
             get

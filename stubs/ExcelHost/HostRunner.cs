@@ -12,10 +12,13 @@ namespace ExcelHost
 {
     public class HostRunner : MarshalByRefObject
     {
-        public int Run(string file)
+        public int Run(string file, bool asTemplate)
         {
+            // Mono's HttpUtility, once used, replaces this domain's configuration (every appSetting then reads null); setting
+            // the encoder first keeps the add-in's iFile.dll.config in force.
+            System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
             Excel.Application app = new Excel.Application();
-            Excel.Workbook workbook = file == null ? app.Workbooks.Add() : app.Workbooks.Open(file);
+            Excel.Workbook workbook = file == null ? app.Workbooks.Add() : asTemplate ? app.Workbooks.Add(file) : app.Workbooks.Open(file);
             WorkbookForm form = new WorkbookForm(app, workbook);
             form.Customization = CreateCustomization(new HostFactory(form), new HostServices(app, workbook));
             System.Windows.Forms.Application.Run(form);

@@ -8,14 +8,16 @@ namespace ExcelHost
 {
     static class Program
     {
-        // ExcelHost.exe [/x] [/t] [workbook.xlsx]: /x (new Excel instance) and /t (template) are Excel's own switches,
-        // accepted and ignored; the workbook is opened, or a new one is made when none is given.
+        // ExcelHost.exe [/x] [/t] [workbook.xlsx]: /x (new Excel instance) is accepted and ignored; with /t (template) a new
+        // workbook is made from the file, otherwise the workbook is opened; a new one is made when none is given.
         [STAThread]
         static int Main(string[] args)
         {
             string file = null;
+            bool asTemplate = false;
             foreach (string arg in args)
             {
+                if (arg == "/t") asTemplate = true;
                 if (arg.Length == 2 && arg[0] == '/') continue;
                 file = Path.GetFullPath(arg.Replace('\\', '/'));
             }
@@ -26,7 +28,7 @@ namespace ExcelHost
             setup.ConfigurationFile = Path.Combine(folder, "iFile.dll.config");
             AppDomain domain = AppDomain.CreateDomain("iFile", null, setup);
             HostRunner runner = (HostRunner)domain.CreateInstanceAndUnwrap(typeof(HostRunner).Assembly.FullName, typeof(HostRunner).FullName);
-            int exitCode = runner.Run(file);
+            int exitCode = runner.Run(file, asTemplate);
             AppDomain.Unload(domain);
             return exitCode;
         }

@@ -110,7 +110,6 @@ namespace Microsoft.Office.Interop.Excel
         {
             if (Active == wb) return;
             Active = wb;
-            if (EnableEvents) WorkbookActivate?.Invoke(wb);
         }
 
         internal void CloseWorkbook(WorkbookClass wb)
@@ -130,23 +129,12 @@ namespace Microsoft.Office.Interop.Excel
                 new RangeClass(clip.Sheet, clip.Area).Clear();
             }
             clip.PasteInto(dest, type, transpose);
-            RaiseSheetChange(dest.Sheet, dest);
         }
 
         // ---- events ----
 
-        public event AppEvents_SheetChangeEventHandler SheetChange;
-        public event AppEvents_SheetSelectionChangeEventHandler SheetSelectionChange;
-        public event AppEvents_SheetBeforeRightClickEventHandler SheetBeforeRightClick;
-        public event AppEvents_SheetBeforeDoubleClickEventHandler SheetBeforeDoubleClick;
-        public event AppEvents_SheetFollowHyperlinkEventHandler SheetFollowHyperlink;
-        public event AppEvents_SheetActivateEventHandler SheetActivate;
-        public event AppEvents_SheetDeactivateEventHandler SheetDeactivate;
         public event AppEvents_WorkbookOpenEventHandler WorkbookOpen;
         public event AppEvents_NewWorkbookEventHandler NewWorkbook;
-        public event AppEvents_WorkbookActivateEventHandler WorkbookActivate;
-        public event AppEvents_WorkbookBeforeSaveEventHandler WorkbookBeforeSave;
-        public event AppEvents_WorkbookBeforeCloseEventHandler WorkbookBeforeClose;
 
         static WorksheetClass Ws(object sh)
         {
@@ -155,17 +143,7 @@ namespace Microsoft.Office.Interop.Excel
             return s;
         }
 
-        /// <summary>Cells of a sheet changed: raises the sheet's Change, the workbook's SheetChange, the application's SheetChange.</summary>
-        public void RaiseSheetChange(object Sh, XlRange Target)
-        {
-            var s = Ws(Sh);
-            if (!EnableEvents || s.Book == null) return;
-            s.OnChange(Target);
-            s.Book.OnSheetChange(s, Target);
-            SheetChange?.Invoke(s, Target);
-        }
-
-        /// <summary>The user selected cells: makes them the sheet's selection (active cell = first cell), then raises the SelectionChange events.</summary>
+        /// <summary>The user selected cells: makes them the sheet's selection (active cell = first cell), then raises the sheet's SelectionChange.</summary>
         public void RaiseSheetSelectionChange(object Sh, XlRange Target)
         {
             var s = Ws(Sh);
@@ -178,8 +156,6 @@ namespace Microsoft.Office.Interop.Excel
             }
             if (!EnableEvents || s.Book == null) return;
             s.OnSelectionChange(Target);
-            s.Book.OnSheetSelectionChange(s, Target);
-            SheetSelectionChange?.Invoke(s, Target);
         }
 
         /// <summary>The user right-clicked the target; returns true when a handler cancelled Excel's own menu.</summary>
@@ -188,9 +164,7 @@ namespace Microsoft.Office.Interop.Excel
             var s = Ws(Sh);
             bool cancel = false;
             if (!EnableEvents || s.Book == null) return false;
-            s.OnBeforeRightClick(Target, ref cancel);
             s.Book.OnSheetBeforeRightClick(s, Target, ref cancel);
-            SheetBeforeRightClick?.Invoke(s, Target, ref cancel);
             return cancel;
         }
 
@@ -200,9 +174,7 @@ namespace Microsoft.Office.Interop.Excel
             var s = Ws(Sh);
             bool cancel = false;
             if (!EnableEvents || s.Book == null) return false;
-            s.OnBeforeDoubleClick(Target, ref cancel);
             s.Book.OnSheetBeforeDoubleClick(s, Target, ref cancel);
-            SheetBeforeDoubleClick?.Invoke(s, Target, ref cancel);
             return cancel;
         }
 
@@ -221,23 +193,7 @@ namespace Microsoft.Office.Interop.Excel
                 catch (System.Runtime.InteropServices.COMException) { }
             }
             if (!EnableEvents || s.Book == null) return;
-            s.OnFollowHyperlink(Target);
             s.Book.OnSheetFollowHyperlink(s, Target);
-            SheetFollowHyperlink?.Invoke(s, Target);
-        }
-
-        internal void RaiseSheetActivate(WorksheetClass s)
-        {
-            if (!EnableEvents || s.Book == null) return;
-            s.Book.OnSheetActivate(s);
-            SheetActivate?.Invoke(s);
-        }
-
-        internal void RaiseSheetDeactivate(WorksheetClass s)
-        {
-            if (!EnableEvents || s.Book == null) return;
-            s.Book.OnSheetDeactivate(s);
-            SheetDeactivate?.Invoke(s);
         }
 
         internal void RaiseNewWorkbook(WorkbookClass wb)
@@ -247,28 +203,15 @@ namespace Microsoft.Office.Interop.Excel
 
         internal void RaiseWorkbookOpen(WorkbookClass wb)
         {
-            if (!EnableEvents) return;
-            wb.OnOpen();
-            WorkbookOpen?.Invoke(wb);
+            if (EnableEvents) WorkbookOpen?.Invoke(wb);
         }
 
-        /// <summary>Raises BeforeSave (workbook, then application); true when cancelled.</summary>
+        /// <summary>Raises the workbook's BeforeSave; true when cancelled.</summary>
         internal bool RaiseBeforeSave(WorkbookClass wb, bool saveAsUI)
         {
             bool cancel = false;
             if (!EnableEvents) return false;
             wb.OnBeforeSave(saveAsUI, ref cancel);
-            WorkbookBeforeSave?.Invoke(wb, saveAsUI, ref cancel);
-            return cancel;
-        }
-
-        /// <summary>Raises BeforeClose (workbook, then application); true when cancelled.</summary>
-        internal bool RaiseBeforeClose(WorkbookClass wb)
-        {
-            bool cancel = false;
-            if (!EnableEvents) return false;
-            wb.OnBeforeClose(ref cancel);
-            WorkbookBeforeClose?.Invoke(wb, ref cancel);
             return cancel;
         }
     }

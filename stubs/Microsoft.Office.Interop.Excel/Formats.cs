@@ -274,10 +274,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 Area = range.Area,
                 Type = Type,
-                AlertStyle = Arg.Int(AlertStyle, (int)XlDVAlertStyle.xlValidAlertStop),
-                Operator = Arg.Int(Operator, (int)XlFormatConditionOperator.xlBetween),
-                Formula1 = Arg.Str(Formula1),
-                Formula2 = Arg.Str(Formula2)
+                Formula1 = Arg.Str(Formula1)
             });
         }
 
@@ -285,18 +282,12 @@ namespace Microsoft.Office.Interop.Excel
 
         public int Type => (int)Existing.Type;
         public string Formula1 => Existing.Formula1;
-        public string Formula2 => Existing.Formula2;
-        public int Operator => Existing.Operator;
-        public int AlertStyle => Existing.AlertStyle;
 
         public bool IgnoreBlank { get { return Rule?.IgnoreBlank ?? true; } set { Set(v => v.IgnoreBlank = value); } }
         public bool InCellDropdown { get { return Rule?.InCellDropdown ?? true; } set { Set(v => v.InCellDropdown = value); } }
         public bool ShowError { get { return Rule?.ShowError ?? true; } set { Set(v => v.ShowError = value); } }
-        public bool ShowInput { get { return Rule?.ShowInput ?? true; } set { Set(v => v.ShowInput = value); } }
         public string ErrorMessage { get { return Rule?.ErrorMessage ?? ""; } set { Set(v => v.ErrorMessage = value); } }
         public string ErrorTitle { get { return Rule?.ErrorTitle ?? ""; } set { Set(v => v.ErrorTitle = value); } }
-        public string InputMessage { get { return Rule?.InputMessage ?? ""; } set { Set(v => v.InputMessage = value); } }
-        public string InputTitle { get { return Rule?.InputTitle ?? ""; } set { Set(v => v.InputTitle = value); } }
 
         /// <summary>Not in Excel's type library: the items of a list validation (Formula1 as a list or a reference), for a host's drop-down.</summary>
         public string[] ListItems()

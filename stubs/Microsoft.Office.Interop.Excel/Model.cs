@@ -277,11 +277,9 @@ namespace Microsoft.Office.Interop.Excel
     {
         public Area Area;
         public XlDVType Type;
-        public int AlertStyle = (int)XlDVAlertStyle.xlValidAlertStop;
-        public int Operator = (int)XlFormatConditionOperator.xlBetween;
-        public string Formula1, Formula2;
-        public bool IgnoreBlank = true, InCellDropdown = true, ShowError = true, ShowInput = true;
-        public string ErrorMessage = "", ErrorTitle = "", InputMessage = "", InputTitle = "";
+        public string Formula1;
+        public bool IgnoreBlank = true, InCellDropdown = true, ShowError = true;
+        public string ErrorMessage = "", ErrorTitle = "";
 
         public ValidationRule CloneAt(Area area) { var v = (ValidationRule)MemberwiseClone(); v.Area = area; return v; }
     }

@@ -102,7 +102,7 @@ namespace Microsoft.Office.Interop.Excel
             return arr;
         }
 
-        /// <summary>Writes a scalar to every cell or an array cell by cell; raises Change like Excel.</summary>
+        /// <summary>Writes a scalar to every cell or an array cell by cell.</summary>
         void WriteAll(object v, Action<int, int, object> write)
         {
             Sheet.Book?.EndCutCopy();
@@ -133,7 +133,6 @@ namespace Microsoft.Office.Interop.Excel
                         for (int c = Area.Col1; c <= Area.Col2; c++)
                             write(r, c, v);
             }
-            App?.RaiseSheetChange(Sheet, this);
         }
 
         static readonly System.Text.RegularExpressions.Regex Number =
@@ -437,7 +436,6 @@ namespace Microsoft.Office.Interop.Excel
                 return true;
             }
             InsertBlank(rows, rows ? Area.Rows : Area.Columns);
-            App?.RaiseSheetChange(Sheet, this);
             return true;
         }
 
@@ -468,7 +466,6 @@ namespace Microsoft.Office.Interop.Excel
             var t = Of(target);
             t.InsertBlank(rows, rows ? src.Rows : src.Columns);
             clip.PasteInto(t, XlPasteType.xlPasteAll, false);
-            App?.RaiseSheetChange(Sheet, t);
         }
 
         public object Delete(object Shift = null)
@@ -476,7 +473,6 @@ namespace Microsoft.Office.Interop.Excel
             bool rows = ShiftsRows(Shift, false);
             if (rows) Sheet.Shift(true, Area.Row1, -Area.Rows, Area.WholeRows ? 1 : Area.Col1, Area.WholeRows ? Area.MaxColumns : Area.Col2);
             else Sheet.Shift(false, Area.Col1, -Area.Columns, Area.WholeColumns ? 1 : Area.Row1, Area.WholeColumns ? Area.MaxRows : Area.Row2);
-            App?.RaiseSheetChange(Sheet, this);
             return true;
         }
 
@@ -488,7 +484,6 @@ namespace Microsoft.Office.Interop.Excel
             if (Area.WholeColumns) for (int c = Area.Col1; c <= Area.Col2; c++) Sheet.ColumnStyles.Remove(c);
             Sheet.Merges.RemoveAll(m => m.Intersects(Area));
             Sheet.RemoveValidations(Area);
-            App?.RaiseSheetChange(Sheet, this);
             return true;
         }
 
@@ -516,7 +511,6 @@ namespace Microsoft.Office.Interop.Excel
             var dest = Destination as RangeClass;
             if (dest == null) { if (App != null) App.Clipboard = clip; return true; }
             clip.PasteInto(dest, XlPasteType.xlPasteAll, false);
-            dest.App?.RaiseSheetChange(dest.Sheet, dest);
             return true;
         }
 
@@ -527,7 +521,6 @@ namespace Microsoft.Office.Interop.Excel
             if (dest == null) { if (App != null) App.Clipboard = clip; return true; }
             Clear();
             clip.PasteInto(dest, XlPasteType.xlPasteAll, false);
-            dest.App?.RaiseSheetChange(dest.Sheet, dest);
             return true;
         }
 

@@ -84,14 +84,8 @@ namespace Microsoft.Office.Interop.Excel
 
         internal void ActivateSheet(WorksheetClass s)
         {
-            var old = Active;
             Active = s;
             if (App.ActiveWorkbook != this) App.ActivateWorkbook(this);
-            if (old != s)
-            {
-                if (old != null) App.RaiseSheetDeactivate(old);
-                App.RaiseSheetActivate(s);
-            }
         }
 
         internal void DeleteSheet(WorksheetClass s)
@@ -223,7 +217,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null)
         {
-            if (App.RaiseBeforeClose(this)) return;
             if (Arg.Bool(SaveChanges, false))
             {
                 string file = Arg.Str(Filename);
@@ -237,27 +230,15 @@ namespace Microsoft.Office.Interop.Excel
 
         // ---- events (WorkbookEvents) ----
 
-        public event WorkbookEvents_OpenEventHandler Open;
         public event WorkbookEvents_BeforeSaveEventHandler BeforeSave;
-        public event WorkbookEvents_BeforeCloseEventHandler BeforeClose;
-        public event WorkbookEvents_SheetChangeEventHandler SheetChange;
-        public event WorkbookEvents_SheetSelectionChangeEventHandler SheetSelectionChange;
         public event WorkbookEvents_SheetBeforeRightClickEventHandler SheetBeforeRightClick;
         public event WorkbookEvents_SheetBeforeDoubleClickEventHandler SheetBeforeDoubleClick;
         public event WorkbookEvents_SheetFollowHyperlinkEventHandler SheetFollowHyperlink;
-        public event WorkbookEvents_SheetActivateEventHandler SheetActivate;
-        public event WorkbookEvents_SheetDeactivateEventHandler SheetDeactivate;
 
-        internal void OnOpen() => Open?.Invoke();
         internal void OnBeforeSave(bool saveAsUI, ref bool cancel) => BeforeSave?.Invoke(saveAsUI, ref cancel);
-        internal void OnBeforeClose(ref bool cancel) => BeforeClose?.Invoke(ref cancel);
-        internal void OnSheetChange(object sh, Range target) => SheetChange?.Invoke(sh, target);
-        internal void OnSheetSelectionChange(object sh, Range target) => SheetSelectionChange?.Invoke(sh, target);
         internal void OnSheetBeforeRightClick(object sh, Range target, ref bool cancel) => SheetBeforeRightClick?.Invoke(sh, target, ref cancel);
         internal void OnSheetBeforeDoubleClick(object sh, Range target, ref bool cancel) => SheetBeforeDoubleClick?.Invoke(sh, target, ref cancel);
         internal void OnSheetFollowHyperlink(object sh, Hyperlink target) => SheetFollowHyperlink?.Invoke(sh, target);
-        internal void OnSheetActivate(object sh) => SheetActivate?.Invoke(sh);
-        internal void OnSheetDeactivate(object sh) => SheetDeactivate?.Invoke(sh);
 
         public override string ToString() => Name;
     }
@@ -348,7 +329,7 @@ namespace Microsoft.Office.Interop.Excel
             return wb;
         }
 
-        /// <summary>Reads a .xlsx/.xlsm file into a new workbook; raises the workbook's Open and the application's WorkbookOpen.</summary>
+        /// <summary>Reads a .xlsx/.xlsm file into a new workbook; raises the application's WorkbookOpen.</summary>
         public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null,
             object Password = null, object WriteResPassword = null, object IgnoreReadOnlyRecommended = null, object Origin = null,
             object Delimiter = null, object Editable = null, object Notify = null, object Converter = null, object AddToMru = null,

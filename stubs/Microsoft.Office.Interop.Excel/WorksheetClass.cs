@@ -483,17 +483,9 @@ namespace Microsoft.Office.Interop.Excel
 
         // ---- events (DocEvents) ----
 
-        public event DocEvents_ChangeEventHandler Change;
         public event DocEvents_SelectionChangeEventHandler SelectionChange;
-        public event DocEvents_BeforeRightClickEventHandler BeforeRightClick;
-        public event DocEvents_BeforeDoubleClickEventHandler BeforeDoubleClick;
-        public event DocEvents_FollowHyperlinkEventHandler FollowHyperlink;
 
-        internal void OnChange(XlRange target) => Change?.Invoke(target);
         internal void OnSelectionChange(XlRange target) => SelectionChange?.Invoke(target);
-        internal void OnBeforeRightClick(XlRange target, ref bool cancel) => BeforeRightClick?.Invoke(target, ref cancel);
-        internal void OnBeforeDoubleClick(XlRange target, ref bool cancel) => BeforeDoubleClick?.Invoke(target, ref cancel);
-        internal void OnFollowHyperlink(Hyperlink target) => FollowHyperlink?.Invoke(target);
 
         public override string ToString() => name;
     }

@@ -210,24 +210,6 @@ namespace Microsoft.Office.Tools.Excel
             remove { InnerObject.BeforeSave -= value; }
         }
 
-        public event Excel.WorkbookEvents_BeforeCloseEventHandler BeforeClose
-        {
-            add { InnerObject.BeforeClose += value; }
-            remove { InnerObject.BeforeClose -= value; }
-        }
-
-        public event Excel.WorkbookEvents_SheetChangeEventHandler SheetChange
-        {
-            add { InnerObject.SheetChange += value; }
-            remove { InnerObject.SheetChange -= value; }
-        }
-
-        public event Excel.WorkbookEvents_SheetSelectionChangeEventHandler SheetSelectionChange
-        {
-            add { InnerObject.SheetSelectionChange += value; }
-            remove { InnerObject.SheetSelectionChange -= value; }
-        }
-
         public event Excel.WorkbookEvents_SheetBeforeRightClickEventHandler SheetBeforeRightClick
         {
             add { InnerObject.SheetBeforeRightClick += value; }
@@ -244,12 +226,6 @@ namespace Microsoft.Office.Tools.Excel
         {
             add { InnerObject.SheetFollowHyperlink += value; }
             remove { InnerObject.SheetFollowHyperlink -= value; }
-        }
-
-        public event Excel.WorkbookEvents_SheetActivateEventHandler SheetActivate
-        {
-            add { InnerObject.SheetActivate += value; }
-            remove { InnerObject.SheetActivate -= value; }
         }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for MouseKeyboardActivityMonitor (MouseKeyboardActivityMonitor.dll): KeyboardHookListener raises
-// key events for the key messages of this application's own message loop (a message filter), not through a
+// Stand-in for MouseKeyboardActivityMonitor (MouseKeyboardActivityMonitor.dll): KeyboardHookListener raises KeyDown
+// for the key-down messages of this application's own message loop (a message filter), not through a
 // system-wide hook.
 using System;
 using System.Windows.Forms;
@@ -9,18 +9,14 @@ namespace MouseKeyboardActivityMonitor
 {
     public class KeyboardHookListener : IMessageFilter
     {
-        private const int WM_KEYDOWN = 0x0100, WM_KEYUP = 0x0101, WM_CHAR = 0x0102, WM_SYSKEYDOWN = 0x0104, WM_SYSKEYUP = 0x0105;
-        private readonly Hooker hooker;
+        private const int WM_KEYDOWN = 0x0100, WM_SYSKEYDOWN = 0x0104;
         private bool enabled;
 
         public KeyboardHookListener(Hooker hooker)
         {
-            this.hooker = hooker;
         }
 
         public event KeyEventHandler KeyDown;
-        public event KeyEventHandler KeyUp;
-        public event KeyPressEventHandler KeyPress;
 
         /// <summary>While enabled, the listener sees the key messages of the application's message loop.</summary>
         public bool Enabled
@@ -35,23 +31,11 @@ namespace MouseKeyboardActivityMonitor
             }
         }
 
-        /// <summary>Raises the key events; a handler that sets Handled keeps the message from the application.</summary>
+        /// <summary>Raises KeyDown; a handler that sets Handled keeps the message from the application.</summary>
         public bool PreFilterMessage(ref Message m)
         {
-            switch (m.Msg)
-            {
-                case WM_KEYDOWN:
-                case WM_SYSKEYDOWN:
-                    return Raise(KeyDown, m);
-                case WM_KEYUP:
-                case WM_SYSKEYUP:
-                    return Raise(KeyUp, m);
-                case WM_CHAR:
-                    if (KeyPress == null) return false;
-                    var press = new KeyPressEventArgs((char)m.WParam.ToInt64());
-                    KeyPress(this, press);
-                    return press.Handled;
-            }
+            if (m.Msg == WM_KEYDOWN || m.Msg == WM_SYSKEYDOWN)
+                return Raise(KeyDown, m);
             return false;
         }
 

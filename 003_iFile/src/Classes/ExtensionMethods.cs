@@ -60,11 +60,6 @@ namespace iFile.Classes
             return value == null ? "" : value.ToString();
         }
 
-        public static string ToNullString(this string value)
-        {
-            return value == null ? "" : value;
-        }
-
         /// <summary>
         /// A label as it is shown: runs of white space become one space, and the ends are trimmed.
         /// </summary>
@@ -80,26 +75,12 @@ namespace iFile.Classes
         }
 
         /// <summary>
-        /// An element name built from a label: each word starts with an upper-case letter and only
-        /// letters and digits are kept. For example, "Land and buildings" gives "LandAndBuildings".
+        /// An element name built from a label, as the taxonomy viewer builds one
+        /// (NewElementRep.GetNameFromLabel): only letters, digits and '-' are kept.
         /// </summary>
         public static string GetXmlElementName(this string label)
         {
-            StringBuilder sb = new StringBuilder();
-            bool newWord = true;
-            foreach (char c in label)
-            {
-                if (char.IsLetterOrDigit(c))
-                {
-                    sb.Append(newWord ? char.ToUpper(c) : c);
-                    newWord = false;
-                }
-                else
-                {
-                    newWord = true;
-                }
-            }
-            return sb.ToString();
+            return iFile.TaxonomyViewer.NewElementRep.GetNameFromLabel(label);
         }
     }
 }

@@ -19,16 +19,12 @@ namespace iFile.Project
 
         private Button btnClose;
 
-        private List<SheetDetails> sheets = new List<SheetDetails>();
+        private List<SheetDetails> sheets;
 
         public SheetEditor()
         {
             this.InitializeComponent();
-            foreach (Worksheet ws in CommonData._WORKBOOK.Sheets)
-            {
-                if (SheetEditorBL.IsiFileSheet(ws.Name))
-                    sheets.Add(new SheetDetails(ws.Name));
-            }
+            sheets = new SheetEditorBL().GetWorksheets(false, false, false);
             foreach (SheetDetails sht in sheets)
                 this.dgvSheets.Rows.Add(sht.SheetName, sht.ExtendedLink, sht.MandatoryOption, sht.IsActive);
         }

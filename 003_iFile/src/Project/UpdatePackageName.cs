@@ -1,5 +1,3 @@
-using System;
-using System.Windows.Forms;
 using iFile.Classes;
 
 namespace iFile.Project
@@ -8,28 +6,18 @@ namespace iFile.Project
     /// Asks for the package name that package (data-entry) mode needs, and stores it in the
     /// project configuration.
     /// </summary>
-    public partial class UpdatePackageName : Form
+    public class UpdatePackageName : ProjectConfigValueForm
     {
         public UpdatePackageName()
+            : base("Package Name", "Package name")
         {
-            InitializeComponent();
-            txtPackageName.Text = CommonData._PROJECTCONFIG.PackageName;
+            txtValue.Text = CommonData._PROJECTCONFIG.PackageName;
         }
 
-        private void btnOk_Click(object sender, EventArgs e)
+        protected override void Save(string value)
         {
-            // An empty entry leaves the configuration as it was; the caller checks it again.
-            if (txtPackageName.Text.Trim() != "")
-            {
-                CommonData._PROJECTCONFIG.PackageName = txtPackageName.Text.Trim();
-                CommonData._PROJECTCONFIG.WriteProjectConfig();
-            }
-            this.Close();
-        }
-
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            this.Close();
+            CommonData._PROJECTCONFIG.PackageName = value.Trim();
+            CommonData._PROJECTCONFIG.WriteProjectConfig();
         }
     }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.Windows.Forms;
 using iFile.Classes;
 
 namespace iFile.Project
@@ -8,27 +6,18 @@ namespace iFile.Project
     /// Asks for the excel password (the project's SecurityCode) that locks the sheets in package
     /// mode, and stores it in the project configuration.
     /// </summary>
-    public partial class UpdatePassword : Form
+    public class UpdatePassword : ProjectConfigValueForm
     {
         public UpdatePassword()
+            : base("Excel Password", "Excel password to lock the sheets")
         {
-            InitializeComponent();
+            txtValue.PasswordChar = '*';
         }
 
-        private void btnOk_Click(object sender, EventArgs e)
+        protected override void Save(string value)
         {
-            // An empty entry leaves the configuration as it was; the caller checks it again.
-            if (txtPassword.Text != "")
-            {
-                CommonData._PROJECTCONFIG.SecurityCode = txtPassword.Text;
-                CommonData._PROJECTCONFIG.WriteProjectConfig();
-            }
-            this.Close();
-        }
-
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            this.Close();
+            CommonData._PROJECTCONFIG.SecurityCode = value;
+            CommonData._PROJECTCONFIG.WriteProjectConfig();
         }
     }
 }

@@ -7,7 +7,7 @@ namespace ZenvaNia.Classes
 {
     /// <summary>
     /// Reads the exchange-rate (fraction) elements, the elements whose values are written with a
-    /// given number of decimals, from the "ExchangeRates" settings XML.
+    /// given number of decimals, from the "ExchangeElement" settings XML.
     /// </summary>
     public class ExchangeRates
     {
@@ -20,7 +20,7 @@ namespace ZenvaNia.Classes
             List<ElementDetailsForDecimal> lstElements = new List<ElementDetailsForDecimal>();
             try
             {
-                XDocument xmlDoc = iFile.Classes.CommonData.GetXml("ExchangeRates");
+                XDocument xmlDoc = iFile.Classes.CommonData.GetXml("ExchangeElement");
                 if (xmlDoc != null)
                 {
                     foreach (var ele in xmlDoc.Root.Elements("Element"))

@@ -12,20 +12,14 @@ namespace ZenvaNia.Package
     /// (RowStart to RowEnd) in the layout, hidden until the country is added. The dialog offers
     /// the countries not yet shown and shows the picked one's rows.
     /// </summary>
-    public class SelectCountry : Form
+    public class SelectCountry : ListPickForm
     {
-        private ListBox lbxCountries;
-
-        private Button btnOk;
-
-        private Button btnCancel;
-
         private Worksheet ws;
         private List<CountryLabel> hiddenCountries = new List<CountryLabel>();
 
         public SelectCountry()
         {
-            this.InitializeComponent();
+            this.Text = "Add Country";
         }
 
         /// <summary>
@@ -34,17 +28,8 @@ namespace ZenvaNia.Package
         /// </summary>
         public bool frmSelCountryLoad()
         {
-            ws = CommonData._WORKBOOK.ActiveSheet as Worksheet;
-            string col = CommonData._WORKBOOK.Application.ActiveCell.Column.Chr();
-            int row = CommonData._WORKBOOK.Application.ActiveCell.Row;
-            LayoutEditorBL lytBl = new LayoutEditorBL();
-            List<LayoutDetails> lytList = lytBl.GetLayoutDetailsFromSheet(ws.Name, true);
-            LayoutDetails lytDet = lytBl.GetLayoutForCell(col, row, ref lytList);
-            if (lytDet == null)
-            {
-                MessageBox.Show("Please select a valid Layout", "BRADENO iFile");
-                return false;
-            }
+            LayoutDetails lytDet = GetLayoutAtActiveCell(out ws);
+            if (lytDet == null) return false;
             List<CountryLabel> countryList = null;
             List<string> shownCountries = new AddDeleteRow().GetExistingCountryLabelsFromLayout(lytDet, ref ws, ref countryList);
             if (countryList == null) return false;
@@ -53,7 +38,7 @@ namespace ZenvaNia.Package
                 if (shownCountries == null || !shownCountries.Contains(country.Label))
                 {
                     hiddenCountries.Add(country);
-                    this.lbxCountries.Items.Add(country.Label);
+                    this.lbxItems.Items.Add(country.Label);
                 }
             }
             if (hiddenCountries.Count == 0)
@@ -64,60 +49,27 @@ namespace ZenvaNia.Package
             return true;
         }
 
-        private void btnOk_Click(object sender, EventArgs e)
+        /// <summary>
+        /// The layout at the active cell of the active sheet (handed back in ws); null, with a
+        /// message, when the cell is in no layout.
+        /// </summary>
+        internal static LayoutDetails GetLayoutAtActiveCell(out Worksheet ws)
         {
-            if (this.lbxCountries.SelectedIndex < 0) return;
-            CountryLabel country = hiddenCountries[this.lbxCountries.SelectedIndex];
+            ws = CommonData._WORKBOOK.ActiveSheet as Worksheet;
+            string col = CommonData._WORKBOOK.Application.ActiveCell.Column.Chr();
+            int row = CommonData._WORKBOOK.Application.ActiveCell.Row;
+            LayoutEditorBL lytBl = new LayoutEditorBL();
+            List<LayoutDetails> lytList = lytBl.GetLayoutDetailsFromSheet(ws.Name, true);
+            LayoutDetails lytDet = lytBl.GetLayoutForCell(col, row, ref lytList);
+            if (lytDet == null)
+                MessageBox.Show("Please select a valid Layout", "BRADENO iFile");
+            return lytDet;
+        }
+
+        protected override void OnPick(int index)
+        {
+            CountryLabel country = hiddenCountries[index];
             ws.get_Range("A" + country.RowStart, "A" + country.RowEnd).EntireRow.Hidden = false;
-            this.Close();
-        }
-
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            this.Close();
-        }
-
-        private void InitializeComponent()
-        {
-            this.lbxCountries = new ListBox();
-            this.btnOk = new Button();
-            this.btnCancel = new Button();
-            base.SuspendLayout();
-            this.lbxCountries.FormattingEnabled = true;
-            this.lbxCountries.Location = new System.Drawing.Point(12, 12);
-            this.lbxCountries.Name = "lbxCountries";
-            this.lbxCountries.Size = new System.Drawing.Size(300, 212);
-            this.lbxCountries.TabIndex = 0;
-            this.lbxCountries.DoubleClick += new EventHandler(this.btnOk_Click);
-            this.btnOk.Location = new System.Drawing.Point(156, 232);
-            this.btnOk.Name = "btnOk";
-            this.btnOk.Size = new System.Drawing.Size(75, 23);
-            this.btnOk.TabIndex = 1;
-            this.btnOk.Text = "OK";
-            this.btnOk.UseVisualStyleBackColor = true;
-            this.btnOk.Click += new EventHandler(this.btnOk_Click);
-            this.btnCancel.Location = new System.Drawing.Point(237, 232);
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(75, 23);
-            this.btnCancel.TabIndex = 2;
-            this.btnCancel.Text = "Cancel";
-            this.btnCancel.UseVisualStyleBackColor = true;
-            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-            base.AcceptButton = this.btnOk;
-            base.CancelButton = this.btnCancel;
-            base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
-            base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new System.Drawing.Size(324, 267);
-            base.Controls.Add(this.lbxCountries);
-            base.Controls.Add(this.btnOk);
-            base.Controls.Add(this.btnCancel);
-            base.FormBorderStyle = FormBorderStyle.FixedDialog;
-            base.MaximizeBox = false;
-            base.MinimizeBox = false;
-            base.Name = "SelectCountry";
-            base.StartPosition = FormStartPosition.CenterScreen;
-            base.Text = "Add Country";
-            base.ResumeLayout(false);
         }
     }
 }

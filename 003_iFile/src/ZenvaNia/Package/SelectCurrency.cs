@@ -12,20 +12,14 @@ namespace ZenvaNia.Package
     /// layout, hidden until the currency is added. The dialog offers the currencies whose column
     /// is hidden and shows the picked one's column.
     /// </summary>
-    public class SelectCurrency : Form
+    public class SelectCurrency : ListPickForm
     {
-        private ListBox lbxCurrencies;
-
-        private Button btnOk;
-
-        private Button btnCancel;
-
         private Worksheet ws;
         private List<CurrencyLabel> hiddenCurrencies = new List<CurrencyLabel>();
 
         public SelectCurrency()
         {
-            this.InitializeComponent();
+            this.Text = "Add Currency";
         }
 
         /// <summary>
@@ -34,17 +28,8 @@ namespace ZenvaNia.Package
         /// </summary>
         public bool frmSelCurrLoad()
         {
-            ws = CommonData._WORKBOOK.ActiveSheet as Worksheet;
-            string col = CommonData._WORKBOOK.Application.ActiveCell.Column.Chr();
-            int row = CommonData._WORKBOOK.Application.ActiveCell.Row;
-            LayoutEditorBL lytBl = new LayoutEditorBL();
-            List<LayoutDetails> lytList = lytBl.GetLayoutDetailsFromSheet(ws.Name, true);
-            LayoutDetails lytDet = lytBl.GetLayoutForCell(col, row, ref lytList);
-            if (lytDet == null)
-            {
-                MessageBox.Show("Please select a valid Layout", "BRADENO iFile");
-                return false;
-            }
+            LayoutDetails lytDet = SelectCountry.GetLayoutAtActiveCell(out ws);
+            if (lytDet == null) return false;
             List<CurrencyLabel> currList = null;
             new AddDeleteRow().GetExistingCurrencyLabelsFromLayout(lytDet, ref ws, ref currList);
             if (currList == null) return false;
@@ -53,7 +38,7 @@ namespace ZenvaNia.Package
                 if ((bool)ws.get_Range(curr.ColumnName + curr.RowNo, Type.Missing).EntireColumn.Hidden)
                 {
                     hiddenCurrencies.Add(curr);
-                    this.lbxCurrencies.Items.Add(curr.Label);
+                    this.lbxItems.Items.Add(curr.Label);
                 }
             }
             if (hiddenCurrencies.Count == 0)
@@ -64,60 +49,10 @@ namespace ZenvaNia.Package
             return true;
         }
 
-        private void btnOk_Click(object sender, EventArgs e)
+        protected override void OnPick(int index)
         {
-            if (this.lbxCurrencies.SelectedIndex < 0) return;
-            CurrencyLabel curr = hiddenCurrencies[this.lbxCurrencies.SelectedIndex];
+            CurrencyLabel curr = hiddenCurrencies[index];
             ws.get_Range(curr.ColumnName + curr.RowNo, Type.Missing).EntireColumn.Hidden = false;
-            this.Close();
-        }
-
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            this.Close();
-        }
-
-        private void InitializeComponent()
-        {
-            this.lbxCurrencies = new ListBox();
-            this.btnOk = new Button();
-            this.btnCancel = new Button();
-            base.SuspendLayout();
-            this.lbxCurrencies.FormattingEnabled = true;
-            this.lbxCurrencies.Location = new System.Drawing.Point(12, 12);
-            this.lbxCurrencies.Name = "lbxCurrencies";
-            this.lbxCurrencies.Size = new System.Drawing.Size(300, 212);
-            this.lbxCurrencies.TabIndex = 0;
-            this.lbxCurrencies.DoubleClick += new EventHandler(this.btnOk_Click);
-            this.btnOk.Location = new System.Drawing.Point(156, 232);
-            this.btnOk.Name = "btnOk";
-            this.btnOk.Size = new System.Drawing.Size(75, 23);
-            this.btnOk.TabIndex = 1;
-            this.btnOk.Text = "OK";
-            this.btnOk.UseVisualStyleBackColor = true;
-            this.btnOk.Click += new EventHandler(this.btnOk_Click);
-            this.btnCancel.Location = new System.Drawing.Point(237, 232);
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(75, 23);
-            this.btnCancel.TabIndex = 2;
-            this.btnCancel.Text = "Cancel";
-            this.btnCancel.UseVisualStyleBackColor = true;
-            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-            base.AcceptButton = this.btnOk;
-            base.CancelButton = this.btnCancel;
-            base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
-            base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new System.Drawing.Size(324, 267);
-            base.Controls.Add(this.lbxCurrencies);
-            base.Controls.Add(this.btnOk);
-            base.Controls.Add(this.btnCancel);
-            base.FormBorderStyle = FormBorderStyle.FixedDialog;
-            base.MaximizeBox = false;
-            base.MinimizeBox = false;
-            base.Name = "SelectCurrency";
-            base.StartPosition = FormStartPosition.CenterScreen;
-            base.Text = "Add Currency";
-            base.ResumeLayout(false);
         }
     }
 }

@@ -338,7 +338,7 @@ namespace iFile.iFileCore.Classes
             GC.Collect();
             GC.Collect();
             GC.Collect();
-            GC.WaitForFullGCComplete();
+            try { GC.WaitForFullGCComplete(); } catch (NotImplementedException) { } // not implemented on Mono
             GC.Collect();
 
             try

@@ -49,7 +49,7 @@ namespace iFile.iFileCore.Classes
         public static List<string> _COUNTRYELEMENT;
         public static List<string> _CURRENCYELEMENT;
         public static Dictionary<string, string> _COUNTRY;
-        public static List<Layout_FileDetails> layoutFileName;
+        public static List<Layout_FileDetails> layoutFileName = new List<Layout_FileDetails>();
         public static Dictionary<string, string> MappedElrParts;
 
         public static Dictionary<string, string> MappedRoleUriParts;
@@ -98,7 +98,7 @@ namespace iFile.iFileCore.Classes
         public static List<string> _AdjSheetWidth;
         public static bool linksAlreadyReplaced;
         public static string FullSchemaFileName;
-        public static List<string> ListFixSheets;
+        public static List<string> ListFixSheets = new List<string>();
         public static List<string> _MandatoryList1;
         public static string _ToolLanguage;
         public static string _PrevToolLanguage;

@@ -80,7 +80,7 @@ namespace iFile.iFileCore.Classes
             return Encoding.Unicode.GetString(decryptedData);
         }
 
-        private static string filePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).Replace(@"file:\", "");
+        private static string filePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).Replace(@"file:\", "").Replace("file:", "");
         private static string KeyPath = filePath+ @"\iFile\Conf\Excel.txt";
         private static string keyString = System.IO.File.ReadAllText(KeyPath);
         private static string password = "PASSWORD_PLACEHOLDER";

@@ -24,171 +24,69 @@ namespace iFile.iFileCore.Classes
         //To Get GeneralStartDate
         public static DateTime GlobalCurrentStartDate()
         {
-
-            string strColumnName = CommonData._APPCONFIG.CurrentStartDate;
-            // Config values are "Sheet!Cell" references: element 0 is the sheet name and element 1
-            // the cell address.
-            string[] aStr = strColumnName.Split('!');
             // The current-period dates are read from Text, the value as Excel displays it, so
-            // TryParse sees the cell's number format. The previous-period methods read Value2, the
-            // raw stored value, and may see different text for the same date.
-            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Text;
-            if (obj != null)
-            {
-                string globalStartDate = obj.ToString();
-                DateTime dtGlbStartDate          = DateTime.MinValue;
-                DateTime.TryParse(globalStartDate,out dtGlbStartDate);
-                // A failed TryParse leaves year 1, so unreadable text and real years before 1900
-                // both come back as DateTime.MinValue. Callers cannot tell the two apart.
-                if (dtGlbStartDate.Year < 1900)
-                    return DateTime.MinValue;
-                if(globalStartDate.Length<10)
-                {
-                    // Only a short displayed date is rewritten. The configured cell holds a
-                    // formula such as "='Start Up'!C5". The formula is split on '!', the leading
-                    // "=" is removed and the quotes are trimmed from the sheet name, so the date
-                    // is written to the source cell C5 on "Start Up", not over the formula itself.
-                    string strFormula=((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Formula.ToString();
-                    string[] aStrFormula = strFormula.Split('!');
-                     Range rng = ((Worksheet)CommonData._WORKBOOK.Sheets[aStrFormula[0].Replace("=", "").Trim('\'')]).get_Range(aStrFormula[1], Type.Missing);
-                     // For example, text "1/4/2023" (8 characters) that parses to 1 April 2023 is
-                     // written back as "01/04/2023". That is 10 characters, so later reads skip
-                     // this rewrite. The written order is day/month/year whatever culture parsed
-                     // the text.
-                     rng.Value2 = dtGlbStartDate.ToString("dd/MM/yyyy");
-                }
-                return dtGlbStartDate;
-            }
-            return DateTime.MinValue;
+            // TryParse sees the cell's number format.
+            return GlobalDate(CommonData._APPCONFIG.CurrentStartDate, true);
         }
-
 
         //To Get GeneralEndDate
         public static DateTime GlobalCurrentEndDate()
         {
-            string strColumnName = CommonData._APPCONFIG.CurrentEndDate;
-            string[] aStr = strColumnName.Split('!');
-            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Text;
-            if (obj != null)
-            {
-                string strGlbEndDate= obj.ToString();
-                DateTime dtGlbEndDate=new DateTime();
-                DateTime.TryParse(strGlbEndDate, out dtGlbEndDate);
-                if (dtGlbEndDate.Year < 1900)
-                    return DateTime.MinValue;
-                if(strGlbEndDate.Length<10)
-                {
-                    string strFormula=((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Formula.ToString();
-                    string[] aStrFormula=strFormula.Split('!');
-                     Range rng = ((Worksheet)CommonData._WORKBOOK.Sheets[aStrFormula[0].Replace("=", "").Trim('\'')]).get_Range(aStrFormula[1], Type.Missing);
-                     rng.Value2 = dtGlbEndDate.ToString("dd/MM/yyyy");
-                }
-                return dtGlbEndDate;
-            }
-            return DateTime.MinValue;
+            return GlobalDate(CommonData._APPCONFIG.CurrentEndDate, true);
         }
 
         //To Get Previous Start Date
         public static DateTime GlobalPreviousStartDate()
         {
-            string strColumnName = CommonData._APPCONFIG.PreviousStartDate;
-            string[] aStr = strColumnName.Split('!');
             // Value2 gives the stored value rather than the displayed text, unlike the
             // current-period methods, so the text passed to TryParse and the length check can
             // differ for the same cell format.
-            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Value2;
-            if (obj != null)
-            {
-                string globalPreviousStartDate = obj.ToString();
-                DateTime dtPrevStartDate = DateTime.MinValue;
-                DateTime.TryParse(globalPreviousStartDate,out dtPrevStartDate);
-                if (dtPrevStartDate.Year < 1900)
-                    return DateTime.MinValue;
-                // Same short-date rewrite as for the current start date: the target is taken from
-                // this cell's formula, not from the config address.
-                if(globalPreviousStartDate.Length<10)
-                {
-                    string strFormula=((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Formula.ToString();
-                    string[] aStrFormula=strFormula.Split('!');
-                     Range rng = ((Worksheet)CommonData._WORKBOOK.Sheets[aStrFormula[0].Replace("=", "").Trim('\'')]).get_Range(aStrFormula[1], Type.Missing);
-                     rng.Value2 = dtPrevStartDate.ToString("dd/MM/yyyy");
-                }
-                return dtPrevStartDate;
-            }
-            return DateTime.MinValue;
+            return GlobalDate(CommonData._APPCONFIG.PreviousStartDate, false);
         }
 
         //To Get Previous End Date
         public static DateTime GlobalPreviousEndDate()
         {
-            string strColumnName = CommonData._APPCONFIG.PreviousEndDate;
-            string[] aStr = strColumnName.Split('!');
-            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Value2;
-            if (obj != null)
-            {
-                string globalPreviousEndDate = obj.ToString();
-                DateTime dtPrevEndDate=DateTime.MinValue;
-                DateTime.TryParse(globalPreviousEndDate,out dtPrevEndDate);
-                if (dtPrevEndDate.Year < 1900)
-                    return DateTime.MinValue;
-                if(globalPreviousEndDate.Length<10)
-                {
-                    string strFormula= ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Formula.ToString();
-                    string[] aStrFormula=strFormula.Split('!');
-                    Range rng = ((Worksheet)CommonData._WORKBOOK.Sheets[aStrFormula[0].Replace("=", "").Trim('\'')]).get_Range(aStrFormula[1], Type.Missing);
-                    rng.Value2 = dtPrevEndDate.ToString("dd/MM/yyyy");   
-                }
-                return dtPrevEndDate;
-            }
-            return DateTime.MinValue;
+            return GlobalDate(CommonData._APPCONFIG.PreviousEndDate, false);
         }
 
-        //To Get Previous To Previous Start Date 
+        //To Get Previous To Previous Start Date
         public static DateTime GlobalPreviousToPreviousStartDate()
         {
-            string strColumnName = CommonData._APPCONFIG.PrevToPrevStartDate;
-            string[] aStr = strColumnName.Split('!');
-            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Value2;
-            if (obj != null)
-            {
-                string globalPreviousStartDate = obj.ToString();
-                DateTime dtPrevStartDate = DateTime.MinValue;
-                DateTime.TryParse(globalPreviousStartDate,out dtPrevStartDate);
-                if (dtPrevStartDate.Year < 1900)
-                    return DateTime.MinValue;
-                if(globalPreviousStartDate.Length<10)
-                {
-                    string strFormula=((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Formula.ToString();
-                    string[] aStrFormula=strFormula.Split('!');
-                     Range rng = ((Worksheet)CommonData._WORKBOOK.Sheets[aStrFormula[0].Replace("=", "").Trim('\'')]).get_Range(aStrFormula[1], Type.Missing);
-                     rng.Value2 = dtPrevStartDate.ToString("dd/MM/yyyy");
-                }
-                return dtPrevStartDate;
-            }
-            return DateTime.MinValue;
+            return GlobalDate(CommonData._APPCONFIG.PrevToPrevStartDate, false);
         }
 
         //To Get Previous To Previous End Date
         public static DateTime GlobalPreviousToPreviousEndDate()
         {
-            string strColumnName = CommonData._APPCONFIG.PrevToPrevEndDate;
-            string[] aStr = strColumnName.Split('!');
-            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Value2;
+            return GlobalDate(CommonData._APPCONFIG.PrevToPrevEndDate, false);
+        }
+
+        /// <summary>
+        /// Reads the date in the configured "Sheet!Cell" reference, from its displayed text or
+        /// from its stored value. A short date (fewer than 10 characters) is written back as
+        /// "dd/MM/yyyy" to the cell that the configured cell's formula (such as "='Start Up'!C5")
+        /// points at. Unreadable text and years before 1900 both give DateTime.MinValue.
+        /// </summary>
+        private static DateTime GlobalDate(string strColumnName, bool displayed)
+        {
+            string[] aStr = strColumnName.Split(Exclamation);
+            Range cell = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing);
+            object obj = displayed ? cell.Text : cell.Value2;
             if (obj != null)
             {
-                string globalPreviousEndDate = obj.ToString();
-                DateTime dtPrevEndDate=DateTime.MinValue;
-                DateTime.TryParse(globalPreviousEndDate,out dtPrevEndDate);
-                if (dtPrevEndDate.Year < 1900)
+                string strDate = obj.ToString();
+                DateTime dtDate = DateTime.MinValue;
+                DateTime.TryParse(strDate, out dtDate);
+                if (dtDate.Year < 1900)
                     return DateTime.MinValue;
-                if(globalPreviousEndDate.Length<10)
+                if (strDate.Length < 10)
                 {
-                    string strFormula= ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Formula.ToString();
-                    string[] aStrFormula=strFormula.Split('!');
-                    Range rng = ((Worksheet)CommonData._WORKBOOK.Sheets[aStrFormula[0].Replace("=", "").Trim('\'')]).get_Range(aStrFormula[1], Type.Missing);
-                    rng.Value2 = dtPrevEndDate.ToString("dd/MM/yyyy");   
+                    string[] aStrFormula = cell.Formula.ToString().Split(Exclamation);
+                    Range rng = ((Worksheet)CommonData._WORKBOOK.Sheets[aStrFormula[0].Replace("=", "").Trim(FwSlash)]).get_Range(aStrFormula[1], Type.Missing);
+                    rng.Value2 = dtDate.ToString("dd/MM/yyyy");
                 }
-                return dtPrevEndDate;
+                return dtDate;
             }
             return DateTime.MinValue;
         }

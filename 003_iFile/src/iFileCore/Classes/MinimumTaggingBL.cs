@@ -27,7 +27,7 @@ namespace iFile.iFileCore.Classes
         /// </summary>
         public static void GetMinimumTaggingXml()
         {
-            XDocument xDoc = CommonData.GetXml("MinimumTagging");
+            XDocument xDoc = CommonData.GetXml(FolderSettingKeys.MinimumTagging);
             if (xDoc == null)
             {
                 CommonData.SheetMinTag = new MinimumTagSheets { Items = new List<MinimumTagSheetsMinimumTagSheet>() };

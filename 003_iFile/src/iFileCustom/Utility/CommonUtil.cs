@@ -338,7 +338,7 @@ namespace iFile.iFileCustom.Utility
         /// <returns>Application Start-Up Path</returns>
         public static String GetApplicationStartupPath()
         {
-            String value = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase).Replace(@"file:\", @"").Replace(@"/", @"\");
+            String value = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase).Replace(@"file:\", @"").Replace("file:", "").Replace(@"/", @"\");
             String proposedValue = value;
             return proposedValue;
         }

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Office.Tools;
+using Excel = Microsoft.Office.Interop.Excel;
+using VstoExcel = Microsoft.Office.Tools.Excel;
+
+namespace iFile.Tests
+{
+    // The host's part, as stubs/ExcelHost plays it: a window whose docked pane is the workbook's ActionsPane,
+    // the host's objects by type for the workbook, and the user's answer to the add-in's dialogs.
+    class TestHost : IServiceProvider, IHostItemProvider, VstoExcel.Factory
+    {
+        public readonly Excel.Application App;
+        public readonly Excel.Workbook Workbook;
+        public readonly Form Window = new Form { Width = 1000, Height = 700 };
+        public Pane ActionsPane;
+        public readonly List<string> Dialogs = new List<string>();
+        readonly Timer dialogCloser = new Timer { Interval = 200 };
+
+        public TestHost(string template)
+        {
+            // Mono's System.Web, the first time it encodes or decodes HTML, reads its encoder from the web configuration
+            // and with that takes over ConfigurationManager, which then no longer reads the add-in's configuration
+            // file in an AppDomain of its own (the test's, the host's). The default encoder, set beforehand, is what
+            // that configuration would give.
+            System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
+            App = new Excel.Application();
+            Workbook = App.Workbooks.Add(template);
+            Window.Show();
+            // The add-in's own progress windows run their work and close themselves; any other dialog (a message,
+            // the save prompt) is noted and dismissed, as a user pressing Cancel or OK.
+            dialogCloser.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Modal || f.GetType().FullName.StartsWith("iFile.")) continue;
+                    var text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                    Dialogs.Add(f.Text + ": " + (text == null ? "" : text.GetValue(f)));
+                    f.Close();
+                }
+            };
+            dialogCloser.Start();
+        }
+
+        public object GetService(Type serviceType)
+        {
+            return serviceType == typeof(IHostItemProvider) ? this : null;
+        }
+
+        public object GetHostObject(Type primaryType, string primaryCookie)
+        {
+            if (primaryType == typeof(Excel.Application)) return App;
+            if (primaryType == typeof(Excel.Workbook)) return Workbook;
+            return null;
+        }
+
+        public ActionsPane CreateActionsPane(IServiceProvider serviceProvider, IHostItemProvider hostItemProvider, string primaryCookie, string identifier, object containerComponent)
+        {
+            ActionsPane = new Pane { Name = identifier, Dock = DockStyle.Right, Width = 350 };
+            Window.Controls.Add(ActionsPane);
+            return ActionsPane;
+        }
+
+        public Microsoft.Office.Tools.Ribbon.RibbonFactory GetRibbonFactory()
+        {
+            return null;
+        }
+
+        public VstoExcel.NamedRange CreateNamedRange(IServiceProvider serviceProvider, IHostItemProvider hostItemProvider, string primaryCookie, string identifier, object containerComponent)
+        {
+            return null;
+        }
+
+        public class Pane : UserControl, ActionsPane
+        {
+            public bool AutoRecover { get; set; }
+
+            public void BeginInit()
+            {
+            }
+
+            public void EndInit()
+            {
+            }
+
+            public void Clear()
+            {
+                Controls.Clear();
+            }
+        }
+    }
+}
