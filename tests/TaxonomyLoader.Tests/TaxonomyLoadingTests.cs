@@ -61,8 +61,8 @@ namespace TaxonomyLoader.Tests
 
             List<PresentationArc> roots = txm.GetPresentationArcs(SampleData.RoleBase + "IncomeStatement");
             PresentationArc root = Assert.Single(roots);
-            Assert.Equal(new[] { "smp_SegmentTable", "smp_Cash" }, root.Children.Select(a => a.ToHref.ElId()));
-            PresentationArc lineItems = root.Children[0].Children.Single(a => a.ToHref.EndsWith("LineItems"));
+            Assert.Equal(new[] { "smp_SegmentTable", "smp_LineItems", "smp_Cash" }, root.Children.Select(a => a.ToHref.ElId()));
+            PresentationArc lineItems = root.Children[1];
             Assert.Equal(new[] { "smp_Revenue", "smp_CostOfSales", "smp_GrossProfit", "smp_EarningsPerShare" }, lineItems.Children.Select(a => a.ToHref.ElId()));
             Assert.Equal(new[] { LabelRole.TerseLabel, LabelRole.Label, LabelRole.TotalLabel, LabelRole.Label }, lineItems.Children.Select(a => a.PreferredLabel));
         }
