@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 
@@ -54,36 +52,6 @@ namespace iFile.iFileCore.Classes
             {
                 _IsPromptOpen = false;
             }
-        }
-
-        /// <summary>
-        /// Zips every file under tempDir into zipFile. Entry names are relative to the parent of
-        /// tempDir, so the archive holds the folder itself; empty folders get an entry ending in
-        /// "/".
-        /// </summary>
-        public static void PackageZipFiles(string tempDir, string zipFile)
-        {
-            ArrayList fileList = GenerateFileList(tempDir);
-            int trimLength = Directory.GetParent(tempDir).ToString().Length + 1;
-
-            ICSharpCode.SharpZipLib.Zip.ZipOutputStream zipStream = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(zipFile));
-            zipStream.SetLevel(9);
-            foreach (string file in fileList)
-            {
-                ICSharpCode.SharpZipLib.Zip.ZipEntry entry = new ICSharpCode.SharpZipLib.Zip.ZipEntry(file.Remove(0, trimLength));
-                zipStream.PutNextEntry(entry);
-                if (!file.EndsWith("/"))
-                {
-                    using (FileStream fs = File.OpenRead(file))
-                    {
-                        byte[] buffer = new byte[fs.Length];
-                        fs.Read(buffer, 0, buffer.Length);
-                        zipStream.Write(buffer, 0, buffer.Length);
-                    }
-                }
-            }
-            zipStream.Finish();
-            zipStream.Close();
         }
 
         /// <summary>

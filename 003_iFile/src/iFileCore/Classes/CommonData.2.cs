@@ -193,7 +193,7 @@ namespace iFile.iFileCore.Classes
                         }
                         catch { }
 
-                        PackageZipFiles(strFileNm, path + "\\" + fileNameWithoutExt);
+                        iFile.Classes.CommonData.PackageZipFiles(strFileNm, path + "\\" + fileNameWithoutExt);
                         ActionAutoTag _objAAT = new ActionAutoTag();
                         // Events are switched off while the company labels are saved, so workbook
                         // event handlers do not run during the save. LoadEvents turns them back
@@ -214,7 +214,7 @@ namespace iFile.iFileCore.Classes
             }
             else
             {
-                PackageZipFiles(strFileNm, OutputFileName);
+                iFile.Classes.CommonData.PackageZipFiles(strFileNm, OutputFileName);
             }
 
             try

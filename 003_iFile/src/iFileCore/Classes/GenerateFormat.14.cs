@@ -15,7 +15,7 @@ namespace iFile.iFileCore.Classes
         /// <summary>
         /// Puts an image button on the sheet: the picture at imagePath, named name, at left/top
         /// with the given size, floating over the cells. A button of that name already on the
-        /// sheet is replaced. Clicking it runs click.
+        /// sheet is replaced. click is kept under the button's OnAction name.
         /// </summary>
         public void AddControlToWorksheet(string imagePath, string name, float left, float top, float width, float height, Worksheet ws, Action click)
         {
@@ -37,21 +37,6 @@ namespace iFile.iFileCore.Classes
             button.Placement = XlPlacement.xlFreeFloating;
             button.OnAction = ws.Name + "!" + name;
             SheetButtonActions[button.OnAction] = click;
-        }
-
-        /// <summary>
-        /// Runs the click action of the sheet image button whose OnAction name is given. Returns
-        /// false when no such button was added.
-        /// </summary>
-        public static bool RunSheetButtonAction(string onAction)
-        {
-            Action click;
-            if (!SheetButtonActions.TryGetValue(onAction, out click))
-            {
-                return false;
-            }
-            click();
-            return true;
         }
 
         /// <summary>
