@@ -5,7 +5,6 @@ namespace iFile.iFileCore.Classes
     // The DimensionDefault children of MinimumTagSheetsMinimumTagSheet (SheetDetails.cs): the
     // default domains of each dimension of a hypercube in the minimum tagging view.
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -44,7 +43,6 @@ namespace iFile.iFileCore.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -83,7 +81,6 @@ namespace iFile.iFileCore.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]

@@ -9,7 +9,6 @@ namespace iFile.iFileCore.Classes
     // Model of the table XML file (TableXml.xml): one Sheet per extended link of the taxonomy,
     // with its layouts (one per hypercube) and customizations, and one DefaultCustomization.
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.Xml.Serialization.XmlRootAttribute(Namespace = "", IsNullable = false)]
@@ -105,7 +104,6 @@ namespace iFile.iFileCore.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -219,7 +217,6 @@ namespace iFile.iFileCore.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -363,7 +360,6 @@ namespace iFile.iFileCore.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -402,7 +398,6 @@ namespace iFile.iFileCore.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -426,7 +421,6 @@ namespace iFile.iFileCore.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.Xml.Serialization.XmlRootAttribute(Namespace = "", IsNullable = false)]

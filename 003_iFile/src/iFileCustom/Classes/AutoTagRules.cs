@@ -5,7 +5,6 @@ namespace iFile.iFileCustom.Classes
     // Synonym rule repository (SynonymRuleFileName): per template, the synonym labels of each
     // element.
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.Xml.Serialization.XmlRootAttribute(Namespace = "", IsNullable = false)]
@@ -30,7 +29,6 @@ namespace iFile.iFileCustom.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -84,7 +82,6 @@ namespace iFile.iFileCustom.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -123,7 +120,6 @@ namespace iFile.iFileCustom.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -149,7 +145,6 @@ namespace iFile.iFileCustom.Classes
     // Ignore words (folder setting "IgnoreWords"): key words left out when labels are compared
     // in auto-tagging, and elements whose children the taxonomy search does not look into.
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.Xml.Serialization.XmlRootAttribute(Namespace = "", IsNullable = false)]
@@ -189,7 +184,6 @@ namespace iFile.iFileCustom.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -213,7 +207,6 @@ namespace iFile.iFileCustom.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -237,7 +230,6 @@ namespace iFile.iFileCustom.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -261,7 +253,6 @@ namespace iFile.iFileCustom.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]

@@ -5,7 +5,6 @@ namespace iFile.iFileCustom.Classes
     // Child elements of CustomConfigureApp (UpdateTaxonomy.cs) that carry no values the tool
     // reads.
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -15,7 +14,6 @@ namespace iFile.iFileCustom.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -25,7 +23,6 @@ namespace iFile.iFileCustom.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -35,7 +32,6 @@ namespace iFile.iFileCustom.Classes
     }
 
     [System.SerializableAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
