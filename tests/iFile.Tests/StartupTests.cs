@@ -1,8 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -16,21 +14,7 @@ namespace iFile.Tests
         [Fact]
         public void NewWorkbookFromTemplateGetsTheTaxonomysSheetsAndTheToolbox()
         {
-            string output = AppDomain.CurrentDomain.BaseDirectory;
-            // The add-in's folders (BaseFolder "."): the program's Data and Taxonomy folders, with the filing answers,
-            // in a folder of the test's own.
-            string baseFolder = Path.Combine(Path.GetTempPath(), "ifile-tests-" + Guid.NewGuid().ToString("N"));
-            foreach (string folder in new[] { "Data", "Taxonomy" })
-            {
-                CopyFolder(Path.Combine(output, folder), Path.Combine(baseFolder, folder));
-            }
-            Environment.CurrentDirectory = baseFolder;
-
-            TestHost host = new TestHost(Path.Combine(output, "iFile.xltx"));
-            IEntryPoint workbook = new ThisWorkbook(host, host);
-            workbook.Initialize(host);
-            workbook.InitializeDataBindings();
-            workbook.FinishInitialization();
+            TestHost host = TestHost.StartNewFiling();
 
             // The only dialog is the prompt to save the new workbook.
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
@@ -41,8 +25,7 @@ namespace iFile.Tests
             Control toolBox = host.ActionsPane.Controls.Cast<Control>().Single();
             Assert.Equal("StandardToolBox", toolBox.Name);
             Assert.NotEmpty(toolBox.Controls.Find("Toolbox", true));
-            Environment.CurrentDirectory = output;
-            Directory.Delete(baseFolder, true);
+            host.Finish();
         }
 
         // The line items of a sheet's table: the labels (column D) of the rows tagged with an element (column A).
@@ -53,16 +36,6 @@ namespace iFile.Tests
                 .Where(r => Convert.ToString(((Excel.Range)ws.Cells[r, 1]).Value2).Contains(".xsd#"))
                 .Select(r => Convert.ToString(((Excel.Range)ws.Cells[r, 4]).Value2))
                 .ToArray();
-        }
-
-        static void CopyFolder(string from, string to)
-        {
-            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-            {
-                string target = Path.Combine(to, file.Substring(from.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
         }
     }
 }

@@ -1,10 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Office.Tools;
+using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using Excel = Microsoft.Office.Interop.Excel;
 using VstoExcel = Microsoft.Office.Tools.Excel;
+
+// The add-in keeps its state in statics: one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace iFile.Tests
 {
@@ -42,6 +47,47 @@ namespace iFile.Tests
                 }
             };
             dialogCloser.Start();
+        }
+
+        string baseFolder;
+
+        // A new filing, as the host starts it from the add-in's template: the program's Data and Taxonomy folders (with
+        // the filing answers FilingInformation.exe left) copied to a folder of the test's own, which is the add-in's
+        // BaseFolder ".", then the add-in's VSTO start. Finish puts the test's folder back.
+        public static TestHost StartNewFiling()
+        {
+            string output = AppDomain.CurrentDomain.BaseDirectory;
+            string baseFolder = Path.Combine(Path.GetTempPath(), "ifile-tests-" + Guid.NewGuid().ToString("N"));
+            foreach (string folder in new[] { "Data", "Taxonomy" })
+            {
+                CopyFolder(Path.Combine(output, folder), Path.Combine(baseFolder, folder));
+            }
+            Environment.CurrentDirectory = baseFolder;
+
+            TestHost host = new TestHost(Path.Combine(output, "iFile.xltx")) { baseFolder = baseFolder };
+            IEntryPoint workbook = new ThisWorkbook(host, host);
+            workbook.Initialize(host);
+            workbook.InitializeDataBindings();
+            workbook.FinishInitialization();
+            return host;
+        }
+
+        public void Finish()
+        {
+            dialogCloser.Stop();
+            Window.Close();
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.Delete(baseFolder, true);
+        }
+
+        static void CopyFolder(string from, string to)
+        {
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(to, file.Substring(from.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
         }
 
         public object GetService(Type serviceType)
