@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Tools;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
@@ -65,6 +66,8 @@ namespace iFile.Tests
             Environment.CurrentDirectory = baseFolder;
 
             TestHost host = new TestHost(Path.Combine(output, "iFile.xltx")) { baseFolder = baseFolder };
+            if (started) ResetStatics();
+            started = true;
             IEntryPoint workbook = new ThisWorkbook(host, host);
             workbook.Initialize(host);
             workbook.InitializeDataBindings();
@@ -78,6 +81,35 @@ namespace iFile.Tests
             Window.Close();
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Directory.Delete(baseFolder, true);
+        }
+
+        // Each start is that of a new Excel process: the add-in keeps its state (and VSTO its Globals, set once a
+        // process) in statics, so those of the program's assemblies go back to their start values.
+        static bool started;
+
+        static void ResetStatics()
+        {
+            const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            IEnumerable<Type> types = new[] { typeof(ThisWorkbook), typeof(TaxonomyLoader.TaxonomyLoading), typeof(FilingInformation.Constant) }
+                .SelectMany(a => a.Assembly.GetTypes()).Where(t => !t.IsGenericTypeDefinition && !t.Name.StartsWith("<"));
+            foreach (Type type in types)
+            {
+                FieldInfo[] fields = type.GetFields(statics).Where(f => !f.IsLiteral).ToArray();
+                object[] values = fields.Select(f => f.GetValue(null)).ToArray();
+                foreach (FieldInfo field in fields)
+                {
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+                }
+                try
+                {
+                    type.TypeInitializer?.Invoke(null, null);
+                }
+                catch (TargetInvocationException)
+                {
+                    // A type whose start values come from the running add-in (its files) keeps the values it has.
+                    for (int i = 0; i < fields.Length; i++) fields[i].SetValue(null, values[i]);
+                }
+            }
         }
 
         static void CopyFolder(string from, string to)

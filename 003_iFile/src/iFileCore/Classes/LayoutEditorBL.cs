@@ -97,10 +97,10 @@ namespace iFile.iFileCore.Classes
                 {
                     Range plcCell = currWs.Range[plc.StartCol+plc.StartRow,plc.EndCol+plc.EndRow];
                     lytDetails.FormatRange(plc,ref plcCell);
-                    // Non-global, non-horizontal tags get their id in the column left of the
-                    // layout, on the tag's own row. Vertical global-branch tags get their id in
-                    // the row above the layout, on their own column.
-                    if (!(lytDetails.IsPlaceholderGlobal(plc)) && !(lytDetails.IsPlaceholderHorizontal(plc)))
+                    // Global and horizontal tags get their id in the column left of the layout,
+                    // on the tag's own row. Vertical tags get their id in the row above the
+                    // layout, on their own column.
+                    if ((lytDetails.IsPlaceholderGlobal(plc)) || (lytDetails.IsPlaceholderHorizontal(plc)))
                     {
                         currWs.Range[theleftCol + plc.StartRow].Value2 = plc.PlaceholderId;
                         if (plc.PlaceholderId == "#DOM#")
@@ -1401,15 +1401,16 @@ namespace iFile.iFileCore.Classes
                         System.Array verCellVal = CommonData.ReadAllValues(tCell1);
 
                         bool atStart = true;
-                        // The first non-empty cell in the reference row is taken as the first tag.
-                        // The table starts one column after it, at StartCol + i. "#TABLE#" at
-                        // position i puts the table's end column at StartCol + i - 2, one left of
-                        // the marker. For example, with StartCol D (4) and "#TABLE#" at i = 5, the
-                        // marker is in H and the table ends in G.
+                        // The first empty cell in the reference row, after the left tags, is the
+                        // table's first column: the table placeholder stores StartCol + i one
+                        // column less, at StartCol + i - 1. "#TABLE#" at position i puts the
+                        // table's end column at StartCol + i - 2, one left of the marker. For
+                        // example, with StartCol D (4) and "#TABLE#" at i = 5, the marker is in H
+                        // and the table ends in G.
                         for (int i = 1; i <= hrzCellVal.Length; i++)
                         {
                             object tempObjct = hrzCellVal.GetValue(1, i);
-                            if (tempObjct != null && atStart)
+                            if (tempObjct == null && atStart)
                             {
                                 atStart = false;
                                 tmpLyt.TablePlaceholder.StartCol = (tmpLyt.StartCol.Asc()+i).Chr();
