@@ -84,6 +84,10 @@ namespace ExcelHost
             // Laid out after the menu, before the sheet tabs and the grid: the pane takes the side under the menu.
             Controls.Add(pane);
             Controls.SetChildIndex(pane, 2);
+            // As in Excel, the pane is the "Task Pane" command bar: it takes the bar's width and visibility when they are set.
+            CommandBar bar = app.CommandBars["Task Pane"];
+            bar.WidthChanged += delegate { pane.Width = bar.Width; };
+            bar.VisibleChanged += delegate { pane.Visible = bar.Visible; };
         }
 
         // Excel shows the workbook, then the VSTO runtime starts the customization: Initialize, data bindings, Startup.

@@ -48,8 +48,14 @@ namespace Microsoft.Office.Core
         }
 
         public string Name { get; set; }
-        public bool Visible { get; set; }
-        public int Width { get; set; }
+        private bool visible;
+        private int width;
+
+        // A host that shows the bar (the "Task Pane" is the document's pane) follows its width and visibility.
+        public event EventHandler VisibleChanged, WidthChanged;
+
+        public bool Visible { get { return visible; } set { visible = value; if (VisibleChanged != null) VisibleChanged(this, EventArgs.Empty); } }
+        public int Width { get { return width; } set { width = value; if (WidthChanged != null) WidthChanged(this, EventArgs.Empty); } }
         public int Height { get; set; }
         public MsoBarPosition Position { get; set; }
         public CommandBarControls Controls { get; private set; }

@@ -38,8 +38,7 @@ namespace iFile.iFileCustom.Classes
         //To Set Coding Values of Auto Save
         public static void setAutoSaveDeatials(int interval, bool isAllowed)
         {
-            // Every Element under an AllowedAutoSave root gets the same values. Under any other
-            // root nothing changes, but the file is still saved.
+            // Every Element under the AllowedAutoSave root gets the same values.
             var Elems = xdoc.Elements("AllowedAutoSave").Elements("Element").Select(c => c);
             foreach (var ele in Elems)
             {

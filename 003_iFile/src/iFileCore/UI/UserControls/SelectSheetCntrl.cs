@@ -141,9 +141,9 @@ namespace iFile.iFileCore.UI.UserControls
             }
             else
             {
-                btnSelAllSheets.Visible = false;
-                btnApply.Visible = false;
-                TableLayoutPanelBtns.Visible = false;
+                btnSelAllSheets.Visible = true;
+                btnApply.Visible = true;
+                TableLayoutPanelBtns.Visible = true;
             }
 
             if (!isShowFullView)

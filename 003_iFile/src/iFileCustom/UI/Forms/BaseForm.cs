@@ -93,13 +93,8 @@ namespace iFile.iFileCustom.UI.Forms
             // Family and size become Verdana 9 on every control, but bold or italic is kept from
             // the existing font.
             ctrl.Font = new System.Drawing.Font("Verdana", 9f, ctrl.Font.Style);
-            // With "ms", every control not already docked right is docked right, including ones
-            // docked Fill, Top or None.
-            if (iFileCore.Classes.CommonData._ToolLanguage == "ms" && ctrl.Dock != System.Windows.Forms.DockStyle.Right)
-            {
-                ctrl.Dock = DockStyle.Right;
-            }
-            else if (iFileCore.Classes.CommonData._ToolLanguage == "en" && ctrl.Dock != System.Windows.Forms.DockStyle.Left)
+            // With "ms", controls docked left are docked right; in English the designer's docking holds.
+            if (iFileCore.Classes.CommonData._ToolLanguage == "ms" && ctrl.Dock == System.Windows.Forms.DockStyle.Left)
             {
                 ctrl.Dock = DockStyle.Right;
             }
