@@ -593,10 +593,10 @@ namespace iFile.iFileCore.Classes
 
                                 if (chkEle.ToCheckContext)
                                 {
-                                    // Context checking matches by a context reference containing the
+                                    // Context checking matches by element ID containing the
                                     // if-element's context reference, so it is a substring match
                                     // rather than an equality test.
-                                    allCheEle = insd.insEls.FindAll(m => m.contextRef.Contains(instEle.contextRef));
+                                    allCheEle = insd.insEls.FindAll(m => m.footnoteId.Contains(instEle.contextRef));
                                 }
                                 else
                                 {

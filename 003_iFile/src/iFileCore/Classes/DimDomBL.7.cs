@@ -69,8 +69,6 @@ namespace iFile.iFileCore.Classes
                 {
                     List<LayoutCellProperties> layoutDetails = LayoutData.GetLayoutData(wsObj, layoutDetail, startDate, endDate, unit, scale, defaultLineItemsin, ref listError, "yyyy-MM-dd", false, null);
 
-                    // The primary item placeholder decides the orientation; it is null when the
-                    // layout has none, and the vertical/horizontal test below receives that null.
                     Placeholder placeholder = layoutDetail.GetPrecedencePlaceholder("#PRIM#");
 
                     #region Vertical Placeholder

@@ -69,7 +69,6 @@ namespace iFile.iFileCore.Classes
                 GroupCompanyEditor gce = new GroupCompanyEditor();
                 gce.DeleteCompanyFromLayout(lyt, ws);
                 lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                // After deletion the layout is found again by its layout index.
                 lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
                 lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
             }
@@ -102,8 +101,7 @@ namespace iFile.iFileCore.Classes
                         // strDate must contain "@"; without it arr[1] is out of range.
                         string[] arr = da.strDate.Split("@".ToCharArray());
                         cde.AddDateToLayout(arr[0], arr[1], lyt, ws, "Consolidated", out NoOfCols, false);
-                        // Each added column changes the sheet, so the layout is re-read and
-                        // matched by its layout index.
+                        // Each added column changes the sheet, so the layout is re-read.
                         lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
                         lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
                         lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
@@ -262,8 +260,6 @@ namespace iFile.iFileCore.Classes
                 }
             }
 
-            // The primary item placeholder decides whether the line items run down rows or across
-            // columns.
             Placeholder PlChr = lyt.GetPrecedencePlaceholder("#PRIM#");
             List<string> axis = GetAxis(ws, lyt, false);
 

@@ -152,8 +152,6 @@ namespace iFile.iFileCore.Classes
                                                 }
                                                 if (!string.IsNullOrEmpty(contxmLbl))
                                                 {
-                                                    // A note is added only when none exists yet for the
-                                                    // same element.
                                                     if (scBLs.Find(x => x.ElHref == prmEle.ElHref) == null)
                                                     {
                                                         if (pchScrptdBl != null)

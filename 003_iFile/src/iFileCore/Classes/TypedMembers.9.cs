@@ -426,7 +426,7 @@ namespace iFile.iFileCore.Classes
             // This returns the first top placeholder whose left domain cell holds a dimension
             // other than the restated or consolidated one, or null if there is none.
             List<Placeholder> lstTopPlc = lytDet.TopPlaceholders();
-            List<Placeholder> lsttop = lstTopPlc.FindAll(x => x.PlaceholderId == "#DOM#");
+            List<Placeholder> lsttop = lstTopPlc.FindAll(x => lytDet.GetPlaceholderRegion(x) == PlaceholderType.Top);
 
             if (lsttop != null)
             {
