@@ -95,8 +95,8 @@ namespace iFile.iFileCore.UI.Forms
             try
             {
                 InitializeComponent();
-                //Instantiate the User control and Add to the Form Controls
-                TaxonomyViewerUserControl uc = new TaxonomyViewerUserControl();
+                //The shared search user control (the one the task pane shows) is added to the Form Controls
+                TaxonomySearchUserControl uc = GetTaxonomyViewerUC();
                 uc.Dock = DockStyle.Fill;
 
                 panelUc.Controls.Add(uc);
