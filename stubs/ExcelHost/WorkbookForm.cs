@@ -2,8 +2,8 @@
 // shows the active sheet of the workbook as a grid (cell text, back colour, column widths, hidden rows and columns),
 // the visible sheets as tabs, the customization's ActionsPane at the side and a File menu. What the user does raises
 // the Excel events: a cell edit writes the cell (SheetChange), selection, right-click (then the "Cell" command bar as
-// the context menu), double-click (then in-cell editing, or the cell's validation list), a click on a hyperlink, save
-// (BeforeSave) and close (BeforeClose, then the customization's Shutdown).
+// the context menu), double-click (then in-cell editing, or the cell's validation list), a click on a hyperlink, a
+// click on a picture (runs its OnAction), save (BeforeSave) and close (BeforeClose, then the customization's Shutdown).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -53,6 +53,7 @@ namespace ExcelHost
             grid.CellDoubleClick += Grid_CellDoubleClick;
             grid.CellClick += Grid_CellClick;
             grid.RowPostPaint += Grid_RowPostPaint;
+            grid.Scroll += delegate { ShowPictures(); };
 
             tabs.Dock = DockStyle.Bottom;
             tabs.GripStyle = ToolStripGripStyle.Hidden;
@@ -243,6 +244,7 @@ namespace ExcelHost
                     if (hidden == isVisible) grid.Rows[r - 1].Visible = !hidden;
                 }
                 shown = sheet;
+                ShowPictures();
                 if (!selectionPending) ShowSelection(sheet);
             }
             finally
@@ -407,6 +409,54 @@ namespace ExcelHost
                 app.RaiseSheetFollowHyperlink(sheet, cell.Hyperlinks[1]);
                 RefreshView();
             }));
+        }
+   
+        // ---- pictures ----
+
+        readonly List<Control> pictures = new List<Control>();
+        string shownPictures = "";
+
+        // The shown sheet's pictures over the grid, at their place in points from the top left of cell A1 (the picture's
+        // file, or its name when the file cannot be read). A click on one runs its OnAction macro, as in Excel.
+        void ShowPictures()
+        {
+            List<Excel.Shape> shapes = shown.Shapes.Cast<Excel.Shape>().Where(x => x.PictureFile != null).ToList();
+            string names = shown.Name + "\n" + string.Join("\n", shapes.Select(x => x.Name + " " + x.Left + " " + x.Top + " " + x.Width + " " + x.Height + " " + x.OnAction));
+            if (names != shownPictures)
+            {
+                shownPictures = names;
+                foreach (Control picture in pictures) { grid.Controls.Remove(picture); picture.Dispose(); }
+                pictures.Clear();
+                foreach (Excel.Shape shape in shapes)
+                {
+                    Label picture = new Label { Name = shape.Name, Text = shape.Name, Tag = shape, BackColor = Color.White, BorderStyle = BorderStyle.FixedSingle,
+                        TextAlign = ContentAlignment.MiddleCenter, Size = new Size((int)(shape.Width * 4 / 3), (int)(shape.Height * 4 / 3)) };
+                    try { picture.BackgroundImage = Image.FromFile(shape.PictureFile); picture.BackgroundImageLayout = ImageLayout.Zoom; picture.Text = ""; }
+                    catch (Exception) { }
+                    string macro = shape.OnAction;
+                    // After the click is done with: the macro may change the sheet, and so the pictures shown.
+                    if (!string.IsNullOrEmpty(macro)) picture.Click += delegate { BeginInvoke(new Action(delegate { RunMacro(macro); RefreshView(); })); };
+                    pictures.Add(picture);
+                    grid.Controls.Add(picture);
+                }
+            }
+            foreach (Control picture in pictures)
+            {
+                Excel.Shape shape = (Excel.Shape)picture.Tag;
+                picture.Location = new Point(grid.RowHeadersWidth + (int)(shape.Left * 4 / 3) - grid.HorizontalScrollingOffset,
+                    grid.ColumnHeadersHeight + (int)(shape.Top * 4 / 3) - grid.VerticalScrollingOffset);
+            }
+        }
+
+        // A picture's macro. The workbook has no VBA project here: the customization keeps the click of each sheet button it
+        // adds under the button's OnAction name (iFile's GenerateFormat.SheetButtonActions), and the host runs that.
+        void RunMacro(string macro)
+        {
+            Type buttons = Customization == null ? null : Customization.GetType().Assembly.GetType("iFile.iFileCore.Classes.GenerateFormat");
+            IDictionary<string, Action> actions = buttons == null ? null : buttons.GetField("SheetButtonActions").GetValue(null) as IDictionary<string, Action>;
+            Action click;
+            if (actions != null && actions.TryGetValue(macro, out click)) click();
+            else MessageBox.Show(this, "Cannot run the macro '" + macro + "'. The macro may not be available in this workbook.", Text);
         }
     }
 }

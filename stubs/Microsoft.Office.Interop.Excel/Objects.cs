@@ -198,7 +198,7 @@ namespace Microsoft.Office.Interop.Excel
         public XlPlacement Placement { get; set; } = XlPlacement.xlFreeFloating;
         /// <summary>Selecting a shape activates its sheet (the stand-in keeps cell selections only).</summary>
         public void Select(object Replace = null) => sheet.Activate();
-        /// <summary>The macro a click on the shape runs (kept, not run).</summary>
+        /// <summary>The macro a click on the shape runs (the host runs it).</summary>
         public string OnAction { get; set; }
         public MsoAutoShapeType AutoShapeType { get; internal set; }
         /// <summary>The picture file of an AddPicture shape.</summary>

@@ -715,7 +715,9 @@ namespace iFile.iFileCustom.UI.Forms
             control.Invalidate();
             var rect = control.Bounds;
             RECT wRect = new RECT { Left = rect.Left, Right = rect.Right, Top = rect.Top, Bottom = rect.Bottom };
-            var isVisible = GetUpdateRect(control.Handle, ref wRect, false);
+            // user32's GetUpdateRect is not there under Mono: the invalidated control has a region to repaint exactly when
+            // it shows on a window, which Visible (the control and its parents) with a top-level window tells.
+            var isVisible = control.Visible && control.TopLevelControl != null;
             return isVisible;
         }
         public int lastsize;

@@ -378,11 +378,12 @@ namespace iFile.iFileCustom.UI.UserControls
             // it is not already visible. That avoids re-adding it and reloading its details.
             if (!FrmHelpWindow.IsControlVisibleToUser(frmHelp))
             {               
-                // Show runs before TopLevel is set to false, and the details are loaded both
-                // before and after the form is placed in the panel.
-                frmHelp.Show();
+                // Show runs after TopLevel is set to false (Mono hides a shown form that stops being
+                // top-level), and the details are loaded both before and after the form is placed in
+                // the panel.
                 frmHelp.LoadElementDetails();
                 frmHelp.TopLevel = false;                
+                frmHelp.Show();
                 ClearToolBox();
                 PanelContainer.Controls.Add(frmHelp);
                 PanelContainer.Controls[0].Dock = DockStyle.Fill;
