@@ -70,6 +70,7 @@ namespace iFile.iFileCore.UI.UserControls
             this.pbSaveAgmCopy = new System.Windows.Forms.PictureBox();
             this.pbGenerateXbrlDocument = new System.Windows.Forms.PictureBox();
             this.pbTaxonomySearch = new System.Windows.Forms.PictureBox();
+            this.btnXbrlDetails = new System.Windows.Forms.PictureBox();
             this.panel8 = new System.Windows.Forms.Panel();
             this.label4 = new System.Windows.Forms.Label();
             this.pnlAutoSave = new System.Windows.Forms.Panel();
@@ -171,6 +172,7 @@ namespace iFile.iFileCore.UI.UserControls
             ((System.ComponentModel.ISupportInitialize)(this.pbSaveAgmCopy)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbGenerateXbrlDocument)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbTaxonomySearch)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.btnXbrlDetails)).BeginInit();
             this.panel8.SuspendLayout();
             this.pnlAutoSave.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pbAddAutoSave)).BeginInit();
@@ -840,6 +842,7 @@ namespace iFile.iFileCore.UI.UserControls
             this.panel7.Controls.Add(this.pbSaveAgmCopy);
             this.panel7.Controls.Add(this.pbGenerateXbrlDocument);
             this.panel7.Controls.Add(this.pbTaxonomySearch);
+            this.panel7.Controls.Add(this.btnXbrlDetails);
             this.panel7.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel7.Name = "panel7";
             this.panel7.Size = new System.Drawing.Size(300, 62);
@@ -895,6 +898,20 @@ namespace iFile.iFileCore.UI.UserControls
             this.pbTaxonomySearch.Click += new System.EventHandler(this.pbTaxonomySearch_Click);
             this.pbTaxonomySearch.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
             this.pbTaxonomySearch.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
+            // 
+            // btnXbrlDetails
+            // 
+            this.btnXbrlDetails.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.btnXbrlDetails.Image = global::iFile.Properties.Resources.Info_icon;
+            this.btnXbrlDetails.Location = new System.Drawing.Point(126, 24);
+            this.btnXbrlDetails.Name = "btnXbrlDetails";
+            this.btnXbrlDetails.Size = new System.Drawing.Size(32, 32);
+            this.btnXbrlDetails.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.btnXbrlDetails.TabStop = false;
+            this.btnXbrlDetails.Tag = "XBRL Details";
+            this.btnXbrlDetails.Click += new System.EventHandler(this.btnXbrlDetails_Click);
+            this.btnXbrlDetails.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
+            this.btnXbrlDetails.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
             // 
             // panel8
             // 
@@ -1638,6 +1655,7 @@ namespace iFile.iFileCore.UI.UserControls
             ((System.ComponentModel.ISupportInitialize)(this.pbSaveAgmCopy)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbGenerateXbrlDocument)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbTaxonomySearch)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.btnXbrlDetails)).EndInit();
             this.panel7.ResumeLayout(false);
             this.panel7.PerformLayout();
             this.panel8.ResumeLayout(false);
@@ -1697,5 +1715,7 @@ namespace iFile.iFileCore.UI.UserControls
         }
 
         #endregion
+
+        private System.Windows.Forms.PictureBox btnXbrlDetails;
     }
 }
