@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using iFile.iFileCustom.UI.Forms;
+using DocumentFormat.OpenXml.Packaging;
+using W = DocumentFormat.OpenXml.Wordprocessing;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace iFile.Tests
+{
+    public class NotesAndHelpTests
+    {
+        // Job 34: a Word document with a table, loaded as the source document, fills the editor without the text
+        // control's "not found" message from the page-break search (a document without page breaks).
+        [Fact]
+        public void SourceDocumentImportLoadsTheDocumentWithoutAFindMessage()
+        {
+            TestHost host = StartNewFiling();
+            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Activate();
+            string docx = Path.Combine(Environment.CurrentDirectory, "income.docx");
+            WriteDocx(docx, new[] { "Sales", "1,250" }, new[] { "Cost of sales", "(400)" });
+
+            // The editor of ImportSourceDocument; the host cancels its file dialog, the file is then loaded as picked.
+            FrmHtmlEditor editor = new FrmHtmlEditor("", new DataSet(), "201901000001", "http://www.example.com/sample/2024/role/IncomeStatement", new[] { " " }, 0);
+            editor.OpenSelectedFileAndLoad(docx);
+            Application.DoEvents();
+
+            Assert.Contains("Cost of sales", editor.EditorControl.Text);
+            Assert.DoesNotContain(host.Dialogs, d => d.StartsWith("Find"));
+            editor.Dispose();
+            host.Finish();
+        }
+
+        // Job 35: the rule repository shipped with the add-in holds the sample company's rules; Edit Rule Repository
+        // shows them.
+        [Fact]
+        public void EditRuleRepositoryShowsTheCompanysRules()
+        {
+            TestHost host = StartNewFiling();
+            Click(host, "btnEditRuleRepository");
+
+            Form editor = Application.OpenForms.Cast<Form>().Single(f => f is FrmEditRuleRepository);
+            DataGridView rules = (DataGridView)editor.Controls.Find("dgRules", true).Single();
+            Assert.Equal(new[] { "smp_Revenue Sales", "smp_CostOfSales Cost of sales" },
+                rules.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[1].Value));
+            Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
+            editor.Close();
+            host.Finish();
+        }
+
+        // Job 36: Taxonomy Search shows the active sheet's presentation in the task pane; a search marks the matches.
+        [Fact]
+        public void TaxonomySearchShowsTheSheetsElementsAndMarksASearch()
+        {
+            TestHost host = StartNewFiling();
+            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Activate();
+            Click(host, "pbTaxonomySearch");
+
+            TreeView tree = (TreeView)host.ActionsPane.Controls.Find("trvwPres", true).Single();
+            List<TreeNode> nodes = Nodes(tree.Nodes).ToList();
+            Assert.Contains("Cost of sales", nodes.Select(n => n.Text));
+            host.ActionsPane.Controls.Find("txtNewSearch", true).Single().Text = "cost";
+            Control search = host.ActionsPane.Controls.Find("btnNewSearch", true).Single();
+            search.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(search, new object[] { EventArgs.Empty });
+            Assert.Equal(new[] { "Cost of sales" }, nodes.Where(n => n.BackColor != System.Drawing.Color.White).Select(n => n.Text));
+            host.Finish();
+        }
+
+        // Jobs 39 and 40: the header buttons of a statement sheet are pictures whose OnAction the host runs: Help shows
+        // the element help in the task pane, Legend opens the legend.
+        [Fact]
+        public void HeaderButtonsRunTheirClicks()
+        {
+            TestHost host = StartNewFiling();
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            sheet.Activate();
+
+            RunOnAction(sheet, "HelpBtn");
+            Control help = host.ActionsPane.Controls.Find("FrmHelpWindow", true).Single();
+            Assert.True(help.Visible);
+            RunOnAction(sheet, "LegendBtn");
+            Assert.Contains(Application.OpenForms.Cast<Form>(), f => f.Name == "FrmLegend");
+            Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
+            Application.OpenForms["FrmLegend"].Close();
+            host.Finish();
+        }
+
+        // Job 40: Return Information shows the return instructions shipped with the add-in.
+        [Fact]
+        public void ReturnInformationShowsTheReturnInstructions()
+        {
+            TestHost host = StartNewFiling();
+            CopyFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "iFile"), Path.Combine(Environment.CurrentDirectory, "iFile"));
+            string shown = null;
+            Timer reader = new Timer { Interval = 50 };
+            reader.Tick += delegate
+            {
+                Form window = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Returns Information");
+                if (window == null) return;
+                shown = window.Controls.Find("textControl1", true).Single().Text;
+                window.Close();
+            };
+            reader.Start();
+            Click(host, "pbxReturnInfo");
+            reader.Stop();
+
+            Assert.StartsWith("Return Instructions", shown);
+            host.Finish();
+        }
+
+        // The VSTO runtime gives each workbook's customization an AppDomain of its own, so its statics start empty; in the
+        // one domain of the tests, the Globals and the filing information the previous test's workbook left are let go.
+        static TestHost StartNewFiling()
+        {
+            foreach (string field in new[] { "iFile.Globals _ThisWorkbook", "iFile.Globals _factory", "iFile.iFileCore.Classes.FilingInformationElementData _FilInfoDict" })
+            {
+                string[] typeAndField = field.Split(' ');
+                typeof(ThisWorkbook).Assembly.GetType(typeAndField[0]).GetField(typeAndField[1], BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, null);
+            }
+            return TestHost.StartNewFiling();
+        }
+
+        static void Click(TestHost host, string name)
+        {
+            Control control = host.ActionsPane.Controls.Find(name, true).Single();
+            control.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(EventArgs) }, null).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        // What the host does on a click on the sheet's picture: run its OnAction macro, the add-in's click kept under it
+        // (GenerateFormat.SheetButtonActions).
+        static void RunOnAction(Excel.Worksheet sheet, string picture)
+        {
+            Type buttons = typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.GenerateFormat");
+            ((IDictionary<string, Action>)buttons.GetField("SheetButtonActions").GetValue(null))[sheet.Shapes.Item(picture).OnAction]();
+        }
+
+        static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in Nodes(node.Nodes)) yield return child;
+            }
+        }
+
+        static void CopyFolder(string from, string to)
+        {
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(to, file.Substring(from.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target, true);
+            }
+        }
+
+        // A Word document of one table, a row per array.
+        static void WriteDocx(string path, params string[][] rows)
+        {
+            using (WordprocessingDocument doc = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+            {
+                W.Table table = new W.Table(rows.Select(r => new W.TableRow(r.Select(c => new W.TableCell(new W.Paragraph(new W.Run(new W.Text(c))))))));
+                doc.AddMainDocumentPart().Document = new W.Document(new W.Body(new W.Paragraph(new W.Run(new W.Text("Statement of income"))), table, new W.Paragraph()));
+            }
+        }
+    }
+}
