@@ -298,8 +298,8 @@ namespace iFile.iFileCore.Classes
             string designation = "";
             int lastRow = -1;
             // The scan starts one row below the start row and runs until a column A cell reads
-            // "#EndRow". With no marker the loop never ends, and read errors are ignored so the
-            // scan keeps going.
+            // "#EndRow". With no marker the read fails past the sheet's last row and -1 is
+            // returned, so a sheet that is no annexure refuses the annexure actions.
             do
             {
                 actRow = actRow + 1;
@@ -309,7 +309,7 @@ namespace iFile.iFileCore.Classes
                 }
                 catch
                 {
-
+                    return lastRow;
                 }
             } while (designation != "#EndRow");
             // This returns the row just above the "#EndRow" marker.
