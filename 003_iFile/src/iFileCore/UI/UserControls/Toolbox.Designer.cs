@@ -70,6 +70,7 @@ namespace iFile.iFileCore.UI.UserControls
             this.pbSaveAgmCopy = new System.Windows.Forms.PictureBox();
             this.pbGenerateXbrlDocument = new System.Windows.Forms.PictureBox();
             this.pbTaxonomySearch = new System.Windows.Forms.PictureBox();
+            this.pbReviewCopy = new System.Windows.Forms.PictureBox();
             this.panel8 = new System.Windows.Forms.Panel();
             this.label4 = new System.Windows.Forms.Label();
             this.pnlAutoSave = new System.Windows.Forms.Panel();
@@ -108,6 +109,7 @@ namespace iFile.iFileCore.UI.UserControls
             this.label26 = new System.Windows.Forms.Label();
             this.pbxUpdate = new System.Windows.Forms.PictureBox();
             this.pbxProxSet = new System.Windows.Forms.PictureBox();
+            this.pbxTstConn = new System.Windows.Forms.PictureBox();
             this.panel16 = new System.Windows.Forms.Panel();
             this.label27 = new System.Windows.Forms.Label();
             this.pictureBox2 = new System.Windows.Forms.PictureBox();
@@ -171,6 +173,7 @@ namespace iFile.iFileCore.UI.UserControls
             ((System.ComponentModel.ISupportInitialize)(this.pbSaveAgmCopy)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbGenerateXbrlDocument)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbTaxonomySearch)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbReviewCopy)).BeginInit();
             this.panel8.SuspendLayout();
             this.pnlAutoSave.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pbAddAutoSave)).BeginInit();
@@ -195,6 +198,7 @@ namespace iFile.iFileCore.UI.UserControls
             this.panel15.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pbxUpdate)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbxProxSet)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbxTstConn)).BeginInit();
             this.panel16.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();
             this.panel17.SuspendLayout();
@@ -840,6 +844,7 @@ namespace iFile.iFileCore.UI.UserControls
             this.panel7.Controls.Add(this.pbSaveAgmCopy);
             this.panel7.Controls.Add(this.pbGenerateXbrlDocument);
             this.panel7.Controls.Add(this.pbTaxonomySearch);
+            this.panel7.Controls.Add(this.pbReviewCopy);
             this.panel7.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel7.Name = "panel7";
             this.panel7.Size = new System.Drawing.Size(300, 62);
@@ -895,6 +900,20 @@ namespace iFile.iFileCore.UI.UserControls
             this.pbTaxonomySearch.Click += new System.EventHandler(this.pbTaxonomySearch_Click);
             this.pbTaxonomySearch.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
             this.pbTaxonomySearch.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
+            // 
+            // pbReviewCopy
+            // 
+            this.pbReviewCopy.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.pbReviewCopy.Image = global::iFile.Properties.Resources.review_copy_blue;
+            this.pbReviewCopy.Location = new System.Drawing.Point(126, 24);
+            this.pbReviewCopy.Name = "pbReviewCopy";
+            this.pbReviewCopy.Size = new System.Drawing.Size(32, 32);
+            this.pbReviewCopy.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pbReviewCopy.TabStop = false;
+            this.pbReviewCopy.Tag = "Review Copy";
+            this.pbReviewCopy.Click += new System.EventHandler(this.pbReviewCopy_Click);
+            this.pbReviewCopy.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
+            this.pbReviewCopy.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
             // 
             // panel8
             // 
@@ -1274,6 +1293,7 @@ namespace iFile.iFileCore.UI.UserControls
             this.panel15.Controls.Add(this.label26);
             this.panel15.Controls.Add(this.pbxUpdate);
             this.panel15.Controls.Add(this.pbxProxSet);
+            this.panel15.Controls.Add(this.pbxTstConn);
             this.panel15.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel15.Name = "panel15";
             this.panel15.Size = new System.Drawing.Size(300, 62);
@@ -1315,6 +1335,20 @@ namespace iFile.iFileCore.UI.UserControls
             this.pbxProxSet.Click += new System.EventHandler(this.pbxProxSet_Click);
             this.pbxProxSet.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
             this.pbxProxSet.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
+            // 
+            // pbxTstConn
+            // 
+            this.pbxTstConn.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.pbxTstConn.Image = global::iFile.Properties.Resources.ws_updates;
+            this.pbxTstConn.Location = new System.Drawing.Point(86, 24);
+            this.pbxTstConn.Name = "pbxTstConn";
+            this.pbxTstConn.Size = new System.Drawing.Size(32, 32);
+            this.pbxTstConn.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pbxTstConn.TabStop = false;
+            this.pbxTstConn.Tag = "Test Connection";
+            this.pbxTstConn.Click += new System.EventHandler(this.pbxTstConn_Click);
+            this.pbxTstConn.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
+            this.pbxTstConn.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
             // 
             // panel16
             // 
@@ -1638,6 +1672,7 @@ namespace iFile.iFileCore.UI.UserControls
             ((System.ComponentModel.ISupportInitialize)(this.pbSaveAgmCopy)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbGenerateXbrlDocument)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbTaxonomySearch)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbReviewCopy)).EndInit();
             this.panel7.ResumeLayout(false);
             this.panel7.PerformLayout();
             this.panel8.ResumeLayout(false);
@@ -1672,6 +1707,7 @@ namespace iFile.iFileCore.UI.UserControls
             this.pnlTxVw.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pbxUpdate)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbxProxSet)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbxTstConn)).EndInit();
             this.panel15.ResumeLayout(false);
             this.panel15.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).EndInit();

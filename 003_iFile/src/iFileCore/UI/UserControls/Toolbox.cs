@@ -69,6 +69,7 @@ namespace iFile.iFileCore.UI.UserControls
         private System.Windows.Forms.PictureBox pbSaveAgmCopy;
         private System.Windows.Forms.PictureBox pbGenerateXbrlDocument;
         private System.Windows.Forms.PictureBox pbTaxonomySearch;
+        private System.Windows.Forms.PictureBox pbReviewCopy;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Panel panel8;
         private System.Windows.Forms.Label label4;
@@ -111,6 +112,7 @@ namespace iFile.iFileCore.UI.UserControls
         private System.Windows.Forms.Label label26;
         private System.Windows.Forms.PictureBox pbxUpdate;
         private System.Windows.Forms.PictureBox pbxProxSet;
+        private System.Windows.Forms.PictureBox pbxTstConn;
         private System.Windows.Forms.Panel panel16;
         private System.Windows.Forms.PictureBox pictureBox2;
         private System.Windows.Forms.Label label27;
