@@ -78,7 +78,8 @@ namespace TXTextControl
         public int Start
         {
             get { return Get("Start", () => box.SelectionStart); }
-            set { Set("Start", value, v => box.Select(v, 0)); }
+            // A start of -1 (a search that found nothing) puts the caret at the end of the text, as the report code expects.
+            set { Set("Start", value, v => box.Select(v < 0 ? box.TextLength : v, 0)); }
         }
 
         public int Length

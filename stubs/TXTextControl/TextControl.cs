@@ -596,13 +596,10 @@ namespace TXTextControl
                 case StringStreamType.RichTextFormat:
                     if (text != null && text.TrimStart().StartsWith(@"{\rtf", StringComparison.Ordinal))
                     {
-                        int before = Box.TextLength;
-                        suppressChanged++;
-                        Box.Select(position, 0);
-                        Box.SelectedRtf = text;
-                        suppressChanged--;
-                        Shift(position, 0, Box.TextLength - before);
-                        Changed?.Invoke(this, EventArgs.Empty);
+                        // Mono's RichTextBox.SelectedRtf fails at the end of the text or in an empty box and
+                        // mixes up the lines it inserts: the document is read to its text, which is inserted.
+                        using (var reader = new RichTextBox { Rtf = text })
+                            ReplaceText(position, 0, reader.Text);
                     }
                     else
                     {
