@@ -103,7 +103,7 @@ namespace iFile.iFileCore.Classes
         /// </summary>
         public static string Get(string strLabel, string strLanguage)
         {
-            string strRetUnLangText = strLabel.Trim();
+            string strRetUnLangText = strLabel?.Trim();
             LanguageLabels obLabel;
             XDocument xdoc;
 
