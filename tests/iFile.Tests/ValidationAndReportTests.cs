@@ -57,6 +57,45 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 51: the proxy settings the user saves in the proxy window come back when the window is opened again.
+        [Fact]
+        public void ProxySettingsAreSavedAndReadBack()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            string[] shown = null;
+            OnProxyWindow(f =>
+            {
+                ((CheckBox)f.Controls.Find("chkUseProxy", true).Single()).Checked = true;
+                f.Controls.Find("txtServer", true).Single().Text = "proxy.example.com";
+                f.Controls.Find("txtPort", true).Single().Text = "3128";
+                ((Button)f.Controls.Find("btnSave", true).Single()).PerformClick();
+            });
+            Click(host, "pbxProxSet");
+            OnProxyWindow(f =>
+            {
+                shown = new[] { ((CheckBox)f.Controls.Find("chkUseProxy", true).Single()).Checked.ToString(), f.Controls.Find("txtServer", true).Single().Text, f.Controls.Find("txtPort", true).Single().Text };
+                f.Close();
+            });
+            Click(host, "pbxProxSet");
+
+            Assert.Equal(new[] { "True", "proxy.example.com", "3128" }, shown);
+            host.Finish();
+        }
+
+        // What the user does in the proxy window once it is open.
+        static void OnProxyWindow(Action<Form> act)
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form proxy = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Proxy Settings");
+                if (proxy == null) return;
+                timer.Stop();
+                act(proxy);
+            };
+            timer.Start();
+        }
+
         static void Select(TestHost host, string sheet, string cell)
         {
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets[sheet];
