@@ -358,7 +358,21 @@ namespace Microsoft.Office.Interop.Excel
 
         public int Index => Book == null ? 1 : Book.SheetList.IndexOf(this) + 1;
 
-        public XlSheetVisibility Visible { get; set; }
+        XlSheetVisibility visible;
+
+        /// <summary>Hiding the active sheet moves Excel to the next visible sheet (the one before it at the end).</summary>
+        public XlSheetVisibility Visible
+        {
+            get { return visible; }
+            set
+            {
+                visible = value;
+                if (value == XlSheetVisibility.xlSheetVisible || Book == null || Book.Active != this) return;
+                int i = Book.SheetList.IndexOf(this);
+                var next = Book.SheetList.Skip(i + 1).Concat(Book.SheetList.Take(i).Reverse()).FirstOrDefault(x => x.visible == XlSheetVisibility.xlSheetVisible);
+                if (next != null) Book.Active = next;
+            }
+        }
 
         public RangeIndexer Range => new RangeIndexer((c1, c2) => Resolve(c1, c2));
 

@@ -1,7 +1,8 @@
 // Stand-in for Microsoft.Office.Interop.Excel (Excel's object model), kept in memory; see README.
 // Opening and saving a workbook file (.xlsx/.xlsm) through the NuGet package DocumentFormat.OpenXml: sheet names, order
 // and visibility, cell values, formula text, number formats (as text), row heights, column widths, hidden rows and
-// columns, merges, list validations and defined names. Other parts of a file are not kept.
+// columns, merges, list validations and defined names; on opening also cell fills (pattern and palette or RGB colours)
+// and unlocked cells, which a template's typed cells carry. Other parts of a file are not kept.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -54,27 +55,57 @@ namespace Microsoft.Office.Interop.Excel
             return wb;
         }
 
-        static Dictionary<uint, string> NumberFormats(WorkbookPart part)
+        static Dictionary<uint, CellStyle> NumberFormats(WorkbookPart part)
         {
-            var result = new Dictionary<uint, string>();
+            var result = new Dictionary<uint, CellStyle>();
             var ss = part.WorkbookStylesPart?.Stylesheet;
             if (ss == null || ss.CellFormats == null) return result;
             var custom = new Dictionary<uint, string>();
             if (ss.NumberingFormats != null)
                 foreach (var nf in ss.NumberingFormats.Elements<X.NumberingFormat>()) custom[nf.NumberFormatId.Value] = nf.FormatCode.Value;
             var builtIn = new Dictionary<uint, string> { { 1, "0" }, { 2, "0.00" }, { 3, "#,##0" }, { 4, "#,##0.00" }, { 9, "0%" }, { 10, "0.00%" }, { 14, "m/d/yyyy" }, { 49, "@" } };
+            var fills = ss.Fills?.Elements<X.Fill>().Select(f => f.PatternFill).ToList() ?? new List<X.PatternFill>();
+            var patterns = new Dictionary<string, XlPattern> { { "solid", XlPattern.xlPatternSolid }, { "lightHorizontal", XlPattern.xlPatternLightHorizontal }, { "lightUp", XlPattern.xlPatternLightUp }, { "lightDown", XlPattern.xlPatternLightDown } };
             uint i = 0;
             foreach (var cf in ss.CellFormats.Elements<X.CellFormat>())
             {
                 uint id = cf.NumberFormatId?.Value ?? 0;
                 string f;
-                if (custom.TryGetValue(id, out f) || builtIn.TryGetValue(id, out f)) result[i] = f;
+                var style = new CellStyle();
+                bool styled = false;
+                if (custom.TryGetValue(id, out f) || builtIn.TryGetValue(id, out f)) { style.NumberFormat = f; styled = true; }
+                var pf = cf.FillId != null && cf.FillId.Value < fills.Count ? fills[(int)cf.FillId.Value] : null;
+                XlPattern pattern;
+                if (pf?.PatternType != null && patterns.TryGetValue(pf.PatternType.InnerText, out pattern))
+                {
+                    // A solid fill's colour is its foreground; a pattern is drawn in the foreground colour over the background.
+                    style.Pattern = (int)pattern;
+                    if (pattern == XlPattern.xlPatternSolid) style.InteriorColor = Color(pf.ForegroundColor) ?? style.InteriorColor;
+                    else
+                    {
+                        style.InteriorColor = Color(pf.BackgroundColor) ?? style.InteriorColor;
+                        int? fg = Color(pf.ForegroundColor);
+                        if (fg != null) style.PatternColorIndex = Palette.ToIndex(fg.Value);
+                    }
+                    styled = true;
+                }
+                if (cf.Protection?.Locked != null && !cf.Protection.Locked.Value) { style.Locked = false; styled = true; }
+                if (styled) result[i] = style;
                 i++;
             }
             return result;
         }
 
-        static void ReadSheet(X.Worksheet xws, WorksheetClass ws, List<string> shared, Dictionary<uint, string> formats)
+        /// <summary>Excel colour value (R + G*256 + B*65536) of a file's colour: a palette index (8 = the palette's first) or ARGB.</summary>
+        static int? Color(X.ColorType c)
+        {
+            if (c?.Indexed != null && c.Indexed.Value >= 8 && c.Indexed.Value < 64) return Palette.ToColor((int)c.Indexed.Value - 7);
+            if (c?.Rgb?.Value == null || c.Rgb.Value.Length != 8) return null;
+            int argb = Convert.ToInt32(c.Rgb.Value, 16);
+            return ((argb >> 16) & 0xFF) + (argb & 0xFF00) + ((argb & 0xFF) << 16);
+        }
+
+        static void ReadSheet(X.Worksheet xws, WorksheetClass ws, List<string> shared, Dictionary<uint, CellStyle> formats)
         {
             var cols = xws.GetFirstChild<X.Columns>();
             if (cols != null)
@@ -108,14 +139,14 @@ namespace Microsoft.Office.Interop.Excel
                             value = double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? (object)d : text;
                         }
                         string formula = c.CellFormula?.Text;
-                        string fmt;
+                        CellStyle fmt;
                         bool styled = c.StyleIndex != null && formats.TryGetValue(c.StyleIndex.Value, out fmt);
                         if (value == null && formula == null && !styled) continue;
                         var cell = ws.CellAt(a.Row1, a.Col1);
                         cell.Value = value;
                         if (!string.IsNullOrEmpty(formula)) cell.Formula = "=" + formula;
                         if (c.StyleIndex != null && formats.TryGetValue(c.StyleIndex.Value, out fmt))
-                            cell.Style = new CellStyle { NumberFormat = fmt };
+                            cell.Style = fmt.Clone();
                     }
                 }
             var merges = xws.GetFirstChild<X.MergeCells>();
