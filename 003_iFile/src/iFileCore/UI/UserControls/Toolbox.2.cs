@@ -42,9 +42,10 @@ namespace iFile.iFileCore.UI.UserControls
                 Startup.UnlockAllSheets(objActiveSheet.Name);
                 List<string> List_AnnextureCell = new List<string>();
                 List<CellBlockItem> Lstonlyannexture = new List<CellBlockItem>();
-                // Only the annexture's first column, between its start and last rows, may be
-                // cleared; any other cell is refused after the sheets are locked again.
-                if (currentRowNo >= CommonData.getAnnextureStartRowNo() && currentRowNo <= CommonData._AnnextureLastRowNo && currentColName == CommonData._AnnextureFirstColumnname)
+                // Only a cell between the annexture's start and last rows, outside its first
+                // (serial number) column, may be cleared; any other cell is refused after the
+                // sheets are locked again.
+                if (currentRowNo >= CommonData.getAnnextureStartRowNo() && currentRowNo <= CommonData._AnnextureLastRowNo && currentColName != CommonData._AnnextureFirstColumnname)
                 {
                     objCurrentCell.Value = "";
                 }
