@@ -44,6 +44,8 @@ namespace TaxonomyLoader.Tests
             {
                 TaxonomyManaging.language = "ms";
                 Assert.Equal("Jumlah untung kasar", txm.GetLabelValue(Core + "smp_GrossProfit", LabelRole.TotalLabel));
+                // A language the sample has no labels in falls back to the href, or to English.
+                TaxonomyManaging.language = "zh";
                 Assert.Equal(Core + "smp_Cash", txm.GetLabelValue(Core + "smp_Cash", LabelRole.Label));
                 Assert.Equal("Cash and cash equivalents", txm.GetLabelValueDefaultEn(Core + "smp_Cash", LabelRole.Label));
             }
