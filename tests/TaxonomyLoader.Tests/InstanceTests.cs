@@ -88,15 +88,15 @@ namespace TaxonomyLoader.Tests
         {
             InstanceData insd = new InstanceClass().ReadInstance(SampleData.Instance);
             InstanceContext copy = new InstanceContext(insd.insCtxs[2]);
-            bool isNew = true;
-            copy.SetID(insd.insCtxs, ref isNew);
-            Assert.False(isNew);
+            bool isPresent = false;
+            copy.SetID(insd.insCtxs, ref isPresent);
+            Assert.True(isPresent);
             Assert.Equal("FY2024_Retail", copy.Id);
 
             copy.PeriodStartDate = new DateTime(2023, 1, 1);
             copy.PeriodEndDate = new DateTime(2023, 12, 31);
-            copy.SetID(insd.insCtxs, ref isNew);
-            Assert.True(isNew);
+            copy.SetID(insd.insCtxs, ref isPresent);
+            Assert.False(isPresent);
             Assert.DoesNotContain(insd.insCtxs, c => c.Id == copy.Id);
         }
     }

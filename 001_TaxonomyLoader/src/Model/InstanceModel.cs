@@ -83,10 +83,11 @@ namespace TaxonomyLoader
 
         /// <summary>
         /// Gives this context the id of an equal context in ctxs (same entity, same period, same
-        /// members), or else a new id that no context in ctxs has. isNew tells which: true when
-        /// the id is new and the caller is to add the context to the list.
+        /// members), or else a new id that no context in ctxs has. isPresent tells which, as the
+        /// instance generator reads it: true when an equal context is there, false when the id is
+        /// new and the caller is to add the context to the list.
         /// </summary>
-        public void SetID(List<InstanceContext> ctxs, ref bool isNew)
+        public void SetID(List<InstanceContext> ctxs, ref bool isPresent)
         {
             foreach (InstanceContext ctx in ctxs)
             {
@@ -96,7 +97,7 @@ namespace TaxonomyLoader
                     DoExplicitMembersMatch(ctx.explicitMembers, explicitMembers, true))
                 {
                     Id = ctx.Id;
-                    isNew = false;
+                    isPresent = true;
                     return;
                 }
             }
@@ -109,7 +110,7 @@ namespace TaxonomyLoader
             while (ctxs.Exists(p => p.Id == idBase + "_" + no))
                 no++;
             Id = idBase + "_" + no;
-            isNew = true;
+            isPresent = false;
         }
 
         /// <summary>

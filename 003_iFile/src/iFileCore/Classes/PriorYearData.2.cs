@@ -155,10 +155,10 @@ namespace iFile.iFileCore.Classes
                     ocT.PeriodEndDate = ocT.PeriodEndDate.AddYears(1);
                     bool flag = false;
                     // SetID gives the copy an id against the existing contexts. The copy is only
-                    // added when the flag comes back true, yet the element is always repointed to
-                    // ocT.Id.
+                    // added when no equal context is there (the flag comes back false); the
+                    // element is always repointed to ocT.Id.
                     ocT.SetID(this.insData.insCtxs, ref flag);
-                    if (flag)
+                    if (!flag)
                     {
                         this.insData.insCtxs.Add(ocT);
                     }
