@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Office.Interop.Excel (Excel's object model), kept in memory; see README.
-// Formula text is kept, not calculated. When rows or columns are inserted or deleted, the cell references inside
+// Formula text is kept, not calculated (a formula that is one cell's reference reads that cell, see RangeClass.Read). When rows or columns are inserted or deleted, the cell references inside
 // formulas and list-validation sources move with the cells, as in Excel.
 using System;
 using System.Text.RegularExpressions;

@@ -77,9 +77,19 @@ namespace Microsoft.Office.Interop.Excel
 
         // ---- values ----
 
+        // A formula that is one cell's reference, as =Startup!B1.
+        static readonly System.Text.RegularExpressions.Regex OneCell =
+            new System.Text.RegularExpressions.Regex(@"^=((?:'(?:[^']|'')+'|[A-Za-z_][A-Za-z0-9_.]*)!)?\$?[A-Z]{1,3}\$?\d+$");
+
         object Read(int row, int col, bool value2)
         {
             var c = Sheet.GetCell(row, col);
+            // Such a formula shows the value of the cell it names; other formulas are not calculated.
+            if (c != null && c.Value == null && c.Formula != null && OneCell.IsMatch(c.Formula))
+            {
+                var target = Sheet.Resolve(c.Formula.Substring(1));
+                return target.Read(target.Area.Row1, target.Area.Col1, value2);
+            }
             if (c == null || c.Value == null) return null;
             if (c.Value is DateTime)
                 return value2 ? (object)((DateTime)c.Value).ToOADate() : c.Value;
