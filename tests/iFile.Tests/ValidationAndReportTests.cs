@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Xml.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -63,7 +67,7 @@ namespace iFile.Tests
         {
             TestHost host = TestHost.StartNewFiling();
             string[] shown = null;
-            OnProxyWindow(f =>
+            OnWindow("Proxy Settings", f =>
             {
                 ((CheckBox)f.Controls.Find("chkUseProxy", true).Single()).Checked = true;
                 f.Controls.Find("txtServer", true).Single().Text = "proxy.example.com";
@@ -71,7 +75,7 @@ namespace iFile.Tests
                 ((Button)f.Controls.Find("btnSave", true).Single()).PerformClick();
             });
             Click(host, "pbxProxSet");
-            OnProxyWindow(f =>
+            OnWindow("Proxy Settings", f =>
             {
                 shown = new[] { ((CheckBox)f.Controls.Find("chkUseProxy", true).Single()).Checked.ToString(), f.Controls.Find("txtServer", true).Single().Text, f.Controls.Find("txtPort", true).Single().Text };
                 f.Close();
@@ -82,18 +86,70 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // What the user does in the proxy window once it is open.
-        static void OnProxyWindow(Action<Form> act)
+        // What the user does in a window once it is open (before the host's dialog closer sees it).
+        static void OnWindow(string title, Action<Form> act)
         {
-            Timer timer = new Timer { Interval = 200 };
+            Timer timer = new Timer { Interval = 20 };
             timer.Tick += (s, e) =>
             {
-                Form proxy = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Proxy Settings");
+                Form proxy = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title);
                 if (proxy == null) return;
                 timer.Stop();
                 act(proxy);
             };
             timer.Start();
+        }
+
+        // Job 42: Generate XBRL document writes an instance of the values typed in: their context (the period of the
+        // filing), their unit and the facts, against the form's entry point.
+        [Fact]
+        public void GenerateXbrlDocumentWritesTheContextsUnitsAndFactsTypedIn()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            // Writing the instance, the add-in makes its own folder the current one (CommonData.convertIntoXHTML), as
+            // the host's folder is: the filing works from there from the start.
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Range["E16"].Value2 = "1000";
+            ws.Range["E17"].Value2 = "400";
+            ws.Range["E18"].Value2 = "600";
+
+            // The user saves the zip under the name offered, in the current folder (the host's dialog closer, which
+            // would cancel the save prompt, waits meanwhile).
+            string zipPath = Path.GetFullPath("FS-MFRS_201901000001_20241231.zip");
+            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
+            closer.Stop();
+            OnWindow("Save XBRL document", f =>
+            {
+                closer.Start();
+                Controls(f).OfType<ComboBox>().Single(c => c.Text == Path.GetFileNameWithoutExtension(zipPath)).Text = zipPath;
+                Controls(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            });
+            Click(host, "pbGenerateXbrlDocument");
+
+            Assert.Contains("MBRS Preparation Tool: The file was saved.", host.Dialogs);
+            string instance;
+            using (ZipArchive zip = ZipFile.OpenRead(zipPath))
+            using (StreamReader reader = new StreamReader(zip.Entries.Single().Open()))
+            {
+                instance = reader.ReadToEnd();
+            }
+            File.Delete(zipPath);
+            XNamespace xbrli = "http://www.xbrl.org/2003/instance", smp = "http://www.example.com/sample/2024/core", xlink = "http://www.w3.org/1999/xlink";
+            XElement root = XElement.Parse(instance);
+            Assert.Equal("filinginfo/filinginfo-entry.xsd", (string)root.Element((XNamespace)"http://www.xbrl.org/2003/linkbase" + "schemaRef").Attribute(xlink + "href"));
+            XElement context = root.Elements(xbrli + "context").Single();
+            Assert.Equal(new[] { "2024-01-01", "2024-12-31" }, context.Descendants().Where(e => e.Name.LocalName.EndsWith("Date")).Select(e => e.Value));
+            Assert.Equal("iso4217:MYR", root.Element(xbrli + "unit").Element(xbrli + "measure").Value);
+            Assert.Equal(new[] { "Revenue=1000", "CostOfSales=400", "GrossProfit=600" },
+                root.Elements().Where(e => e.Name.Namespace == smp).Select(e => e.Name.LocalName + "=" + e.Value));
+            Assert.All(root.Elements().Where(e => e.Name.Namespace == smp), e => Assert.Equal((string)context.Attribute("id"), (string)e.Attribute("contextRef")));
+            host.Finish();
+        }
+
+        static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
         }
 
         static void Select(TestHost host, string sheet, string cell)
