@@ -114,26 +114,8 @@ namespace iFile.Tests
             ws.Range["E17"].Value2 = "400";
             ws.Range["E18"].Value2 = "600";
 
-            // The user saves the zip under the name offered, in the current folder (the host's dialog closer, which
-            // would cancel the save prompt, waits meanwhile).
-            string zipPath = Path.GetFullPath("FS-MFRS_201901000001_20241231.zip");
-            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
-            closer.Stop();
-            OnWindow("Save XBRL document", f =>
-            {
-                closer.Start();
-                Controls(f).OfType<ComboBox>().Single(c => c.Text == Path.GetFileNameWithoutExtension(zipPath)).Text = zipPath;
-                Controls(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
-            });
-            Click(host, "pbGenerateXbrlDocument");
-
-            Assert.Contains("MBRS Preparation Tool: The file was saved.", host.Dialogs);
-            string instance;
-            using (ZipArchive zip = ZipFile.OpenRead(zipPath))
-            using (StreamReader reader = new StreamReader(zip.Entries.Single().Open()))
-            {
-                instance = reader.ReadToEnd();
-            }
+            string zipPath;
+            string instance = GenerateDocument(host, out zipPath);
             File.Delete(zipPath);
             XNamespace xbrli = "http://www.xbrl.org/2003/instance", smp = "http://www.example.com/sample/2024/core", xlink = "http://www.w3.org/1999/xlink";
             XElement root = XElement.Parse(instance);
@@ -147,9 +129,72 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Generate XBRL document, the zip saved under the name offered in the current folder (the host's dialog closer,
+        // which would cancel the save prompt, waits meanwhile); the instance in it.
+        static string GenerateDocument(TestHost host, out string zipPath)
+        {
+            string zip = zipPath = Path.GetFullPath("FS-MFRS_201901000001_20241231.zip");
+            File.Delete(zip);
+            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
+            closer.Stop();
+            OnWindow("Save XBRL document", f =>
+            {
+                closer.Start();
+                Controls(f).OfType<ComboBox>().Single(c => c.Text == Path.GetFileNameWithoutExtension(zip)).Text = zip;
+                Controls(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            });
+            Click(host, "pbGenerateXbrlDocument");
+
+            Assert.Contains("MBRS Preparation Tool: The file was saved.", host.Dialogs);
+            using (ZipArchive archive = ZipFile.OpenRead(zip))
+            using (StreamReader reader = new StreamReader(archive.Entries.Single().Open()))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
         static IEnumerable<Control> Controls(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
+
+        // Job 50: importing the filing's XBRL document for all periods puts its values back into the statement's value
+        // column, on the rows of their elements.
+        [Fact]
+        public void ImportCurrentPeriodPutsTheInstancesValuesInTheValueColumn()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            // The filing's XBRL document, written as job 42 writes it (from the add-in's folder, see there), then the
+            // values cleared.
+            string filingFolder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Range["E16"].Value2 = "1000";
+            ws.Range["E17"].Value2 = "400";
+            ws.Range["E18"].Value2 = "600";
+            string instance;
+            GenerateDocument(host, out instance);
+            ws.Range["E16:E18"].Value2 = null;
+            Environment.CurrentDirectory = filingFolder;
+            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
+            closer.Stop();
+            OnWindow("Import XBRL for all periods", f =>
+            {
+                Controls(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = instance;
+                Controls(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                OnWindow("MBRS Preparation Tool", m =>
+                {
+                    closer.Start();
+                    Controls(m).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                });
+            });
+
+            Click(host, "pictureBox1");
+
+            Assert.Contains("MBRS Preparation Tool: All elements of the imported file were placed in the template.", host.Dialogs);
+            Assert.Equal(new[] { "1000", "400", "600" }, new[] { "E16", "E17", "E18" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
+            File.Delete(instance);
+            host.Finish();
         }
 
         static void Select(TestHost host, string sheet, string cell)
