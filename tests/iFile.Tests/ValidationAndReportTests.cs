@@ -197,6 +197,50 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 49: importing last year's filing (the sample instance as the company's 2023 filing, without its directors'
+        // tuple) for the prior period runs through: the statement has no prior period column, so its values are offered
+        // as elements without a place, and this year's value stays.
+        [Fact]
+        public void ImportPriorYearPutsLastYearsValuesInThePriorPeriodColumn()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            // The sample instance as the company's filing package of the form FS-MFRS for 2023: a zip holding the
+            // instance, whose schemaRef names the form's entry point (the import finds the form by it).
+            string instance = Path.GetFullPath("prior-filing.zip");
+            File.Delete(instance);
+            using (ZipArchive zip = ZipFile.Open(instance, ZipArchiveMode.Create))
+            using (StreamWriter writer = new StreamWriter(zip.CreateEntry("prior-instance.xml").Open()))
+            {
+                writer.Write(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instance", "sample-instance.xml"))
+                    .Replace("../taxonomy/sample-entry.xsd", "filinginfo/filinginfo-entry.xsd").Replace("2024", "2023")
+                    .Replace("Contoh Berhad", "Sample Berhad").Replace("201901000123", "201901000001")
+                    .Replace(System.Text.RegularExpressions.Regex.Match(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instance", "sample-instance.xml")), "<smp:Director>.*?</smp:Director>", System.Text.RegularExpressions.RegexOptions.Singleline).Value.Replace("2024", "2023"), ""));
+            }
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Range["E16"].Value2 = "1100";
+            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
+            closer.Stop();
+            OnWindow("Import XBRL for prior period", f =>
+            {
+                Controls(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = instance;
+                Controls(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                OnWindow("MBRS Preparation Tool", m =>
+                {
+                    closer.Start();
+                    Controls(m).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                });
+            });
+
+            Click(host, "pbImportXbrlDocument");
+
+            // The statement has this year's column only, and the toolbox's import adds no columns: last year's values
+            // are offered as elements without a place; this year's stay as they are.
+            Assert.Equal(new[] { "Save workbook: ", "Please wait, work in progress...: ", "MBRS Preparation Tool: Some elements of the imported file have no place in the template. Do you want to see them?" }, host.Dialogs);
+            Assert.Equal(new object[] { 1100.0, null, null }, new[] { "E16", "E17", "F16" }.Select(a => ws.Range[a].Value2));
+            File.Delete(instance);
+            host.Finish();
+        }
+
         static void Select(TestHost host, string sheet, string cell)
         {
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets[sheet];
