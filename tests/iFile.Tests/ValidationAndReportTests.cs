@@ -176,22 +176,25 @@ namespace iFile.Tests
             GenerateDocument(host, out instance);
             ws.Range["E16:E18"].Value2 = null;
             Environment.CurrentDirectory = filingFolder;
+            // The user picks the document, confirms the import and reads the result (the host's dialog closer, which
+            // would cancel them, waits meanwhile).
             Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
             closer.Stop();
             OnWindow("Import XBRL for all periods", f =>
             {
                 Controls(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = instance;
                 Controls(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
-                OnWindow("MBRS Preparation Tool", m =>
-                {
-                    closer.Start();
-                    Controls(m).OfType<Button>().First(b => b.Text == "OK").PerformClick();
-                });
             });
+            Timer confirm = OnMessage("The data of the current template will be replaced", "OK");
+            Timer result = OnMessage("All elements of the imported file were placed in the template.", "OK");
 
             Click(host, "pictureBox1");
+            closer.Start();
 
-            Assert.Contains("MBRS Preparation Tool: All elements of the imported file were placed in the template.", host.Dialogs);
+            bool answered = !confirm.Enabled && !result.Enabled;
+            confirm.Stop();
+            result.Stop();
+            Assert.True(answered);
             Assert.Equal(new[] { "1000", "400", "600" }, new[] { "E16", "E17", "E18" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
             File.Delete(instance);
             host.Finish();
@@ -218,27 +221,47 @@ namespace iFile.Tests
             }
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             ws.Range["E16"].Value2 = "1100";
+            // The user picks the document and confirms the import (the host's dialog closer, which would cancel them,
+            // waits meanwhile).
             Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
             closer.Stop();
             OnWindow("Import XBRL for prior period", f =>
             {
                 Controls(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = instance;
                 Controls(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
-                OnWindow("MBRS Preparation Tool", m =>
-                {
-                    closer.Start();
-                    Controls(m).OfType<Button>().First(b => b.Text == "OK").PerformClick();
-                });
             });
+            Timer confirm = OnMessage("The data of the current template will be replaced", "OK");
+            Timer result = OnMessage("Some elements of the imported file have no place in the template.", "No");
 
             Click(host, "pbImportXbrlDocument");
+            closer.Start();
 
             // The statement has this year's column only, and the toolbox's import adds no columns: last year's values
             // are offered as elements without a place; this year's stay as they are.
-            Assert.Equal(new[] { "Save workbook: ", "Please wait, work in progress...: ", "MBRS Preparation Tool: Some elements of the imported file have no place in the template. Do you want to see them?" }, host.Dialogs);
+            bool answered = !confirm.Enabled && !result.Enabled;
+            confirm.Stop();
+            result.Stop();
+            Assert.True(answered);
+            Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
             Assert.Equal(new object[] { 1100.0, null, null }, new[] { "E16", "E17", "F16" }.Select(a => ws.Range[a].Value2));
             File.Delete(instance);
             host.Finish();
+        }
+
+        // Answers the message box whose text starts so with the button named, once it is open; the timer stops then.
+        static Timer OnMessage(string text, string button)
+        {
+            Timer timer = new Timer { Interval = 20 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f =>
+                    Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f)).StartsWith(text));
+                if (box == null) return;
+                timer.Stop();
+                Controls(box).OfType<Button>().First(b => b.Text == button).PerformClick();
+            };
+            timer.Start();
+            return timer;
         }
 
         static void Select(TestHost host, string sheet, string cell)
@@ -265,8 +288,10 @@ namespace iFile.Tests
 
         static void CloseReport()
         {
+            // Closed without the prompt to save the document (the window's own forced close).
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Human Readable Output").ToList())
             {
+                f.Text = "forcedClose";
                 f.Close();
             }
         }
