@@ -64,6 +64,11 @@ namespace iFile.Tests
                 CopyFolder(Path.Combine(output, folder), Path.Combine(baseFolder, folder));
             }
             Environment.CurrentDirectory = baseFolder;
+            // A new Excel process: no window of an earlier start (a report, a dialog a failed test left) is open.
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                form.Dispose();
+            }
 
             TestHost host = new TestHost(Path.Combine(output, "iFile.xltx")) { baseFolder = baseFolder };
             if (started) ResetStatics();
