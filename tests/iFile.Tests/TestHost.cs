@@ -32,7 +32,7 @@ namespace iFile.Tests
             // that configuration would give.
             System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
             App = new Excel.Application();
-            Workbook = App.Workbooks.Add(template);
+            Workbook = template.EndsWith(".xltx") ? App.Workbooks.Add(template) : App.Workbooks.Open(template);
             Window.Show();
             // The add-in's own progress windows run their work and close themselves; any other dialog (a message,
             // the save prompt) is noted and dismissed, as a user pressing Cancel or OK.
@@ -50,30 +50,45 @@ namespace iFile.Tests
         }
 
         string baseFolder;
+        IEntryPoint addIn;
 
         // A new filing, as the host starts it from the add-in's template: the program's Data and Taxonomy folders (with
         // the filing answers FilingInformation.exe left) copied to a folder of the test's own, which is the add-in's
-        // BaseFolder ".", then the add-in's VSTO start. Finish puts the test's folder back.
-        public static TestHost StartNewFiling()
+        // BaseFolder ".", then the add-in's VSTO start. Finish puts the test's folder back. With savedFiling, the host
+        // opens that saved workbook instead.
+        public static TestHost StartNewFiling(string savedFiling = null)
         {
             string output = AppDomain.CurrentDomain.BaseDirectory;
-            string baseFolder = Path.Combine(Path.GetTempPath(), "ifile-tests-" + Guid.NewGuid().ToString("N"));
+            // One folder per test run: the add-in keeps the folders it found at its first start in statics.
+            string baseFolder = Path.Combine(Path.GetTempPath(), "ifile-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+            if (Directory.Exists(baseFolder)) Directory.Delete(baseFolder, true);
             foreach (string folder in new[] { "Data", "Taxonomy" })
             {
                 CopyFolder(Path.Combine(output, folder), Path.Combine(baseFolder, folder));
             }
             Environment.CurrentDirectory = baseFolder;
 
-            TestHost host = new TestHost(Path.Combine(output, "iFile.xltx")) { baseFolder = baseFolder };
+            TestHost host = new TestHost(savedFiling ?? Path.Combine(output, "iFile.xltx")) { baseFolder = baseFolder };
+            // The VSTO runtime gives each workbook an AppDomain (an Excel process) of its own; here each test starts the
+            // add-in again in one, so Globals and the workbook's cached filing answers first forget the previous start.
+            foreach (string field in new[] { "iFile.Globals._ThisWorkbook", "iFile.Globals._factory", "iFile.iFileCore.Classes.FilingInformationElementData._FilInfoDict" })
+            {
+                int dot = field.LastIndexOf('.');
+                typeof(ThisWorkbook).Assembly.GetType(field.Substring(0, dot)).GetField(field.Substring(dot + 1), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            }
             IEntryPoint workbook = new ThisWorkbook(host, host);
             workbook.Initialize(host);
             workbook.InitializeDataBindings();
             workbook.FinishInitialization();
+            host.addIn = workbook;
             return host;
         }
 
         public void Finish()
         {
+            // The host closes the workbook and its process ends, which lets go of the add-in's lock file.
+            addIn.OnShutdown();
+            ((ThisWorkbook)addIn).ReleaseLock();
             dialogCloser.Stop();
             Window.Close();
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;

@@ -1227,9 +1227,8 @@ namespace iFile.iFileCore.UI.UserControls
             }
 
 
-            TaxonomyViewerForm frm = TaxonomyViewerForm.GetTaxonomyViewerForm();
-            // Expects the first control of the viewer's panel to be the search control.
-            TaxonomySearchUserControl ctrl = (frm.panelUc.Controls[0] as TaxonomySearchUserControl);
+            // The taxonomy search control that the task pane shows.
+            TaxonomySearchUserControl ctrl = TaxonomyViewerForm.GetTaxonomyViewerUC();
             ctrl.LoadNewPresentation(x_extendedLinks);
         }
         #endregion
