@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Tools;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
@@ -50,7 +51,6 @@ namespace iFile.Tests
         }
 
         string baseFolder;
-        IEntryPoint addIn;
 
         // A new filing, as the host starts it from the add-in's template: the program's Data and Taxonomy folders (with
         // the filing answers FilingInformation.exe left) copied to a folder of the test's own, which is the add-in's
@@ -59,9 +59,7 @@ namespace iFile.Tests
         public static TestHost StartNewFiling(string savedFiling = null)
         {
             string output = AppDomain.CurrentDomain.BaseDirectory;
-            // One folder per test run: the add-in keeps the folders it found at its first start in statics.
-            string baseFolder = Path.Combine(Path.GetTempPath(), "ifile-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
-            if (Directory.Exists(baseFolder)) Directory.Delete(baseFolder, true);
+            string baseFolder = Path.Combine(Path.GetTempPath(), "ifile-tests-" + Guid.NewGuid().ToString("N"));
             foreach (string folder in new[] { "Data", "Taxonomy" })
             {
                 CopyFolder(Path.Combine(output, folder), Path.Combine(baseFolder, folder));
@@ -69,30 +67,50 @@ namespace iFile.Tests
             Environment.CurrentDirectory = baseFolder;
 
             TestHost host = new TestHost(savedFiling ?? Path.Combine(output, "iFile.xltx")) { baseFolder = baseFolder };
-            // The VSTO runtime gives each workbook an AppDomain (an Excel process) of its own; here each test starts the
-            // add-in again in one, so Globals and the workbook's cached filing answers first forget the previous start.
-            foreach (string field in new[] { "iFile.Globals._ThisWorkbook", "iFile.Globals._factory", "iFile.iFileCore.Classes.FilingInformationElementData._FilInfoDict" })
-            {
-                int dot = field.LastIndexOf('.');
-                typeof(ThisWorkbook).Assembly.GetType(field.Substring(0, dot)).GetField(field.Substring(dot + 1), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            }
+            if (started) ResetStatics();
+            started = true;
             IEntryPoint workbook = new ThisWorkbook(host, host);
             workbook.Initialize(host);
             workbook.InitializeDataBindings();
             workbook.FinishInitialization();
-            host.addIn = workbook;
             return host;
         }
 
         public void Finish()
         {
-            // The host closes the workbook and its process ends, which lets go of the add-in's lock file.
-            addIn.OnShutdown();
-            ((ThisWorkbook)addIn).ReleaseLock();
             dialogCloser.Stop();
             Window.Close();
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Directory.Delete(baseFolder, true);
+        }
+
+        // Each start is that of a new Excel process: the add-in keeps its state (and VSTO its Globals, set once a
+        // process) in statics, so those of the program's assemblies go back to their start values.
+        static bool started;
+
+        static void ResetStatics()
+        {
+            const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            IEnumerable<Type> types = new[] { typeof(ThisWorkbook), typeof(TaxonomyLoader.TaxonomyLoading), typeof(FilingInformation.Constant) }
+                .SelectMany(a => a.Assembly.GetTypes()).Where(t => !t.IsGenericTypeDefinition && !t.Name.StartsWith("<"));
+            foreach (Type type in types)
+            {
+                FieldInfo[] fields = type.GetFields(statics).Where(f => !f.IsLiteral).ToArray();
+                object[] values = fields.Select(f => f.GetValue(null)).ToArray();
+                foreach (FieldInfo field in fields)
+                {
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+                }
+                try
+                {
+                    type.TypeInitializer?.Invoke(null, null);
+                }
+                catch (TargetInvocationException)
+                {
+                    // A type whose start values come from the running add-in (its files) keeps the values it has.
+                    for (int i = 0; i < fields.Length; i++) fields[i].SetValue(null, values[i]);
+                }
+            }
         }
 
         static void CopyFolder(string from, string to)
