@@ -706,7 +706,7 @@ namespace iFile
 
         private bool CallOpenFileInNewApplicationExe(bool isWindowToHide, bool waitForExit, string workbookFullPath)
         {
-            string assemblyFolder = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).Replace("file:\\", "").Replace("/", "\\");
+            string assemblyFolder = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).Replace("file:\\", "").Replace("file:", "").Replace("/", "\\");
             string exePath = assemblyFolder + "\\OpenExcelInNewWindow.exe";
             string logFilePath = Path.GetTempPath() + "OpenExcelInNewWindowLog.txt";
 

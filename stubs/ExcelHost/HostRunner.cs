@@ -12,14 +12,14 @@ namespace ExcelHost
 {
     public class HostRunner : MarshalByRefObject
     {
-        public int Run(string file, bool asTemplate)
+        public int Run(string file, bool asTemplate, string[] more = null)
         {
             // Mono's HttpUtility, once used, replaces this domain's configuration (every appSetting then reads null); setting
             // the encoder first keeps the add-in's iFile.dll.config in force.
             System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
             Excel.Application app = new Excel.Application();
             Excel.Workbook workbook = file == null ? app.Workbooks.Add() : asTemplate ? app.Workbooks.Add(file) : app.Workbooks.Open(file);
-            WorkbookForm form = new WorkbookForm(app, workbook);
+            WorkbookForm form = new WorkbookForm(app, workbook) { MoreFiles = more };
             form.Customization = CreateCustomization(new HostFactory(form), new HostServices(app, workbook));
             System.Windows.Forms.Application.Run(form);
             return 0;

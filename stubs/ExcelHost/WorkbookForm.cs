@@ -59,6 +59,7 @@ namespace ExcelHost
 
             MenuStrip menu = new MenuStrip();
             ToolStripMenuItem fileMenu = new ToolStripMenuItem("&File");
+            fileMenu.DropDownItems.Add("&Open...", null, delegate { OpenWorkbook(); });
             fileMenu.DropDownItems.Add("&Save", null, delegate { SaveWorkbook(false); });
             fileMenu.DropDownItems.Add("Save &As...", null, delegate { SaveWorkbook(true); });
             fileMenu.DropDownItems.Add("&Close", null, delegate { Close(); });
@@ -75,6 +76,9 @@ namespace ExcelHost
             timer.Tick += delegate { if (ActiveForm == this && !grid.IsCurrentCellInEditMode) RefreshView(); };
             RefreshView();
         }
+
+        // Files given after the first on the command line: opened once the customization has started.
+        public string[] MoreFiles { get; set; }
 
         // The customization's host item, or null when iFile.dll holds none.
         public IEntryPoint Customization { get; set; }
@@ -107,6 +111,7 @@ namespace ExcelHost
                     Console.Error.WriteLine("ExcelHost: the customization failed to start: " + ex);
                 }
             }
+            foreach (string file in MoreFiles ?? new string[0]) app.Workbooks.Open(file);
             RefreshView();
             timer.Start();
         }
@@ -157,6 +162,20 @@ namespace ExcelHost
         Excel.Worksheet ActiveSheet
         {
             get { object sheet = workbook.ActiveSheet; return sheet as Excel.Worksheet; }
+        }
+
+        // ---- open ----
+
+        // Another workbook opened in this Excel: the application's WorkbookOpen goes to the customization, which may hand
+        // the workbook to a new window of its own.
+        void OpenWorkbook()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "Excel Workbook (*.xlsx)|*.xlsx|Excel Macro-Enabled Workbook (*.xlsm)|*.xlsm";
+                if (dialog.ShowDialog(this) == DialogResult.OK) app.Workbooks.Open(dialog.FileName);
+            }
+            RefreshView();
         }
 
         // ---- save ----
