@@ -107,6 +107,9 @@ namespace FilingInformation
             isCalculating = true;
             try
             {
+                // The element ids of the settings (report name, period dates), which the answers are
+                // checked and saved with; the add-in shows this window without the launcher setting them.
+                CommonData.InitializeVariables();
                 if (filEle != null)
                     _FilingInfoElements = filEle;
                 // Questions read anew from the taxonomy take the dropdowns as they are now.
