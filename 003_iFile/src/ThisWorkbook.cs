@@ -1575,7 +1575,7 @@ namespace iFile
                 else if (Target.TextToDisplay.Contains(@"Auto Calculate Total"))
                 {
                     DimDomBL dimDomBL = new DimDomBL();
-                    dimDomBL.AutoCalculateDomainValue("NotePropertyPlantAndEquipment");
+                    dimDomBL.AutoCalculateDomainValue(ws.Name);
                 }
                 else if (Target.TextToDisplay == "More Options (Document Actions)" ||
                         Target.TextToDisplay == LngLbl.Get("More Options (Document Actions)", "ms"))

@@ -1,4 +1,7 @@
 using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.UserControls;
@@ -24,6 +27,67 @@ namespace iFile.Tests
             Assert.Equal("#PRIM#", Lookup(ws, "D17", out lyt).PlaceholderId);
             Assert.Equal("#UNITSCALE#", Lookup(ws, "E10", out lyt).PlaceholderId);
             host.Finish();
+        }
+
+        // Job 25: a value cell's format gets one more decimal in each section, and one fewer again.
+        [Fact]
+        public void IncreaseAndDecreaseDecimalsChangeEachSectionOfTheFormat()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet ws = Select(host, "E16");
+            ws.Range["E16"].Value2 = 1234.5;
+            Assert.Equal("#,##0.00_);[Red](#,##0.00)", ws.Range["E16"].NumberFormat);
+            Click(host, "pbIncDecimal");
+            Assert.Equal("#,##0.000_);[Red](#,##0.000)", ws.Range["E16"].NumberFormat);
+            Click(host, "pbDecDecimal");
+            Click(host, "pbDecDecimal");
+            Assert.Equal("#,##0.0_);[Red](#,##0.0)", ws.Range["E16"].NumberFormat);
+            host.Finish();
+        }
+
+        // Job 26: rows without a value are hidden, and shown again.
+        [Fact]
+        public void HiddenUntaggedRowsAreShownAgain()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet ws = Select(host, "E16");
+            ws.Range["E16"].Value2 = 1234.5;
+            Click(host, "pbHideUntagRow");
+            Assert.True((bool)ws.Range["E17"].EntireRow.Hidden);
+            Assert.False((bool)ws.Range["E16"].EntireRow.Hidden);
+            Click(host, "pbShowUntagRow");
+            Assert.False((bool)ws.Range["E17"].EntireRow.Hidden);
+            host.Finish();
+        }
+
+        // Job 23: the company-label column is added beside the line items, and taken away again.
+        [Fact]
+        public void CompanyLabelsAreShownAndHidden()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet ws = Select(host, "E16");
+            Click(host, "btnShowUsrLbl");
+            Assert.Equal("#PRMUSRLBL#", Lookup(ws, "E16", out LayoutDetails lyt).PlaceholderId);
+            Assert.Equal("F", lyt.TablePlaceholder.StartCol);
+            Click(host, "btnHideUsrLbl");
+            Assert.Equal("#TABLE#", Lookup(ws, "E16", out lyt).PlaceholderId);
+            Assert.Empty(host.Dialogs.Where(d => d.StartsWith("MBRS")));
+            host.Finish();
+        }
+
+        static Excel.Worksheet Select(TestHost host, string cell)
+        {
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Activate();
+            ws.Range[cell].Select();
+            return ws;
+        }
+
+        // A click on one of the task pane's toolbox buttons.
+        static void Click(TestHost host, string name)
+        {
+            Control control = host.ActionsPane.Controls.Find(name, true).Single();
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         static Placeholder Lookup(Excel.Worksheet ws, string cell, out LayoutDetails lyt)

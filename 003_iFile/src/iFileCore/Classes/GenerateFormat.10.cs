@@ -320,17 +320,10 @@ namespace iFile.iFileCore.Classes
                                 fmt = fmt.Substring(0, fmt.Length - 1);
                                 isPercent = true;
                             }
-                            // A format that already has a decimal point gets one more zero
-                            // ("#,##0.00" to "#,##0.000"); one without gets a point and one zero
-                            // ("#,##0" to "#,##0.0").
-                            if (fmt.Contains('.'))
-                            {
-                                fmt += "0";
-                            }
-                            else
-                            {
-                                fmt += ".0";
-                            }
+                            // In each section of the format, a number that already has a decimal
+                            // point gets one more zero ("#,##0.00" to "#,##0.000"); one without gets
+                            // a point and one zero ("#,##0" to "#,##0.0").
+                            fmt = System.Text.RegularExpressions.Regex.Replace(fmt, @"[#,]*0(\.0+)?", m => m.Value + (m.Groups[1].Success ? "0" : ".0"));
                             if (isPercent)
                             {
                                 fmt += "%";

@@ -51,18 +51,11 @@ namespace iFile.iFileCore.Classes
                                 formatStr = formatStr.Substring(0, formatStr.Length - 1);
                                 percent = true;
                             }
-                            // The count of characters after the decimal point decides how much to
-                            // cut. With exactly one decimal, both the digit and the point are
-                            // removed, so "#,##0.0" becomes "#,##0". Otherwise only the last
-                            // character goes, so "#,##0.00" becomes "#,##0.0".
-                            if (formatStr.Length - formatStr.IndexOf('.') - 1 == 1)
-                            {
-                                 formatStr = formatStr.Substring(0, formatStr.Length - 2);
-                            }
-                            else
-                            {
-                                 formatStr = formatStr.Substring(0, formatStr.Length - 1);
-                            }
+                            // In each section of the format, the count of decimals decides how
+                            // much to cut. With exactly one decimal, both the digit and the point
+                            // are removed, so "#,##0.0" becomes "#,##0". Otherwise only the last
+                            // decimal goes, so "#,##0.00" becomes "#,##0.0".
+                            formatStr = System.Text.RegularExpressions.Regex.Replace(formatStr, @"\.0+", m => m.Value.Length == 2 ? "" : m.Value.Substring(0, m.Value.Length - 1));
                             if (percent)
                             {
                                 formatStr = formatStr + "%";

@@ -32,7 +32,7 @@ namespace iFile.iFileCustom.Utility
                         // found by character-code arithmetic; an EndCol of "F" gives column "I",
                         // so row 12 reads "I12".
                         range = oSheet.get_Range(ExtensionMethods.Chr(ExtensionMethods.Asc(layoutDetail.EndCol) + 3) + iRow.ToString());
-                        if (!Convert.ToBoolean(range.EntireRow.Hidden))
+                        if (Convert.ToBoolean(range.EntireRow.Hidden))
                         {
                             if (!String.IsNullOrEmpty(Convert.ToString(range.Value2)) && (Convert.ToString(range.Value2) == "BCH"))
                             {
@@ -43,8 +43,8 @@ namespace iFile.iFileCustom.Utility
                         }
                     }
                     // Top placeholders and the row above the table are touched only when every
-                    // table placeholder row is visible, so a partly hidden table leaves its header
-                    // rows alone.
+                    // table placeholder row was hidden, as the hiding hid them, so a partly hidden
+                    // table leaves its header rows alone.
                     if (iPlaceholderCount == ((layoutDetail.TablePlaceholder.EndRow - layoutDetail.TablePlaceholder.StartRow) + 1))
                     {
                         foreach (Placeholder placeholder in layoutDetail.TopPlaceholders())
@@ -54,7 +54,7 @@ namespace iFile.iFileCustom.Utility
                             if (placeholder.PlaceholderId == "#STDT#" || placeholder.PlaceholderId == "#ENDT#" || placeholder.PlaceholderId == "#UN#" || placeholder.PlaceholderId == "#SCL#")
                                 continue;
                             range = oSheet.get_Range(ExtensionMethods.Chr(ExtensionMethods.Asc(layoutDetail.EndCol) + 3) + placeholder.StartRow.ToString());
-                            if ((!Convert.ToBoolean(range.EntireRow.Hidden)))
+                            if ((Convert.ToBoolean(range.EntireRow.Hidden)))
                             {
                                 range.Value2 = null;
                                 range.EntireRow.Hidden = false;
