@@ -65,8 +65,8 @@ namespace TaxonomyLoader.Tests
             PresentationArc root = Assert.Single(roots);
             Assert.Equal(new[] { "smp_SegmentTable", "smp_LineItems", "smp_Cash" }, root.Children.Select(a => a.ToHref.ElId()));
             PresentationArc lineItems = root.Children[1];
-            Assert.Equal(new[] { "smp_Revenue", "smp_CostOfSales", "smp_GrossProfit", "smp_EarningsPerShare" }, lineItems.Children.Select(a => a.ToHref.ElId()));
-            Assert.Equal(new[] { LabelRole.TerseLabel, LabelRole.Label, LabelRole.TotalLabel, LabelRole.Label }, lineItems.Children.Select(a => a.PreferredLabel));
+            Assert.Equal(new[] { "smp_Revenue", "smp_CostOfSales", "smp_GrossProfit", "smp_EarningsPerShare", "smp_NotesOnIncomeStatementTextBlock" }, lineItems.Children.Select(a => a.ToHref.ElId()));
+            Assert.Equal(new[] { LabelRole.TerseLabel, LabelRole.Label, LabelRole.TotalLabel, LabelRole.Label, LabelRole.Label }, lineItems.Children.Select(a => a.PreferredLabel));
         }
 
         [Fact]

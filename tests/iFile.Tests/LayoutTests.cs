@@ -20,7 +20,7 @@ namespace iFile.Tests
             Placeholder plc = Lookup(ws, "E16", out LayoutDetails lyt);
             Assert.Equal("#TABLE#", plc.PlaceholderId);
             Placeholder table = lyt.TablePlaceholder;
-            Assert.Equal("E14:E20", table.StartCol + table.StartRow + ":" + table.EndCol + table.EndRow);
+            Assert.Equal("E14:E21", table.StartCol + table.StartRow + ":" + table.EndCol + table.EndRow);
             Assert.Equal("#PRIM#", Lookup(ws, "D17", out lyt).PlaceholderId);
             Assert.Equal("#UNITSCALE#", Lookup(ws, "E10", out lyt).PlaceholderId);
             host.Finish();

@@ -20,7 +20,7 @@ namespace iFile.Tests
         [Fact]
         public void SourceDocumentImportLoadsTheDocumentWithoutAFindMessage()
         {
-            TestHost host = StartNewFiling();
+            TestHost host = TestHost.StartNewFiling();
             ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Activate();
             string docx = Path.Combine(Environment.CurrentDirectory, "income.docx");
             WriteDocx(docx, new[] { "Sales", "1,250" }, new[] { "Cost of sales", "(400)" });
@@ -41,7 +41,7 @@ namespace iFile.Tests
         [Fact]
         public void EditRuleRepositoryShowsTheCompanysRules()
         {
-            TestHost host = StartNewFiling();
+            TestHost host = TestHost.StartNewFiling();
             Click(host, "btnEditRuleRepository");
 
             Form editor = Application.OpenForms.Cast<Form>().Single(f => f is FrmEditRuleRepository);
@@ -57,7 +57,7 @@ namespace iFile.Tests
         [Fact]
         public void TaxonomySearchShowsTheSheetsElementsAndMarksASearch()
         {
-            TestHost host = StartNewFiling();
+            TestHost host = TestHost.StartNewFiling();
             ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Activate();
             Click(host, "pbTaxonomySearch");
 
@@ -76,7 +76,7 @@ namespace iFile.Tests
         [Fact]
         public void HeaderButtonsRunTheirClicks()
         {
-            TestHost host = StartNewFiling();
+            TestHost host = TestHost.StartNewFiling();
             Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             sheet.Activate();
 
@@ -94,7 +94,7 @@ namespace iFile.Tests
         [Fact]
         public void ReturnInformationShowsTheReturnInstructions()
         {
-            TestHost host = StartNewFiling();
+            TestHost host = TestHost.StartNewFiling();
             CopyFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "iFile"), Path.Combine(Environment.CurrentDirectory, "iFile"));
             string shown = null;
             Timer reader = new Timer { Interval = 50 };
@@ -111,18 +111,6 @@ namespace iFile.Tests
 
             Assert.StartsWith("Return Instructions", shown);
             host.Finish();
-        }
-
-        // The VSTO runtime gives each workbook's customization an AppDomain of its own, so its statics start empty; in the
-        // one domain of the tests, the Globals and the filing information the previous test's workbook left are let go.
-        static TestHost StartNewFiling()
-        {
-            foreach (string field in new[] { "iFile.Globals _ThisWorkbook", "iFile.Globals _factory", "iFile.iFileCore.Classes.FilingInformationElementData _FilInfoDict" })
-            {
-                string[] typeAndField = field.Split(' ');
-                typeof(ThisWorkbook).Assembly.GetType(typeAndField[0]).GetField(typeAndField[1], BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, null);
-            }
-            return TestHost.StartNewFiling();
         }
 
         static void Click(TestHost host, string name)
