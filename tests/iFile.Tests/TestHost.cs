@@ -51,10 +51,11 @@ namespace iFile.Tests
 
         string baseFolder;
 
-        // A new filing, as the host starts it from the add-in's template: the program's Data and Taxonomy folders (with
-        // the filing answers FilingInformation.exe left) copied to a folder of the test's own, which is the add-in's
-        // BaseFolder ".", then the add-in's VSTO start. Finish puts the test's folder back.
-        public static TestHost StartNewFiling()
+        // A new filing, as the host starts it from the add-in's template (iFile.xltx, or an annexure's template): the
+        // program's Data and Taxonomy folders (with the filing answers FilingInformation.exe left) copied to a folder of
+        // the test's own, which is the add-in's BaseFolder ".", then the add-in's VSTO start. Finish puts the test's
+        // folder back.
+        public static TestHost StartNewFiling(string template = "iFile.xltx")
         {
             string output = AppDomain.CurrentDomain.BaseDirectory;
             string baseFolder = Path.Combine(Path.GetTempPath(), "ifile-tests-" + Guid.NewGuid().ToString("N"));
@@ -64,7 +65,7 @@ namespace iFile.Tests
             }
             Environment.CurrentDirectory = baseFolder;
 
-            TestHost host = new TestHost(Path.Combine(output, "iFile.xltx")) { baseFolder = baseFolder };
+            TestHost host = new TestHost(Path.Combine(output, template)) { baseFolder = baseFolder };
             IEntryPoint workbook = new ThisWorkbook(host, host);
             workbook.Initialize(host);
             workbook.InitializeDataBindings();
