@@ -56,7 +56,7 @@ namespace iFile.Tests
         // program's Data and Taxonomy folders (with the filing answers FilingInformation.exe left) copied to a folder of
         // the test's own, which is the add-in's BaseFolder ".", then the add-in's VSTO start. Finish puts the test's
         // folder back. Given a saved filing's path instead, the host opens that workbook.
-        public static TestHost StartNewFiling(string workbook = "iFile.xltx")
+        public static TestHost StartNewFiling(string template = "iFile.xltx")
         {
             string output = AppDomain.CurrentDomain.BaseDirectory;
             string baseFolder = Path.Combine(Path.GetTempPath(), "ifile-tests-" + Guid.NewGuid().ToString("N"));
@@ -71,7 +71,7 @@ namespace iFile.Tests
                 form.Dispose();
             }
 
-            TestHost host = new TestHost(Path.Combine(output, workbook)) { baseFolder = baseFolder };
+            TestHost host = new TestHost(Path.Combine(output, template)) { baseFolder = baseFolder };
             if (started) ResetStatics();
             started = true;
             IEntryPoint workbook = new ThisWorkbook(host, host);
