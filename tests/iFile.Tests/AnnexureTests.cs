@@ -133,8 +133,14 @@ namespace iFile.Tests
         }
 
         // The VSTO runtime gives each workbook's customization an AppDomain of its own, so its statics start empty; in
-        // the one domain of the tests, what the previous test's workbook left in them is let go before the start.
+        // the one domain of the tests, what a workbook left in them is let go before the start and after the end.
         static TestHost Start(string template)
+        {
+            LetGo();
+            return TestHost.StartNewFiling(template);
+        }
+
+        static void LetGo()
         {
             Assembly addIn = typeof(ThisWorkbook).Assembly;
             foreach (string field in new[] { "iFile.Globals _ThisWorkbook", "iFile.Globals _factory", "iFile.iFileCore.Classes.FilingInformationElementData _FilInfoDict",
@@ -145,7 +151,6 @@ namespace iFile.Tests
                 FieldInfo f = addIn.GetType(typeAndField[0]).GetField(typeAndField[1], BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
                 f.SetValue(null, typeAndField[1].StartsWith("_Annexture") ? Activator.CreateInstance(f.FieldType) : null);
             }
-            return TestHost.StartNewFiling(template);
         }
 
         static string Text(Excel.Worksheet ws, string cell)
@@ -224,6 +229,7 @@ namespace iFile.Tests
                 foreach (Form f in seen) f.Dispose();
                 hostCloser.Start();
                 host.Finish();
+                LetGo();
             }
         }
     }
