@@ -27,7 +27,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 var part = doc.WorkbookPart;
                 var shared = part.SharedStringTablePart?.SharedStringTable.Elements<X.SharedStringItem>().Select(i => i.InnerText).ToList() ?? new List<string>();
-                var formats = NumberFormats(part);
+                var formats = CellFormats(part);
                 var sheetsBySheetId = new List<KeyValuePair<X.Sheet, WorksheetClass>>();
                 foreach (var sh in part.Workbook.Sheets.Elements<X.Sheet>())
                 {
@@ -55,7 +55,7 @@ namespace Microsoft.Office.Interop.Excel
             return wb;
         }
 
-        static Dictionary<uint, CellStyle> NumberFormats(WorkbookPart part)
+        static Dictionary<uint, CellStyle> CellFormats(WorkbookPart part)
         {
             var result = new Dictionary<uint, CellStyle>();
             var ss = part.WorkbookStylesPart?.Stylesheet;
@@ -101,8 +101,8 @@ namespace Microsoft.Office.Interop.Excel
         {
             if (c?.Indexed != null && c.Indexed.Value >= 8 && c.Indexed.Value < 64) return Palette.ToColor((int)c.Indexed.Value - 7);
             if (c?.Rgb?.Value == null || c.Rgb.Value.Length != 8) return null;
-            int argb = Convert.ToInt32(c.Rgb.Value, 16);
-            return ((argb >> 16) & 0xFF) + (argb & 0xFF00) + ((argb & 0xFF) << 16);
+            int rgb = Convert.ToInt32(c.Rgb.Value.Substring(2), 16);
+            return ((rgb >> 16) & 0xFF) + (rgb & 0xFF00) + ((rgb & 0xFF) << 16);
         }
 
         static void ReadSheet(X.Worksheet xws, WorksheetClass ws, List<string> shared, Dictionary<uint, CellStyle> formats)
