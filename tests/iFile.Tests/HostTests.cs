@@ -32,6 +32,24 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 5: the auto-save interval chosen in the toolbox's Auto Save window is stored, and the window shows it again.
+        [Fact]
+        public void AutoSaveIntervalIsStoredAndShownAgain()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Form window = new iFile.iFileCustom.UI.Forms.AutoSaveWorkbook();
+            window.Show();
+            ((CheckBox)window.Controls.Find("chkAutoSave", true).Single()).Checked = true;
+            ((NumericUpDown)window.Controls.Find("nudInterval", true).Single()).Value = 3;
+            ((Button)window.Controls.Find("btnSave", true).Single()).PerformClick();
+
+            Form again = new iFile.iFileCustom.UI.Forms.AutoSaveWorkbook();
+            Assert.True(((CheckBox)again.Controls.Find("chkAutoSave", true).Single()).Checked);
+            Assert.Equal(3, ((NumericUpDown)again.Controls.Find("nudInterval", true).Single()).Value);
+            again.Dispose();
+            host.Finish();
+        }
+
         // Reopening a saved filing: the add-in starts from the saved workbook without an error and shows its toolbox.
         [Fact]
         public void SavedFilingReopensWithItsSheetsAndToolbox()
