@@ -44,6 +44,8 @@ namespace TaxonomyLoader.Tests
             {
                 TaxonomyManaging.language = "ms";
                 Assert.Equal("Jumlah untung kasar", txm.GetLabelValue(Core + "smp_GrossProfit", LabelRole.TotalLabel));
+                // A language the sample has no labels in falls back to the href, or to English.
+                TaxonomyManaging.language = "zh";
                 Assert.Equal(Core + "smp_Cash", txm.GetLabelValue(Core + "smp_Cash", LabelRole.Label));
                 Assert.Equal("Cash and cash equivalents", txm.GetLabelValueDefaultEn(Core + "smp_Cash", LabelRole.Label));
             }
@@ -63,8 +65,8 @@ namespace TaxonomyLoader.Tests
             PresentationArc root = Assert.Single(roots);
             Assert.Equal(new[] { "smp_SegmentTable", "smp_LineItems", "smp_Cash" }, root.Children.Select(a => a.ToHref.ElId()));
             PresentationArc lineItems = root.Children[1];
-            Assert.Equal(new[] { "smp_Revenue", "smp_CostOfSales", "smp_GrossProfit", "smp_EarningsPerShare" }, lineItems.Children.Select(a => a.ToHref.ElId()));
-            Assert.Equal(new[] { LabelRole.TerseLabel, LabelRole.Label, LabelRole.TotalLabel, LabelRole.Label }, lineItems.Children.Select(a => a.PreferredLabel));
+            Assert.Equal(new[] { "smp_Revenue", "smp_CostOfSales", "smp_GrossProfit", "smp_EarningsPerShare", "smp_NotesOnIncomeStatementTextBlock" }, lineItems.Children.Select(a => a.ToHref.ElId()));
+            Assert.Equal(new[] { LabelRole.TerseLabel, LabelRole.Label, LabelRole.TotalLabel, LabelRole.Label, LabelRole.Label }, lineItems.Children.Select(a => a.PreferredLabel));
         }
 
         [Fact]

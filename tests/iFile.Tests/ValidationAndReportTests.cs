@@ -1,0 +1,230 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Xml.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace iFile.Tests
+{
+    public class ValidationAndReportTests
+    {
+        // The annexure buttons outside an annexure sheet: the add-rows button on a statement cell finds no "#EndRow"
+        // marker, so the add-in refuses the cell instead of opening the annexure form.
+        [Fact]
+        public void AnnexureAddRowsOnAStatementCellIsRefused()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Select(host, "Statementofincome", "E16");
+
+            Click(host, "pictureBoxannexture");
+
+            Assert.Contains(": Invalid cell to add rows", host.Dialogs);
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.GetType().Name == "AddAnnextureForm");
+            host.Finish();
+        }
+
+        // Job 46: the review copy button opens the "Human Readable Output" window with the cover (company name,
+        // year end) and the table of contents.
+        [Fact]
+        public void ReviewCopyShowsTheCoverAndTheTableOfContents()
+        {
+            TestHost host = TestHost.StartNewFiling();
+
+            Click(host, "pbReviewCopy");
+
+            string text = ReportText();
+            Assert.Contains("Company Name: Sample Berhad", text);
+            Assert.Contains("Year ended 31 December 2024", text);
+            Assert.Contains("Table of Contents", text);
+            Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
+            CloseReport();
+            host.Finish();
+        }
+
+        // Job 47: the AGM copy names the company on its cover next to the registration number.
+        [Fact]
+        public void AgmCopyNamesTheCompanyOnItsCover()
+        {
+            TestHost host = TestHost.StartNewFiling();
+
+            Click(host, "pbSaveAgmCopy");
+
+            string text = ReportText();
+            Assert.Contains("Company Name: Sample Berhad Registration Number: 201901000001", text);
+            Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
+            CloseReport();
+            host.Finish();
+        }
+
+        // Job 51: the proxy settings the user saves in the proxy window come back when the window is opened again.
+        [Fact]
+        public void ProxySettingsAreSavedAndReadBack()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            string[] shown = null;
+            OnWindow("Proxy Settings", f =>
+            {
+                ((CheckBox)f.Controls.Find("chkUseProxy", true).Single()).Checked = true;
+                f.Controls.Find("txtServer", true).Single().Text = "proxy.example.com";
+                f.Controls.Find("txtPort", true).Single().Text = "3128";
+                ((Button)f.Controls.Find("btnSave", true).Single()).PerformClick();
+            });
+            Click(host, "pbxProxSet");
+            OnWindow("Proxy Settings", f =>
+            {
+                shown = new[] { ((CheckBox)f.Controls.Find("chkUseProxy", true).Single()).Checked.ToString(), f.Controls.Find("txtServer", true).Single().Text, f.Controls.Find("txtPort", true).Single().Text };
+                f.Close();
+            });
+            Click(host, "pbxProxSet");
+
+            Assert.Equal(new[] { "True", "proxy.example.com", "3128" }, shown);
+            host.Finish();
+        }
+
+        // What the user does in a window once it is open (before the host's dialog closer sees it).
+        static void OnWindow(string title, Action<Form> act)
+        {
+            Timer timer = new Timer { Interval = 20 };
+            timer.Tick += (s, e) =>
+            {
+                Form proxy = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title);
+                if (proxy == null) return;
+                timer.Stop();
+                act(proxy);
+            };
+            timer.Start();
+        }
+
+        // Job 42: Generate XBRL document writes an instance of the values typed in: their context (the period of the
+        // filing), their unit and the facts, against the form's entry point.
+        [Fact]
+        public void GenerateXbrlDocumentWritesTheContextsUnitsAndFactsTypedIn()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            // Writing the instance, the add-in makes its own folder the current one (CommonData.convertIntoXHTML), as
+            // the host's folder is: the filing works from there from the start.
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Range["E16"].Value2 = "1000";
+            ws.Range["E17"].Value2 = "400";
+            ws.Range["E18"].Value2 = "600";
+
+            string zipPath;
+            string instance = GenerateDocument(host, out zipPath);
+            File.Delete(zipPath);
+            XNamespace xbrli = "http://www.xbrl.org/2003/instance", smp = "http://www.example.com/sample/2024/core", xlink = "http://www.w3.org/1999/xlink";
+            XElement root = XElement.Parse(instance);
+            Assert.Equal("filinginfo/filinginfo-entry.xsd", (string)root.Element((XNamespace)"http://www.xbrl.org/2003/linkbase" + "schemaRef").Attribute(xlink + "href"));
+            XElement context = root.Elements(xbrli + "context").Single();
+            Assert.Equal(new[] { "2024-01-01", "2024-12-31" }, context.Descendants().Where(e => e.Name.LocalName.EndsWith("Date")).Select(e => e.Value));
+            Assert.Equal("iso4217:MYR", root.Element(xbrli + "unit").Element(xbrli + "measure").Value);
+            Assert.Equal(new[] { "Revenue=1000", "CostOfSales=400", "GrossProfit=600" },
+                root.Elements().Where(e => e.Name.Namespace == smp).Select(e => e.Name.LocalName + "=" + e.Value));
+            Assert.All(root.Elements().Where(e => e.Name.Namespace == smp), e => Assert.Equal((string)context.Attribute("id"), (string)e.Attribute("contextRef")));
+            host.Finish();
+        }
+
+        // Generate XBRL document, the zip saved under the name offered in the current folder (the host's dialog closer,
+        // which would cancel the save prompt, waits meanwhile); the instance in it.
+        static string GenerateDocument(TestHost host, out string zipPath)
+        {
+            string zip = zipPath = Path.GetFullPath("FS-MFRS_201901000001_20241231.zip");
+            File.Delete(zip);
+            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
+            closer.Stop();
+            OnWindow("Save XBRL document", f =>
+            {
+                closer.Start();
+                Controls(f).OfType<ComboBox>().Single(c => c.Text == Path.GetFileNameWithoutExtension(zip)).Text = zip;
+                Controls(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            });
+            Click(host, "pbGenerateXbrlDocument");
+
+            Assert.Contains("MBRS Preparation Tool: The file was saved.", host.Dialogs);
+            using (ZipArchive archive = ZipFile.OpenRead(zip))
+            using (StreamReader reader = new StreamReader(archive.Entries.Single().Open()))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
+
+        // Job 50: importing the filing's XBRL document for all periods puts its values back into the statement's value
+        // column, on the rows of their elements.
+        [Fact]
+        public void ImportCurrentPeriodPutsTheInstancesValuesInTheValueColumn()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            // The filing's XBRL document, written as job 42 writes it (from the add-in's folder, see there), then the
+            // values cleared.
+            string filingFolder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Range["E16"].Value2 = "1000";
+            ws.Range["E17"].Value2 = "400";
+            ws.Range["E18"].Value2 = "600";
+            string instance;
+            GenerateDocument(host, out instance);
+            ws.Range["E16:E18"].Value2 = null;
+            Environment.CurrentDirectory = filingFolder;
+            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
+            closer.Stop();
+            OnWindow("Import XBRL for all periods", f =>
+            {
+                Controls(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = instance;
+                Controls(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                OnWindow("MBRS Preparation Tool", m =>
+                {
+                    closer.Start();
+                    Controls(m).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                });
+            });
+
+            Click(host, "pictureBox1");
+
+            Assert.Contains("MBRS Preparation Tool: All elements of the imported file were placed in the template.", host.Dialogs);
+            Assert.Equal(new[] { "1000", "400", "600" }, new[] { "E16", "E17", "E18" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
+            File.Delete(instance);
+            host.Finish();
+        }
+
+        static void Select(TestHost host, string sheet, string cell)
+        {
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets[sheet];
+            ws.Activate();
+            ((dynamic)host.App).RaiseSheetSelectionChange(ws, ws.Range[cell]);
+        }
+
+        // A toolbox picture box clicked as the user does.
+        static void Click(TestHost host, string name)
+        {
+            Control box = host.ActionsPane.Controls.Find(name, true).Single();
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
+        }
+
+        // The text of the report window, its spaces run together.
+        static string ReportText()
+        {
+            Form report = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Human Readable Output");
+            Control editor = report.Controls.Find("EditorControl", true).Single();
+            return string.Join(" ", editor.Controls.OfType<RichTextBox>().Single().Text.Split(new[] { ' ', '\n', '\t', '\f' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        static void CloseReport()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Human Readable Output").ToList())
+            {
+                f.Close();
+            }
+        }
+    }
+}
