@@ -113,6 +113,87 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Jobs 31 and 33: footnotes written for two cells are stored on +FootnoteTexts; the footnote preview shows the
+        // selected cell's footnote; deleting the selected cell's footnote leaves the other one.
+        [Fact]
+        public void FootnotesAreStoredPreviewedAndDeleted()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            sheet.Activate();
+            sheet.Range["E16"].Value2 = 1250;
+            sheet.Range["E17"].Value2 = 400;
+            WriteFootnote(host, sheet, "E16", "Sales include export sales.");
+            WriteFootnote(host, sheet, "E17", "Cost of sales at standard cost.");
+            Excel.Worksheet footnotes = (Excel.Worksheet)host.Workbook.Sheets["+FootnoteTexts"];
+            Assert.Contains("export sales", Convert.ToString(footnotes.Range["D1"].Value2));
+            Assert.Contains("standard cost", Convert.ToString(footnotes.Range["D2"].Value2));
+
+            Click(host, "pbxFnPrv");
+            Select(host, sheet, "E16");
+            Application.DoEvents();
+            Assert.Equal("Sales include export sales.", host.ActionsPane.Controls.Find("TextControlPreview", true).Single().Text.Trim());
+
+            Click(host, "btnToolBox");
+            Select(host, sheet, "E16");
+            Timer yes = new Timer { Interval = 20 };
+            yes.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Controls.Cast<Control>().Any(c => c.Text == "Yes"));
+                if (box != null) ((Button)box.Controls.Cast<Control>().First(c => c.Text == "Yes")).PerformClick();
+            };
+            yes.Start();
+            Click(host, "pbDeleteSelectedFootnote");
+            yes.Stop();
+            Assert.True(string.IsNullOrEmpty(Convert.ToString(footnotes.Range["D1"].Value2)));
+            Assert.Contains("standard cost", Convert.ToString(footnotes.Range["D2"].Value2));
+            host.Finish();
+        }
+
+        // Job 37: XBRL Details of a line item's cell shows its element from the taxonomy.
+        [Fact]
+        public void XbrlDetailsShowsTheElementOfTheCell()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            sheet.Activate();
+            Select(host, sheet, "D17");
+            string shown = null;
+            Timer reader = new Timer { Interval = 50 };
+            reader.Tick += delegate
+            {
+                Form details = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "XBRL Details");
+                if (details == null) return;
+                shown = details.Controls.Find("txtElName", true).Single().Text;
+                details.Close();
+            };
+            reader.Start();
+            Click(host, "btnXbrlDetails");
+            reader.Stop();
+
+            Assert.Equal("CostOfSales", shown);
+            host.Finish();
+        }
+
+        // The footnote editor of the selected cell, the text typed, Save.
+        static void WriteFootnote(TestHost host, Excel.Worksheet sheet, string cell, string text)
+        {
+            Select(host, sheet, cell);
+            Click(host, "btnFn");
+            FrmHtmlEditor editor = Application.OpenForms.OfType<FrmHtmlEditor>().Single(f => f.Text == "Footnote");
+            editor.EditorControl.Controls.OfType<RichTextBox>().Single().Text = text;
+            editor.Controls.Find("btnSave", true).Single().GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(EventArgs) }, null)
+                .Invoke(editor.Controls.Find("btnSave", true).Single(), new object[] { EventArgs.Empty });
+        }
+
+        // A click on the cell, as the host raises it.
+        static void Select(TestHost host, Excel.Worksheet sheet, string cell)
+        {
+            Excel.Range range = sheet.Range[cell];
+            range.Select();
+            ((dynamic)host.App).RaiseSheetSelectionChange(sheet, range);
+        }
+
         static void Click(TestHost host, string name)
         {
             Control control = host.ActionsPane.Controls.Find(name, true).Single();
