@@ -175,6 +175,30 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 30: a double-click on a date cell opens the date editor; the date picked goes into the cell.
+        [Fact]
+        public void DateCellTakesThePickedDate()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Filinginformation"];
+            sheet.Activate();
+            Select(host, sheet, "E16");
+            Timer picker = new Timer { Interval = 20 };
+            picker.Tick += delegate
+            {
+                Form editor = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "AddDatetime");
+                if (editor == null) return;
+                editor.Controls.Find("txtDate", true).Single().Text = "15/06/2024";
+                ((Button)editor.Controls.Find("button1", true).Single()).PerformClick();
+            };
+            picker.Start();
+            ((dynamic)host.App).RaiseSheetBeforeDoubleClick(sheet, sheet.Range["E16"]);
+            picker.Stop();
+
+            Assert.Equal("15/06/2024", Convert.ToString(sheet.Range["E16"].Text));
+            host.Finish();
+        }
+
         // The footnote editor of the selected cell, the text typed, Save.
         static void WriteFootnote(TestHost host, Excel.Worksheet sheet, string cell, string text)
         {
