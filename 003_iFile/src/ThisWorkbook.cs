@@ -706,7 +706,7 @@ namespace iFile
 
         private bool CallOpenFileInNewApplicationExe(bool isWindowToHide, bool waitForExit, string workbookFullPath)
         {
-            string assemblyFolder = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).Replace("file:\\", "").Replace("/", "\\");
+            string assemblyFolder = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).Replace("file:\\", "").Replace("file:", "").Replace("/", "\\");
             string exePath = assemblyFolder + "\\OpenExcelInNewWindow.exe";
             string logFilePath = Path.GetTempPath() + "OpenExcelInNewWindowLog.txt";
 
@@ -1575,7 +1575,7 @@ namespace iFile
                 else if (Target.TextToDisplay.Contains(@"Auto Calculate Total"))
                 {
                     DimDomBL dimDomBL = new DimDomBL();
-                    dimDomBL.AutoCalculateDomainValue("NotePropertyPlantAndEquipment");
+                    dimDomBL.AutoCalculateDomainValue(ws.Name);
                 }
                 else if (Target.TextToDisplay == "More Options (Document Actions)" ||
                         Target.TextToDisplay == LngLbl.Get("More Options (Document Actions)", "ms"))

@@ -20,7 +20,7 @@ namespace iFile.Tests
         [Fact]
         public void SourceDocumentImportLoadsTheDocumentWithoutAFindMessage()
         {
-            TestHost host = StartNewFiling();
+            TestHost host = TestHost.StartNewFiling();
             ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Activate();
             string docx = Path.Combine(Environment.CurrentDirectory, "income.docx");
             WriteDocx(docx, new[] { "Sales", "1,250" }, new[] { "Cost of sales", "(400)" });
@@ -41,7 +41,7 @@ namespace iFile.Tests
         [Fact]
         public void EditRuleRepositoryShowsTheCompanysRules()
         {
-            TestHost host = StartNewFiling();
+            TestHost host = TestHost.StartNewFiling();
             Click(host, "btnEditRuleRepository");
 
             Form editor = Application.OpenForms.Cast<Form>().Single(f => f is FrmEditRuleRepository);
@@ -57,7 +57,7 @@ namespace iFile.Tests
         [Fact]
         public void TaxonomySearchShowsTheSheetsElementsAndMarksASearch()
         {
-            TestHost host = StartNewFiling();
+            TestHost host = TestHost.StartNewFiling();
             ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Activate();
             Click(host, "pbTaxonomySearch");
 
@@ -76,7 +76,7 @@ namespace iFile.Tests
         [Fact]
         public void HeaderButtonsRunTheirClicks()
         {
-            TestHost host = StartNewFiling();
+            TestHost host = TestHost.StartNewFiling();
             Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             sheet.Activate();
 
@@ -94,7 +94,7 @@ namespace iFile.Tests
         [Fact]
         public void ReturnInformationShowsTheReturnInstructions()
         {
-            TestHost host = StartNewFiling();
+            TestHost host = TestHost.StartNewFiling();
             CopyFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "iFile"), Path.Combine(Environment.CurrentDirectory, "iFile"));
             string shown = null;
             Timer reader = new Timer { Interval = 50 };
@@ -113,16 +113,109 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // The VSTO runtime gives each workbook's customization an AppDomain of its own, so its statics start empty; in the
-        // one domain of the tests, the Globals and the filing information the previous test's workbook left are let go.
-        static TestHost StartNewFiling()
+        // Jobs 31 and 33: footnotes written for two cells are stored on +FootnoteTexts; the footnote preview shows the
+        // selected cell's footnote; deleting the selected cell's footnote leaves the other one.
+        [Fact]
+        public void FootnotesAreStoredPreviewedAndDeleted()
         {
-            foreach (string field in new[] { "iFile.Globals _ThisWorkbook", "iFile.Globals _factory", "iFile.iFileCore.Classes.FilingInformationElementData _FilInfoDict" })
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            sheet.Activate();
+            sheet.Range["E16"].Value2 = 1250;
+            sheet.Range["E17"].Value2 = 400;
+            WriteFootnote(host, sheet, "E16", "Sales include export sales.");
+            WriteFootnote(host, sheet, "E17", "Cost of sales at standard cost.");
+            Excel.Worksheet footnotes = (Excel.Worksheet)host.Workbook.Sheets["+FootnoteTexts"];
+            Assert.Contains("export sales", Convert.ToString(footnotes.Range["D1"].Value2));
+            Assert.Contains("standard cost", Convert.ToString(footnotes.Range["D2"].Value2));
+
+            Click(host, "pbxFnPrv");
+            Select(host, sheet, "E16");
+            Application.DoEvents();
+            Assert.Equal("Sales include export sales.", host.ActionsPane.Controls.Find("TextControlPreview", true).Single().Text.Trim());
+
+            Click(host, "btnToolBox");
+            Select(host, sheet, "E16");
+            Timer yes = new Timer { Interval = 20 };
+            yes.Tick += delegate
             {
-                string[] typeAndField = field.Split(' ');
-                typeof(ThisWorkbook).Assembly.GetType(typeAndField[0]).GetField(typeAndField[1], BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, null);
-            }
-            return TestHost.StartNewFiling();
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Controls.Cast<Control>().Any(c => c.Text == "Yes"));
+                if (box != null) ((Button)box.Controls.Cast<Control>().First(c => c.Text == "Yes")).PerformClick();
+            };
+            yes.Start();
+            Click(host, "pbDeleteSelectedFootnote");
+            yes.Stop();
+            Assert.True(string.IsNullOrEmpty(Convert.ToString(footnotes.Range["D1"].Value2)));
+            Assert.Contains("standard cost", Convert.ToString(footnotes.Range["D2"].Value2));
+            host.Finish();
+        }
+
+        // Job 37: XBRL Details of a line item's cell shows its element from the taxonomy.
+        [Fact]
+        public void XbrlDetailsShowsTheElementOfTheCell()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            sheet.Activate();
+            Select(host, sheet, "D17");
+            string shown = null;
+            Timer reader = new Timer { Interval = 50 };
+            reader.Tick += delegate
+            {
+                Form details = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "XBRL Details");
+                if (details == null) return;
+                shown = details.Controls.Find("txtElName", true).Single().Text;
+                details.Close();
+            };
+            reader.Start();
+            Click(host, "btnXbrlDetails");
+            reader.Stop();
+
+            Assert.Equal("CostOfSales", shown);
+            host.Finish();
+        }
+
+        // Job 30: a double-click on a date cell opens the date editor; the date picked goes into the cell.
+        [Fact]
+        public void DateCellTakesThePickedDate()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Filinginformation"];
+            sheet.Activate();
+            Select(host, sheet, "E16");
+            Timer picker = new Timer { Interval = 20 };
+            picker.Tick += delegate
+            {
+                Form editor = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "AddDatetime");
+                if (editor == null) return;
+                editor.Controls.Find("txtDate", true).Single().Text = "15/06/2024";
+                ((Button)editor.Controls.Find("button1", true).Single()).PerformClick();
+            };
+            picker.Start();
+            ((dynamic)host.App).RaiseSheetBeforeDoubleClick(sheet, sheet.Range["E16"]);
+            picker.Stop();
+
+            Assert.Equal("15/06/2024", Convert.ToString(sheet.Range["E16"].Text));
+            host.Finish();
+        }
+
+        // The footnote editor of the selected cell, the text typed, Save.
+        static void WriteFootnote(TestHost host, Excel.Worksheet sheet, string cell, string text)
+        {
+            Select(host, sheet, cell);
+            Click(host, "btnFn");
+            FrmHtmlEditor editor = Application.OpenForms.OfType<FrmHtmlEditor>().Single(f => f.Text == "Footnote");
+            editor.EditorControl.Controls.OfType<RichTextBox>().Single().Text = text;
+            editor.Controls.Find("btnSave", true).Single().GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(EventArgs) }, null)
+                .Invoke(editor.Controls.Find("btnSave", true).Single(), new object[] { EventArgs.Empty });
+        }
+
+        // A click on the cell, as the host raises it.
+        static void Select(TestHost host, Excel.Worksheet sheet, string cell)
+        {
+            Excel.Range range = sheet.Range[cell];
+            range.Select();
+            ((dynamic)host.App).RaiseSheetSelectionChange(sheet, range);
         }
 
         static void Click(TestHost host, string name)

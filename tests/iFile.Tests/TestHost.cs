@@ -33,7 +33,7 @@ namespace iFile.Tests
             // that configuration would give.
             System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
             App = new Excel.Application();
-            Workbook = App.Workbooks.Add(template);
+            Workbook = template.EndsWith(".xltx") ? App.Workbooks.Add(template) : App.Workbooks.Open(template);
             Window.Show();
             // The add-in's own progress windows run their work and close themselves; any other dialog (a message,
             // the save prompt) is noted and dismissed, as a user pressing Cancel or OK.
@@ -52,10 +52,11 @@ namespace iFile.Tests
 
         string baseFolder;
 
-        // A new filing, as the host starts it from the add-in's template: the program's Data and Taxonomy folders (with
-        // the filing answers FilingInformation.exe left) copied to a folder of the test's own, which is the add-in's
-        // BaseFolder ".", then the add-in's VSTO start. Finish puts the test's folder back.
-        public static TestHost StartNewFiling()
+        // A new filing, as the host starts it from the add-in's template (iFile.xltx, or an annexure's template): the
+        // program's Data and Taxonomy folders (with the filing answers FilingInformation.exe left) copied to a folder of
+        // the test's own, which is the add-in's BaseFolder ".", then the add-in's VSTO start. Finish puts the test's
+        // folder back. Given a saved filing's path instead, the host opens that workbook.
+        public static TestHost StartNewFiling(string template = "iFile.xltx")
         {
             string output = AppDomain.CurrentDomain.BaseDirectory;
             string baseFolder = Path.Combine(Path.GetTempPath(), "ifile-tests-" + Guid.NewGuid().ToString("N"));
@@ -64,8 +65,13 @@ namespace iFile.Tests
                 CopyFolder(Path.Combine(output, folder), Path.Combine(baseFolder, folder));
             }
             Environment.CurrentDirectory = baseFolder;
+            // A new Excel process: no window of an earlier start (a report, a dialog a failed test left) is open.
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                form.Dispose();
+            }
 
-            TestHost host = new TestHost(Path.Combine(output, "iFile.xltx")) { baseFolder = baseFolder };
+            TestHost host = new TestHost(Path.Combine(output, template)) { baseFolder = baseFolder };
             if (started) ResetStatics();
             started = true;
             IEntryPoint workbook = new ThisWorkbook(host, host);

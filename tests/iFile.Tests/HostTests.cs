@@ -1,0 +1,70 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace iFile.Tests
+{
+    public class HostTests
+    {
+        // Job 1: the toolbox of a new filing is shown in the task pane, and the pane's three buttons lie inside the pane
+        // and below the toolbox, not over it.
+        [Fact]
+        public void ToolboxAndItsButtonsLieInsideThePane()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Rectangle pane = host.ActionsPane.RectangleToScreen(host.ActionsPane.ClientRectangle);
+            Control toolbox = host.ActionsPane.Controls.Find("Toolbox", true).Single();
+            Rectangle toolboxBounds = toolbox.RectangleToScreen(toolbox.ClientRectangle);
+            Assert.True(toolbox.Visible);
+            Assert.True(toolboxBounds.Width > 100 && toolboxBounds.Height > 100, toolboxBounds.ToString());
+            Assert.True(pane.Contains(toolboxBounds), pane + " " + toolboxBounds);
+            foreach (string name in new[] { "btnToolBox", "btnSrcDoc", "btnValidate" })
+            {
+                Control button = host.ActionsPane.Controls.Find(name, true).Single();
+                Rectangle bounds = button.RectangleToScreen(button.ClientRectangle);
+                Assert.True(pane.Contains(bounds), name + " " + pane + " " + bounds);
+                Assert.False(bounds.IntersectsWith(toolboxBounds), name + " " + toolboxBounds + " " + bounds);
+            }
+            host.Finish();
+        }
+
+        // Job 5: the auto-save interval chosen in the toolbox's Auto Save window is stored, and the window shows it again.
+        [Fact]
+        public void AutoSaveIntervalIsStoredAndShownAgain()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Form window = new iFile.iFileCustom.UI.Forms.AutoSaveWorkbook();
+            window.Show();
+            ((CheckBox)window.Controls.Find("chkAutoSave", true).Single()).Checked = true;
+            ((NumericUpDown)window.Controls.Find("nudInterval", true).Single()).Value = 3;
+            ((Button)window.Controls.Find("btnSave", true).Single()).PerformClick();
+
+            Form again = new iFile.iFileCustom.UI.Forms.AutoSaveWorkbook();
+            Assert.True(((CheckBox)again.Controls.Find("chkAutoSave", true).Single()).Checked);
+            Assert.Equal(3, ((NumericUpDown)again.Controls.Find("nudInterval", true).Single()).Value);
+            again.Dispose();
+            host.Finish();
+        }
+
+        // Reopening a saved filing: the add-in starts from the saved workbook without an error and shows its toolbox.
+        [Fact]
+        public void SavedFilingReopensWithItsSheetsAndToolbox()
+        {
+            string saved = Path.Combine(Path.GetTempPath(), "ifile-saved-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            TestHost first = TestHost.StartNewFiling();
+            first.Workbook.SaveCopyAs(saved);
+            first.Finish();
+
+            TestHost host = TestHost.StartNewFiling(saved);
+            Assert.Empty(host.Dialogs);
+            Assert.Contains("Directors", host.Workbook.Sheets.Cast<Excel.Worksheet>().Where(s => s.Visible == Excel.XlSheetVisibility.xlSheetVisible).Select(s => s.Name));
+            Assert.NotEmpty(host.ActionsPane.Controls.Find("Toolbox", true));
+            host.Finish();
+            File.Delete(saved);
+        }
+    }
+}
