@@ -805,7 +805,7 @@ namespace iFile.iFileCore.Classes
                 string wsName = ws.Name;
 
                 // Get the primary placeholder in the layout
-                Placeholder plcHolder = lyt.GetPlaceholderInRegion("#PRIM#", null)[0];
+                Placeholder plcHolder = lyt.GetPlaceholderInRegion("#PRIM#", null).FirstOrDefault();
                 if (plcHolder == null)
                 {
                     return lstElementInfo;

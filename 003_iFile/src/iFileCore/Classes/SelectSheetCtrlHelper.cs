@@ -1157,6 +1157,8 @@ namespace iFile.iFileCore.Classes
                     for (int l = 0; l < sheet.Layouts.Count; l++)
                     {
                         LayoutDetails layout = sheet.Layouts[l];
+                        // A tuple layout has no #PRIM# placeholder: its labels are not taxonomy rows.
+                        if (layout.isTupleLayout()) { continue; }
                         int topPrimaryRowNumber = layout.GetTopPrimaryRow();
                         int topDomainRowNumber = layout.GetTopDomainRow();
                         string leftPrimaryColNumber = layout.GetLeftPrimaryCol();
