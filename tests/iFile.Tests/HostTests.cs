@@ -66,5 +66,19 @@ namespace iFile.Tests
             host.Finish();
             File.Delete(saved);
         }
+
+        // Job 10: changing the tool language to Malay relabels every statement, the Directors sheet with its tuple
+        // layout (which has no #PRIM#) among them.
+        [Fact]
+        public void LanguageChangeRelabelsTheStatements()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            // What the toolbox's Change Language does once the user answers Yes (GenerateFormat is internal).
+            Type generateFormat = typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.GenerateFormat");
+            generateFormat.GetMethod("CmdArabicLanguageBtn_Click").Invoke(Activator.CreateInstance(generateFormat, true), null);
+            Assert.Equal("Pengarah", ((Excel.Worksheet)host.Workbook.Sheets["Directors"]).Range["D10"].Value2);
+            Assert.Equal("Kos jualan", ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Range["D17"].Value2);
+            host.Finish();
+        }
     }
 }
