@@ -272,7 +272,7 @@ namespace iFile
                         Process proc = new Process();
                         string icmdPath = System.IO.Path.Combine(FilingInformation.Constant.BaseDir, "FilingInformation.exe");
                         string xmlPath = TempFolderPath.GetMigrationFolderPath() + "Instance.xml";
-                        proc.StartInfo = new ProcessStartInfo("\"" + icmdPath + "\"", "\"" + xmlPath + "\"");
+                        proc.StartInfo = new ProcessStartInfo(icmdPath, "\"" + xmlPath + "\"");
                         proc.Start();
                         //Close the excel
                         CloseExcel();
