@@ -80,5 +80,25 @@ namespace iFile.Tests
             Assert.Equal("Kos jualan", ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Range["D17"].Value2);
             host.Finish();
         }
+
+        // Job 4: a filing saved by an older version (VersionNo 0.9.0) is migrated: its values, the Directors sheet's
+        // tuple layout passed over, become the XBRL instance that FilingInformation.exe is then started on.
+        [Fact]
+        public void AnOlderFilingIsMigratedToAnInstanceOfItsValues()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            ((Excel.Worksheet)host.Workbook.Sheets["Filinginformation"]).Range["E15"].Value2 = "201901000001";
+            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Range["E16"].Value2 = 1000;
+            Excel.Range config = ((Excel.Worksheet)host.Workbook.Sheets["MainSheet"]).Range["A1"];
+            config.Value2 = ((string)config.Value2).Replace("key=\"VersionNo\" value=\"1.0.0\"", "key=\"VersionNo\" value=\"0.9.0\"");
+
+            Type migration = typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.DataMigration");
+            object[] args = { false };
+            migration.GetMethod("HandleMigration").Invoke(Activator.CreateInstance(migration, true), args);
+            Assert.True((bool)args[0], string.Join("; ", host.Dialogs));
+            string instance = File.ReadAllText(Path.Combine("Data", "iFile2Temp", "DM", "Instance.xml"));
+            Assert.Contains(">1000</smp:Revenue>", instance);
+            host.Finish();
+        }
     }
 }
