@@ -164,8 +164,40 @@ namespace iFile.iFileCustom.Utility
             }
         }
         
+        /// <summary>
+        /// Deletes the domain combination of the selected domain cell: its row of a left domain
+        /// placeholder, or its column of a top one.
+        /// </summary>
         private void DeleteCurrentDomain()
         {
+            if (CheckDoubleClick() == false)
+            {
+                return;
+            }
+
+            Worksheet objWorksheet = iFile.iFileCore.Classes.CommonData._WORKBOOK.ActiveSheet as Worksheet;
+            string strCol = string.Empty;
+            int intRow = 0;
+            Placeholder objPlaceholder = null;
+            LayoutDetails layout = null;
+
+            if (!GetPlaceholderLayoutForActiveCell(ref strCol, ref intRow, ref objPlaceholder, ref layout) || objPlaceholder.PlaceholderId != "#DOM#")
+            {
+                MsgBox.Show("Please select a Cell in Domain placeholder only", MessageBoxIcon.Asterisk);
+                return;
+            }
+
+            Startup.UnlockAllSheets(objWorksheet.Name);
+            DimDomBL dimDomBL = new DimDomBL();
+            if (layout.IsPlaceholderVertical(objPlaceholder))
+            {
+                dimDomBL.DeleteVerticalDomComb(ref objWorksheet, ref layout, ref objPlaceholder, intRow);
+            }
+            else
+            {
+                dimDomBL.DeleteHorizontalDomComb(ref objWorksheet, ref layout, ref objPlaceholder, strCol);
+            }
+            Startup.LockAllSheets(objWorksheet.Name);
         }
 
         public static void AddDom()

@@ -126,6 +126,14 @@ namespace iFile.iFileCore.UI.UserControls
             this.pictureBox7 = new System.Windows.Forms.PictureBox();
             this.panel20 = new System.Windows.Forms.Panel();
             this.label32 = new System.Windows.Forms.Label();
+            this.pbDeleteSelected = new System.Windows.Forms.PictureBox();
+            this.pbPrintTemplate = new System.Windows.Forms.PictureBox();
+            this.pnlDomain = new System.Windows.Forms.Panel();
+            this.label33 = new System.Windows.Forms.Label();
+            this.label34 = new System.Windows.Forms.Label();
+            this.btnDelCurrDom = new System.Windows.Forms.PictureBox();
+            this.btnSaveDomComb = new System.Windows.Forms.PictureBox();
+            this.btnTupleDelete = new System.Windows.Forms.PictureBox();
             this.FetchMaster_Btnbox = new System.Windows.Forms.PictureBox();
             this.pnlEditRepository.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.btnEditRuleRepository)).BeginInit();
@@ -188,6 +196,12 @@ namespace iFile.iFileCore.UI.UserControls
             ((System.ComponentModel.ISupportInitialize)(this.btndeletcell)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbFreezePane)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbUnfreeze)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbDeleteSelected)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbPrintTemplate)).BeginInit();
+            this.pnlDomain.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.btnDelCurrDom)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.btnSaveDomComb)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.btnTupleDelete)).BeginInit();
             this.pnlTxVw.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pbImportXbrlDocument)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -604,6 +618,7 @@ namespace iFile.iFileCore.UI.UserControls
             this.panel1.Controls.Add(this.label1);
             this.panel1.Controls.Add(this.btnShowUsrLbl);
             this.panel1.Controls.Add(this.btnHideUsrLbl);
+            this.panel1.Controls.Add(this.pbDeleteSelected);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(300, 62);
@@ -645,6 +660,20 @@ namespace iFile.iFileCore.UI.UserControls
             this.btnHideUsrLbl.Click += new System.EventHandler(this.btnHideUsrLbl_Click);
             this.btnHideUsrLbl.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
             this.btnHideUsrLbl.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
+            // 
+            // pbDeleteSelected
+            // 
+            this.pbDeleteSelected.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.pbDeleteSelected.Image = global::iFile.Properties.Resources.delete_sel;
+            this.pbDeleteSelected.Location = new System.Drawing.Point(86, 24);
+            this.pbDeleteSelected.Name = "pbDeleteSelected";
+            this.pbDeleteSelected.Size = new System.Drawing.Size(32, 32);
+            this.pbDeleteSelected.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pbDeleteSelected.TabStop = false;
+            this.pbDeleteSelected.Tag = "Delete Selected User Label";
+            this.pbDeleteSelected.Click += new System.EventHandler(this.pbDeleteSelected_Click);
+            this.pbDeleteSelected.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
+            this.pbDeleteSelected.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
             // 
             // pnlRestatedOption
             // 
@@ -1122,6 +1151,7 @@ namespace iFile.iFileCore.UI.UserControls
             this.panel14.Controls.Add(this.btndeletcell);
             this.panel14.Controls.Add(this.pbFreezePane);
             this.panel14.Controls.Add(this.pbUnfreeze);
+            this.panel14.Controls.Add(this.pbPrintTemplate);
             this.panel14.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel14.Name = "panel14";
             this.panel14.Size = new System.Drawing.Size(300, 62);
@@ -1186,6 +1216,91 @@ namespace iFile.iFileCore.UI.UserControls
             this.pbUnfreeze.Click += new System.EventHandler(this.btnUnfreezePane_Click);
             this.pbUnfreeze.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
             this.pbUnfreeze.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
+            // 
+            // pbPrintTemplate
+            // 
+            this.pbPrintTemplate.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.pbPrintTemplate.Image = global::iFile.Properties.Resources.print_temp1;
+            this.pbPrintTemplate.Location = new System.Drawing.Point(126, 24);
+            this.pbPrintTemplate.Name = "pbPrintTemplate";
+            this.pbPrintTemplate.Size = new System.Drawing.Size(32, 32);
+            this.pbPrintTemplate.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pbPrintTemplate.TabStop = false;
+            this.pbPrintTemplate.Tag = "Print";
+            this.pbPrintTemplate.Click += new System.EventHandler(this.pbPrintTemplate_Click);
+            this.pbPrintTemplate.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
+            this.pbPrintTemplate.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
+            // 
+            // pnlDomain
+            // 
+            this.pnlDomain.Controls.Add(this.label33);
+            this.pnlDomain.Controls.Add(this.label34);
+            this.pnlDomain.Controls.Add(this.btnDelCurrDom);
+            this.pnlDomain.Controls.Add(this.btnSaveDomComb);
+            this.pnlDomain.Controls.Add(this.btnTupleDelete);
+            this.pnlDomain.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pnlDomain.Name = "pnlDomain";
+            this.pnlDomain.Size = new System.Drawing.Size(300, 62);
+            // 
+            // label33
+            // 
+            this.label33.AutoSize = true;
+            this.label33.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Bold);
+            this.label33.Location = new System.Drawing.Point(6, 4);
+            this.label33.Name = "label33";
+            this.label33.Tag = "Delete the selected domain or save the domain combinations";
+            this.label33.Text = "Domain";
+            // 
+            // label34
+            // 
+            this.label34.AutoSize = true;
+            this.label34.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Bold);
+            this.label34.Location = new System.Drawing.Point(146, 4);
+            this.label34.Name = "label34";
+            this.label34.Tag = "Delete the selected tuple";
+            this.label34.Text = "Tuple";
+            // 
+            // btnDelCurrDom
+            // 
+            this.btnDelCurrDom.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.btnDelCurrDom.Image = global::iFile.Properties.Resources.delete_new;
+            this.btnDelCurrDom.Location = new System.Drawing.Point(6, 24);
+            this.btnDelCurrDom.Name = "btnDelCurrDom";
+            this.btnDelCurrDom.Size = new System.Drawing.Size(32, 32);
+            this.btnDelCurrDom.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.btnDelCurrDom.TabStop = false;
+            this.btnDelCurrDom.Tag = "Delete Domain";
+            this.btnDelCurrDom.Click += new System.EventHandler(this.btnDelCurrDom_Click);
+            this.btnDelCurrDom.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
+            this.btnDelCurrDom.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
+            // 
+            // btnSaveDomComb
+            // 
+            this.btnSaveDomComb.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.btnSaveDomComb.Image = global::iFile.Properties.Resources.save_domain;
+            this.btnSaveDomComb.Location = new System.Drawing.Point(46, 24);
+            this.btnSaveDomComb.Name = "btnSaveDomComb";
+            this.btnSaveDomComb.Size = new System.Drawing.Size(32, 32);
+            this.btnSaveDomComb.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.btnSaveDomComb.TabStop = false;
+            this.btnSaveDomComb.Tag = "Save Domain Combination";
+            this.btnSaveDomComb.Click += new System.EventHandler(this.btnSaveDomComb_Click);
+            this.btnSaveDomComb.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
+            this.btnSaveDomComb.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
+            // 
+            // btnTupleDelete
+            // 
+            this.btnTupleDelete.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.btnTupleDelete.Image = global::iFile.Properties.Resources.delete_new;
+            this.btnTupleDelete.Location = new System.Drawing.Point(146, 24);
+            this.btnTupleDelete.Name = "btnTupleDelete";
+            this.btnTupleDelete.Size = new System.Drawing.Size(32, 32);
+            this.btnTupleDelete.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.btnTupleDelete.TabStop = false;
+            this.btnTupleDelete.Tag = "Delete Tuple";
+            this.btnTupleDelete.Click += new System.EventHandler(this.btnTupleDelete_Click);
+            this.btnTupleDelete.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
+            this.btnTupleDelete.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
             // 
             // pnlTxVw
             // 
@@ -1575,6 +1690,7 @@ namespace iFile.iFileCore.UI.UserControls
             this.Controls.Add(this.panel4);
             this.Controls.Add(this.panel3);
             this.Controls.Add(this.pnlReorder);
+            this.Controls.Add(this.pnlDomain);
             this.Controls.Add(this.pnlCustomDate);
             this.Controls.Add(this.pnlCompanyOption);
             this.Controls.Add(this.pnlEditRepository);
@@ -1663,6 +1779,13 @@ namespace iFile.iFileCore.UI.UserControls
             ((System.ComponentModel.ISupportInitialize)(this.btndeletcell)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbFreezePane)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbUnfreeze)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbDeleteSelected)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbPrintTemplate)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.btnDelCurrDom)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.btnSaveDomComb)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.btnTupleDelete)).EndInit();
+            this.pnlDomain.ResumeLayout(false);
+            this.pnlDomain.PerformLayout();
             this.panel14.ResumeLayout(false);
             this.panel14.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pbImportXbrlDocument)).EndInit();

@@ -130,6 +130,14 @@ namespace iFile.iFileCore.UI.UserControls
         private System.Windows.Forms.Panel panel20;
         private System.Windows.Forms.PictureBox FetchMaster_Btnbox;
         private System.Windows.Forms.Label label32;
+        private System.Windows.Forms.PictureBox pbDeleteSelected;
+        private System.Windows.Forms.PictureBox pbPrintTemplate;
+        private System.Windows.Forms.Panel pnlDomain;
+        private System.Windows.Forms.Label label33;
+        private System.Windows.Forms.Label label34;
+        private System.Windows.Forms.PictureBox btnDelCurrDom;
+        private System.Windows.Forms.PictureBox btnSaveDomComb;
+        private System.Windows.Forms.PictureBox btnTupleDelete;
         #region Fields
         Startup st = new Startup();
         iFileCustom.Utility.ActionToolMenu insAction = new iFileCustom.Utility.ActionToolMenu();
