@@ -97,7 +97,7 @@ namespace iFile.iFileCore.Classes
                                         { 
                                             // The first default domain element decides the member
                                             // the cell's value belongs to.
-                                            domains = lcp.DomainElements.FindAll(i => !string.IsNullOrEmpty(i.DomHref));
+                                            domains = lcp.DomainElements.FindAll(i => i.IsDefault == true);
                                         }
                                         if (domains != null && domains.Count > 0)
                                         {
@@ -172,7 +172,7 @@ namespace iFile.iFileCore.Classes
                                         List<DomainElement> domains = null;
                                         if (lcp.DomainElements != null)
                                         {
-                                            domains = lcp.DomainElements.FindAll(i => !string.IsNullOrEmpty(i.DomHref));
+                                            domains = lcp.DomainElements.FindAll(i => i.IsDefault == true);
                                         }
                                         if (domains != null && domains.Count > 0)
                                         {

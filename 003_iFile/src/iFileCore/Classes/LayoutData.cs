@@ -1074,6 +1074,8 @@ namespace iFile.iFileCore.Classes
                                     }
                                     cvvvg = cvvvg + 1;
                                 }
+                                foreach (DomainElement de in lstLs)
+                                    de.IsDefault = TaxonomyManaging._DTS.DefinitionLinkbases.Exists(db => db.DefinitionLinks.Exists(dl => dl.DefArcs.Exists(a => a.ArcRole == "http://xbrl.org/int/dim/arcrole/dimension-default" && a.FromHref == de.DimHref && a.ToHref == de.DomHref)));
                                 lytPrp.DomainElements = lstLs;
                             }
                             lytPrp.EndDate = endDate;
