@@ -743,6 +743,7 @@ namespace iFile.iFileCore.Classes
                         prEl.IndentLevel = indent;
                         prEl.Row = row;
                         prEl.Column = column;
+                        prEl.DomElHref = Convert.ToString(ws.Range[lytDet.GetLeftDomainCol() + row].Value2) + DomainElement.S_DimCom + Convert.ToString(ws.Range[column + lytDet.GetTopDomainRow()].Value2);
                         return prEl;
                     }
 

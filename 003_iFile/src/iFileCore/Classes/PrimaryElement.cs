@@ -7,7 +7,7 @@ namespace iFile.iFileCore.Classes
 	/// <summary>
 	/// A reported line item with its label role, sheet position, indent level and child items.
 	/// </summary>
-	public class PrimaryElement
+	public partial class PrimaryElement
 	{
 		public const char AtTheRate = '@';
 

@@ -152,7 +152,9 @@ namespace iFile.iFileCore.Classes
                                                 }
                                                 if (!string.IsNullOrEmpty(contxmLbl))
                                                 {
-                                                    if (scBLs.Find(x => x.ElHref == prmEle.ElHref) == null)
+                                                    // A note is added only when none exists yet for the
+                                                    // same element and domain pair.
+                                                    if (scBLs.Find(x => x.ElHref == prmEle.ElHref && x.DomElHref == prmEle.DomElHref) == null)
                                                     {
                                                         if (pchScrptdBl != null)
                                                             ws.get_Range(pchScrptdBl.StartCol + rwIndex, System.Type.Missing).Value2 = contxmLbl;
@@ -218,7 +220,7 @@ namespace iFile.iFileCore.Classes
                                                 }
                                                 if (!string.IsNullOrEmpty(contxmLbl))
                                                 {
-                                                    if (scBLs.Find(x => x.ElHref == prmEle.ElHref) == null)
+                                                    if (scBLs.Find(x => x.ElHref == prmEle.ElHref && x.DomElHref == prmEle.DomElHref) == null)
                                                     {
                                                         if (pchScrptdBl != null)
                                                             ws.get_Range(rowAscii.Chr() + pchScrptdBl.StartRow, System.Type.Missing).Value2 = contxmLbl;
