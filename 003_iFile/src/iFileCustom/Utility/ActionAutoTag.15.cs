@@ -266,7 +266,7 @@ namespace iFile.iFileCustom.Utility
         }
 
         /// <summary>
-        /// A cell counts as editable for figure values only while it is locked. Unlocked cells and
+        /// A cell counts as editable for figure values only while it is unlocked. Locked cells and
         /// missing arguments both return false.
         /// </summary>
         private bool IsFigureValueCellForEdit(Worksheet ws, object startCellRange, string primaryTagWithHref)
@@ -274,7 +274,7 @@ namespace iFile.iFileCustom.Utility
             if (ws != null && startCellRange != null && !string.IsNullOrEmpty(primaryTagWithHref))
             {
                 //issue : 919039 - no value inserted in figure value primary tag was unlocked
-                if (!(bool)ws.get_Range(startCellRange).Locked)
+                if ((bool)ws.get_Range(startCellRange).Locked)
                     return false;
                 else
                     return true;

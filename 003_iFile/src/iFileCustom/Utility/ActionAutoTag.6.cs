@@ -279,8 +279,8 @@ namespace iFile.iFileCustom.Utility
         }
 
         /// <summary>
-        /// Returns at most one entry: the ELEMENTID of the first saved rule in any input table
-        /// whose DOCUMENT label matches documentBrowsedLabel. Matching is tried exactly, then with
+        /// Returns at most one entry: the tag of the first row in any table of the sheet's layout
+        /// data set whose line-item label matches documentBrowsedLabel. Matching is tried exactly, then with
         /// keywords stripped, then word by word at a percentage. documentBrowsedLabel is compared
         /// as given, so the caller must pass it lower-cased and trimmed.
         /// </summary>
@@ -299,11 +299,11 @@ namespace iFile.iFileCustom.Utility
                         delegate (DataRow r)
                         {
                             string tagName = string.Empty;
-                            string savedTable = r["DOCUMENT"].ToString().ToLower().Trim();
+                            string savedTable = r["LineItems"].ToString().ToLower().Trim();
                             string openDocumentTable = documentBrowsedLabel;
                             if (savedTable.Equals(openDocumentTable) == true)
                             {
-                                tagName = r["ELEMENTID"].ToString();
+                                tagName = r["Tags"].ToString();
                             }
                             else
                             {
@@ -323,7 +323,7 @@ namespace iFile.iFileCustom.Utility
                                 }
                                 if (savedTable.ToLower().Equals(openDocumentTable.ToLower()) == true)
                                 {
-                                    tagName = r["ELEMENTID"].ToString();
+                                    tagName = r["Tags"].ToString();
                                 }
                                 else
                                 {
@@ -363,7 +363,7 @@ namespace iFile.iFileCustom.Utility
                                             double percentToMatch = (((double)flagMatchCount / (double)openTableList.Count) * 100);
                                             if (percentToMatch >= percentMatch)
                                             {
-                                                tagName = r["ELEMENTID"].ToString();
+                                                tagName = r["Tags"].ToString();
                                             }
                                         }
 
@@ -376,7 +376,7 @@ namespace iFile.iFileCustom.Utility
                                             double percentToMatch = (((double)flagMatchCount / (double)openTableList.Count) * 100);
                                             if (percentToMatch >= percentMatch)
                                             {
-                                                tagName = r["ELEMENTID"].ToString();
+                                                tagName = r["Tags"].ToString();
                                             }
                                         }
                                     }
@@ -408,7 +408,7 @@ namespace iFile.iFileCustom.Utility
                                                 double percentToMatch = (((double)flagMatchCount / (double)openTableList.Count) * 100);
                                                 if (percentToMatch >= percentMatch)
                                                 {
-                                                    tagName = r["ELEMENTID"].ToString();
+                                                    tagName = r["Tags"].ToString();
                                                 }
                                             }
                                         }

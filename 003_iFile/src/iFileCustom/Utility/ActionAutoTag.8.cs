@@ -356,10 +356,9 @@ namespace iFile.iFileCustom.Utility
             try
             {
                 #region DELETE DUPLICATE DATATABLE ROWS
-                // Pass 1 runs on rows that have a tag. The inner loop also visits row i itself, so
-                // it removes every row whose label equals row i's, ignoring case, including row i.
-                // Labels "consolidated" and "separate" are exempt, so repeated rows with those
-                // labels stay.
+                // Pass 1 runs on rows that have a tag. It removes every other row whose label equals
+                // row i's, ignoring case. Labels "consolidated" and "separate" are exempt, so
+                // repeated rows with those labels stay.
                 for (int k = 0; k < dsAutoMapInput.Tables.Count; k++)
                 {
                     DataTable dt = dsAutoMapInput.Tables[k];
@@ -380,7 +379,7 @@ namespace iFile.iFileCustom.Utility
                                     // the scan goes on with the next index.
                                     try
                                     {
-                                        if (nextRow != null && Convert.ToString(nextRow["LineItems"]).ToLower().Equals(label.ToLower()) && (!label.ToLower().Equals("consolidated") && !label.ToLower().Equals("separate")))
+                                        if (i != j && nextRow != null && Convert.ToString(nextRow["LineItems"]).ToLower().Equals(label.ToLower()) && (!label.ToLower().Equals("consolidated") && !label.ToLower().Equals("separate")))
                                         {
                                             if (dt.Rows.Count > j)
                                             {
