@@ -16,9 +16,10 @@ namespace iFile.Tests
     public class NotesAndHelpTests
     {
         // Job 34: a Word document with a table, loaded as the source document, fills the editor without the text
-        // control's "not found" message from the page-break search (a document without page breaks).
+        // control's "not found" message from the page-break search (a document without page breaks); Auto Tag on the
+        // selected table puts its figures in the sheet's line items.
         [Fact]
-        public void SourceDocumentImportLoadsTheDocumentWithoutAFindMessage()
+        public void SourceDocumentImportLoadsAndAutoTagsTheTable()
         {
             TestHost host = TestHost.StartNewFiling();
             ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Activate();
@@ -26,12 +27,18 @@ namespace iFile.Tests
             WriteDocx(docx, new[] { "Sales", "1,250" }, new[] { "Cost of sales", "(400)" });
 
             // The editor of ImportSourceDocument; the host cancels its file dialog, the file is then loaded as picked.
-            FrmHtmlEditor editor = new FrmHtmlEditor("", new DataSet(), "201901000001", "http://www.example.com/sample/2024/role/IncomeStatement", new[] { " " }, 0);
+            FrmHtmlEditor editor = new FrmHtmlEditor("", new DataSet(), "201901000001", "http://www.example.com/sample/2024/role/IncomeStatement",
+                ",~.~:~;~(~)~/".Split('~'), 2); // AutoTagDelimeter and IgnoreCharacterDifference of App.config
             editor.OpenSelectedFileAndLoad(docx);
             Application.DoEvents();
 
             Assert.Contains("Cost of sales", editor.EditorControl.Text);
             Assert.DoesNotContain(host.Dialogs, d => d.StartsWith("Find"));
+            editor.EditorControl.Controls.OfType<RichTextBox>().Single().SelectAll();
+            Control autoTag = editor.Controls.Find("buttonAutoTag", true).Single();
+            autoTag.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(autoTag, new object[] { EventArgs.Empty });
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            Assert.Equal(new[] { "1250", "-400" }, new[] { "E16", "E17" }.Select(c => Convert.ToString(sheet.Range[c].Value2)));
             editor.Dispose();
             host.Finish();
         }
