@@ -206,6 +206,40 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 32: the text-block editor opens on the text-block line item's cell in the table, stores the text typed
+        // (+FootnoteTexts, beside the footnotes) and Clear Rich Text removes it.
+        [Fact]
+        public void TextBlockIsStoredAndCleared()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            sheet.Activate();
+            Click(host, "btnToolBox");
+            Select(host, sheet, "E20");
+            Click(host, "btnRtx");
+            FrmHtmlEditor editor = Application.OpenForms.OfType<FrmHtmlEditor>().Single(f => f.Text == "Note Textblock");
+            editor.EditorControl.Controls.OfType<RichTextBox>().Single().Text = "Revenue is recognised on delivery.";
+            Control save = editor.Controls.Find("btnSave", true).Single();
+            save.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(EventArgs) }, null).Invoke(save, new object[] { EventArgs.Empty });
+            Excel.Worksheet texts = (Excel.Worksheet)host.Workbook.Sheets["+FootnoteTexts"];
+            Assert.Contains("delivery", Convert.ToString(texts.Range["C1"].Value2));
+            Assert.False(string.IsNullOrEmpty(Convert.ToString(sheet.Range["E20"].Value2)));
+
+            Timer yes = new Timer { Interval = 20 };
+            yes.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Controls.Cast<Control>().Any(c => c.Text == "Yes"));
+                if (box != null) ((Button)box.Controls.Cast<Control>().First(c => c.Text == "Yes")).PerformClick();
+            };
+            yes.Start();
+            Click(host, "btnClrRtx");
+            yes.Stop();
+            Assert.True(string.IsNullOrEmpty(Convert.ToString(sheet.Range["E20"].Value2)));
+            Assert.True(string.IsNullOrEmpty(Convert.ToString(texts.Range["C1"].Value2)));
+            editor.Close();
+            host.Finish();
+        }
+
         // The footnote editor of the selected cell, the text typed, Save.
         static void WriteFootnote(TestHost host, Excel.Worksheet sheet, string cell, string text)
         {

@@ -49,8 +49,8 @@ namespace iFile.iFileCustom.Utility
                 MsgBox.Show(MessageResource.BP03_05_EM02, MessageBoxIcon.Error);
                 return;
             }
-            // For Tabel Type Textblock
-            if (placeholderActiveCell.PlaceholderId == "#TABLE#")
+            // For Tabel Type Textblock: a text block's cell lies in the table placeholder
+            if (placeholderActiveCell.PlaceholderId != "#TABLE#")
             {
                 MsgBox.Show(MessageResource.BP03_05_EM02, MessageBoxIcon.Error);
                 return;
