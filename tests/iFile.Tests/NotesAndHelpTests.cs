@@ -16,9 +16,10 @@ namespace iFile.Tests
     public class NotesAndHelpTests
     {
         // Job 34: a Word document with a table, loaded as the source document, fills the editor without the text
-        // control's "not found" message from the page-break search (a document without page breaks).
+        // control's "not found" message from the page-break search (a document without page breaks); Auto Tag on the
+        // selected table puts its figures in the sheet's line items.
         [Fact]
-        public void SourceDocumentImportLoadsTheDocumentWithoutAFindMessage()
+        public void SourceDocumentImportLoadsAndAutoTagsTheTable()
         {
             TestHost host = TestHost.StartNewFiling();
             ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Activate();
@@ -26,12 +27,18 @@ namespace iFile.Tests
             WriteDocx(docx, new[] { "Sales", "1,250" }, new[] { "Cost of sales", "(400)" });
 
             // The editor of ImportSourceDocument; the host cancels its file dialog, the file is then loaded as picked.
-            FrmHtmlEditor editor = new FrmHtmlEditor("", new DataSet(), "201901000001", "http://www.example.com/sample/2024/role/IncomeStatement", new[] { " " }, 0);
+            FrmHtmlEditor editor = new FrmHtmlEditor("", new DataSet(), "201901000001", "http://www.example.com/sample/2024/role/IncomeStatement",
+                ",~.~:~;~(~)~/".Split('~'), 2); // AutoTagDelimeter and IgnoreCharacterDifference of App.config
             editor.OpenSelectedFileAndLoad(docx);
             Application.DoEvents();
 
             Assert.Contains("Cost of sales", editor.EditorControl.Text);
             Assert.DoesNotContain(host.Dialogs, d => d.StartsWith("Find"));
+            editor.EditorControl.Controls.OfType<RichTextBox>().Single().SelectAll();
+            Control autoTag = editor.Controls.Find("buttonAutoTag", true).Single();
+            autoTag.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(autoTag, new object[] { EventArgs.Empty });
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            Assert.Equal(new[] { "1250", "-400" }, new[] { "E16", "E17" }.Select(c => Convert.ToString(sheet.Range[c].Value2)));
             editor.Dispose();
             host.Finish();
         }
@@ -196,6 +203,40 @@ namespace iFile.Tests
             picker.Stop();
 
             Assert.Equal("15/06/2024", Convert.ToString(sheet.Range["E16"].Text));
+            host.Finish();
+        }
+
+        // Job 32: the text-block editor opens on the text-block line item's cell in the table, stores the text typed
+        // (+FootnoteTexts, beside the footnotes) and Clear Rich Text removes it.
+        [Fact]
+        public void TextBlockIsStoredAndCleared()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            sheet.Activate();
+            Click(host, "btnToolBox");
+            Select(host, sheet, "E20");
+            Click(host, "btnRtx");
+            FrmHtmlEditor editor = Application.OpenForms.OfType<FrmHtmlEditor>().Single(f => f.Text == "Note Textblock");
+            editor.EditorControl.Controls.OfType<RichTextBox>().Single().Text = "Revenue is recognised on delivery.";
+            Control save = editor.Controls.Find("btnSave", true).Single();
+            save.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(EventArgs) }, null).Invoke(save, new object[] { EventArgs.Empty });
+            Excel.Worksheet texts = (Excel.Worksheet)host.Workbook.Sheets["+FootnoteTexts"];
+            Assert.Contains("delivery", Convert.ToString(texts.Range["C1"].Value2));
+            Assert.False(string.IsNullOrEmpty(Convert.ToString(sheet.Range["E20"].Value2)));
+
+            Timer yes = new Timer { Interval = 20 };
+            yes.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Controls.Cast<Control>().Any(c => c.Text == "Yes"));
+                if (box != null) ((Button)box.Controls.Cast<Control>().First(c => c.Text == "Yes")).PerformClick();
+            };
+            yes.Start();
+            Click(host, "btnClrRtx");
+            yes.Stop();
+            Assert.True(string.IsNullOrEmpty(Convert.ToString(sheet.Range["E20"].Value2)));
+            Assert.True(string.IsNullOrEmpty(Convert.ToString(texts.Range["C1"].Value2)));
+            editor.Close();
             host.Finish();
         }
 
