@@ -55,8 +55,8 @@ namespace iFile.iFileCore.Classes
         public static Dictionary<string, string> MappedRoleUriParts;
         public static Dictionary<string, string> MappedTitleParts;
         public static Dictionary<string, string> MappedTaxonomyVersion;
-        public static List<string> lstHideElementValueInReport;
-        public static List<string> ElementlstToImportOnBlockedCell;
+        public static List<string> lstHideElementValueInReport = new List<string>();
+        public static List<string> ElementlstToImportOnBlockedCell = new List<string>();
         public static List<SheetAlternate> _ShtAlts;
         private static bool screenUpdate;
         private static bool StatusBarState;
