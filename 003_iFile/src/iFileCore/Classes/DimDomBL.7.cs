@@ -69,7 +69,9 @@ namespace iFile.iFileCore.Classes
                 {
                     List<LayoutCellProperties> layoutDetails = LayoutData.GetLayoutData(wsObj, layoutDetail, startDate, endDate, unit, scale, defaultLineItemsin, ref listError, "yyyy-MM-dd", false, null);
 
-                    Placeholder placeholder = layoutDetail.GetPrecedencePlaceholder("#PRIM#");
+                    // Find returns null when no placeholder is named "Monetary". The
+                    // vertical/horizontal test below receives that null.
+                    Placeholder placeholder = layoutDetail.Placeholders.Find(i => i.Name == "Monetary");
 
                     #region Vertical Placeholder
                     if (layoutDetail.IsPlaceholderVertical(placeholder))

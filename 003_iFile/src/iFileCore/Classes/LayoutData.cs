@@ -618,6 +618,8 @@ namespace iFile.iFileCore.Classes
                             TaxonomyLoader.XsdElement eleDetail = tm.GetElementDetailByHref(prim.ElHref);
                             dt_type = eleDetail.Type;
                             dt_type = TaxonomyLoader.XbrlType.GetKnownBaseType(dt_type);
+                            if (dt_type == "http://www.xbrl.org/2003/instance:monetaryItemType" && ph_prec != null)
+                                ph_prec.Name = "Monetary";
 
                             // String types have neither unit nor scale and get "NA" for both. The
                             // other types go through the type-based mapping.
