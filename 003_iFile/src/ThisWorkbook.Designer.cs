@@ -29,7 +29,7 @@ namespace iFile
             this.Application.NewWorkbook += ThisWorkbook_NewWorkbook;
 
             // An annexure workbook edits its dropdown and date cells on double-click; any other
-            // workbook opens the date editor on date cells.
+            // workbook opens the date editor on date cells and the list of values on dropdown cells.
             if (CommonData._PROJECTCONFIG != null && CommonData._PROJECTCONFIG.IsAnnexture)
             {
                 this.SheetBeforeDoubleClick += ThisWorkbook_SheetBeforeDoubleClick_Annexture;

@@ -444,6 +444,13 @@ namespace iFile
                 adddate.ShowDialog();
                 Cancel = true;
             }
+            else if (CheckPrimaryElement.IsCurrentCellTextDropDown(Target.Column.Chr(), Target.Row, ref ws))
+            {
+                List<string> values = CommonData.getDrodpdownValues(Target.Column.Chr(), Target.Row, ref ws);
+                if (values != null && values.Count > 0)
+                    new AddEnumerationValue(Target.Column.Chr(), Target.Row, values, string.Empty, ws).ShowDialog();
+                Cancel = true;
+            }
 
         }
 

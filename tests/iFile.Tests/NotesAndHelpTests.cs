@@ -206,6 +206,34 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 30: a double-click on a dropdown cell lists the element's values; the value picked goes into the cell.
+        [Fact]
+        public void DropdownCellTakesThePickedValue()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Filinginformation"];
+            sheet.Activate();
+            Select(host, sheet, "E19");
+            List<string> listed = null;
+            Timer picker = new Timer { Interval = 20 };
+            picker.Tick += delegate
+            {
+                Form list = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is iFile.iFileCore.UI.Forms.AddEnumerationValue);
+                if (list == null) return;
+                ListBox values = (ListBox)list.Controls.Find("lstValues", true).Single();
+                listed = values.Items.Cast<string>().ToList();
+                values.SelectedItem = "Amendment";
+                ((Button)list.Controls.Find("btnSelect", true).Single()).PerformClick();
+            };
+            picker.Start();
+            ((dynamic)host.App).RaiseSheetBeforeDoubleClick(sheet, sheet.Range["E19"]);
+            picker.Stop();
+
+            Assert.Equal(new[] { "Original", "Amendment" }, listed);
+            Assert.Equal("Amendment", Convert.ToString(sheet.Range["E19"].Value2));
+            host.Finish();
+        }
+
         // Job 32: the text-block editor opens on the text-block line item's cell in the table, stores the text typed
         // (+FootnoteTexts, beside the footnotes) and Clear Rich Text removes it.
         [Fact]

@@ -106,9 +106,9 @@ namespace iFile.iFileCore.Classes
             try
             {
                 Range rng = ws.Range[col + row];
-                // Drop-downs share the light-horizontal pattern with text blocks; background 36 is
-                // excluded here, while a white background (2) still counts as a drop-down.
-                if ((XlPattern)rng.Interior.Pattern == XlPattern.xlPatternLightHorizontal && (int)rng.Interior.PatternColorIndex == 15 && (int)rng.Interior.ColorIndex != 36)
+                // Drop-downs share the light-horizontal pattern with text blocks; a drop-down has
+                // background 36, a text block white (2).
+                if ((XlPattern)rng.Interior.Pattern == XlPattern.xlPatternLightHorizontal && (int)rng.Interior.PatternColorIndex == 15 && (int)rng.Interior.ColorIndex == 36)
                 {
                     return true;
                 }
@@ -120,7 +120,7 @@ namespace iFile.iFileCore.Classes
         {
             try
             {
-                if ((XlPattern)rng.Interior.Pattern == XlPattern.xlPatternLightHorizontal && (int)rng.Interior.PatternColorIndex == 15 && (int)rng.Interior.ColorIndex != 36)
+                if ((XlPattern)rng.Interior.Pattern == XlPattern.xlPatternLightHorizontal && (int)rng.Interior.PatternColorIndex == 15 && (int)rng.Interior.ColorIndex == 36)
                 {
                     return true;
                 }
