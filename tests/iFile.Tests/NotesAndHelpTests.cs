@@ -60,7 +60,8 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 36: Taxonomy Search shows the active sheet's presentation in the task pane; a search marks the matches.
+        // Job 36: Taxonomy Search shows the active sheet's presentation in the task pane; a search marks the matches;
+        // opening one selects its cell.
         [Fact]
         public void TaxonomySearchShowsTheSheetsElementsAndMarksASearch()
         {
@@ -75,6 +76,10 @@ namespace iFile.Tests
             Control search = host.ActionsPane.Controls.Find("btnNewSearch", true).Single();
             search.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(search, new object[] { EventArgs.Empty });
             Assert.Equal(new[] { "Cost of sales" }, nodes.Where(n => n.BackColor != System.Drawing.Color.White).Select(n => n.Text));
+            // Opening the result (a double-click on its node) selects its line item on the sheet.
+            tree.GetType().GetMethod("OnNodeMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(nodes.Single(n => n.Text == "Cost of sales"), MouseButtons.Left, 2, 0, 0) });
+            Assert.Equal("$D$17", ((Excel.Range)((dynamic)host.App).ActiveCell).Address);
             host.Finish();
         }
 
