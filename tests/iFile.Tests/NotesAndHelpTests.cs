@@ -60,7 +60,8 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 36: Taxonomy Search shows the active sheet's presentation in the task pane; a search marks the matches.
+        // Job 36: Taxonomy Search shows the active sheet's presentation in the task pane; a search marks the matches;
+        // opening one selects its cell.
         [Fact]
         public void TaxonomySearchShowsTheSheetsElementsAndMarksASearch()
         {
@@ -75,6 +76,10 @@ namespace iFile.Tests
             Control search = host.ActionsPane.Controls.Find("btnNewSearch", true).Single();
             search.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(search, new object[] { EventArgs.Empty });
             Assert.Equal(new[] { "Cost of sales" }, nodes.Where(n => n.BackColor != System.Drawing.Color.White).Select(n => n.Text));
+            // Opening the result (a double-click on its node) selects its line item on the sheet.
+            tree.GetType().GetMethod("OnNodeMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(nodes.Single(n => n.Text == "Cost of sales"), MouseButtons.Left, 2, 0, 0) });
+            Assert.Equal("$D$17", ((Excel.Range)((dynamic)host.App).ActiveCell).Address);
             host.Finish();
         }
 
@@ -203,6 +208,34 @@ namespace iFile.Tests
             picker.Stop();
 
             Assert.Equal("15/06/2024", Convert.ToString(sheet.Range["E16"].Text));
+            host.Finish();
+        }
+
+        // Job 30: a double-click on a dropdown cell lists the element's values; the value picked goes into the cell.
+        [Fact]
+        public void DropdownCellTakesThePickedValue()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Filinginformation"];
+            sheet.Activate();
+            Select(host, sheet, "E19");
+            List<string> listed = null;
+            Timer picker = new Timer { Interval = 20 };
+            picker.Tick += delegate
+            {
+                Form list = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is iFile.iFileCore.UI.Forms.AddEnumerationValue);
+                if (list == null) return;
+                ListBox values = (ListBox)list.Controls.Find("lstValues", true).Single();
+                listed = values.Items.Cast<string>().ToList();
+                values.SelectedItem = "Amendment";
+                ((Button)list.Controls.Find("btnSelect", true).Single()).PerformClick();
+            };
+            picker.Start();
+            ((dynamic)host.App).RaiseSheetBeforeDoubleClick(sheet, sheet.Range["E19"]);
+            picker.Stop();
+
+            Assert.Equal(new[] { "Original", "Amendment" }, listed);
+            Assert.Equal("Amendment", Convert.ToString(sheet.Range["E19"].Value2));
             host.Finish();
         }
 
