@@ -1353,6 +1353,8 @@ namespace FilingInformation
 
                 {
 
+                    Directory.CreateDirectory(tmppath);
+
                     if (strFilePath != Path.Combine(tmppath, Path.GetFileName(strFilePath)))
 
                         File.Copy(strFilePath, Path.Combine(tmppath, Path.GetFileName(strFilePath)), true);
