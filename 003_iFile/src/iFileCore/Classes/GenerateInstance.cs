@@ -1204,7 +1204,7 @@ namespace iFile.iFileCore.Classes
                                                 // configured parameters, the entry schema folder
                                                 // (-u) and the output folder (-o), which is the
                                                 // folder of the instance.
-                                                frm.StartInfo = new ProcessStartInfo("\"" + toolexe + "\"", "\"" + path + "\" -sp " + parameters + "  -u \"" + Path.GetDirectoryName(TaxonomyManaging._DTS.EntryPath) +
+                                                frm.StartInfo = new ProcessStartInfo(Path.GetFullPath(toolexe), "\"" + path + "\" -sp " + parameters + "  -u \"" + Path.GetDirectoryName(TaxonomyManaging._DTS.EntryPath) +
                                                                                  "\" -o \"" + outPut + "\" -x");
                                                 frm.StartInfo.UseShellExecute = false;
                                                 frm.StartInfo.WorkingDirectory = Path.GetDirectoryName(toolexe);
