@@ -51,6 +51,9 @@ namespace FilingInformation.Tests
                 questions = win.dgFilingInfo.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Question"].Value)).ToArray();
                 win.Close();
             });
+            // The label language is the program's state: the tests after this one read in English again.
+            LauncherScreen.ToolLanguage = "en";
+            TaxonomyLoader.TaxonomyManaging.language = "en";
             Assert.DoesNotContain(questions, q => q.Contains(".xsd#"));
             Assert.Contains("Nombor pendaftaran entiti pelapor", questions);
             Assert.Contains("Adakah entiti mempunyai anak syarikat", questions);
