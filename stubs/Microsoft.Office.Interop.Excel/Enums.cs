@@ -16,6 +16,10 @@ namespace Microsoft.Office.Interop.Excel
 
     public enum XlSheetVisibility { xlSheetVisible = -1, xlSheetHidden = 0, xlSheetVeryHidden = 2 }
 
+    public enum XlListObjectSourceType { xlSrcRange = 1 }
+
+    public enum XlYesNoGuess { xlNo = 2 }
+
     public enum XlDeleteShiftDirection { xlShiftToLeft = -4159, xlShiftUp = -4162 }
 
     public enum XlInsertShiftDirection { xlShiftDown = -4121, xlShiftToRight = -4161 }

@@ -449,17 +449,26 @@ namespace Microsoft.Office.Interop.Excel
         public bool CorrectSentenceCap { get; set; } = true;
     }
 
+    /// <summary>A table (list object) of a sheet: its name and the area it was made over.</summary>
     public class ListObject
     {
         public string Name { get; set; }
+        internal Area Area;
     }
 
-    /// <summary>The tables of a sheet; the stand-in keeps none.</summary>
+    /// <summary>The tables of a sheet, kept with the sheet and saved with the workbook as table parts.</summary>
     public class ListObjects : IEnumerable
     {
-        readonly List<ListObject> items = new List<ListObject>();
+        internal readonly List<ListObject> items = new List<ListObject>();
         public int Count => items.Count;
         public IEnumerator GetEnumerator() => items.GetEnumerator();
+
+        public ListObject Add(XlListObjectSourceType SourceType, object Source, object LinkSource, XlYesNoGuess XlListObjectHasHeaders)
+        {
+            var table = new ListObject { Name = "Table" + (items.Count + 1), Area = ((RangeClass)Source).Area };
+            items.Add(table);
+            return table;
+        }
     }
 
     /// <summary>What Copy or Cut took: the cells of an area, kept until pasted or until the workbook changes.</summary>

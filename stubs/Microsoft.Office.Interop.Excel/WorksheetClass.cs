@@ -393,7 +393,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public Names Names => new Names(Book, this);
 
-        public ListObjects ListObjects => new ListObjects();
+        public ListObjects ListObjects { get; } = new ListObjects();
 
         public void Select(object Replace = null) => Activate();
 

@@ -1,7 +1,7 @@
 // Stand-in for Microsoft.Office.Interop.Excel (Excel's object model), kept in memory; see README.
 // Opening and saving a workbook file (.xlsx/.xlsm) through the NuGet package DocumentFormat.OpenXml: sheet names, order
 // and visibility, cell values, formula text, number formats (as text), row heights, column widths, hidden rows and
-// columns, merges, list validations and defined names; on opening also cell fills (pattern and palette or RGB colours)
+// columns, merges, list validations, tables (list objects: name and area) and defined names; on opening also cell fills (pattern and palette or RGB colours)
 // and unlocked cells, which a template's typed cells carry. Other parts of a file are not kept.
 using System;
 using System.Collections.Generic;
@@ -38,6 +38,12 @@ namespace Microsoft.Office.Interop.Excel
                     sheetsBySheetId.Add(new KeyValuePair<X.Sheet, WorksheetClass>(sh, ws));
                     var wsPart = part.GetPartById(sh.Id) as WorksheetPart;
                     if (wsPart != null) ReadSheet(wsPart.Worksheet, ws, shared, formats);
+                    if (wsPart != null)
+                        foreach (var tp in wsPart.TableDefinitionParts)
+                        {
+                            Area a;
+                            if (CellAddress.TryParse(tp.Table.Reference.Value, out a)) ws.ListObjects.items.Add(new ListObject { Name = tp.Table.Name, Area = a });
+                        }
                 }
                 var dn = part.Workbook.DefinedNames;
                 if (dn != null)
@@ -189,11 +195,21 @@ namespace Microsoft.Office.Interop.Excel
                 part.Workbook = new X.Workbook();
                 var formats = new List<string>();
                 var sheets = new X.Sheets();
-                uint id = 1;
+                uint id = 1, tableId = 1;
                 foreach (var ws in wb.SheetList)
                 {
                     var wsPart = part.AddNewPart<WorksheetPart>();
                     wsPart.Worksheet = WriteSheet(ws, formats);
+                    var tableParts = new X.TableParts();
+                    foreach (ListObject lo in ws.ListObjects)
+                    {
+                        var tp = wsPart.AddNewPart<TableDefinitionPart>();
+                        int n = lo.Area.Col2 - lo.Area.Col1 + 1;
+                        var columns = new X.TableColumns(Enumerable.Range(1, n).Select(i => new X.TableColumn { Id = (uint)i, Name = "Column" + i })) { Count = (uint)n };
+                        tp.Table = new X.Table(columns) { Id = tableId++, Name = lo.Name, DisplayName = lo.Name, HeaderRowCount = 0, Reference = CellAddress.Format(lo.Area, false, false, XlReferenceStyle.xlA1) };
+                        tableParts.Append(new X.TablePart { Id = wsPart.GetIdOfPart(tp) });
+                    }
+                    if (tableParts.HasChildren) wsPart.Worksheet.Append(tableParts);
                     var sh = new X.Sheet { Name = ws.Name, SheetId = id++, Id = part.GetIdOfPart(wsPart) };
                     if (ws.Visible == XlSheetVisibility.xlSheetHidden) sh.State = X.SheetStateValues.Hidden;
                     if (ws.Visible == XlSheetVisibility.xlSheetVeryHidden) sh.State = X.SheetStateValues.VeryHidden;

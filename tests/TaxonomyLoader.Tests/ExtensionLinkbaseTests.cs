@@ -95,7 +95,7 @@ namespace TaxonomyLoader.Tests
             DefinitionArc all = lineItems.Children.Single(a => a.ArcRole == ArcRoleType.Hyc_All);
             Assert.True(all.Closed);
             Assert.Equal("segment", all.ContextElement);
-            Assert.Equal(new[] { "smp_SegmentAxis", "smp_BranchAxis" }, all.Children.Select(a => a.ToHref.ElId()));
+            Assert.Equal(new[] { "smp_SegmentAxis", "smp_BranchAxis", "smp_ConsolidatedAndSeparateAxis", "smp_RestatementAxis" }, all.Children.Select(a => a.ToHref.ElId()));
             Directory.Delete(folder, true);
         }
 

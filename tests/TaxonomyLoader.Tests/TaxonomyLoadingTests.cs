@@ -82,7 +82,7 @@ namespace TaxonomyLoader.Tests
         public void DimensionsAndTheirDomainsComeFromTheDefinitionLinkbase()
         {
             // The definition linkbase has no role on its linkbaseRef; the loader finds it by its links.
-            Assert.Equal(new List<string> { Core + "smp_BranchAxis", Core + "smp_SegmentAxis" }, txm.GetAllDimensionElements());
+            Assert.Equal(new List<string> { Core + "smp_BranchAxis", Core + "smp_ConsolidatedAndSeparateAxis", Core + "smp_RestatementAxis", Core + "smp_SegmentAxis" }, txm.GetAllDimensionElements());
 
             List<DefinitionArc> domains = new List<DefinitionArc>();
             txm.GetAllDomainsForDimension(Core + "smp_SegmentAxis", ref domains, SampleData.RoleBase + "IncomeStatement");

@@ -77,7 +77,7 @@ namespace iFile.Tests
             Type generateFormat = typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.GenerateFormat");
             generateFormat.GetMethod("CmdArabicLanguageBtn_Click").Invoke(Activator.CreateInstance(generateFormat, true), null);
             Assert.Equal("Pengarah", ((Excel.Worksheet)host.Workbook.Sheets["Directors"]).Range["D10"].Value2);
-            Assert.Equal("Kos jualan", ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Range["D17"].Value2);
+            Assert.Equal("Kos jualan", ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Range["D19"].Value2);
             host.Finish();
         }
 
@@ -88,7 +88,8 @@ namespace iFile.Tests
         {
             TestHost host = TestHost.StartNewFiling();
             ((Excel.Worksheet)host.Workbook.Sheets["Filinginformation"]).Range["E15"].Value2 = "201901000001";
-            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Range["E16"].Value2 = 1000;
+            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Range["E18"].Value2 = 1000;
+            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Range["E10"].Value2 = "B01"; // the typed branch of the value column
             Excel.Range config = ((Excel.Worksheet)host.Workbook.Sheets["MainSheet"]).Range["A1"];
             config.Value2 = ((string)config.Value2).Replace("key=\"VersionNo\" value=\"1.0.0\"", "key=\"VersionNo\" value=\"0.9.0\"");
 

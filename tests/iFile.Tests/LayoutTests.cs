@@ -20,12 +20,12 @@ namespace iFile.Tests
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             ws.Activate();
 
-            Placeholder plc = Lookup(ws, "E16", out LayoutDetails lyt);
+            Placeholder plc = Lookup(ws, "E18", out LayoutDetails lyt);
             Assert.Equal("#TABLE#", plc.PlaceholderId);
             Placeholder table = lyt.TablePlaceholder;
-            Assert.Equal("E14:E21", table.StartCol + table.StartRow + ":" + table.EndCol + table.EndRow);
-            Assert.Equal("#PRIM#", Lookup(ws, "D17", out lyt).PlaceholderId);
-            Assert.Equal("#UNITSCALE#", Lookup(ws, "E10", out lyt).PlaceholderId);
+            Assert.Equal("E16:E23", table.StartCol + table.StartRow + ":" + table.EndCol + table.EndRow);
+            Assert.Equal("#PRIM#", Lookup(ws, "D19", out lyt).PlaceholderId);
+            Assert.Equal("#UNITSCALE#", Lookup(ws, "E12", out lyt).PlaceholderId);
             host.Finish();
         }
 
@@ -34,14 +34,14 @@ namespace iFile.Tests
         public void IncreaseAndDecreaseDecimalsChangeEachSectionOfTheFormat()
         {
             TestHost host = TestHost.StartNewFiling();
-            Excel.Worksheet ws = Select(host, "E16");
-            ws.Range["E16"].Value2 = 1234.5;
-            Assert.Equal("#,##0.00_);[Red](#,##0.00)", ws.Range["E16"].NumberFormat);
+            Excel.Worksheet ws = Select(host, "E18");
+            ws.Range["E18"].Value2 = 1234.5;
+            Assert.Equal("#,##0.00_);[Red](#,##0.00)", ws.Range["E18"].NumberFormat);
             Click(host, "pbIncDecimal");
-            Assert.Equal("#,##0.000_);[Red](#,##0.000)", ws.Range["E16"].NumberFormat);
+            Assert.Equal("#,##0.000_);[Red](#,##0.000)", ws.Range["E18"].NumberFormat);
             Click(host, "pbDecDecimal");
             Click(host, "pbDecDecimal");
-            Assert.Equal("#,##0.0_);[Red](#,##0.0)", ws.Range["E16"].NumberFormat);
+            Assert.Equal("#,##0.0_);[Red](#,##0.0)", ws.Range["E18"].NumberFormat);
             host.Finish();
         }
 
@@ -50,13 +50,13 @@ namespace iFile.Tests
         public void HiddenUntaggedRowsAreShownAgain()
         {
             TestHost host = TestHost.StartNewFiling();
-            Excel.Worksheet ws = Select(host, "E16");
-            ws.Range["E16"].Value2 = 1234.5;
+            Excel.Worksheet ws = Select(host, "E18");
+            ws.Range["E18"].Value2 = 1234.5;
             Click(host, "pbHideUntagRow");
-            Assert.True((bool)ws.Range["E17"].EntireRow.Hidden);
-            Assert.False((bool)ws.Range["E16"].EntireRow.Hidden);
+            Assert.True((bool)ws.Range["E19"].EntireRow.Hidden);
+            Assert.False((bool)ws.Range["E18"].EntireRow.Hidden);
             Click(host, "pbShowUntagRow");
-            Assert.False((bool)ws.Range["E17"].EntireRow.Hidden);
+            Assert.False((bool)ws.Range["E19"].EntireRow.Hidden);
             host.Finish();
         }
 
@@ -65,12 +65,12 @@ namespace iFile.Tests
         public void CompanyLabelsAreShownAndHidden()
         {
             TestHost host = TestHost.StartNewFiling();
-            Excel.Worksheet ws = Select(host, "E16");
+            Excel.Worksheet ws = Select(host, "E18");
             Click(host, "btnShowUsrLbl");
-            Assert.Equal("#PRMUSRLBL#", Lookup(ws, "E16", out LayoutDetails lyt).PlaceholderId);
+            Assert.Equal("#PRMUSRLBL#", Lookup(ws, "E18", out LayoutDetails lyt).PlaceholderId);
             Assert.Equal("F", lyt.TablePlaceholder.StartCol);
             Click(host, "btnHideUsrLbl");
-            Assert.Equal("#TABLE#", Lookup(ws, "E16", out lyt).PlaceholderId);
+            Assert.Equal("#TABLE#", Lookup(ws, "E18", out lyt).PlaceholderId);
             Assert.Empty(host.Dialogs.Where(d => d.StartsWith("MBRS")));
             host.Finish();
         }

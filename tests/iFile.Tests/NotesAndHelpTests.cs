@@ -38,7 +38,7 @@ namespace iFile.Tests
             Control autoTag = editor.Controls.Find("buttonAutoTag", true).Single();
             autoTag.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(autoTag, new object[] { EventArgs.Empty });
             Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            Assert.Equal(new[] { "1250", "-400" }, new[] { "E16", "E17" }.Select(c => Convert.ToString(sheet.Range[c].Value2)));
+            Assert.Equal(new[] { "1250", "-400" }, new[] { "E18", "E19" }.Select(c => Convert.ToString(sheet.Range[c].Value2)));
             editor.Dispose();
             host.Finish();
         }
@@ -79,7 +79,7 @@ namespace iFile.Tests
             // Opening the result (a double-click on its node) selects its line item on the sheet.
             tree.GetType().GetMethod("OnNodeMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(nodes.Single(n => n.Text == "Cost of sales"), MouseButtons.Left, 2, 0, 0) });
-            Assert.Equal("$D$17", ((Excel.Range)((dynamic)host.App).ActiveCell).Address);
+            Assert.Equal("$D$19", ((Excel.Range)((dynamic)host.App).ActiveCell).Address);
             host.Finish();
         }
 
@@ -133,21 +133,21 @@ namespace iFile.Tests
             TestHost host = TestHost.StartNewFiling();
             Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             sheet.Activate();
-            sheet.Range["E16"].Value2 = 1250;
-            sheet.Range["E17"].Value2 = 400;
-            WriteFootnote(host, sheet, "E16", "Sales include export sales.");
-            WriteFootnote(host, sheet, "E17", "Cost of sales at standard cost.");
+            sheet.Range["E18"].Value2 = 1250;
+            sheet.Range["E19"].Value2 = 400;
+            WriteFootnote(host, sheet, "E18", "Sales include export sales.");
+            WriteFootnote(host, sheet, "E19", "Cost of sales at standard cost.");
             Excel.Worksheet footnotes = (Excel.Worksheet)host.Workbook.Sheets["+FootnoteTexts"];
             Assert.Contains("export sales", Convert.ToString(footnotes.Range["D1"].Value2));
             Assert.Contains("standard cost", Convert.ToString(footnotes.Range["D2"].Value2));
 
             Click(host, "pbxFnPrv");
-            Select(host, sheet, "E16");
+            Select(host, sheet, "E18");
             Application.DoEvents();
             Assert.Equal("Sales include export sales.", host.ActionsPane.Controls.Find("TextControlPreview", true).Single().Text.Trim());
 
             Click(host, "btnToolBox");
-            Select(host, sheet, "E16");
+            Select(host, sheet, "E18");
             Timer yes = new Timer { Interval = 20 };
             yes.Tick += delegate
             {
@@ -169,7 +169,7 @@ namespace iFile.Tests
             TestHost host = TestHost.StartNewFiling();
             Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             sheet.Activate();
-            Select(host, sheet, "D17");
+            Select(host, sheet, "D19");
             string shown = null;
             Timer reader = new Timer { Interval = 50 };
             reader.Tick += delegate
@@ -248,7 +248,7 @@ namespace iFile.Tests
             Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             sheet.Activate();
             Click(host, "btnToolBox");
-            Select(host, sheet, "E20");
+            Select(host, sheet, "E22");
             Click(host, "btnRtx");
             FrmHtmlEditor editor = Application.OpenForms.OfType<FrmHtmlEditor>().Single(f => f.Text == "Note Textblock");
             editor.EditorControl.Controls.OfType<RichTextBox>().Single().Text = "Revenue is recognised on delivery.";
@@ -256,7 +256,7 @@ namespace iFile.Tests
             save.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(EventArgs) }, null).Invoke(save, new object[] { EventArgs.Empty });
             Excel.Worksheet texts = (Excel.Worksheet)host.Workbook.Sheets["+FootnoteTexts"];
             Assert.Contains("delivery", Convert.ToString(texts.Range["C1"].Value2));
-            Assert.False(string.IsNullOrEmpty(Convert.ToString(sheet.Range["E20"].Value2)));
+            Assert.False(string.IsNullOrEmpty(Convert.ToString(sheet.Range["E22"].Value2)));
 
             Timer yes = new Timer { Interval = 20 };
             yes.Tick += delegate
@@ -267,7 +267,7 @@ namespace iFile.Tests
             yes.Start();
             Click(host, "btnClrRtx");
             yes.Stop();
-            Assert.True(string.IsNullOrEmpty(Convert.ToString(sheet.Range["E20"].Value2)));
+            Assert.True(string.IsNullOrEmpty(Convert.ToString(sheet.Range["E22"].Value2)));
             Assert.True(string.IsNullOrEmpty(Convert.ToString(texts.Range["C1"].Value2)));
             editor.Close();
             host.Finish();

@@ -55,8 +55,9 @@ namespace iFile.Tests
         // A new filing, as the host starts it from the add-in's template (iFile.xltx, or an annexure's template): the
         // program's Data and Taxonomy folders (with the filing answers FilingInformation.exe left) copied to a folder of
         // the test's own, which is the add-in's BaseFolder ".", then the add-in's VSTO start. Finish puts the test's
-        // folder back. Given a saved filing's path instead, the host opens that workbook.
-        public static TestHost StartNewFiling(string template = "iFile.xltx")
+        // folder back. Given a saved filing's path instead, the host opens that workbook. Given a patch folder of the
+        // test output, it is the program's Patch folder (the sheets of each taxonomy).
+        public static TestHost StartNewFiling(string template = "iFile.xltx", string patch = null)
         {
             string output = AppDomain.CurrentDomain.BaseDirectory;
             string baseFolder = Path.Combine(Path.GetTempPath(), "ifile-tests-" + Guid.NewGuid().ToString("N"));
@@ -64,6 +65,7 @@ namespace iFile.Tests
             {
                 CopyFolder(Path.Combine(output, folder), Path.Combine(baseFolder, folder));
             }
+            if (patch != null) CopyFolder(Path.Combine(output, patch), Path.Combine(baseFolder, "Patch"));
             Environment.CurrentDirectory = baseFolder;
             // A new Excel process: no window of an earlier start (a report, a dialog a failed test left) is open.
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())

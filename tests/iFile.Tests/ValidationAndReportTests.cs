@@ -19,7 +19,7 @@ namespace iFile.Tests
         public void AnnexureAddRowsOnAStatementCellIsRefused()
         {
             TestHost host = TestHost.StartNewFiling();
-            Select(host, "Statementofincome", "E16");
+            Select(host, "Statementofincome", "E18");
 
             Click(host, "pictureBoxannexture");
 
@@ -110,9 +110,10 @@ namespace iFile.Tests
             // the host's folder is: the filing works from there from the start.
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            ws.Range["E16"].Value2 = "1000";
-            ws.Range["E17"].Value2 = "400";
-            ws.Range["E18"].Value2 = "600";
+            ws.Range["E10"].Value2 = "B01"; // the typed branch of the value column
+            ws.Range["E18"].Value2 = "1000";
+            ws.Range["E19"].Value2 = "400";
+            ws.Range["E20"].Value2 = "600";
 
             string zipPath;
             string instance = GenerateDocument(host, out zipPath);
@@ -169,12 +170,13 @@ namespace iFile.Tests
             string filingFolder = Environment.CurrentDirectory;
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            ws.Range["E16"].Value2 = "1000";
-            ws.Range["E17"].Value2 = "400";
-            ws.Range["E18"].Value2 = "600";
+            ws.Range["E10"].Value2 = "B01"; // the typed branch of the value column
+            ws.Range["E18"].Value2 = "1000";
+            ws.Range["E19"].Value2 = "400";
+            ws.Range["E20"].Value2 = "600";
             string instance;
             GenerateDocument(host, out instance);
-            ws.Range["E16:E18"].Value2 = null;
+            ws.Range["E18:E20"].Value2 = null;
             Environment.CurrentDirectory = filingFolder;
             // The user picks the document, confirms the import and reads the result (the host's dialog closer, which
             // would cancel them, waits meanwhile).
@@ -195,7 +197,7 @@ namespace iFile.Tests
             confirm.Stop();
             result.Stop();
             Assert.True(answered);
-            Assert.Equal(new[] { "1000", "400", "600" }, new[] { "E16", "E17", "E18" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
+            Assert.Equal(new[] { "1000", "400", "600" }, new[] { "E18", "E19", "E20" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
             File.Delete(instance);
             host.Finish();
         }
@@ -220,7 +222,8 @@ namespace iFile.Tests
                     .Replace(System.Text.RegularExpressions.Regex.Match(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instance", "sample-instance.xml")), "<smp:Director>.*?</smp:Director>", System.Text.RegularExpressions.RegexOptions.Singleline).Value.Replace("2024", "2023"), ""));
             }
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            ws.Range["E16"].Value2 = "1100";
+            ws.Range["E10"].Value2 = "B01"; // the typed branch of the value column
+            ws.Range["E18"].Value2 = "1100";
             // The user picks the document and confirms the import (the host's dialog closer, which would cancel them,
             // waits meanwhile).
             Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
@@ -243,7 +246,7 @@ namespace iFile.Tests
             result.Stop();
             Assert.True(answered);
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
-            Assert.Equal(new object[] { 1100.0, null, null }, new[] { "E16", "E17", "F16" }.Select(a => ws.Range[a].Value2));
+            Assert.Equal(new object[] { 1100.0, null, null }, new[] { "E18", "E19", "F18" }.Select(a => ws.Range[a].Value2));
             File.Delete(instance);
             host.Finish();
         }

@@ -46,7 +46,7 @@ namespace iFile.iFileCore.Classes
             if (isVertical)
             {
                 // Only instant-period left placeholders define dimensions in vertical layouts.
-                List<Placeholder> lft = lytDet.LeftPlaceholders().FindAll(x => x.PlaceholderId == "#DOM#");
+                List<Placeholder> lft = lytDet.LeftPlaceholders().FindAll(x => x.PerType == Placeholder.PerTypes.Instant);
                 if (lft != null && lft.Count != 0)
                 {
                     foreach (Placeholder dm in lft)
@@ -206,15 +206,14 @@ namespace iFile.iFileCore.Classes
             else
             {
                 // In horizontal layouts, only instant-period top placeholders define dimensions.
-                List<Placeholder> top = lytDet.TopPlaceholders().FindAll(x => x.PlaceholderId == "#DOM#");
+                List<Placeholder> top = lytDet.TopPlaceholders().FindAll(x => x.PerType == Placeholder.PerTypes.Instant);
                 if (top != null && top.Count != 0)
                 {
                     foreach (Placeholder dm in top)
                     {
                         ColumnInfo ci = new ColumnInfo();
-                        // The header is read from the column just left of the placeholder. The
-                        // single-character arithmetic assumes column letters A to Z.
-                        ci.ColumnHeaderText = Convert.ToString(ws.Range[$"{(char)(dm.StartCol.Asc() - 1)}{dm.StartRow}"].Value2);
+                        // The header is read from the column just left of the placeholder.
+                        ci.ColumnHeaderText = Convert.ToString(ws.Range[$"{(dm.StartCol.Asc() - 1).Chr()}{dm.StartRow}"].Value2);
                         if (!string.IsNullOrEmpty(ci.ColumnHeaderText) && ci.ColumnHeaderText.StartsWith("Edit "))
                         {
                             ci.ColumnHeaderText = ci.ColumnHeaderText.Substring("Edit ".Length);
@@ -249,7 +248,7 @@ namespace iFile.iFileCore.Classes
                     }
                     else
                     {
-                        de = ((char)(de.Asc() - 1)).ToString();
+                        de = (de.Asc() - 1).Chr();
                     }
                     int endcol = de.Asc();
                     CustomDateEditor ce = new CustomDateEditor();
@@ -260,8 +259,8 @@ namespace iFile.iFileCore.Classes
                     for (int i = lytDet.TablePlaceholder.StartCol.Asc(); i <= endcol; i += incrementvalue)
                     {
                         //get all the domains against every col
-                        List<DomainElement> trns = GetPlaceholderValue.GetTopDimensionDomainForCell(((char)i).ToString(), lytDet.TablePlaceholder.StartRow, ref ws, ref lytDet);
-                        string dom = Convert.ToString(ws.Range[$"{((char)i).ToString()}{lytDet.GetTopDomainRow()}"].Value2);
+                        List<DomainElement> trns = GetPlaceholderValue.GetTopDimensionDomainForCell(i.Chr(), lytDet.TablePlaceholder.StartRow, ref ws, ref lytDet);
+                        string dom = Convert.ToString(ws.Range[$"{i.Chr()}{lytDet.GetTopDomainRow()}"].Value2);
 
                         if (!string.IsNullOrEmpty(dom))
                         {
@@ -320,7 +319,7 @@ namespace iFile.iFileCore.Classes
                                     {
                                         // A typed dimension takes its value from the current
                                         // column, at the table's first row.
-                                        shtDomArcs[ci.ColumnName].Add(TypedMembers.GetValueForTypedDomain(ws, ref lytDet, ci.ColumnName, lytDet.TablePlaceholder.StartRow, ((char)i).ToString()));
+                                        shtDomArcs[ci.ColumnName].Add(TypedMembers.GetValueForTypedDomain(ws, ref lytDet, ci.ColumnName, lytDet.TablePlaceholder.StartRow, i.Chr()));
                                     }
                                     else if (trns == null)
                                     {

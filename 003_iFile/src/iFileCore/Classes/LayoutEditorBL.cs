@@ -121,6 +121,14 @@ namespace iFile.iFileCore.Classes
                     }
                 }
 
+                // A layout with domain placeholders makes the sheet's domain placeholder table, which AddDom finds by
+                // its name.
+                string dplTable = currWs.Name + "_" + CommonData._XMLTABS.DplTables.Name;
+                if (dommainPlaceHolders + globalPlaceHolder > 0 && !currWs.ListObjects.Cast<ListObject>().Any(x => x.Name == dplTable))
+                {
+                    currWs.ListObjects.Add(XlListObjectSourceType.xlSrcRange, placeholderCells, Type.Missing, XlYesNoGuess.xlNo).Name = dplTable;
+                }
+
                 Range tableCell = currWs.Range[lytDetails.TablePlaceholder.StartCol + lytDetails.TablePlaceholder.StartRow, lytDetails.TablePlaceholder.EndCol + lytDetails.TablePlaceholder.EndRow];
                 lytDetails.FormatRange(lytDetails.TablePlaceholder, ref tableCell);
 
@@ -1459,6 +1467,11 @@ namespace iFile.iFileCore.Classes
                                 tmpplc.EndCol = tmpplc.StartCol;
                                 tmpplc.StartRow = tmpLyt.TablePlaceholder.StartRow;
                                 tmpplc.EndRow = tmpLyt.TablePlaceholder.EndRow;
+                                if (tmpplc.PlaceholderId == "#DOM#")
+                                {
+                                    tmpplc.TableId = sheetName + "_" + CommonData._XMLTABS.DplTables.Name;
+                                    tmpplc.PerType = Placeholder.GetPerType(currWs.Range[tmpplc.StartCol + tmpLyt.GetTopDomainRow()].Value2);
+                                }
                                 Range tempCell = ((Microsoft.Office.Interop.Excel._Worksheet)currWs).Range[tmpplc.StartCol + tmpplc.StartRow, Type.Missing];
                                 if (CommentData.HasPriorityComment(ref tempCell) == true)
                                 {
@@ -1477,6 +1490,11 @@ namespace iFile.iFileCore.Classes
                             {
                                 Placeholder tmpplc = new Placeholder();
                                 tmpplc.PlaceholderId = tempObjct.ToString();
+                                if (tmpplc.PlaceholderId == "#DOM#")
+                                {
+                                    tmpplc.TableId = sheetName + "_" + CommonData._XMLTABS.DplTables.Name;
+                                    tmpplc.PerType = Placeholder.GetPerType(currWs.Range[tmpLyt.GetLeftDomainCol() + (tmpLyt.StartRow + rInd - 1)].Value2);
+                                }
 
                                 // Global tags sit at the table's end column only, and no priority
                                 // comment is read for them. Other row tags span the full table

@@ -215,6 +215,14 @@ namespace iFile.iFileCustom.Utility
 
             GetPlaceholderLayoutForActiveCell(ref strCol, ref intRow, ref objPlaceholder, ref layout);
 
+            if (layout != null)
+            {
+                // The placeholder from the active cell is replaced by the one whose TableId
+                // matches the sheet's list object named "<sheet name>_<DplTables name>", so the
+                // rest of the method works on that table's placeholder.
+                objPlaceholder = layout.Placeholders.Find(delegate (Placeholder val) { return val.TableId == objWorksheet.ListObjects.Cast<ListObject>().Where(delegate (ListObject x) { return x.Name == objWorksheet.Name + "_" + iFile.iFileCore.Classes.CommonData._XMLTABS.DplTables.Name; }).FirstOrDefault().Name; });
+            }
+
             if (objPlaceholder == null) return;
             if (intRow == 0)
             {

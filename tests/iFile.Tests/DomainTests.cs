@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace iFile.Tests
+{
+    // The domain jobs on Statementofincome, whose sheet list (DomainPatch) shows every segment member: columns E Retail,
+    // F Wholesale, G Total; row 9 the segments, row 10 the typed branches.
+    public class DomainTests
+    {
+        // Jobs 14 and 17: the "Edit Segments" link (column D) opens the table's domain combinations (the layout has a
+        // typed branch, so the typed-domain dialog); a branch given to each member is written to the branch row.
+        [Fact]
+        public void EditLinkOpensTheDomainCombinationsAndWritesTypedMembers()
+        {
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Activate();
+            string[] rows = null;
+            OnDialog("AddTypedDomain", f =>
+            {
+                DataGridView grid = (DataGridView)f.Controls.Find("dgDimDom", true).Single();
+                rows = grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)).ToArray();
+                for (int r = 0; r < grid.Rows.Count; r++) grid.Rows[r].Cells[1].Value = "B0" + (r + 1);
+                Click(f, "btnSave");
+            });
+            ((dynamic)host.App).RaiseSheetFollowHyperlink(ws, ws.Range["D9"].Hyperlinks[1]);
+
+            Assert.Equal(new[] { "Retail", "Wholesale", "Total" }, rows);
+            Assert.Equal(new[] { "B01", "B02", "B03" }, new[] { "E10", "F10", "G10" }.Select(c => Convert.ToString(ws.Range[c].Value2)));
+            Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
+            host.Finish();
+        }
+
+        // Job 15: Save Domain Combination writes the layout's combinations (its instant-period dimensions) to the file
+        // the user names.
+        [Fact]
+        public void SaveDomainCombinationWritesTheLayoutsCombinations()
+        {
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Activate();
+            ws.Range["E18"].Select();
+            string file = Path.Combine(Environment.CurrentDirectory, "combinations.xml");
+            Answer(host, () => Click(host.ActionsPane, "btnSaveDomComb"), "Save As", file);
+
+            XElement segments = XDocument.Load(file).Descendants("Dimension").Single(d => d.Element("Name").Value.EndsWith("#smp_SegmentAxis"));
+            Assert.Equal(new[] { "Retail", "Wholesale", "Total" }, segments.Descendants("Value").Select(v => v.Value));
+            host.Finish();
+        }
+
+        // Job 21: in a consolidated filing, the company (separate) columns are added beside the group's, and deleted.
+        [Fact]
+        public void ConsolidatedColumnsAreAddedAndDeleted()
+        {
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            // The filing's answer to the nature of report (FilingInformation.xml) as a consolidated filing gives it.
+            typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.CommonData").GetField("_NatureofReport").SetValue(null, "Consolidated");
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Activate();
+            ws.Range["E18"].Select();
+            Click(host.ActionsPane, "btnAddConsolidate");
+            Assert.Equal(new[] { "Consolidated", "Consolidated", "Consolidated", "Separate", "Separate", "Separate" }, Row(ws, 9, "E", "J"));
+            Assert.Equal(new[] { "Retail", "Wholesale", "Total", "Retail", "Wholesale", "Total" }, Row(ws, 10, "E", "J"));
+
+            ws.Range["E19"].Select();
+            Answer(host, () => Click(host.ActionsPane, "btnDeleteConsolidated"), null, null);
+            Assert.Equal(new[] { "Retail", "Wholesale", "Total", "" }, Row(ws, 10, "E", "H"));
+            Assert.Equal("#TABLE#", Convert.ToString(ws.Range["H8"].Value2));
+            host.Finish();
+        }
+
+        static string[] Row(Excel.Worksheet ws, int row, string from, string to)
+        {
+            return Enumerable.Range(from[0], to[0] - from[0] + 1).Select(c => Convert.ToString(ws.Range[(char)c + row.ToString()].Value2) ?? "").ToArray();
+        }
+
+        // The user answers Yes to the add-in's questions while act runs, and names file in the save dialog titled save
+        // (the host's dialog closer, which would cancel both, waits meanwhile).
+        static void Answer(TestHost host, Action act, string save, string file)
+        {
+            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
+            closer.Stop();
+            Timer answer = new Timer { Interval = 50 };
+            answer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
+                {
+                    Button yes = Controls(f).OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                    if (yes != null) yes.PerformClick();
+                    else if (f.Text == save)
+                    {
+                        Controls(f).OfType<ComboBox>().First(c => c.Text.EndsWith(".xml") && !c.Text.Contains("*")).Text = file;
+                        Controls(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    }
+                }
+            };
+            answer.Start();
+            act();
+            answer.Stop();
+            closer.Start();
+        }
+
+        static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
+
+        // Acts on the add-in's dialog named form once it is shown (the host's dialog closer leaves the add-in's own).
+        static void OnDialog(string form, Action<Form> act)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Name == form && x.Visible);
+                if (f == null) return;
+                timer.Stop();
+                act(f);
+                if (!f.IsDisposed) f.Close();
+            };
+            timer.Start();
+        }
+
+        static void Click(Control parent, string name)
+        {
+            Control control = parent.Controls.Find(name, true).Single();
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
+    }
+}
