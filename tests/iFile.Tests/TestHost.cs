@@ -55,14 +55,22 @@ namespace iFile.Tests
         // A new filing, as the host starts it from the add-in's template (iFile.xltx, or an annexure's template): the
         // program's Data and Taxonomy folders (with the filing answers FilingInformation.exe left) copied to a folder of
         // the test's own, which is the add-in's BaseFolder ".", then the add-in's VSTO start. Finish puts the test's
-        // folder back. Given a saved filing's path instead, the host opens that workbook.
-        public static TestHost StartNewFiling(string template = "iFile.xltx")
+        // folder back. Given a saved filing's path instead, the host opens that workbook. Given answers (a folder of
+        // Data, e.g. "AR"), the files there are the ones left in Data for this start.
+        public static TestHost StartNewFiling(string template = "iFile.xltx", string answers = null)
         {
             string output = AppDomain.CurrentDomain.BaseDirectory;
             string baseFolder = Path.Combine(Path.GetTempPath(), "ifile-tests-" + Guid.NewGuid().ToString("N"));
             foreach (string folder in new[] { "Data", "Taxonomy" })
             {
                 CopyFolder(Path.Combine(output, folder), Path.Combine(baseFolder, folder));
+            }
+            if (answers != null)
+            {
+                foreach (string file in Directory.GetFiles(Path.Combine(baseFolder, "Data", answers)))
+                {
+                    File.Copy(file, Path.Combine(baseFolder, "Data", Path.GetFileName(file)), true);
+                }
             }
             Environment.CurrentDirectory = baseFolder;
             // A new Excel process: no window of an earlier start (a report, a dialog a failed test left) is open.
