@@ -114,16 +114,15 @@ namespace iFile.iFileCore.Classes
                             throw new Exception(genExp.externalException);
 
                         Process procSwitchRetain = new Process();
-                        // CodeBase is a file URI, not a path. The scheme prefix is stripped and
-                        // the slashes turned into backslashes so Path.Combine gets a plain Windows
-                        // path.
-                        var assemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase).Replace("file:\\", "").Replace("/", @"\");
+                        // CodeBase is a file URI, not a path. The folder of it, with the scheme
+                        // prefix stripped, is a plain path for Path.Combine.
+                        var assemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase).Replace("file:\\", "").Replace("file:", "");
                         string FilingInfoExefileLocation = Path.Combine(assemblyPath, "FilingInformation.exe");
 
                         string deletePath = TempFolderPath.GetImportFolderPath() + "iFile_Retain.zip";
-                        // Both the exe path and its argument are quoted so paths containing spaces
-                        // reach the process as single tokens.
-                        procSwitchRetain.StartInfo = new ProcessStartInfo("\"" + FilingInfoExefileLocation + "\"", "\"" + deletePath + "\"");
+                        // The argument is quoted so a path containing spaces reaches the process as
+                        // one token.
+                        procSwitchRetain.StartInfo = new ProcessStartInfo(FilingInfoExefileLocation, "\"" + deletePath + "\"");
 
                         procSwitchRetain.Start();
                         // Excel is closed only after Start returns, so the launched process takes

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 
 namespace iFile.iFileCore.Classes
@@ -28,14 +30,28 @@ namespace iFile.iFileCore.Classes
             Save(contentPageData, path);
         }
 
+        /// <summary>
+        /// Tasks are written as FilingInformation.exe reads them (ImportData.LoadTaks): each Task
+        /// with a Name attribute, its Parameters element straight after it, and each Parameter with
+        /// Name and Value attributes.
+        /// </summary>
         public void SaveTasks(FilingInformation.Tasks tasks, string path)
         {
-            Save(tasks, path);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            new XDocument(new XElement("Tasks", tasks.TaskList.Select(t => new XElement("Task", new XAttribute("Name", t.Name ?? ""),
+                new XElement("Parameters", t.Parameters.Select(p => new XElement("Parameter", new XAttribute("Name", p.Name ?? ""), new XAttribute("Value", p.Value ?? "")))))))).Save(path, SaveOptions.DisableFormatting);
         }
 
         public FilingInformation.Tasks LoadTaks(string path)
         {
-            return Load<FilingInformation.Tasks>(path);
+            FilingInformation.Tasks tasks = new FilingInformation.Tasks();
+            foreach (XElement t in XDocument.Load(path).Root.Elements("Task"))
+            {
+                FilingInformation.Tasks.Task task = new FilingInformation.Tasks.Task { Name = (string)t.Attribute("Name") };
+                task.Parameters.AddRange(t.Descendants("Parameter").Select(p => new FilingInformation.Tasks.Parameter { Name = (string)p.Attribute("Name"), Value = (string)p.Attribute("Value") }));
+                tasks.TaskList.Add(task);
+            }
+            return tasks;
         }
 
         /// <summary>

@@ -83,9 +83,16 @@ namespace iFile.iFileCore.Classes
 
         /// <summary>
         /// Reads the presentation linkbase file and keeps it as the loaded extension presentation.
+        /// A filing generated without an extension has no such file (the path names its folder):
+        /// then none stays loaded.
         /// </summary>
         public void LoadExtendedPresentation(string presentationFile)
         {
+            ClearPresentation();
+            if (!File.Exists(presentationFile))
+            {
+                return;
+            }
             PresentationLinkbase linkbase = new PresentationClasses().ReadPresentationLinkbase(presentationFile);
             linkbase.FileName = presentationFile;
             s_ExtPresentation = linkbase;
