@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace iFile.Tests
+{
+    public class HostJobsTests
+    {
+        // Job 7: Submit of the filing information on another taxonomy retains the filing's data for FilingInformation.exe:
+        // the retain package holds the instance of the values typed in and ToolInfo.xml as FilingInformation.exe reads
+        // it (each Task's Parameters straight after it: the language, then the package).
+        [Fact]
+        public void TaxonomySwitchRetainsTheDataForFilingInformation()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Range["E" + Row(ws, "Revenue")].Value2 = 1000;
+
+            // What Submit runs when the answers name another taxonomy, before it starts FilingInformation.exe.
+            Type generate = typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.GenerateInstance");
+            object instance = Activator.CreateInstance(generate, true, false);
+            generate.GetMethod("GenerateInstanceForTaxonomySwitch").Invoke(instance, null);
+            Assert.Null(generate.GetField("externalException").GetValue(instance));
+            using (ZipArchive zip = ZipFile.OpenRead(Path.Combine("Data", "iFile2Temp", "DM", "iFile_Retain.zip")))
+            {
+                XElement task = XDocument.Load(zip.GetEntry("ToolInfo.xml").Open()).Root.Element("Task");
+                Assert.Equal("Parameters", ((XElement)task.FirstNode).Name.LocalName);
+                Assert.Equal(new[] { "en", "FS" }, task.Descendants("Parameter").Select(p => (string)p.Attribute("Value")));
+                using (StreamReader reader = new StreamReader(zip.Entries.Single(e => e.Name != "ToolInfo.xml" && e.Name != "LayoutProperty.xml").Open()))
+                {
+                    Assert.Contains(">1000</smp:Revenue>", reader.ReadToEnd());
+                }
+            }
+            host.Finish();
+        }
+
+        // Job 11: an optional statement unticked in View Templates is removed by Update Template (answered Yes), and
+        // ticked again it is generated again.
+        [Fact]
+        public void UntickedStatementIsRemovedAndTickedAgainIsGenerated()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            // The sample's sheet list with the statement of income optional, as the program ships it in Patch/.
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Patch", "sample-entry", "TableXml.xml"), Path.Combine("Patch", "sample-entry", "TableXml.xml"), true);
+
+            ApplyTemplates(host, false);
+            Assert.DoesNotContain("Statementofincome", Sheets(host));
+            ApplyTemplates(host, true);
+            Assert.Contains("Statementofincome", Sheets(host));
+            Assert.True(Row((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"], "Revenue") > 0);
+            host.Finish();
+        }
+
+        // View Templates, the statement of income ticked or unticked, Update Template; the question whether to remove
+        // the unticked sheets answered Yes.
+        static void ApplyTemplates(TestHost host, bool tick)
+        {
+            Click(host, "pbViewTemplates");
+            TreeView tree = (TreeView)host.ActionsPane.Controls.Find("treeViewSheets", true).Single();
+            TreeNode node = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text.Contains("Statement of income"));
+            node.Checked = tick;
+            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
+            closer.Stop();
+            Timer yes = new Timer { Interval = 100 };
+            yes.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name == "MessageBoxForm");
+                Button button = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes");
+                if (button == null) return;
+                yes.Stop();
+                button.PerformClick();
+            };
+            yes.Start();
+            ((Button)host.ActionsPane.Controls.Find("btnApply", true).Single()).PerformClick();
+            yes.Stop();
+            closer.Start();
+        }
+
+        static string[] Sheets(TestHost host)
+        {
+            return host.Workbook.Sheets.Cast<Excel.Worksheet>().Select(s => s.Name).ToArray();
+        }
+
+        // The row of a line item, found by its element (the row's reference in column A).
+        static int Row(Excel.Worksheet ws, string element)
+        {
+            return Enumerable.Range(1, 200).First(r => Convert.ToString(ws.Range["A" + r].Value2).Split('@')[0].EndsWith("#smp_" + element));
+        }
+
+        static void Click(TestHost host, string name)
+        {
+            Control box = host.ActionsPane.Controls.Find(name, true).Single();
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
+        }
+    }
+}
