@@ -187,14 +187,17 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 30: a double-click on a date cell opens the date editor; the date picked goes into the cell.
+        // Job 30: a double-click on a date cell opens the date editor; the date picked goes into the cell. (The filing
+        // information sheet is filled from the startup answers and read-only: a director's appointment date is typed.)
         [Fact]
         public void DateCellTakesThePickedDate()
         {
             TestHost host = TestHost.StartNewFiling();
-            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Filinginformation"];
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Directors"];
             sheet.Activate();
-            Select(host, sheet, "E16");
+            // The first director's row lies two rows below the tuple's headings.
+            string cell = "E" + (Enumerable.Range(1, 100).First(r => Convert.ToString(sheet.Range["E" + r].Value2) == "Date of appointment of director") + 2);
+            Select(host, sheet, cell);
             Timer picker = new Timer { Interval = 20 };
             picker.Tick += delegate
             {
@@ -204,21 +207,23 @@ namespace iFile.Tests
                 ((Button)editor.Controls.Find("button1", true).Single()).PerformClick();
             };
             picker.Start();
-            ((dynamic)host.App).RaiseSheetBeforeDoubleClick(sheet, sheet.Range["E16"]);
+            ((dynamic)host.App).RaiseSheetBeforeDoubleClick(sheet, sheet.Range[cell]);
             picker.Stop();
 
-            Assert.Equal("15/06/2024", Convert.ToString(sheet.Range["E16"].Text));
+            Assert.Equal("15/06/2024", Convert.ToString(sheet.Range[cell].Text));
             host.Finish();
         }
 
-        // Job 30: a double-click on a dropdown cell lists the element's values; the value picked goes into the cell.
+        // Job 30: a double-click on a dropdown cell lists the element's values; the value picked goes into the cell. (The
+        // filing information sheet is filled from the startup answers and read-only: a scoping question is answered.)
         [Fact]
         public void DropdownCellTakesThePickedValue()
         {
             TestHost host = TestHost.StartNewFiling();
-            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Filinginformation"];
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Scopingquestions"];
             sheet.Activate();
-            Select(host, sheet, "E19");
+            string cell = "E" + Enumerable.Range(1, 100).First(r => Convert.ToString(sheet.Range["A" + r].Value2).EndsWith("#smp_HasSubsidiaries"));
+            Select(host, sheet, cell);
             List<string> listed = null;
             Timer picker = new Timer { Interval = 20 };
             picker.Tick += delegate
@@ -227,15 +232,15 @@ namespace iFile.Tests
                 if (list == null) return;
                 ListBox values = (ListBox)list.Controls.Find("lstValues", true).Single();
                 listed = values.Items.Cast<string>().ToList();
-                values.SelectedItem = "Amendment";
+                values.SelectedItem = "Yes";
                 ((Button)list.Controls.Find("btnSelect", true).Single()).PerformClick();
             };
             picker.Start();
-            ((dynamic)host.App).RaiseSheetBeforeDoubleClick(sheet, sheet.Range["E19"]);
+            ((dynamic)host.App).RaiseSheetBeforeDoubleClick(sheet, sheet.Range[cell]);
             picker.Stop();
 
-            Assert.Equal(new[] { "Original", "Amendment" }, listed);
-            Assert.Equal("Amendment", Convert.ToString(sheet.Range["E19"].Value2));
+            Assert.Equal(new[] { "Yes", "No" }, listed);
+            Assert.Equal("Yes", Convert.ToString(sheet.Range[cell].Value2));
             host.Finish();
         }
 

@@ -101,7 +101,7 @@ namespace iFile.Tests
         }
 
         // Job 42: Generate XBRL document writes an instance of the values typed in: their context (the period of the
-        // filing), their unit and the facts, against the form's entry point.
+        // filing), their unit and the facts (the filing information's first), against the form's entry point.
         [Fact]
         public void GenerateXbrlDocumentWritesTheContextsUnitsAndFactsTypedIn()
         {
@@ -123,7 +123,7 @@ namespace iFile.Tests
             XElement context = root.Elements(xbrli + "context").Single();
             Assert.Equal(new[] { "2024-01-01", "2024-12-31" }, context.Descendants().Where(e => e.Name.LocalName.EndsWith("Date")).Select(e => e.Value));
             Assert.Equal("iso4217:MYR", root.Element(xbrli + "unit").Element(xbrli + "measure").Value);
-            Assert.Equal(new[] { "Revenue=1000", "CostOfSales=400", "GrossProfit=600" },
+            Assert.Equal(new[] { "EntityName=Sample Berhad", "EntityRegistrationNumber=201901000001", "CurrentPeriodStartDate=2024-01-01", "CurrentPeriodEndDate=2024-12-31", "Revenue=1000", "CostOfSales=400", "GrossProfit=600" },
                 root.Elements().Where(e => e.Name.Namespace == smp).Select(e => e.Name.LocalName + "=" + e.Value));
             Assert.All(root.Elements().Where(e => e.Name.Namespace == smp), e => Assert.Equal((string)context.Attribute("id"), (string)e.Attribute("contextRef")));
             host.Finish();

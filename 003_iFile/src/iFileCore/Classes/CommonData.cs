@@ -94,7 +94,7 @@ namespace iFile.iFileCore.Classes
         public static object newvalWindow;
         public static object AnnexturenewvalWindow;
         public static DataGridView dgView;
-        public static Dictionary<string, bool> sheetsToChange;
+        public static Dictionary<string, bool> sheetsToChange = new Dictionary<string, bool>();
         public static List<string> _AdjSheetWidth;
         public static bool linksAlreadyReplaced;
         public static string FullSchemaFileName;

@@ -1104,11 +1104,15 @@ namespace iFile.iFileCore.Classes
                         doc2 = null;
                         TextData.instPath = dInfo1.FullName + "\\" + Path.GetFileNameWithoutExtension(gd.SchemaFileName) + ".xml";
 
-                        //Presentation Link File
-                        File.Copy(TempFolderPath.GetTempInstanceFolderPath() + preName, TempFolderPath.GetTempMinTagInstanceFolderPath() + preName);
-                        TextData.PresPath = TempFolderPath.GetTempMinTagInstanceFolderPath() + preName;
-                        //Schema File
-                        File.Copy(TempFolderPath.GetTempInstanceFolderPath() + gd.SchemaFileName, TempFolderPath.GetTempMinTagInstanceFolderPath() + gd.SchemaFileName);
+                        // The presentation linkbase and the schema are written only with an extension.
+                        if (this._WithExtension)
+                        {
+                            //Presentation Link File
+                            File.Copy(TempFolderPath.GetTempInstanceFolderPath() + preName, TempFolderPath.GetTempMinTagInstanceFolderPath() + preName);
+                            TextData.PresPath = TempFolderPath.GetTempMinTagInstanceFolderPath() + preName;
+                            //Schema File
+                            File.Copy(TempFolderPath.GetTempInstanceFolderPath() + gd.SchemaFileName, TempFolderPath.GetTempMinTagInstanceFolderPath() + gd.SchemaFileName);
+                        }
                         #endregion
                     }
                     else
