@@ -57,6 +57,53 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 12: the filing information sheet starts in its minimum-requirement view; View Templates > Switch View, its
+        // row ticked Full view, Apply Changes: the sheet shows the elements the minimum list leaves out.
+        [Fact]
+        public void SwitchViewShowsTheFullTaxonomyList()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Assert.Throws<InvalidOperationException>(() => Row((Excel.Worksheet)host.Workbook.Sheets["Filinginformation"], "TypeOfSubmission"));
+            Click(host, "pbViewTemplates");
+            Timer apply = new Timer { Interval = 100 };
+            apply.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "SwitchViewOption");
+                if (form == null) return;
+                apply.Stop();
+                DataGridView grid = (DataGridView)form.Controls.Find("dgFullView", true).Single();
+                typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, 1) });
+                ((Button)form.Controls.Find("btnApplyChanges", true).Single()).PerformClick();
+            };
+            apply.Start();
+            Click(host, "btnSwitchView");
+            apply.Stop();
+            Assert.True(Row((Excel.Worksheet)host.Workbook.Sheets["Filinginformation"], "TypeOfSubmission") > 0);
+            host.Finish();
+        }
+
+        // Job 28: Delete Cell Value clears the selected value cell only; Clear Sheet Data (answered Yes) clears the
+        // sheet's values and keeps its line items.
+        [Fact]
+        public void DeleteCellValueAndClearSheetDataClearTheValues()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Activate();
+            string revenue = "E" + Row(ws, "Revenue"), cost = "E" + Row(ws, "CostOfSales");
+            ws.Range[revenue].Value2 = 1000;
+            ws.Range[cost].Value2 = 400;
+            ws.Range[revenue].Select();
+            Click(host, "btndeletcell");
+            Assert.Null(ws.Range[revenue].Value2);
+            Assert.Equal(400.0, Convert.ToDouble(ws.Range[cost].Value2));
+
+            AnsweringYes(host, () => Click(host, "pbClearTemplateData"));
+            Assert.True(string.IsNullOrEmpty(Convert.ToString(ws.Range[cost].Value2)));
+            Assert.Equal("Cost of sales", Convert.ToString(ws.Range["D" + Row(ws, "CostOfSales")].Value2).Trim());
+            host.Finish();
+        }
+
         // View Templates, the statement of income ticked or unticked, Update Template; the question whether to remove
         // the unticked sheets answered Yes.
         static void ApplyTemplates(TestHost host, bool tick)
@@ -65,6 +112,12 @@ namespace iFile.Tests
             TreeView tree = (TreeView)host.ActionsPane.Controls.Find("treeViewSheets", true).Single();
             TreeNode node = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text.Contains("Statement of income"));
             node.Checked = tick;
+            AnsweringYes(host, () => ((Button)host.ActionsPane.Controls.Find("btnApply", true).Single()).PerformClick());
+        }
+
+        // Runs a step whose question (a message box) is answered Yes.
+        static void AnsweringYes(TestHost host, Action step)
+        {
             Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
             closer.Stop();
             Timer yes = new Timer { Interval = 100 };
@@ -77,7 +130,7 @@ namespace iFile.Tests
                 button.PerformClick();
             };
             yes.Start();
-            ((Button)host.ActionsPane.Controls.Find("btnApply", true).Single()).PerformClick();
+            step();
             yes.Stop();
             closer.Start();
         }
