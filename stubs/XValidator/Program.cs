@@ -32,9 +32,10 @@ namespace XValidator
         {
             string instance = Local(args[0]);
             string output = Path.GetDirectoryName(instance);
+            // The add-in names the entry folder (-u) from its base folder, the one above the validator's own.
             for (int i = 1; i < args.Length - 1; i++)
                 if (args[i] == "-o") output = Local(args[i + 1]);
-                else if (args[i] == "-u") EntryFolder = Local(args[i + 1]);
+                else if (args[i] == "-u") EntryFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", Local(args[i + 1]));
             try
             {
                 Check(instance);
@@ -64,7 +65,7 @@ namespace XValidator
             foreach (XElement schemaRef in doc.Root.Elements(Link + "schemaRef"))
             {
                 // A schemaRef the instance's folder doesn't hold is looked for in the entry folder (-u).
-                string href = (string)schemaRef.Attribute(Xlink + "href");
+                string href = ((string)schemaRef.Attribute(Xlink + "href")).Replace('\\', '/');
                 LoadSchema(File.Exists(Path.Combine(folder, href)) ? Path.Combine(folder, href) : Path.Combine(EntryFolder, Path.GetFileName(href)));
             }
 
