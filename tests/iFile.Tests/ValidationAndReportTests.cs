@@ -29,11 +29,14 @@ namespace iFile.Tests
         }
 
         // Job 46: the review copy button opens the "Human Readable Output" window with the cover (company name,
-        // year end) and the table of contents.
+        // year end), the table of contents and the statements' line items reported, with their values.
         [Fact]
         public void ReviewCopyShowsTheCoverAndTheTableOfContents()
         {
             TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Range["E" + ValidationJobsTests.Row(ws, "Cost of sales")].Value2 = "400";
+            ws.Range["E" + ValidationJobsTests.Row(ws, "Total gross profit")].Value2 = "700";
 
             Click(host, "pbReviewCopy");
 
@@ -41,6 +44,9 @@ namespace iFile.Tests
             Assert.Contains("Company Name: Sample Berhad", text);
             Assert.Contains("Year ended 31 December 2024", text);
             Assert.Contains("Table of Contents", text);
+            Assert.Contains("STATEMENT OF INCOME", text);
+            Assert.Contains("Cost of sales 400.00 Total gross profit 700.00", text);
+            Assert.DoesNotContain("Basic earnings per share", text);
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
             CloseReport();
             host.Finish();

@@ -39,7 +39,7 @@ namespace iFile.Tests
         }
 
         // The row of the statement's line item labelled so (column D).
-        static int Row(Excel.Worksheet ws, string label)
+        internal static int Row(Excel.Worksheet ws, string label)
         {
             return Enumerable.Range(1, 60).First(r => Convert.ToString(ws.Range["D" + r].Value2) == label);
         }

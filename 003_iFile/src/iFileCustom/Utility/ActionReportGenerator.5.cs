@@ -40,10 +40,10 @@ namespace iFile.iFileCustom.Utility
                 int textBlockCount = 1;
                 int textBlockCountCharacter = 1;
 
-                // A review copy writes only text-block markers and no headings or tables. Because
+                // An AGM copy writes only text-block markers and no headings or tables. Because
                 // intSheetCount is never advanced in this branch, every non-empty table gets its
                 // own marker.
-                if (ReviewCopy)
+                if (!ReviewCopy)
                 {
                     foreach (var dataSet in datasets)
                     {

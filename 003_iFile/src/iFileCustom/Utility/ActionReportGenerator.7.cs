@@ -45,10 +45,9 @@ namespace iFile.iFileCustom.Utility
                                     cl_Form = (string)cl_obj.Formula.ToString();
                                 }
                                 catch { }
-                                // A row qualifies only when the cell holds a formula, is locked
-                                // and displays exactly "0"; a formula that cannot be read leaves
-                                // the text empty and the cell is skipped.
-                                if (cl_Form.StartsWith("=") && (bool)Convert.ToBoolean(cl_obj.Locked) && cl_val == "0")
+                                // A row qualifies unless the cell holds a locked formula that
+                                // displays exactly "0" (a total with nothing reported under it).
+                                if (!(cl_Form.StartsWith("=") && (bool)Convert.ToBoolean(cl_obj.Locked) && cl_val == "0"))
                                 {
                                     arrTab.Add(rw);
 
@@ -117,7 +116,7 @@ namespace iFile.iFileCustom.Utility
                                     rw_Form = (string)rw_obj.Formula.ToString();
                                 }
                                 catch { }
-                                if (rw_Form.StartsWith("=") && (bool)Convert.ToBoolean(rw_obj.Locked) && val == "0")
+                                if (!(rw_Form.StartsWith("=") && (bool)Convert.ToBoolean(rw_obj.Locked) && val == "0"))
                                 {
                                     // The row number is added at most once.
                                     if (!arrTab.Contains(cl)) arrTab.Add(cl);
