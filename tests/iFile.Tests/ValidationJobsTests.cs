@@ -38,6 +38,85 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 43: a filing saved by an older version whose cost of sales holds text is not migrated: the pane shows the
+        // error list, which names the value's error and its line item, and the continue button.
+        [Fact]
+        public void MigrationWithAnInvalidValueListsTheErrorInThePane()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            ((Excel.Worksheet)host.Workbook.Sheets["Filinginformation"]).Range["E15"].Value2 = "201901000001";
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Range["E" + Row(ws, "Cost of sales")].Value2 = "abc";
+            Excel.Range config = ((Excel.Worksheet)host.Workbook.Sheets["MainSheet"]).Range["A1"];
+            config.Value2 = ((string)config.Value2).Replace("key=\"VersionNo\" value=\"1.0.0\"", "key=\"VersionNo\" value=\"0.9.0\"");
+
+            Type migration = typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.DataMigration");
+            object[] args = { true };
+            migration.GetMethod("HandleMigration").Invoke(Activator.CreateInstance(migration, true), args);
+
+            Assert.False((bool)args[0]);
+            Control list = host.ActionsPane.Controls.Find("SwitchValidationUserControl", true).Single();
+            string[] errors = ((DataGridView)list.Controls.Find("dgErrorView", true).Single()).Rows.Cast<DataGridViewRow>()
+                .Select(r => string.Join(" | ", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)))).ToArray();
+            Assert.Contains(errors, e => e.Contains("Data entered  must be of type 'NUMERIC' only"));
+            Assert.Contains(errors, e => e.Contains("Cost of sales"));
+            Assert.True(list.Controls.Find("btnContinue", true).Single().Visible);
+            host.Finish();
+        }
+
+        // Job 50 from a plain instance file: the sample instance, as the company's XBRL document of this year, imported
+        // for all periods puts its undimensioned values in the statement's value column, on the rows of their elements.
+        [Fact]
+        public void ImportCurrentPeriodFromAPlainInstanceFile()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            string instance = Path.GetFullPath("current-instance.xml");
+            File.WriteAllText(instance, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instance", "sample-instance.xml"))
+                .Replace("../taxonomy/sample-entry.xsd", "filinginfo/filinginfo-entry.xsd")
+                .Replace("Contoh Berhad", "Sample Berhad").Replace("201901000123", "201901000001"));
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
+            closer.Stop();
+            Timer open = OnWindow("Import XBRL for all periods", f =>
+            {
+                Controls(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = instance;
+                Controls(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            });
+            Timer confirm = OnMessage("The data of the current template will be replaced", "OK");
+            Timer placed = OnMessage("All elements of the imported file were placed in the template.", "OK");
+            Timer unplaced = OnMessage("Some elements of the imported file have no place in the template.", "No");
+            // The sales of a segment and of a branch come to the sales cell too: the user keeps the total there.
+            Timer keep = new Timer { Interval = 20 };
+            keep.Tick += (s, e) => Answer("The cell already holds a value.", "No");
+            keep.Start();
+
+            Control box = host.ActionsPane.Controls.Find("pictureBox1", true).Single();
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
+            closer.Start();
+
+            bool answered = !open.Enabled && !confirm.Enabled && (!placed.Enabled || !unplaced.Enabled);
+            foreach (Timer t in new[] { open, confirm, placed, unplaced, keep }) t.Stop();
+            Assert.True(answered);
+            Assert.Equal(new[] { "1000000", "600000", "400000" }, new[] { "*Sales", "Cost of sales", "Total gross profit" }.Select(l => Convert.ToString(ws.Range["E" + Row(ws, l)].Value2)));
+            File.Delete(instance);
+            host.Finish();
+        }
+
+        // What the user does in a window once it is open; the timer stops then.
+        static Timer OnWindow(string title, Action<Form> act)
+        {
+            Timer timer = new Timer { Interval = 20 };
+            timer.Tick += (s, e) =>
+            {
+                Form window = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title);
+                if (window == null) return;
+                timer.Stop();
+                act(window);
+            };
+            timer.Start();
+            return timer;
+        }
+
         // The row of the statement's line item labelled so (column D).
         internal static int Row(Excel.Worksheet ws, string label)
         {
@@ -53,16 +132,18 @@ namespace iFile.Tests
         static Timer OnMessage(string text, string button)
         {
             Timer timer = new Timer { Interval = 20 };
-            timer.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f =>
-                    Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f)).StartsWith(text));
-                if (box == null) return;
-                timer.Stop();
-                Controls(box).OfType<Button>().First(b => b.Text == button).PerformClick();
-            };
+            timer.Tick += (s, e) => { if (Answer(text, button)) timer.Stop(); };
             timer.Start();
             return timer;
+        }
+
+        static bool Answer(string text, string button)
+        {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f =>
+                Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f)).StartsWith(text));
+            if (box == null) return false;
+            Controls(box).OfType<Button>().First(b => b.Text == button).PerformClick();
+            return true;
         }
     }
 }
