@@ -65,7 +65,8 @@ namespace iFile.Tests
         }
 
         // Job 50 from a plain instance file: the sample instance, as the company's XBRL document of this year, imported
-        // for all periods puts its undimensioned values in the statement's value column, on the rows of their elements.
+        // for all periods puts its undimensioned values in the statement's value column, on the rows of their elements,
+        // and its director in the Directors sheet's tuple table.
         [Fact]
         public void ImportCurrentPeriodFromAPlainInstanceFile()
         {
@@ -98,6 +99,9 @@ namespace iFile.Tests
             foreach (Timer t in new[] { open, confirm, placed, unplaced, keep }) t.Stop();
             Assert.True(answered);
             Assert.Equal(new[] { "1000000", "600000", "400000" }, new[] { "*Sales", "Cost of sales", "Total gross profit" }.Select(l => Convert.ToString(ws.Range["E" + Row(ws, l)].Value2)));
+            // The director (a tuple) in a row of the Directors sheet's tuple table: name and date of appointment.
+            Excel.Worksheet directors = (Excel.Worksheet)host.Workbook.Sheets["Directors"];
+            Assert.Contains("Aminah binti Hassan | 01/03/2019", Enumerable.Range(1, 60).Select(r => directors.Range["D" + r].Value2 + " | " + directors.Range["E" + r].Value2));
             File.Delete(instance);
             host.Finish();
         }

@@ -352,8 +352,29 @@ namespace iFile.iFileCore.Classes
             }
         }
 
+        /// <summary>
+        /// Writes the facts of a tuple instance (and of its nested tuples) into row tplRow, each in the column whose
+        /// relation is the tuple path down to its element, ':'-joined as the relation row holds it; only facts of the
+        /// current period are written.
+        /// </summary>
         private void FillTupleInstanceRec(Worksheet ws, LayoutDetails lyt, TupleInstance tupleIns, StringBuilder tupleRel)
         {
+            tupleRel.Append(tupleRel.Length == 0 ? "" : ":").Append(tupleIns.ElementHref);
+            foreach (InstanceElement ie in tupleIns.ChildElements)
+            {
+                int col = relList.IndexOf(tupleRel + ":" + ie.ElementHref);
+                InstanceContext insCntx = insData.insCtxs.Find(c => c.Id == ie.contextRef);
+                if (col < 0 || insCntx == null || !isDateMatchTuple(ws, lyt, insCntx, null))
+                    continue;
+                LayoutCellProperties lytcellp = new LayoutCellProperties();
+                lytcellp.ColName = (lyt.TablePlaceholder.StartCol.Asc() + col).Chr();
+                lytcellp.RowNo = tplRow;
+                SetElementValues(ws, lyt, ie, null, lytcellp);
+            }
+            foreach (TupleInstance childTuple in tupleIns.ChildTuples)
+            {
+                FillTupleInstanceRec(ws, lyt, childTuple, new StringBuilder(tupleRel.ToString()));
+            }
         }
 
         /// <summary>
