@@ -206,7 +206,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 49: importing last year's filing (the sample instance as the company's 2023 filing, without its directors'
+        // Job 49: importing last year's filing (the sample instance as the company's 2023 filing, with its directors'
         // tuple) for the prior period runs through: the statement has no prior period column, so its values are offered
         // as elements without a place, and this year's value stays.
         [Fact]
@@ -222,8 +222,7 @@ namespace iFile.Tests
             {
                 writer.Write(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instance", "sample-instance.xml"))
                     .Replace("../taxonomy/sample-entry.xsd", "filinginfo/filinginfo-entry.xsd").Replace("2024", "2023")
-                    .Replace("Contoh Berhad", "Sample Berhad").Replace("201901000123", "201901000001")
-                    .Replace(System.Text.RegularExpressions.Regex.Match(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instance", "sample-instance.xml")), "<smp:Director>.*?</smp:Director>", System.Text.RegularExpressions.RegexOptions.Singleline).Value.Replace("2024", "2023"), ""));
+                    .Replace("Contoh Berhad", "Sample Berhad").Replace("201901000123", "201901000001"));
             }
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             ws.Range["E16"].Value2 = "1100";
