@@ -29,11 +29,14 @@ namespace iFile.Tests
         }
 
         // Job 46: the review copy button opens the "Human Readable Output" window with the cover (company name,
-        // year end) and the table of contents.
+        // year end), the table of contents and the statements' line items reported, with their values.
         [Fact]
         public void ReviewCopyShowsTheCoverAndTheTableOfContents()
         {
             TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Range["E" + ValidationJobsTests.Row(ws, "Cost of sales")].Value2 = "400";
+            ws.Range["E" + ValidationJobsTests.Row(ws, "Total gross profit")].Value2 = "700";
 
             Click(host, "pbReviewCopy");
 
@@ -41,6 +44,9 @@ namespace iFile.Tests
             Assert.Contains("Company Name: Sample Berhad", text);
             Assert.Contains("Year ended 31 December 2024", text);
             Assert.Contains("Table of Contents", text);
+            Assert.Contains("STATEMENT OF INCOME", text);
+            Assert.Contains("Cost of sales 400.00 Total gross profit 700.00", text);
+            Assert.DoesNotContain("Basic earnings per share", text);
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
             CloseReport();
             host.Finish();
@@ -200,7 +206,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 49: importing last year's filing (the sample instance as the company's 2023 filing, without its directors'
+        // Job 49: importing last year's filing (the sample instance as the company's 2023 filing, with its directors'
         // tuple) for the prior period runs through: the statement has no prior period column, so its values are offered
         // as elements without a place, and this year's value stays.
         [Fact]
@@ -216,8 +222,7 @@ namespace iFile.Tests
             {
                 writer.Write(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instance", "sample-instance.xml"))
                     .Replace("../taxonomy/sample-entry.xsd", "filinginfo/filinginfo-entry.xsd").Replace("2024", "2023")
-                    .Replace("Contoh Berhad", "Sample Berhad").Replace("201901000123", "201901000001")
-                    .Replace(System.Text.RegularExpressions.Regex.Match(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instance", "sample-instance.xml")), "<smp:Director>.*?</smp:Director>", System.Text.RegularExpressions.RegexOptions.Singleline).Value.Replace("2024", "2023"), ""));
+                    .Replace("Contoh Berhad", "Sample Berhad").Replace("201901000123", "201901000001"));
             }
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             ws.Range["E16"].Value2 = "1100";
