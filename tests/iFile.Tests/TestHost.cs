@@ -55,9 +55,10 @@ namespace iFile.Tests
         // A new filing, as the host starts it from the add-in's template (iFile.xltx, or an annexure's template): the
         // program's Data and Taxonomy folders (with the filing answers FilingInformation.exe left) copied to a folder of
         // the test's own, which is the add-in's BaseFolder ".", then the add-in's VSTO start. Finish puts the test's
-        // folder back. Given a saved filing's path instead, the host opens that workbook. Given a patch folder of the
+        // folder back. Given a saved filing's path instead, the host opens that workbook. Given answers (a folder of
+        // Data, e.g. "AR"), the files there are the ones left in Data for this start. Given a patch folder of the
         // test output, it is the program's Patch folder (the sheets of each taxonomy).
-        public static TestHost StartNewFiling(string template = "iFile.xltx", string patch = null)
+        public static TestHost StartNewFiling(string template = "iFile.xltx", string answers = null, string patch = null)
         {
             string output = AppDomain.CurrentDomain.BaseDirectory;
             string baseFolder = Path.Combine(Path.GetTempPath(), "ifile-tests-" + Guid.NewGuid().ToString("N"));
@@ -66,6 +67,13 @@ namespace iFile.Tests
                 CopyFolder(Path.Combine(output, folder), Path.Combine(baseFolder, folder));
             }
             if (patch != null) CopyFolder(Path.Combine(output, patch), Path.Combine(baseFolder, "Patch"));
+            if (answers != null)
+            {
+                foreach (string file in Directory.GetFiles(Path.Combine(baseFolder, "Data", answers)))
+                {
+                    File.Copy(file, Path.Combine(baseFolder, "Data", Path.GetFileName(file)), true);
+                }
+            }
             Environment.CurrentDirectory = baseFolder;
             // A new Excel process: no window of an earlier start (a report, a dialog a failed test left) is open.
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())

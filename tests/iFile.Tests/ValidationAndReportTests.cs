@@ -29,11 +29,14 @@ namespace iFile.Tests
         }
 
         // Job 46: the review copy button opens the "Human Readable Output" window with the cover (company name,
-        // year end) and the table of contents.
+        // year end), the table of contents and the statements' line items reported, with their values.
         [Fact]
         public void ReviewCopyShowsTheCoverAndTheTableOfContents()
         {
             TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Range["E" + ValidationJobsTests.Row(ws, "Cost of sales")].Value2 = "400";
+            ws.Range["E" + ValidationJobsTests.Row(ws, "Total gross profit")].Value2 = "700";
 
             Click(host, "pbReviewCopy");
 
@@ -41,6 +44,9 @@ namespace iFile.Tests
             Assert.Contains("Company Name: Sample Berhad", text);
             Assert.Contains("Year ended 31 December 2024", text);
             Assert.Contains("Table of Contents", text);
+            Assert.Contains("STATEMENT OF INCOME", text);
+            Assert.Contains("Cost of sales 400.00 Total gross profit 700.00", text);
+            Assert.DoesNotContain("Basic earnings per share", text);
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
             CloseReport();
             host.Finish();
@@ -101,7 +107,7 @@ namespace iFile.Tests
         }
 
         // Job 42: Generate XBRL document writes an instance of the values typed in: their context (the period of the
-        // filing), their unit and the facts, against the form's entry point.
+        // filing), their unit and the facts (the filing information's first), against the form's entry point.
         [Fact]
         public void GenerateXbrlDocumentWritesTheContextsUnitsAndFactsTypedIn()
         {
@@ -124,7 +130,7 @@ namespace iFile.Tests
             XElement context = root.Elements(xbrli + "context").Single();
             Assert.Equal(new[] { "2024-01-01", "2024-12-31" }, context.Descendants().Where(e => e.Name.LocalName.EndsWith("Date")).Select(e => e.Value));
             Assert.Equal("iso4217:MYR", root.Element(xbrli + "unit").Element(xbrli + "measure").Value);
-            Assert.Equal(new[] { "Revenue=1000", "CostOfSales=400", "GrossProfit=600" },
+            Assert.Equal(new[] { "EntityName=Sample Berhad", "EntityRegistrationNumber=201901000001", "CurrentPeriodStartDate=2024-01-01", "CurrentPeriodEndDate=2024-12-31", "Revenue=1000", "CostOfSales=400", "GrossProfit=600" },
                 root.Elements().Where(e => e.Name.Namespace == smp).Select(e => e.Name.LocalName + "=" + e.Value));
             Assert.All(root.Elements().Where(e => e.Name.Namespace == smp), e => Assert.Equal((string)context.Attribute("id"), (string)e.Attribute("contextRef")));
             host.Finish();
@@ -202,7 +208,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 49: importing last year's filing (the sample instance as the company's 2023 filing, without its directors'
+        // Job 49: importing last year's filing (the sample instance as the company's 2023 filing, with its directors'
         // tuple) for the prior period runs through: the statement has no prior period column, so its values are offered
         // as elements without a place, and this year's value stays.
         [Fact]
@@ -218,8 +224,7 @@ namespace iFile.Tests
             {
                 writer.Write(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instance", "sample-instance.xml"))
                     .Replace("../taxonomy/sample-entry.xsd", "filinginfo/filinginfo-entry.xsd").Replace("2024", "2023")
-                    .Replace("Contoh Berhad", "Sample Berhad").Replace("201901000123", "201901000001")
-                    .Replace(System.Text.RegularExpressions.Regex.Match(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instance", "sample-instance.xml")), "<smp:Director>.*?</smp:Director>", System.Text.RegularExpressions.RegexOptions.Singleline).Value.Replace("2024", "2023"), ""));
+                    .Replace("Contoh Berhad", "Sample Berhad").Replace("201901000123", "201901000001"));
             }
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             ws.Range["E10"].Value2 = "B01"; // the typed branch of the value column
