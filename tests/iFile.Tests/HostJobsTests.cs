@@ -20,6 +20,7 @@ namespace iFile.Tests
         {
             TestHost host = TestHost.StartNewFiling();
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Range["E10"].Value2 = "B01"; // the typed branch of the value column
             ws.Range["E" + Row(ws, "Revenue")].Value2 = 1000;
 
             // What Submit runs when the answers name another taxonomy, before it starts FilingInformation.exe.

@@ -127,12 +127,15 @@ namespace iFile.Tests
             XNamespace xbrli = "http://www.xbrl.org/2003/instance", smp = "http://www.example.com/sample/2024/core", xlink = "http://www.w3.org/1999/xlink";
             XElement root = XElement.Parse(instance);
             Assert.Equal("filinginfo/filinginfo-entry.xsd", (string)root.Element((XNamespace)"http://www.xbrl.org/2003/linkbase" + "schemaRef").Attribute(xlink + "href"));
-            XElement context = root.Elements(xbrli + "context").Single();
-            Assert.Equal(new[] { "2024-01-01", "2024-12-31" }, context.Descendants().Where(e => e.Name.LocalName.EndsWith("Date")).Select(e => e.Value));
+            // Two contexts of the filing's period: the filing information's, and the statement's with its branch.
+            XElement[] contexts = root.Elements(xbrli + "context").ToArray();
+            Assert.Equal(2, contexts.Length);
+            Assert.All(contexts, c => Assert.Equal(new[] { "2024-01-01", "2024-12-31" }, c.Descendants().Where(e => e.Name.LocalName.EndsWith("Date")).Select(e => e.Value)));
             Assert.Equal("iso4217:MYR", root.Element(xbrli + "unit").Element(xbrli + "measure").Value);
             Assert.Equal(new[] { "EntityName=Sample Berhad", "EntityRegistrationNumber=201901000001", "CurrentPeriodStartDate=2024-01-01", "CurrentPeriodEndDate=2024-12-31", "Revenue=1000", "CostOfSales=400", "GrossProfit=600" },
                 root.Elements().Where(e => e.Name.Namespace == smp).Select(e => e.Name.LocalName + "=" + e.Value));
-            Assert.All(root.Elements().Where(e => e.Name.Namespace == smp), e => Assert.Equal((string)context.Attribute("id"), (string)e.Attribute("contextRef")));
+            Assert.Equal(new[] { "", "", "", "", "B01", "B01", "B01" }, root.Elements().Where(e => e.Name.Namespace == smp)
+                .Select(e => contexts.Single(c => (string)c.Attribute("id") == (string)e.Attribute("contextRef")).Descendants(smp + "BranchCode").Select(b => b.Value).SingleOrDefault() ?? ""));
             host.Finish();
         }
 

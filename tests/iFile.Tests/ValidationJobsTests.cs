@@ -20,6 +20,7 @@ namespace iFile.Tests
             // Validating, the add-in works from its own folder, as the host's is (see the generate test).
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Range["E10"].Value2 = "B01"; // the typed branch of the value column
             ws.Range["E" + Row(ws, "Cost of sales")].Value2 = "400";
             ws.Range["E" + Row(ws, "Total gross profit")].Value2 = "700";
 
