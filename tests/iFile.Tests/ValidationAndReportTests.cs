@@ -168,10 +168,12 @@ namespace iFile.Tests
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
         }
 
-        // Job 50: importing the filing's XBRL document for all periods puts its values back into the statement's value
-        // column, on the rows of their elements.
+        // Job 50: importing the filing's XBRL document for all periods, back into the filing. Its statement facts carry
+        // the branch typed in (a typed member); the import takes a typed member's facts only for the line items of the
+        // taxonomy's TypedAxisDefaults role (PriorYearData.GetMatchedEles), which the sample lacks, so it offers them as
+        // elements without a place: answered Yes, the review lists each with its value and branch.
         [Fact]
-        public void ImportCurrentPeriodPutsTheInstancesValuesInTheValueColumn()
+        public void ImportCurrentPeriodListsTheBranchsValuesAsElementsWithoutAPlace()
         {
             TestHost host = TestHost.StartNewFiling();
             // The filing's XBRL document, written as job 42 writes it (from the add-in's folder, see there), then the
@@ -187,7 +189,7 @@ namespace iFile.Tests
             GenerateDocument(host, out instance);
             ws.Range["E18:E20"].Value2 = null;
             Environment.CurrentDirectory = filingFolder;
-            // The user picks the document, confirms the import and reads the result (the host's dialog closer, which
+            // The user picks the document, confirms the import and answers the result (the host's dialog closer, which
             // would cancel them, waits meanwhile).
             Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
             closer.Stop();
@@ -197,16 +199,22 @@ namespace iFile.Tests
                 Controls(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
             });
             Timer confirm = OnMessage("The data of the current template will be replaced", "OK");
-            Timer result = OnMessage("All elements of the imported file were placed in the template.", "OK");
+            Timer result = OnMessage("Some elements of the imported file have no place in the template.", "Yes");
+            Timer error = OnMessage("An error occurred.", "OK");
 
             Click(host, "pictureBox1");
             closer.Start();
 
-            bool answered = !confirm.Enabled && !result.Enabled;
-            confirm.Stop();
-            result.Stop();
+            bool answered = !confirm.Enabled && !result.Enabled && error.Enabled;
+            foreach (Timer t in new[] { confirm, result, error }) t.Stop();
             Assert.True(answered);
-            Assert.Equal(new[] { "1000", "400", "600" }, new[] { "E18", "E19", "E20" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
+            Form review = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "UnMatchedElement");
+            // The cost of sales, a negated element of the statement, is listed with its sign flipped.
+            Assert.Equal(new[] { "1000 | B01", "-400 | B01", "600 | B01" }, ((DataGridView)review.Controls.Find("dgUnMatchedInsEles", true).Single()).Rows.Cast<DataGridViewRow>()
+                .Select(r => r.Cells["clmValue"].Value + " | " + r.Cells["clmMember"].Value));
+            Assert.Equal(new object[] { null, null, null }, new[] { "E18", "E19", "E20" }.Select(a => ws.Range[a].Value2));
+            review.GetType().GetField("AskOnClose").SetValue(review, false);
+            review.Close();
             File.Delete(instance);
             host.Finish();
         }

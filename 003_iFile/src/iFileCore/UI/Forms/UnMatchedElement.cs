@@ -612,7 +612,7 @@ namespace iFile.iFileCore.UI.Forms
 		private void dgUnMatchedInsEles_SelectionChanged(object sender, EventArgs e)
 		{
 			// Clicking any part of a merged block selects every row of the block in that column.
-			if (dgUnMatchedInsEles.CurrentCell.GetType() == typeof(VMergedCell))
+			if (dgUnMatchedInsEles.CurrentCell is VMergedCell)
 			{
 				VMergedCell vCell = dgUnMatchedInsEles.CurrentCell as VMergedCell;
 
