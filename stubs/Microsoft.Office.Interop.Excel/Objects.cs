@@ -511,7 +511,7 @@ namespace Microsoft.Office.Interop.Excel
                 if (type == XlPasteType.xlPasteAll)
                 {
                     var copy = src.Clone(ds, p[0], p[1]);
-                    if (copy.Formula != null) copy.Formula = MoveFormula(copy.Formula, p[0] - r, p[1] - c);
+                    if (copy.Formula != null && !Cut) copy.Formula = MoveFormula(copy.Formula, p[0] - r, p[1] - c);
                     if (src.Hyperlink != null) copy.Hyperlink = new Hyperlink(ds, src.Hyperlink);
                     ds.Grid[WorksheetClass.Key(p[0], p[1])] = copy;
                 }

@@ -58,7 +58,8 @@ namespace iFile.Tests
         }
 
         // Job 12: the filing information sheet starts in its minimum-requirement view; View Templates > Switch View, its
-        // row ticked Full view, Apply Changes: the sheet shows the elements the minimum list leaves out.
+        // row ticked Full view, Apply Changes: the switch ends without an error, the sheet shows the elements the minimum
+        // list leaves out and keeps its period and the startup answers.
         [Fact]
         public void SwitchViewShowsTheFullTaxonomyList()
         {
@@ -78,7 +79,11 @@ namespace iFile.Tests
             apply.Start();
             Click(host, "btnSwitchView");
             apply.Stop();
-            Assert.True(Row((Excel.Worksheet)host.Workbook.Sheets["Filinginformation"], "TypeOfSubmission") > 0);
+            Assert.DoesNotContain(host.Dialogs, d => d.Contains("An error occurred"));
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Filinginformation"];
+            Assert.True(Row(ws, "TypeOfSubmission") > 0);
+            Assert.Equal("Sample Berhad", Convert.ToString(ws.Range["E" + Row(ws, "EntityName")].Value2));
+            Assert.Equal("01/01/2024", Convert.ToString(ws.Range["E" + Enumerable.Range(1, 30).First(r => Convert.ToString(ws.Range["C" + r].Value2) == "#STDT#")].Value2));
             host.Finish();
         }
 

@@ -501,6 +501,8 @@ namespace iFile.iFileCore.Classes
             PriorYearData priorData = new PriorYearData();
             ImportPriorYearArgs obj_ImportPriorYearArgs = new ImportPriorYearArgs();
             priorData.ImportDataFromInstance(TextData.instPath, ws.Name, false, false);
+            // The import leaves out the filing information facts; they come from the startup answers.
+            SetFillingInfoinTemplates();
             generateTemplate.SetCompanyandSerialNotes(ws, layoutCustomPropertiesList);
             Startup.LockAllSheets(viewName);
 

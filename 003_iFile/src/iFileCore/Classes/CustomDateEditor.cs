@@ -255,10 +255,9 @@ namespace iFile.iFileCore.Classes
                             }
 
                             // After columns are inserted, the cached layout is stale. It is
-                            // re-read from the sheet and matched on its four table coordinates,
-                            // then its details are reloaded. If no match is found, LytObj becomes
-                            // null and the next call fails into the catch.
-                            List<LayoutDetails> lstLytDetails = layEditorBL.GetLayoutDetailsFromSheet(currWs.Name, false);
+                            // re-read from the sheet with its placeholders and matched on its four
+                            // table coordinates, then its details are reloaded.
+                            List<LayoutDetails> lstLytDetails = layEditorBL.GetLayoutDetailsFromSheet(currWs.Name, true);
 
                             LytObj = lstLytDetails.Find(new Predicate<LayoutDetails>(x => x.TablePlaceholder.StartCol == LytObj.TablePlaceholder.StartCol && x.TablePlaceholder.EndCol == LytObj.TablePlaceholder.EndCol && x.TablePlaceholder.StartRow == LytObj.TablePlaceholder.StartRow && x.TablePlaceholder.EndRow == LytObj.TablePlaceholder.EndRow));
 
