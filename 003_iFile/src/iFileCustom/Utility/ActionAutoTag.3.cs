@@ -659,7 +659,7 @@ namespace iFile.iFileCustom.Utility
                 }
                 if (tags != null && tags.Count == 0) // If no tag is found in the company rules, look in the company master list
                 {
-                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject.CompanyRegNo);
+                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject?.CompanyRegNo);
                 }
             }
             catch (Exception ex)
