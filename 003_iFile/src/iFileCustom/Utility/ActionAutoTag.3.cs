@@ -252,7 +252,7 @@ namespace iFile.iFileCustom.Utility
                                                                       select item).FirstOrDefault<DimensionDataAutoTag>();
 
                         HighlightCell autoTagObject = new HighlightCell();
-                        autoTagObject.ResultantTableRowID = cell.Row;
+                        autoTagObject.ResultantTableRowID = cmpMstObject_item.row_id;
                         autoTagObject.TxtCellRow = cell.Row;
                         autoTagObject.TxTableCell = cell;
                         autoTagObject.TxTableCell.CellFormat.BackColor = System.Drawing.Color.PaleGreen;

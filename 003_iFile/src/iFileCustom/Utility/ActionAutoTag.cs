@@ -242,6 +242,7 @@ namespace iFile.iFileCustom.Utility
 						cmpRule.ElementName = tag;
 						cmpRule.Label = label.Trim();
 						cmpRule.Shared = Shared;
+						cmpRule.row_id = dt.Rows.IndexOf(dr);
 						cmpMst.CompanyRules.Add(cmpRule);
 					}
 				}
@@ -360,6 +361,7 @@ namespace iFile.iFileCustom.Utility
 						cmpRule.ElementName = System.Convert.ToString(dr["Tags"]);
 						cmpRule.Label = System.Convert.ToString(dr["LineItems"]);
 						cmpRule.Shared = SharedLabel;
+						cmpRule.row_id = dt.Rows.IndexOf(dr);
 						cmpMst.CompanyRules.Add(cmpRule);
 					}
 				}
