@@ -32,7 +32,7 @@ namespace iFile.iFileCore.Classes
                     LabelDescripttion collection = collectionData.Find(p => p.EngLabel == arc.LabelValue);
                     if (collection == null)
                     {
-                        collection = new LabelDescripttion() { EngLabel = arc.LabelValue, ArLabel = String.IsNullOrEmpty(val) ? arc.LabelValue : val };
+                        collection = new LabelDescripttion() { EngLabel = arc.LabelValue, ArLabel = String.IsNullOrEmpty(val) ? arc.LabelValue : val, Lang = String.IsNullOrEmpty(val) ? arc.Language : "ms" };
                         collectionData.Add(collection);
                     }
                     else
@@ -40,6 +40,7 @@ namespace iFile.iFileCore.Classes
                         if (!String.IsNullOrEmpty(val) && (!String.IsNullOrEmpty(val.Trim())))
                         {
                             collection.ArLabel = val;
+                            collection.Lang = "ms";
                         }
 
                     }
@@ -113,7 +114,7 @@ namespace iFile.iFileCore.Classes
 
 
     }
-    public class LabelDescripttion
+    public partial class LabelDescripttion
     {
         string engLabel, arLabel;
 

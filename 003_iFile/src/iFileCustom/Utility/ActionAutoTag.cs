@@ -70,7 +70,7 @@ namespace iFile.iFileCustom.Utility
 				if (CommonData._ToolLanguage == "ms" && CommonData._LABELDESC != null && CommonData._LABELDESC.Count > 0)
 				{
 					List<LabelDescripttion> _descriptions = CommonData._LABELDESC;
-					LabelDescripttion desc = _descriptions.Find((LabelDescripttion x) => x.EngLabel == extLink.Title);
+					LabelDescripttion desc = _descriptions.Find((LabelDescripttion x) => x.Lang == CommonData._ToolLanguage && x.EngLabel == extLink.Title);
 					if (desc != null)
 					{
 						title = desc.ArLabel.Substring(desc.ArLabel.IndexOf("]") + 1);
