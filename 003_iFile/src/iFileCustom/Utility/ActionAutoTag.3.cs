@@ -630,7 +630,7 @@ namespace iFile.iFileCustom.Utility
                 }
                 if (string.IsNullOrEmpty(tags)) // If no tag is found in the company rules, look in the company master list
                 {
-                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject.CompanyRegNo);
+                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject?.CompanyRegNo);
                 }
             }
             catch (Exception ex)
