@@ -252,7 +252,7 @@ namespace iFile.iFileCustom.Utility
                                                                       select item).FirstOrDefault<DimensionDataAutoTag>();
 
                         HighlightCell autoTagObject = new HighlightCell();
-                        autoTagObject.ResultantTableRowID = cell.Row;
+                        autoTagObject.ResultantTableRowID = cmpMstObject_item.row_id;
                         autoTagObject.TxtCellRow = cell.Row;
                         autoTagObject.TxTableCell = cell;
                         autoTagObject.TxTableCell.CellFormat.BackColor = System.Drawing.Color.PaleGreen;
@@ -630,7 +630,7 @@ namespace iFile.iFileCustom.Utility
                 }
                 if (string.IsNullOrEmpty(tags)) // If no tag is found in the company rules, look in the company master list
                 {
-                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject.CompanyRegNo);
+                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject?.CompanyRegNo);
                 }
             }
             catch (Exception ex)
@@ -659,7 +659,7 @@ namespace iFile.iFileCustom.Utility
                 }
                 if (tags != null && tags.Count == 0) // If no tag is found in the company rules, look in the company master list
                 {
-                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject.CompanyRegNo);
+                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject?.CompanyRegNo);
                 }
             }
             catch (Exception ex)
