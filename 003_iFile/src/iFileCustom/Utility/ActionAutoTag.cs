@@ -70,7 +70,7 @@ namespace iFile.iFileCustom.Utility
 				if (CommonData._ToolLanguage == "ms" && CommonData._LABELDESC != null && CommonData._LABELDESC.Count > 0)
 				{
 					List<LabelDescripttion> _descriptions = CommonData._LABELDESC;
-					LabelDescripttion desc = _descriptions.Find((LabelDescripttion x) => x.EngLabel == extLink.Title);
+					LabelDescripttion desc = _descriptions.Find((LabelDescripttion x) => x.Lang == CommonData._ToolLanguage && x.EngLabel == extLink.Title);
 					if (desc != null)
 					{
 						title = desc.ArLabel.Substring(desc.ArLabel.IndexOf("]") + 1);
@@ -242,6 +242,7 @@ namespace iFile.iFileCustom.Utility
 						cmpRule.ElementName = tag;
 						cmpRule.Label = label.Trim();
 						cmpRule.Shared = Shared;
+						cmpRule.row_id = dt.Rows.IndexOf(dr);
 						cmpMst.CompanyRules.Add(cmpRule);
 					}
 				}
@@ -360,6 +361,7 @@ namespace iFile.iFileCustom.Utility
 						cmpRule.ElementName = System.Convert.ToString(dr["Tags"]);
 						cmpRule.Label = System.Convert.ToString(dr["LineItems"]);
 						cmpRule.Shared = SharedLabel;
+						cmpRule.row_id = dt.Rows.IndexOf(dr);
 						cmpMst.CompanyRules.Add(cmpRule);
 					}
 				}
