@@ -38,7 +38,7 @@ namespace iFile.Tests
             autoTag.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(autoTag, new object[] { EventArgs.Empty });
 
             Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            Assert.Equal(new[] { "1250", "-400" }, new[] { "E16", "E17" }.Select(c => Convert.ToString(sheet.Range[c].Value2)));
+            Assert.Equal(new[] { "1250", "-400" }, new[] { "E18", "E19" }.Select(c => Convert.ToString(sheet.Range[c].Value2)));
             Assert.DoesNotContain(host.Dialogs, d => d.Contains("Auto tagging could not be completed"));
             editor.Dispose();
             host.Finish();
