@@ -59,7 +59,7 @@ namespace TaxonomyLoader.Tests
         public void PresentationTreesFollowTheOrderAttribute()
         {
             List<string> titles = txm.GetExtendedLinks(LinkbaseRole.Presentation).Select(l => l.Title).ToList();
-            Assert.Equal(new List<string> { "[000010] Filing information", "[000020] Scoping questions", "[100000] Statement of income", "[200000] Directors" }, titles);
+            Assert.Equal(new List<string> { "[000010] Filing information", "[000020] Scoping questions", "[100000] Statement of income", "[200000] Directors", "[300000] Full Set Of Financial Statements" }, titles);
 
             List<PresentationArc> roots = txm.GetPresentationArcs(SampleData.RoleBase + "IncomeStatement");
             PresentationArc root = Assert.Single(roots);
@@ -144,7 +144,7 @@ namespace TaxonomyLoader.Tests
             new TaxonomyLoading(null, null, null).LoadEntireTaxonomy(entry, true, true, true);
 
             Assert.Empty(TaxonomyManaging._DTS.CalculationLinkbases);
-            Assert.Single(TaxonomyManaging._DTS.PresentationLinkbases);
+            Assert.Equal(2, TaxonomyManaging._DTS.PresentationLinkbases.Count);
             Assert.Equal("Revenue", txm.GetLabelValue(Core + "smp_Revenue", LabelRole.Label));
             Directory.Delete(folder, true);
         }
@@ -157,7 +157,7 @@ namespace TaxonomyLoader.Tests
             loading.LoadEntireTaxonomy(SampleData.EntryPoint, false, true);
 
             Assert.NotSame(TaxonomyManaging._DTS, TaxonomyManaging._DTS2);
-            Assert.Single(TaxonomyManaging._DTS2.PresentationLinkbases);
+            Assert.Equal(2, TaxonomyManaging._DTS2.PresentationLinkbases.Count);
             Assert.Equal("Revenue", txm.GetElementDetailByHref2(Core + "smp_Revenue").Name);
         }
 

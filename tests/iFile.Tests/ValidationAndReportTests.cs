@@ -6,6 +6,7 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using iFile.iFileCustom.UI.Forms;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -52,16 +53,30 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 47: the AGM copy names the company on its cover next to the registration number.
+        // Job 47: the AGM copy names the company on its cover next to the registration number, and its body is the
+        // text typed into the text block of the full set of financial statements.
         [Fact]
         public void AgmCopyNamesTheCompanyOnItsCover()
         {
             TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["FullSetOfFinancialStatements"];
+            ws.Activate();
+            Click(host, "btnToolBox");
+            string cell = "E" + ValidationJobsTests.Row(ws, "Notes on the income statement");
+            ws.Range[cell].Select();
+            Select(host, "FullSetOfFinancialStatements", cell);
+            Click(host, "btnRtx");
+            FrmHtmlEditor editor = Application.OpenForms.OfType<FrmHtmlEditor>().Single(f => f.Text == "Note Textblock");
+            editor.EditorControl.Controls.OfType<RichTextBox>().Single().Text = "The directors approved these statements.";
+            Control save = editor.Controls.Find("btnSave", true).Single();
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(save, new object[] { EventArgs.Empty });
+            editor.Close();
 
             Click(host, "pbSaveAgmCopy");
 
             string text = ReportText();
             Assert.Contains("Company Name: Sample Berhad Registration Number: 201901000001", text);
+            Assert.Contains("The directors approved these statements.", text);
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
             CloseReport();
             host.Finish();

@@ -435,8 +435,8 @@ namespace iFile.iFileCore.Classes
         /// <returns>true or false</returns>
         public bool IsPlaceholderVertical(Placeholder p)
         {
-            // Vertical means one column wide and not starting in the table's first column.
-            if (!IsPlaceholderGlobal(p) && p.StartCol == p.EndCol && p.StartCol != this.TablePlaceholder.StartCol)
+            // Vertical means one column wide and starting on the table's first row.
+            if (!IsPlaceholderGlobal(p) && p.StartCol == p.EndCol && p.StartRow == this.TablePlaceholder.StartRow)
             {
                 return true;
             }

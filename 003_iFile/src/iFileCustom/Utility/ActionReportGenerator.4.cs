@@ -34,6 +34,7 @@ namespace iFile.iFileCustom.Utility
 
             if (ws.Name == "FullSetOfFinancialStatements")
             {
+                ds.Namespace = "FullSetOfFinancialStatements";
                 SerialToNotesBL serialToNotesBL = new SerialToNotesBL();
                 // Serial-to-note and user label display are switched off before the sheet is read,
                 // so cell values come through without those overlays.
