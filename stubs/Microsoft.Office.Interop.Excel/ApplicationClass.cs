@@ -1,6 +1,6 @@
 // Stand-in for Microsoft.Office.Interop.Excel (Excel's object model), kept in memory; see README.
 // The Excel application: its workbooks, the active workbook/sheet/cell/selection, the settings the add-in switches,
-// command bars, the clipboard of Copy/Cut, and the events. `new Application()` makes a new, empty instance.
+// command bars, the clipboard of Copy/Cut (one for all instances, as Excel's is the system's), and the events. `new Application()` makes a new, empty instance.
 // A host calls the RaiseXxx methods for what a user does; the stand-in raises the rest itself.
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,8 @@ namespace Microsoft.Office.Interop.Excel
     {
         internal readonly List<WorkbookClass> WorkbookList = new List<WorkbookClass>();
         internal WorkbookClass Active;
-        internal Clip Clipboard;
+        static Clip clipboard;
+        internal Clip Clipboard { get { return clipboard; } set { clipboard = value; } }
         internal RangeClass.FindSettings LastFind;
         internal int BookCounter;
         readonly CommandBars commandBars = new CommandBars();

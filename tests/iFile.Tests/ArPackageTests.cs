@@ -58,6 +58,50 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 48: Toolbox > export the current template, on SectionE_i of an AR1 return (where customized validation
+        // applies), writes the sheet's layout headers to a workbook of its own, saved under the name offered in the
+        // current folder; on SectionC the export is refused.
+        [Fact]
+        public void ExportWritesTheSheetsTemplateWhereCustomizedValidationApplies()
+        {
+            TestHost host = TestHost.StartNewFiling(answers: "AR");
+            Control export = host.ActionsPane.Controls.Find("pictureBox7", true).Single();
+            System.Reflection.MethodInfo click = typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            ((Excel.Worksheet)host.Workbook.Sheets["SectionC"]).Activate();
+            click.Invoke(export, new object[] { EventArgs.Empty });
+            Assert.Contains(": This feature is not available for this sheet", host.Dialogs);
+
+            string file = Path.GetFullPath("SectionE_i_Export.xls");
+            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
+            closer.Stop();
+            Timer user = new Timer { Interval = 20 };
+            user.Tick += delegate
+            {
+                // The save dialog is answered; a message before it (an export that failed) is left to the host's closer.
+                Form save = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !f.GetType().FullName.StartsWith("iFile."));
+                if (save == null) return;
+                user.Stop();
+                closer.Start();
+                if (save.Text != "Save File") return;
+                Controls(save).OfType<ComboBox>().Single(c => c.Text == "SectionE_i_Export").Text = file;
+                Controls(save).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            };
+            user.Start();
+            ((Excel.Worksheet)host.Workbook.Sheets["SectionE_i"]).Activate();
+            click.Invoke(export, new object[] { EventArgs.Empty });
+
+            Excel.Worksheet exported = (Excel.Worksheet)new Excel.Application().Workbooks.Open(file).Worksheets[1];
+            Assert.Equal("SectionE_i", exported.Name);
+            Assert.Equal(new[] { "Shareholder", "Name of shareholder", "Paid-up capital held (RM)" },
+                new[] { "A5", "B5", "C5" }.Select(c => Convert.ToString(exported.Range[c].Value2)));
+            host.Finish();
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
+
         // A user's click on the link in cell: the add-in's dialog of that type is answered once, a question box is
         // answered Yes (the host closes any other message).
         static void Answer(TestHost host, Excel.Worksheet sheet, string cell, string dialog, Action<Form> answer)
