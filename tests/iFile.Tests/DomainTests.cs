@@ -76,6 +76,30 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 19: Toolbox > Date > Add on a value cell adds a period column to the table, dated as the user gives it.
+        [Fact]
+        public void CustomDateAddsAPeriodColumn()
+        {
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Activate();
+            ws.Range["E18"].Select();
+            OnDialog("AddCustomdate", f =>
+            {
+                f.Controls.Find("txtStartDate", true).Single().Text = "01-01-2023";
+                f.Controls.Find("txtEndDate", true).Single().Text = "31-12-2023";
+                Click(f, "btnSubmit");
+            });
+            Click(host.ActionsPane, "btnDateAdd");
+
+            Assert.Equal(new[] { "Retail", "Retail", "Wholesale", "Wholesale", "Total", "Total" }, Row(ws, 9, "E", "J"));
+            Assert.Equal(new[] { "01/01/2024", "01/01/2023", "01/01/2024", "01/01/2023", "01/01/2024", "01/01/2023" }, Row(ws, 13, "E", "J"));
+            Assert.Equal(new[] { "31/12/2024", "31/12/2023", "31/12/2024", "31/12/2023", "31/12/2024", "31/12/2023" }, Row(ws, 14, "E", "J"));
+            Assert.Equal("#TABLE#", Convert.ToString(ws.Range["K8"].Value2));
+            Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
+            host.Finish();
+        }
+
         static string[] Row(Excel.Worksheet ws, int row, string from, string to)
         {
             return Enumerable.Range(from[0], to[0] - from[0] + 1).Select(c => Convert.ToString(ws.Range[(char)c + row.ToString()].Value2) ?? "").ToArray();

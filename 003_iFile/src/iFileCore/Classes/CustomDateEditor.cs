@@ -229,7 +229,7 @@ namespace iFile.iFileCore.Classes
                                 }
                             }
 
-                            if (strTag != null && strTag == "Consolidated")
+                            if (strTag == null || strTag == "Consolidated")
                             {
                                 bool AddNewDate = true;
                                 firstCol = null;
@@ -255,11 +255,12 @@ namespace iFile.iFileCore.Classes
                             }
 
                             // After columns are inserted, the cached layout is stale. It is
-                            // re-read from the sheet with its placeholders and matched on its four
-                            // table coordinates, then its details are reloaded.
+                            // re-read from the sheet with its placeholders and matched on its table
+                            // start column and rows (its end column has moved), then its details
+                            // are reloaded.
                             List<LayoutDetails> lstLytDetails = layEditorBL.GetLayoutDetailsFromSheet(currWs.Name, true);
 
-                            LytObj = lstLytDetails.Find(new Predicate<LayoutDetails>(x => x.TablePlaceholder.StartCol == LytObj.TablePlaceholder.StartCol && x.TablePlaceholder.EndCol == LytObj.TablePlaceholder.EndCol && x.TablePlaceholder.StartRow == LytObj.TablePlaceholder.StartRow && x.TablePlaceholder.EndRow == LytObj.TablePlaceholder.EndRow));
+                            LytObj = lstLytDetails.Find(new Predicate<LayoutDetails>(x => x.TablePlaceholder.StartCol == LytObj.TablePlaceholder.StartCol && x.TablePlaceholder.StartRow == LytObj.TablePlaceholder.StartRow && x.TablePlaceholder.EndRow == LytObj.TablePlaceholder.EndRow));
 
                             layEditorBL.GetLayoutDetailsFromLayoutCordinates(ref currWs, ref LytObj, true);
 
