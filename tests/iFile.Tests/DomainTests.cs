@@ -76,9 +76,10 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 19: Toolbox > Date > Add on a value cell adds a period column to the table, dated as the user gives it.
+        // Job 19: Toolbox > Date > Add on a value cell adds a column of the period the user gives beside each column of
+        // the table; job 20 sets that period restated and clears it.
         [Fact]
-        public void CustomDateAddsAPeriodColumn()
+        public void CustomPeriodColumnIsAddedThenRestatedAndCleared()
         {
             TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
@@ -96,6 +97,17 @@ namespace iFile.Tests
             Assert.Equal(new[] { "01/01/2024", "01/01/2023", "01/01/2024", "01/01/2023", "01/01/2024", "01/01/2023" }, Row(ws, 13, "E", "J"));
             Assert.Equal(new[] { "31/12/2024", "31/12/2023", "31/12/2024", "31/12/2023", "31/12/2024", "31/12/2023" }, Row(ws, 14, "E", "J"));
             Assert.Equal("#TABLE#", Convert.ToString(ws.Range["K8"].Value2));
+            Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
+
+            // Job 20: in a restated filing (the filing information's answer), the new period is set restated (a
+            // restated row over its columns) and cleared again.
+            typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.CommonData").GetField("_IsRestated").SetValue(null, true);
+            ws.Range["F18"].Select();
+            Click(host.ActionsPane, "btnSet");
+            Assert.Equal(new[] { "#DOM#", "Domain", "", "Restated", "", "Restated", "", "Restated" }, Row(ws, 13, "C", "J"));
+            ws.Range["F18"].Select();
+            Answer(host, () => Click(host.ActionsPane, "btnClear"), null, null);
+            Assert.Equal("#STDT#", Convert.ToString(ws.Range["C13"].Value2));
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
             host.Finish();
         }

@@ -325,7 +325,7 @@ namespace iFile.iFileCore.Classes
         {
             try
             {
-                if ((lyt.LayoutType != "LytTxb" && lyt.LayoutType != "LytTpl")
+                if ((lyt.LayoutType == "LytTxb" || lyt.LayoutType == "LytTpl")
                     || lyt.TopPlaceholders().Count == 0)
                 {
                     return;
@@ -412,7 +412,7 @@ namespace iFile.iFileCore.Classes
         {
             try
             {
-                if ((lyt.LayoutType != "LytTxb" && lyt.LayoutType != "LytTpl")
+                if ((lyt.LayoutType == "LytTxb" || lyt.LayoutType == "LytTpl")
                     || lyt.TopPlaceholders().Count == 0)
                 {
                     return;
