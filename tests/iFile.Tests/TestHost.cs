@@ -83,6 +83,8 @@ namespace iFile.Tests
 
             TestHost host = new TestHost(Path.Combine(output, template)) { baseFolder = baseFolder };
             if (started) ResetStatics();
+            // A new Excel process has no range of an earlier one on its clipboard (the stand-in keeps one for all instances).
+            typeof(Excel.ApplicationClass).GetField("clipboard", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             started = true;
             IEntryPoint workbook = new ThisWorkbook(host, host);
             workbook.Initialize(host);
