@@ -236,7 +236,7 @@ namespace iFile.iFileCore.Classes
                         for (int row = placeHolder.StartRow; row <= placeHolder.EndRow; row++)
                         {
                             var layoutDetail = layout;
-                            PrimaryElement element = GetPlaceholderValue.GetPrimaryElementForCell(placeHolder.StartCol, row, ref ws, ref layoutDetail, layout.GetPrecedencePlaceholder("#PRIM#"), true);
+                            PrimaryElement element = GetPlaceholderValue.GetPrimaryElementForCell(placeHolder.StartCol, row, ref ws, ref layoutDetail, placeHolder, true);
                             if (element != null)
                             {
                                 TaxonomyLoader.XsdElement xsElement = taxonomyManaging.GetElementDetailByHref(element.ElHref);

@@ -117,7 +117,7 @@ namespace iFile.iFileCore.Classes
                 }
                 List<Placeholder> placeholder = relatedLyt.LeftPlaceholders();
                 List<Placeholder> relDimPlc = placeholder
-                    .FindAll(x => x.PlaceholderId == "#DOM#");
+                    .FindAll(x => x.bIsPlaceHolderTagged && x.HyGrpTag == DomainElement.S_HycDimDom);
 
                 for (var i1 = 0; i1 < relDimPlc.Count; i1++)
                 {
@@ -274,7 +274,7 @@ namespace iFile.iFileCore.Classes
                             tempRng.Value2 = "Total";
                     }
 
-                    int cntDonDimPlaceholder = relLyt.LeftPlaceholders().Count(x => x.PlaceholderId == "#DOM#");
+                    int cntDonDimPlaceholder = relLyt.LeftPlaceholders().Count(x => x.bIsPlaceHolderTagged && x.HyGrpTag == DomainElement.S_HycDimDom);
 
                     //Loop to write total against the domains where the domain values are deleted.
                     string total = string.Empty;

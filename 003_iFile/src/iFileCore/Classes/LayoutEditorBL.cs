@@ -1463,10 +1463,18 @@ namespace iFile.iFileCore.Classes
                             {
                                 Placeholder tmpplc = new Placeholder();
                                 tmpplc.PlaceholderId = tempObjct.ToString();
+                                if (tmpplc.PlaceholderId == "#PRIM#")
+                                {
+                                    tmpplc.Primary = "Yes";
+                                    tmpplc.PlaceholderMode = Placeholder.PlaceholderModes.Table;
+                                }
                                 tmpplc.StartCol = (tmpLyt.StartCol.Asc() + cInd - 1).Chr();
                                 tmpplc.EndCol = tmpplc.StartCol;
                                 tmpplc.StartRow = tmpLyt.TablePlaceholder.StartRow;
                                 tmpplc.EndRow = tmpLyt.TablePlaceholder.EndRow;
+                                string tag = Convert.ToString(currWs.Range[tmpplc.StartCol + tmpLyt.GetTopDomainRow()].Value2);
+                                tmpplc.bIsPlaceHolderTagged = tag != "";
+                                tmpplc.HyGrpTag = tag.Contains(DomainElement.S_DimCom) ? DomainElement.S_DimCom : tag.Contains(DomainElement.S_HycDimDom) ? DomainElement.S_HycDimDom : null;
                                 if (tmpplc.PlaceholderId == "#DOM#")
                                 {
                                     tmpplc.TableId = sheetName + "_" + CommonData._XMLTABS.DplTables.Name;
@@ -1490,6 +1498,11 @@ namespace iFile.iFileCore.Classes
                             {
                                 Placeholder tmpplc = new Placeholder();
                                 tmpplc.PlaceholderId = tempObjct.ToString();
+                                if (tmpplc.PlaceholderId == "#PRIM#")
+                                {
+                                    tmpplc.Primary = "Yes";
+                                    tmpplc.PlaceholderMode = Placeholder.PlaceholderModes.Table;
+                                }
                                 if (tmpplc.PlaceholderId == "#DOM#")
                                 {
                                     tmpplc.TableId = sheetName + "_" + CommonData._XMLTABS.DplTables.Name;

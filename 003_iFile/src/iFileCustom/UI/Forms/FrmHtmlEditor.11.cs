@@ -460,7 +460,7 @@ namespace iFile.iFileCustom.UI.Forms
                 var layoutEditorBL = new LayoutEditorBL();
                 var layouts = sd.Layouts;
                 var layoutDetail = layoutEditorBL.GetLayoutForCell(Target.Column.Chr(), Target.Row, ref layouts);
-                Placeholder pTable = layoutDetail.Placeholders.Find(p => p.PlaceholderId == PlaceholderType.Table);
+                Placeholder pTable = layoutDetail.Placeholders.Find(p => p.PlaceholderMode == Placeholder.PlaceholderModes.Table);
                 pRange = GetTableRangeOnlyRowWise(pTable, Target, ws, layoutDetail);
             }
             catch
@@ -480,7 +480,7 @@ namespace iFile.iFileCustom.UI.Forms
             var layoutEditorBL = new LayoutEditorBL();
             var layouts = sd.Layouts;
             var layoutDetail = layoutEditorBL.GetLayoutForCell(Target.Column.Chr(), Target.Row, ref layouts);
-            Placeholder pTable = layoutDetail.Placeholders.Find(p => p.PlaceholderId == PlaceholderType.Table);
+            Placeholder pTable = layoutDetail.Placeholders.Find(p => p.PlaceholderMode == Placeholder.PlaceholderModes.Table);
             // In a vertical table the primary element is read from the placeholder's start column
             // on the target row. Otherwise it is read from the placeholder's start row in the
             // target column.
@@ -542,7 +542,7 @@ namespace iFile.iFileCustom.UI.Forms
             var layoutEditorBL = new LayoutEditorBL();
             var layouts = sd.Layouts;
             var layoutDetail = layoutEditorBL.GetLayoutForCell(Target.Column.Chr(), Target.Row, ref layouts);
-            Placeholder pTable = layoutDetail.Placeholders.Find(p => p.PlaceholderId == PlaceholderType.Table);
+            Placeholder pTable = layoutDetail.Placeholders.Find(p => p.PlaceholderMode == Placeholder.PlaceholderModes.Table);
             if (pTable != null && layoutDetail.IsPlaceholderVertical(pTable))
             {
                 PrimaryElement pElement = GetPlaceholderValue.GetPrimaryElementForCell(pTable.StartCol, Target.Row, ref this.ws, ref layoutDetail, pTable, true);
@@ -576,7 +576,7 @@ namespace iFile.iFileCustom.UI.Forms
             var layoutEditorBL = new LayoutEditorBL();
             var layouts = sd.Layouts;
             var layoutDetail = layoutEditorBL.GetLayoutForCell(Target.Column.Chr(), Target.Row, ref layouts);
-            Placeholder pTable = layoutDetail.Placeholders.Find(p => p.PlaceholderId == PlaceholderType.Table);
+            Placeholder pTable = layoutDetail.Placeholders.Find(p => p.PlaceholderMode == Placeholder.PlaceholderModes.Table);
             var count = 0;
             for (int k = layoutDetail.TablePlaceholder.StartCol.Asc(); k <= layoutDetail.TablePlaceholder.EndCol.Asc(); k++)
             {

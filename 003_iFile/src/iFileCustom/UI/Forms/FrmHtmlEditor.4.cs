@@ -432,7 +432,7 @@ namespace iFile.iFileCustom.UI.Forms
 
         private Placeholder GetPrimaryPlaceholderFromLayout(LayoutDetails layout)
         {
-            Placeholder primaryPlaceholder = layout.Placeholders.Find(p => p.PlaceholderId == PlaceholderType.PrimaryValue);
+            Placeholder primaryPlaceholder = layout.Placeholders.Find(p => p.Primary.ToLower() == "yes");
             return primaryPlaceholder;
         }
 
