@@ -14,7 +14,7 @@ namespace iFile.iFileCore.Classes
     /// table's bounds. Four rows above and three columns to the left of it hold layout tags, and
     /// one row and column past the end bound it.
     /// </summary>
-    public class LayoutDetails : Placeholder
+    public partial class LayoutDetails : Placeholder
     {
         private string layoutID;
         public string LayoutID

@@ -1393,6 +1393,7 @@ namespace iFile.iFileCore.Classes
                 {
                     string sheetName = currWs.Name;
                     tmpLyt.ReadLayoutInformation(ref currWs);
+                    tmpLyt.ReadAxisStr(currWs);
 
                     tmpLyt.Placeholders = new List<Placeholder>();
                     //----------------------------------------------------------------------------------------------------

@@ -69,7 +69,9 @@ namespace iFile.iFileCore.Classes
                 GroupCompanyEditor gce = new GroupCompanyEditor();
                 gce.DeleteCompanyFromLayout(lyt, ws);
                 lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
+                // After deletion the layout is found again by an axis string holding "@@C" but not
+                // "@@Cd".
+                lyt = lyts.Find(x => x.AxisStr.Contains("@@C") && !x.AxisStr.Contains("@@Cd"));
                 lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
             }
 
@@ -101,9 +103,11 @@ namespace iFile.iFileCore.Classes
                         // strDate must contain "@"; without it arr[1] is out of range.
                         string[] arr = da.strDate.Split("@".ToCharArray());
                         cde.AddDateToLayout(arr[0], arr[1], lyt, ws, "Consolidated", out NoOfCols, false);
-                        // Each added column changes the sheet, so the layout is re-read.
+                        // Each added column changes the sheet, so the layout is re-read and
+                        // matched by its "@@Cd" axis and both dates, with "/" turned into "-" as
+                        // in the axis string.
                         lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                        lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
+                        lyt = lyts.Find(x => x.AxisStr.Contains("@@Cd") && x.AxisStr.Contains(arr[0].Replace("/", "-")) && x.AxisStr.Contains(arr[1].Replace("/", "-")));
                         lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
 
                         // The restated mark is changed only for the date equal to _StEnDateStr,
@@ -112,14 +116,14 @@ namespace iFile.iFileCore.Classes
                         {
                             cde.SetRestatedInLayout(arr[0], arr[1], ws, lyt, "Consolidated", false);
                             lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                            lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
+                            lyt = lyts.Find(x => x.AxisStr.Contains("@@Cd") && x.AxisStr.Contains(arr[0].Replace("/", "-")) && x.AxisStr.Contains(arr[1].Replace("/", "-")));
                             lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
                         }
                         else if (!da.IsRestated && CommonData._IsRestated && da.strDate == _StEnDateStr)
                         {
                             cde.ClearRestatedInLayout(arr[0], arr[1], ws, lyt, "Consolidated", false);
                             lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                            lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
+                            lyt = lyts.Find(x => x.AxisStr.Contains("@@Cd") && x.AxisStr.Contains(arr[0].Replace("/", "-")) && x.AxisStr.Contains(arr[1].Replace("/", "-")));
                             lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
                         }
                     }
@@ -143,21 +147,21 @@ namespace iFile.iFileCore.Classes
 
 
                         lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                        lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
+                        lyt = lyts.Find(x => x.AxisStr.Contains("@@Cd") && x.AxisStr.Contains(arr[0].Replace("/", "-")) && x.AxisStr.Contains(arr[1].Replace("/", "-")));
                         lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
 
                         if (da.IsRestated && CommonData._IsRestated && da.strDate == _StEnDateStr)
                         {
                             cde.SetRestatedInLayout(arr[0], arr[1], ws, lyt, "Separate", false);
                             lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                            lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
+                            lyt = lyts.Find(x => x.AxisStr.Contains("@@Cd") && x.AxisStr.Contains(arr[0].Replace("/", "-")) && x.AxisStr.Contains(arr[1].Replace("/", "-")));
                             lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
                         }
                         else if (!da.IsRestated && CommonData._IsRestated && da.strDate == _StEnDateStr)
                         {
                             cde.ClearRestatedInLayout(arr[0], arr[1], ws, lyt, "Separate", false);
                             lyts = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
-                            lyt = lyts.Find(x => x.LayoutIndex == lyt.LayoutIndex);
+                            lyt = lyts.Find(x => x.AxisStr.Contains("@@Cd") && x.AxisStr.Contains(arr[0].Replace("/", "-")) && x.AxisStr.Contains(arr[1].Replace("/", "-")));
                             lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
                         }
                     }
