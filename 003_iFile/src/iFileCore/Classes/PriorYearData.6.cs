@@ -46,10 +46,10 @@ namespace iFile.iFileCore.Classes
                 {
                     if (lyt.IsRoot)
                     {
-                        Placeholder pchPriMem = lyt.GetPrecedencePlaceholder("#PRIM#");
-                        Placeholder pchPreferredLbBl = lyt.Placeholders.Find(x => x.PlaceholderId == "#PRMUSRLBL#");
-                        Placeholder pchScrptdBl = lyt.Placeholders.Find(x => x.PlaceholderId == "#SERIALTONOTES#");
-                        Placeholder pchDomBl = lyt.Placeholders.Find(x => x.PlaceholderId == "#DIMUSRLBL#");
+                        Placeholder pchPriMem = lyt.Placeholders.Find(x => x.Tag == "mem" || x.Tag == "tuple");
+                        Placeholder pchPreferredLbBl = lyt.Placeholders.Find(x => x.Tag == "pri-lb-bl");
+                        Placeholder pchScrptdBl = lyt.Placeholders.Find(x => x.Tag == "ser-scr-bl");
+                        Placeholder pchDomBl = lyt.Placeholders.Find(x => x.Tag == "dom-mem-bl");
                         // In a vertical layout, primary elements run down StartCol and dimension
                         // domains run across the top row. The other branch handles the transposed
                         // arrangement.
