@@ -216,10 +216,10 @@ namespace iFile.iFileCore.Classes
                 }
 
             }
-            // With the import's current start set, a date survives only if its start is one of the
-            // two starts (current, previous) and its end is one of the two ends. A current start
-            // paired with a previous end also passes this test.
-            if (CurrentStartEndDateForImportPrior._CurrStartDate != DateTime.MinValue && CurrentStartEndDateForImportPrior._CurrStartDate != DateTime.MinValue)
+            // With both current and previous bounds set, a date survives only if its start is one
+            // of the two starts and its end is one of the two ends. A current start paired with a
+            // previous end also passes this test.
+            if (CurrentStartEndDateForImportPrior._PrevStartDate != DateTime.MinValue && CurrentStartEndDateForImportPrior._CurrStartDate != DateTime.MinValue)
             {
                 for (int i = 0; i < lstDiffDates.Count; i++)
                 {
