@@ -252,7 +252,7 @@ namespace iFile.iFileCore.Classes
 
                     if (vwLink != String.Empty)
                     {
-                        Placeholder oPlh = oLyt.TablePlaceholder;
+                        Placeholder oPlh = oLyt.Placeholders.Find(match => match.PhType == "RtLtHlk");
                         // The view-switch link sits in row 3 of the placeholder's start column,
                         // merged with the next column to its right; the RtLtHlk placeholder must
                         // exist when vwLink is given.

@@ -440,6 +440,13 @@ namespace iFile.iFileCore.Classes
                     }
 
                     LayoutEditorBL layoutedt = new LayoutEditorBL();
+                    // A sheet with a view-switch link gets a hyperlink placeholder right of its first layout's table,
+                    // whose column holds the link (HideExtraLytRows).
+                    if (strInf != string.Empty)
+                    {
+                        LayoutDetails vwLyt = layoutedt.GetLayoutDetailsFromSheet(ws.Name, true)[0];
+                        layoutedt.AddPlaceholderToLayout(PlaceholderType.Hyperlink, true, ref vwLyt, ref ws, vwLyt.TablePlaceholder.StartRow, vwLyt.TablePlaceholder.StartCol, PlaceholderType.Right);
+                    }
 
                     // The layouts stored on the sheet replace the in-memory list, so later steps
                     // see the final positions.

@@ -1468,6 +1468,10 @@ namespace iFile.iFileCore.Classes
                                     tmpplc.Primary = "Yes";
                                     tmpplc.PlaceholderMode = Placeholder.PlaceholderModes.Table;
                                 }
+                                if (tmpplc.PlaceholderId == PlaceholderType.Hyperlink)
+                                {
+                                    tmpplc.PhType = "RtLtHlk";
+                                }
                                 tmpplc.StartCol = (tmpLyt.StartCol.Asc() + cInd - 1).Chr();
                                 tmpplc.EndCol = tmpplc.StartCol;
                                 tmpplc.StartRow = tmpLyt.TablePlaceholder.StartRow;
