@@ -5,6 +5,10 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
+// One test at a time: Mono 6.8 crashes now and then (SIGSEGV in strcasecmp under mono_assembly_load_reference) when
+// test threads of several classes start together and load and JIT the program's assemblies at the same time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FilingInformation.Tests
 {
     /// <summary>
