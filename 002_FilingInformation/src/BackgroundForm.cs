@@ -64,7 +64,6 @@ namespace FilingInformation
         {
             try
             {
-                System.Windows.Forms.Application.DoEvents();
                 // Most important line of code
                 BackgroundInvokeForm.GetInstance().Invoke(this.BgFunction);
 

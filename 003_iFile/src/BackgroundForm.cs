@@ -60,7 +60,6 @@ namespace iFile
         {
             try
             {
-                Application.DoEvents();
                 try
                 {
                     BackgroundInvokeForm.GetInstance().Show();
