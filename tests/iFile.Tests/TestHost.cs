@@ -81,12 +81,19 @@ namespace iFile.Tests
                 form.Dispose();
             }
 
+            // Nor does a timer of an earlier start tick on in this one: the add-in's auto-save (its interval set by a test)
+            // and the dialog closer of a host a failed test left unfinished end with their process.
+            if (last != null) last.StopTimers();
+
             TestHost host = new TestHost(Path.Combine(output, template)) { baseFolder = baseFolder };
             if (started) ResetStatics();
             // A new Excel process has no range of an earlier one on its clipboard (the stand-in keeps one for all instances).
             typeof(Excel.ApplicationClass).GetField("clipboard", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             started = true;
-            IEntryPoint workbook = new ThisWorkbook(host, host);
+            ThisWorkbook addIn = new ThisWorkbook(host, host);
+            host.addIn = addIn;
+            last = host;
+            IEntryPoint workbook = addIn;
             workbook.Initialize(host);
             workbook.InitializeDataBindings();
             workbook.FinishInitialization();
@@ -95,10 +102,19 @@ namespace iFile.Tests
 
         public void Finish()
         {
-            dialogCloser.Stop();
+            StopTimers();
             Window.Close();
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Directory.Delete(baseFolder, true);
+        }
+
+        static TestHost last;
+        ThisWorkbook addIn;
+
+        void StopTimers()
+        {
+            dialogCloser.Stop();
+            if (addIn.timer != null) addIn.timer.Stop();
         }
 
         // Each start is that of a new Excel process: the add-in keeps its state (and VSTO its Globals, set once a
