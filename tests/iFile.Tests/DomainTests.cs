@@ -15,7 +15,8 @@ namespace iFile.Tests
     public class DomainTests
     {
         // Jobs 14 and 17: the "Edit Segments" link (column D) opens the table's domain combinations (the layout has a
-        // typed branch, so the typed-domain dialog); a branch given to each member is written to the branch row.
+        // typed branch, so the typed-domain dialog); a branch given to each member is written to the branch row. Then
+        // Toolbox > Domain > Delete Current Domain on a member's column leaves the other member and one Total column.
         [Fact]
         public void EditLinkOpensTheDomainCombinationsAndWritesTypedMembers()
         {
@@ -35,6 +36,12 @@ namespace iFile.Tests
             Assert.Equal(new[] { "Retail", "Wholesale", "Total" }, rows);
             Assert.Equal(new[] { "B01", "B02", "B03" }, new[] { "E10", "F10", "G10" }.Select(c => Convert.ToString(ws.Range[c].Value2)));
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
+
+            ws.Range["F9"].Select();
+            Click(host.ActionsPane, "btnDelCurrDom");
+            Assert.Equal(new[] { "Retail", "Total", "" }, Row(ws, 9, "E", "G"));
+            Assert.Equal(new[] { "B01", "B03" }, Row(ws, 10, "E", "F"));
+            Assert.Equal("#TABLE#", Convert.ToString(ws.Range["G8"].Value2));
             host.Finish();
         }
 

@@ -236,8 +236,9 @@ namespace iFile.iFileCore.Classes
             //it has been moved outside the loop to save time.
             dyntaxnmValue = dyntaxnmValue.TrimStart(DomainElement.S_HycDimDom.ToCharArray());
             // A total combination of one "0" segment per arc is appended only while other
-            // combinations remain, so an all-total layout is not given a duplicate column.
-            if (!isOnlyTotal)
+            // combinations remain and the total column is not among them, so the layout keeps one
+            // total column.
+            if (!isOnlyTotal && !domValues.Contains(dyntaxnmValue))
             {
                 domValues.Add(dyntaxnmValue);
             }
