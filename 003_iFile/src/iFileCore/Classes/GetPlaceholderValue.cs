@@ -376,7 +376,8 @@ namespace iFile.iFileCore.Classes
                     }
                     domel_v.LabelValue = vdom.ToString();
 
-                    lstDomEl.Add(domel_v);
+                    if (ElementCollection.Find(p => p.Id == domel_v.DimHref.ElementId()) != null)
+                        lstDomEl.Add(domel_v);
                 }
             }
 
