@@ -71,10 +71,10 @@ namespace iFile.iFileCore.Classes
                 }
             }
 
+            TaxonomyValue = schemaFile;
             if (CommonData.MappedTaxonomyVersion != null && CommonData.MappedTaxonomyVersion.Count > 0)
             {
-                // TaxonomyValue is never set from the files, so only an empty-string key in the
-                // mapping can change the result.
+                // The instance's schemaRef names its taxonomy version; an older one maps to its newer taxonomy.
                 if (CommonData.MappedTaxonomyVersion.ContainsKey(TaxonomyValue))
                 {
                     TaxonomyValue = CommonData.MappedTaxonomyVersion[TaxonomyValue];
