@@ -488,7 +488,11 @@ namespace Microsoft.Office.Interop.Excel
             Area = source.Area;
             Cut = cut;
             foreach (var kv in Sheet.CellsIn(Area))
-                cells.Add(new KeyValuePair<long, Cell>(kv.Key, kv.Value.Clone(Sheet, WorksheetClass.KeyRow(kv.Key), WorksheetClass.KeyCol(kv.Key))));
+            {
+                Cell copy = kv.Value.Clone(Sheet, WorksheetClass.KeyRow(kv.Key), WorksheetClass.KeyCol(kv.Key));
+                copy.Hyperlink = kv.Value.Hyperlink;
+                cells.Add(new KeyValuePair<long, Cell>(kv.Key, copy));
+            }
             merges = Sheet.Merges.Where(m => Area.Contains(m)).ToList();
             rules = Sheet.Validations.Where(v => v.Area.Intersects(Area)).Select(v => v.CloneAt(v.Area)).ToList();
             if (Area.WholeRows)

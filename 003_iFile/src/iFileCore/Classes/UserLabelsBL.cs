@@ -632,6 +632,11 @@ namespace iFile.iFileCore.Classes
 		public bool DeleteSelectedCompanyLabel(Worksheet ws, Range rng)
 		{
 			bool result = false;
+			foreach (UserLabelsBL.CellInfo cellInfo in this.GetValidSelectedCells(rng, new LayoutEditorBL().GetLayoutDetailsFromSheet(ws.Name, true)))
+			{
+				ws.Range[cellInfo.Column + cellInfo.Row].Value2 = null;
+				result = true;
+			}
 			return result;
 		}
 
