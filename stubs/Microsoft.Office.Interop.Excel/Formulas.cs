@@ -23,6 +23,34 @@ namespace Microsoft.Office.Interop.Excel
             return string.Join("\"", parts);
         }
 
+        /// <summary>The formula with its references that lie inside 'area' of 'moved' pointed dr rows and dc columns on, as Excel
+        /// does for the references to cells that are cut and inserted elsewhere; 'home' is the sheet the formula sits on.</summary>
+        public static string Move(string formula, WorksheetClass home, WorksheetClass moved, Area area, int dr, int dc)
+        {
+            if (string.IsNullOrEmpty(formula)) return formula;
+            var parts = formula.Split('"');
+            for (int i = 0; i < parts.Length; i += 2)
+                parts[i] = Reference.Replace(parts[i], m =>
+                {
+                    var target = home;
+                    if (m.Groups["sheet"].Success)
+                    {
+                        string name = m.Groups["sheet"].Value;
+                        if (name.StartsWith("'")) name = name.Substring(1, name.Length - 2).Replace("''", "'");
+                        target = home.Book?.FindSheet(name);
+                    }
+                    if (target != moved) return m.Value;
+                    int col1 = CellAddress.ColumnNumber(m.Groups["col1"].Value), row1 = int.Parse(m.Groups["row1"].Value);
+                    bool two = m.Groups["col2"].Success;
+                    int col2 = two ? CellAddress.ColumnNumber(m.Groups["col2"].Value) : col1, row2 = two ? int.Parse(m.Groups["row2"].Value) : row1;
+                    if (row1 < area.Row1 || row2 > area.Row2 || col1 < area.Col1 || col2 > area.Col2) return m.Value;
+                    string text = m.Groups["c1"].Value + CellAddress.ColumnName(col1 + dc) + m.Groups["r1"].Value + (row1 + dr);
+                    if (two) text += ":" + m.Groups["c2"].Value + CellAddress.ColumnName(col2 + dc) + m.Groups["r2"].Value + (row2 + dr);
+                    return (m.Groups["sheet"].Success ? m.Groups["sheet"].Value + "!" : "") + text;
+                });
+            return string.Join("\"", parts);
+        }
+
         /// <summary>The formula with its references to 'shifted' moved; 'home' is the sheet the formula sits on.</summary>
         public static string Shift(string formula, WorksheetClass home, WorksheetClass shifted, bool rows, int at, int count, int from, int to)
         {

@@ -460,20 +460,32 @@ namespace Microsoft.Office.Interop.Excel
         {
             var src = clip.Area;
             int at = rows ? Area.Row1 : Area.Col1;
-            if (clip.Cut && clip.Sheet == Sheet)
-            {
-                // moving: take the cells out first, then insert them where the target now is
-                var srcRange = new RangeClass(Sheet, src);
-                srcRange.Delete(rows ? (object)XlDeleteShiftDirection.xlShiftUp : XlDeleteShiftDirection.xlShiftToLeft);
-                int removed = rows ? src.Rows : src.Columns;
-                if (at > (rows ? src.Row2 : src.Col2)) at -= removed;
-            }
-            else if (clip.Cut)
-                new RangeClass(clip.Sheet, src).Clear();
             var target = rows
                 ? new Area(at, Area.WholeRows ? 1 : Area.Col1, at + src.Rows - 1, Area.WholeRows ? Area.MaxColumns : Area.Col1 + src.Columns - 1)
                 : new Area(Area.WholeColumns ? 1 : Area.Row1, at, Area.WholeColumns ? Area.MaxRows : Area.Row1 + src.Rows - 1, at + src.Columns - 1);
             var t = Of(target);
+            if (clip.Cut && clip.Sheet == Sheet)
+            {
+                // moving, as Excel does: room at the target, the references to the cut cells pointed at their new place, the
+                // cells (and the hidden state of whole rows or columns) moved there, then the gap they leave closed
+                int n = rows ? src.Rows : src.Columns;
+                t.InsertBlank(rows, n);
+                Area from;
+                src.Shift(rows, at, n, rows ? target.Col1 : target.Row1, rows ? target.Col2 : target.Row2, out from);
+                int dr = target.Row1 - from.Row1, dc = target.Col1 - from.Col1;
+                foreach (var s in Sheet.Book.SheetList)
+                    foreach (var cell in s.Grid.Values)
+                        if (cell.Formula != null) cell.Formula = Formulas.Move(cell.Formula, s, Sheet, from, dr, dc);
+                new Clip(Of(from), true).PasteInto(t, XlPasteType.xlPasteAll, false);
+                var hidden = rows ? Sheet.HiddenRows : Sheet.HiddenColumns;
+                if (rows ? from.WholeRows : from.WholeColumns)
+                    for (int i = 0; i < n; i++)
+                        if (hidden.Remove((rows ? from.Row1 : from.Col1) + i)) hidden.Add(at + i);
+                Of(from).Delete(rows ? (object)XlDeleteShiftDirection.xlShiftUp : XlDeleteShiftDirection.xlShiftToLeft);
+                return;
+            }
+            if (clip.Cut)
+                new RangeClass(clip.Sheet, src).Clear();
             t.InsertBlank(rows, rows ? src.Rows : src.Columns);
             clip.PasteInto(t, XlPasteType.xlPasteAll, false);
         }

@@ -26,6 +26,21 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 22: Move Up on cost of sales puts it above sales; gross profit, the total of both, still adds them up from
+        // their new rows (the rows are cut and inserted, and the references follow the cut cells).
+        [Fact]
+        public void MovedLineItemKeepsItsTotalFormula()
+        {
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Activate();
+            ws.Range["E19"].Select();
+            Click(host, "btnMoveup");
+            Assert.Equal(new[] { "Cost of sales", "*Sales", "Total gross profit" }, new[] { 18, 19, 20 }.Select(r => Convert.ToString(ws.Range["D" + r].Value2)));
+            Assert.Equal("=1*E19+-1*E18", Convert.ToString(ws.Range["E20"].Formula));
+            host.Finish();
+        }
+
         // Job 23: Show User Labels puts the company-label column beside the table, the domain rows' "Edit" links moved
         // into it; a label typed there is deleted by Delete Selected.
         [Fact]
