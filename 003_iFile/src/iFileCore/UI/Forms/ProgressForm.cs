@@ -177,7 +177,6 @@ namespace iFile.iFileCore.UI.Forms
             // it, so this thread waits in 500 ms steps until it exists.
             if (!this.IsHandleCreated)
             {
-                CreateControl();
                 while (!this.IsHandleCreated)
                 {
                     System.Threading.Thread.Sleep(500);
