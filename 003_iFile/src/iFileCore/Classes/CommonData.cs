@@ -123,7 +123,7 @@ namespace iFile.iFileCore.Classes
         public static List<CMSExcelFormula> lstCMSExcelFormula = new List<CMSExcelFormula>();
         public static List<string> LayoutHeaderTobeHide = new List<string>();
         public static List<NotAllHypercubeData> lstNotAll;
-        public static List<AxisToExclude> _lstAxisToExclude;
+        public static List<AxisToExclude> _lstAxisToExclude = new List<AxisToExclude>();
         public static List<CustomRange> _lstCustomRange = new List<CustomRange>();
 
         #region "Common Methods"

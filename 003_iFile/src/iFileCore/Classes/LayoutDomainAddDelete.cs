@@ -759,15 +759,16 @@ namespace iFile.iFileCore.Classes
                     }
                     for (int abccmb = 0; abccmb < AllDomainHrefCombination[tupleOrd[abcrem]].Count; abccmb++)
                     {
-                        // A combination where this dimension is Total but some later dimension is
-                        // not Total is removed from every dimension's list and from lstNotDomTag.
-                        // This keeps all lists aligned by index.
+                        // A combination where this dimension is Total but some later explicit
+                        // dimension is not Total is removed from every dimension's list and from
+                        // lstNotDomTag. This keeps all lists aligned by index. A typed dimension's
+                        // entries are set from DomList below, so they do not count here.
                         if (AllDomainHrefCombination[tupleOrd[abcrem]][abccmb] == lblTotal)
                         {
                             bool isabc = false;
                             for (int abcArm = abcrem + 1; abcArm < tupleOrd.Count; abcArm++)
                             {
-                                if (AllDomainHrefCombination[tupleOrd[abcArm]][abccmb] != lblTotal)
+                                if (AllDomainHrefCombination[tupleOrd[abcArm]][abccmb] != lblTotal && !NotDomTag.Contains(tupleOrd[abcArm]))
                                 {
                                     isabc = true;
                                     break;
