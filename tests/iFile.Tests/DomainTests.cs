@@ -119,6 +119,27 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 16: Toolbox > Calculate Parent Domain on the current layout writes each line item's Total column as the sum
+        // of its segment columns (same branch), and keeps the columns.
+        [Fact]
+        public void ParentDomainCalculationWritesTheTotalColumn()
+        {
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Activate();
+            foreach (string c in new[] { "E10", "F10", "G10" }) ws.Range[c].Value2 = "B01";
+            ws.Range["E18"].Value2 = 1000;
+            ws.Range["F18"].Value2 = 500;
+            ws.Range["E18"].Select();
+            OnDialog("ForLayoutForSheet", f => Click(f, "btnOk"));
+            Click(host.ActionsPane, "pbCalcParaDom");
+
+            Assert.Equal(new[] { "Retail", "Wholesale", "Total" }, Row(ws, 9, "E", "G"));
+            Assert.Equal(new[] { "1000", "500", "1500" }, Row(ws, 18, "E", "G"));
+            Assert.Equal("#TABLE#", Convert.ToString(ws.Range["H8"].Value2));
+            host.Finish();
+        }
+
         static string[] Row(Excel.Worksheet ws, int row, string from, string to)
         {
             return Enumerable.Range(from[0], to[0] - from[0] + 1).Select(c => Convert.ToString(ws.Range[(char)c + row.ToString()].Value2) ?? "").ToArray();
