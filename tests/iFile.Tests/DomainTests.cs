@@ -140,6 +140,24 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 16 from the sheet: an "Auto Calculate Total" link rolls each segment member's reported value (its own
+        // member of the axis with a default) up to the Total column instead of giving every column the first value.
+        [Fact]
+        public void AutoCalculateTotalLinkSumsTheMembersIntoTheTotal()
+        {
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Activate();
+            foreach (string c in new[] { "E10", "F10", "G10" }) ws.Range[c].Value2 = "B01";
+            ws.Range["E18"].Value2 = 1000;
+            ws.Range["F18"].Value2 = 500;
+            Excel.Hyperlink link = (Excel.Hyperlink)ws.Hyperlinks.Add(ws.Range["D12"], "", "", "Auto Calculate Total", "Auto Calculate Total");
+            ((dynamic)host.App).RaiseSheetFollowHyperlink(ws, link);
+
+            Assert.Equal(new[] { "1000", "500", "1500" }, Row(ws, 18, "E", "G"));
+            host.Finish();
+        }
+
         static string[] Row(Excel.Worksheet ws, int row, string from, string to)
         {
             return Enumerable.Range(from[0], to[0] - from[0] + 1).Select(c => Convert.ToString(ws.Range[(char)c + row.ToString()].Value2) ?? "").ToArray();

@@ -1077,7 +1077,7 @@ namespace iFile.iFileCore.Classes
                                     cvvvg = cvvvg + 1;
                                 }
                                 foreach (DomainElement de in lstLs)
-                                    de.IsDefault = TaxonomyManaging._DTS.DefinitionLinkbases.Exists(db => db.DefinitionLinks.Exists(dl => dl.DefArcs.Exists(a => a.ArcRole == "http://xbrl.org/int/dim/arcrole/dimension-default" && a.FromHref == de.DimHref && a.ToHref == de.DomHref)));
+                                    de.IsDefault = TaxonomyManaging.CheckDimensionWithTotal(de.DimHref);
                                 lytPrp.DomainElements = lstLs;
                             }
                             lytPrp.EndDate = endDate;
