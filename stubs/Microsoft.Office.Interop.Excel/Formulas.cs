@@ -27,32 +27,28 @@ namespace Microsoft.Office.Interop.Excel
         /// does for the references to cells that are cut and inserted elsewhere; 'home' is the sheet the formula sits on.</summary>
         public static string Move(string formula, WorksheetClass home, WorksheetClass moved, Area area, int dr, int dc)
         {
-            if (string.IsNullOrEmpty(formula)) return formula;
-            var parts = formula.Split('"');
-            for (int i = 0; i < parts.Length; i += 2)
-                parts[i] = Reference.Replace(parts[i], m =>
-                {
-                    var target = home;
-                    if (m.Groups["sheet"].Success)
-                    {
-                        string name = m.Groups["sheet"].Value;
-                        if (name.StartsWith("'")) name = name.Substring(1, name.Length - 2).Replace("''", "'");
-                        target = home.Book?.FindSheet(name);
-                    }
-                    if (target != moved) return m.Value;
-                    int col1 = CellAddress.ColumnNumber(m.Groups["col1"].Value), row1 = int.Parse(m.Groups["row1"].Value);
-                    bool two = m.Groups["col2"].Success;
-                    int col2 = two ? CellAddress.ColumnNumber(m.Groups["col2"].Value) : col1, row2 = two ? int.Parse(m.Groups["row2"].Value) : row1;
-                    if (row1 < area.Row1 || row2 > area.Row2 || col1 < area.Col1 || col2 > area.Col2) return m.Value;
-                    string text = m.Groups["c1"].Value + CellAddress.ColumnName(col1 + dc) + m.Groups["r1"].Value + (row1 + dr);
-                    if (two) text += ":" + m.Groups["c2"].Value + CellAddress.ColumnName(col2 + dc) + m.Groups["r2"].Value + (row2 + dr);
-                    return (m.Groups["sheet"].Success ? m.Groups["sheet"].Value + "!" : "") + text;
-                });
-            return string.Join("\"", parts);
+            return Rewrite(formula, home, moved, (m, prefix, a) =>
+            {
+                if (a.Row1 < area.Row1 || a.Row2 > area.Row2 || a.Col1 < area.Col1 || a.Col2 > area.Col2) return m.Value;
+                return prefix + Text(m, new Area(a.Row1 + dr, a.Col1 + dc, a.Row2 + dr, a.Col2 + dc));
+            });
         }
 
         /// <summary>The formula with its references to 'shifted' moved; 'home' is the sheet the formula sits on.</summary>
         public static string Shift(string formula, WorksheetClass home, WorksheetClass shifted, bool rows, int at, int count, int from, int to)
+        {
+            return Rewrite(formula, home, shifted, (m, prefix, a) =>
+            {
+                if (a.Row1 < 1 || a.Row2 < 1 || a.Row1 > Area.MaxRows || a.Row2 > Area.MaxRows || a.Col1 > Area.MaxColumns || a.Col2 > Area.MaxColumns) return m.Value;
+                Area moved;
+                if (!a.Shift(rows, at, count, from, to, out moved)) return prefix + "#REF!";
+                return prefix + Text(m, moved);
+            });
+        }
+
+        /// <summary>Each reference outside string literals that points at 'sheet' ('home' when it names none) replaced by 'map',
+        /// given the match, its sheet prefix and its area.</summary>
+        static string Rewrite(string formula, WorksheetClass home, WorksheetClass sheet, Func<Match, string, Area, string> map)
         {
             if (string.IsNullOrEmpty(formula)) return formula;
             var parts = formula.Split('"');
@@ -66,20 +62,21 @@ namespace Microsoft.Office.Interop.Excel
                         if (name.StartsWith("'")) name = name.Substring(1, name.Length - 2).Replace("''", "'");
                         target = home.Book?.FindSheet(name);
                     }
-                    if (target != shifted) return m.Value;
+                    if (target != sheet) return m.Value;
                     int col1 = CellAddress.ColumnNumber(m.Groups["col1"].Value), row1 = int.Parse(m.Groups["row1"].Value);
                     bool two = m.Groups["col2"].Success;
                     int col2 = two ? CellAddress.ColumnNumber(m.Groups["col2"].Value) : col1, row2 = two ? int.Parse(m.Groups["row2"].Value) : row1;
-                    if (row1 < 1 || row2 < 1 || row1 > Area.MaxRows || row2 > Area.MaxRows || col1 > Area.MaxColumns || col2 > Area.MaxColumns) return m.Value;
-                    var a = new Area(row1, col1, row2, col2);
-                    Area moved;
-                    string prefix = m.Groups["sheet"].Success ? m.Groups["sheet"].Value + "!" : "";
-                    if (!a.Shift(rows, at, count, from, to, out moved)) return prefix + "#REF!";
-                    string text = m.Groups["c1"].Value + CellAddress.ColumnName(moved.Col1) + m.Groups["r1"].Value + moved.Row1;
-                    if (two) text += ":" + m.Groups["c2"].Value + CellAddress.ColumnName(moved.Col2) + m.Groups["r2"].Value + moved.Row2;
-                    return prefix + text;
+                    return map(m, m.Groups["sheet"].Success ? m.Groups["sheet"].Value + "!" : "", new Area(row1, col1, row2, col2));
                 });
             return string.Join("\"", parts);
+        }
+
+        /// <summary>The reference written for area 'a', keeping the match's "$" marks and its one- or two-cell form.</summary>
+        static string Text(Match m, Area a)
+        {
+            string text = m.Groups["c1"].Value + CellAddress.ColumnName(a.Col1) + m.Groups["r1"].Value + a.Row1;
+            if (m.Groups["col2"].Success) text += ":" + m.Groups["c2"].Value + CellAddress.ColumnName(a.Col2) + m.Groups["r2"].Value + a.Row2;
+            return text;
         }
     }
 }
