@@ -1091,7 +1091,7 @@ namespace iFile.iFileCore.Classes
                                 {
                                     if (cellValue.Contains("E"))
                                     {
-                                        cellValue = iFile.iFileCore.Utility.FormatDecimalToString.ToLongString(cellValue);
+                                        cellValue = cellValue.ToLongString();
                                     }
                                     eleInfo.Value = ((decimal)multiplier * Convert.ToDecimal(cellValue)).ToString();
                                 }

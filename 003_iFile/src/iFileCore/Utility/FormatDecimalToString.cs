@@ -13,7 +13,7 @@ namespace iFile.iFileCore.Utility
         /// "1.5E+20" gives "150000000000000000000", "-2.5E-3" gives "-0.0025". Text without an
         /// exponent is returned as it is.
         /// </summary>
-        public static string ToLongString(string value)
+        public static string ToLongString(this string value)
         {
             if (string.IsNullOrEmpty(value))
                 return value;
