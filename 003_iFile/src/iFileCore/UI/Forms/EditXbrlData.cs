@@ -73,7 +73,7 @@ namespace iFile.iFileCore.UI.Forms
         /// Imports an instance that is not in a package (data migration): its facts, with the
         /// serial-to-note numbers and company labels from the files beside it, then restores the
         /// content page entries saved with it. templateName names the workbook the task was made
-        /// for; the caller has already matched it.
+        /// for.
         /// </summary>
         public static bool CallImportFile(bool forPriorYear, string instanceFile, string serialNoteFile, string labelFile, string templateName, string contentPageDataFile)
         {
