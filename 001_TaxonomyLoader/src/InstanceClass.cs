@@ -549,9 +549,8 @@ namespace TaxonomyLoader
 
                     el.Element = itemChild.Name.LocalName;
                     el.ElementNs = itemChild.Name.NamespaceName;
-                    string elementId;
-                    el.ElementHref = tm.GetHrefByPrefixName(el.ElementNs, el.Element, out elementId);
-                    el.ElementId = elementId;
+                    el.ElementHref = tm.GetHrefByPrefixName(el.ElementNs, el.Element);
+                    el.ElementId = el.ElementHref.ElId();
                     el.contextRef = itemChild.Attribute("contextRef").Value;
                     if (itemChild.Attribute("precision") != null) el.precision = itemChild.Attribute("precision").Value;
                     if (itemChild.Attribute("unitRef") != null) el.unitRef = itemChild.Attribute("unitRef").Value;

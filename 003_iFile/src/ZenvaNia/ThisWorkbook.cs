@@ -871,7 +871,7 @@ namespace ZenvaNia
                 {
                     string primaryElementHref = string.Empty;
                     PrimaryElement pEle = null;
-                    pEle = GetPlaceholderValue.GetPrimaryElementForCell(colname, rowid, ref wSheet, ref lytDet, ph);
+                    pEle = GetPlaceholderValue.GetPrimaryElementForCell(colname, rowid, ref wSheet, ref lytDet, null);
 
                     // Without a primary element, Cancel stays false, so Excel's normal cell
                     // editing applies.
