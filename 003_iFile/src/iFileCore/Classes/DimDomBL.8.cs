@@ -344,6 +344,20 @@ namespace iFile.iFileCore.Classes
 
             return name;
         }
+        /// <summary>
+        /// True when the text holds every one of the parts: "topunit".Contains("top", "unit").
+        /// </summary>
+        public static bool Contains(this string str, params string[] parts)
+        {
+            return parts.All(str.Contains);
+        }
+        /// <summary>
+        /// True when the text is the parts joined: "topserialnumbers".Equals("top", "serialnumbers").
+        /// </summary>
+        public static bool Equals(this string str, params string[] parts)
+        {
+            return str == string.Concat(parts);
+        }
     }
     public static class NewElementExtensionMethods
     {

@@ -1543,6 +1543,12 @@ namespace iFile.iFileCore.Classes
                                 tmpLyt.Placeholders.Add(tmpplc);
                             }
                         }
+                        // Each placeholder is named by its region and its kind: "TopUNITSCALE" for the unit-scale row,
+                        // "LeftSerialNumbers" for the serial-number column left of the table.
+                        foreach (Placeholder plc in tmpLyt.Placeholders)
+                        {
+                            plc.PlaceholderName = tmpLyt.GetPlaceholderRegion(plc) + (plc.PlaceholderId == "#UN#" ? "Unit" : plc.PlaceholderId == "#SERIAL#" ? "SerialNumbers" : plc.PlaceholderId.Trim('#'));
+                        }
                     }
                     return;
                 }

@@ -116,22 +116,22 @@ namespace iFile.iFileCustom.Utility
                                 {
                                     Predicate<Placeholder> topun = delegate(Placeholder pl)
                                     {
-                                        return pl.PlaceholderId == "#UN#" && lyt.TopPlaceholders().Contains(pl);
+                                        return pl.PlaceholderName.ToLower().Contains("top", "unit");
                                     };
                                     Placeholder phTopUnit = lyt.Placeholders.Find(topun);
                                     Predicate<Placeholder> topsrno = delegate(Placeholder pl)
                                     {
-                                        return pl.PlaceholderId == "#SERIAL#" && lyt.TopPlaceholders().Contains(pl);
+                                        return pl.PlaceholderName.ToLower().Equals("top", "serialnumbers");
                                     };
                                     Placeholder phTopSrNo = lyt.Placeholders.Find(topsrno);
                                     Predicate<Placeholder> lftun = delegate(Placeholder pl)
                                     {
-                                        return pl.PlaceholderId == "#UN#" && lyt.LeftPlaceholders().Contains(pl);
+                                        return pl.PlaceholderName.ToLower().Contains("left", "unit");
                                     };
                                     Placeholder phLeftUnit = lyt.Placeholders.Find(lftun);
                                     Predicate<Placeholder> lftsrno = delegate(Placeholder pl)
                                     {
-                                        return pl.PlaceholderId == "#SERIAL#" && lyt.LeftPlaceholders().Contains(pl);
+                                        return pl.PlaceholderName.ToLower().Equals("left", "serialnumbers");
                                     };
                                     Placeholder phLeftSrNo = lyt.Placeholders.Find(lftsrno);
 
