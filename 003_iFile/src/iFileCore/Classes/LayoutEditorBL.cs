@@ -1477,6 +1477,7 @@ namespace iFile.iFileCore.Classes
                                 tmpplc.EndCol = tmpplc.StartCol;
                                 tmpplc.StartRow = tmpLyt.TablePlaceholder.StartRow;
                                 tmpplc.EndRow = tmpLyt.TablePlaceholder.EndRow;
+                                tmpplc.TextBox.Target = tmpplc.StartRow - 1;
                                 string tag = Convert.ToString(currWs.Range[tmpplc.StartCol + tmpLyt.GetTopDomainRow()].Value2);
                                 tmpplc.bIsPlaceHolderTagged = tag != "";
                                 tmpplc.HyGrpTag = tag.Contains(DomainElement.S_DimCom) ? DomainElement.S_DimCom : tag.Contains(DomainElement.S_HycDimDom) ? DomainElement.S_HycDimDom : null;
@@ -1540,6 +1541,7 @@ namespace iFile.iFileCore.Classes
                                         tmpplc.Precedence = false;
                                     }
                                 }
+                                tmpplc.TextBox.Target = tmpplc.StartRow;
                                 tmpLyt.Placeholders.Add(tmpplc);
                             }
                         }

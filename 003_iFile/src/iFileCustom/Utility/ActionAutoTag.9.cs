@@ -83,10 +83,10 @@ namespace iFile.iFileCustom.Utility
                     var lyEDtor = new LayoutEditorBL();
                     List<LayoutDetails> layouts = sheetDets.Layouts;
                     LayoutDetails ld = lyEDtor.GetLayoutForCell(((target.Column).Chr()).ToString(), target.Row, ref layouts);
-                    // The placeholder must span the target's row. The label is then read from the
+                    // The row is matched against TextBox.Target. The label is then read from the
                     // placeholder's StartCol on the target's row.
                     Placeholder plc = ld.Placeholders.Find(
-                        g => (g.StartRow <= target.Row && g.EndRow >= target.Row) && ((g.StartCol.Asc() <= target.Column) && ((g.EndCol).Asc() >= target.Column)));
+                        g => (g.TextBox.Target == target.Row) && ((g.StartCol.Asc() <= target.Column) && ((g.EndCol).Asc() >= target.Column)));
                     if (plc != null)
                     {
                         // The address is built as column letters plus row number. A StartCol of
