@@ -104,7 +104,7 @@ namespace iFile.iFileCore.Classes
                                 {
                                     #region Exists Check
                                     // Dimensions are matched to the cell's domain elements by
-                                    // exact DomName equality.
+                                    // exact dimension href equality.
                                     Predicate<DomainElement> cond = x => x.DimHref.Equals(ci.ColumnName);
 
                                     // A key is created the first time a dimension is seen, so
