@@ -542,7 +542,7 @@ namespace iFile.iFileCore.Classes
                 {
                     LayoutEditorBL laybl = new LayoutEditorBL();
                     var AreaIndexDetails = laybl.GetLayoutDetailsFromSheet(item.SheetName, true);
-                    var areaDetails = AreaIndexDetails.Find(ll => ll.LayoutName == "AreaC");
+                    var areaDetails = AreaIndexDetails.Find(ll => ll.LayoutName == item.LayoutName);
                     _sheet = CommonData._WORKBOOK.Application.Sheets[item.SheetName] as Worksheet;
                     if (areaDetails != null && _sheet.Name == item.SheetName)
                     {
