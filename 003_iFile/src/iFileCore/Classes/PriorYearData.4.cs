@@ -264,6 +264,8 @@ namespace iFile.iFileCore.Classes
                 }
             }
 
+            // The line-item placeholder (#PRIM#) decides whether the line items run down rows or
+            // across columns.
             Placeholder PlChr = lyt.GetPrecedencePlaceholder("#PRIM#");
             List<string> axis = GetAxis(ws, lyt, false);
 

@@ -203,7 +203,7 @@ namespace iFile.iFileCore.Classes
             List<ColumnInfo> colInfo = new List<ColumnInfo>();
             List<string> existingLytCmb = new List<string>();
             Dictionary<string, List<string>> existingLytDompro = new Dictionary<string, List<string>>();
-            var plcholder = lyt.Placeholders.Find(x => x.PlaceholderId == "#DOM#");
+            var plcholder = lyt.Placeholders.Find(x => x.PlaceholderId == "#PRIM#");
             if (plcholder != null)
             {
                 DimDomBL dimdomBl = new DimDomBL();
