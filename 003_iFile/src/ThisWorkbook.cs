@@ -1582,7 +1582,7 @@ namespace iFile
                 else if (Target.TextToDisplay.Contains(@"Auto Calculate Total"))
                 {
                     DimDomBL dimDomBL = new DimDomBL();
-                    dimDomBL.AutoCalculateDomainValue(ws.Name);
+                    dimDomBL.AutoCalculateDomainValue("NotePropertyPlantAndEquipment");
                 }
                 else if (Target.TextToDisplay == "More Options (Document Actions)" ||
                         Target.TextToDisplay == LngLbl.Get("More Options (Document Actions)", "ms"))

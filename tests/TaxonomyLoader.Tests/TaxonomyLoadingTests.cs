@@ -59,7 +59,7 @@ namespace TaxonomyLoader.Tests
         public void PresentationTreesFollowTheOrderAttribute()
         {
             List<string> titles = txm.GetExtendedLinks(LinkbaseRole.Presentation).Select(l => l.Title).ToList();
-            Assert.Equal(new List<string> { "[000010] Filing information", "[000020] Scoping questions", "[100000] Statement of income", "[200000] Directors", "[300000] Full Set Of Financial Statements" }, titles);
+            Assert.Equal(new List<string> { "[000010] Filing information", "[000020] Scoping questions", "[100000] Statement of income", "[200000] Directors", "[300000] Full Set Of Financial Statements", "[400000] Note Property Plant And Equipment" }, titles);
 
             List<PresentationArc> roots = txm.GetPresentationArcs(SampleData.RoleBase + "IncomeStatement");
             PresentationArc root = Assert.Single(roots);
@@ -82,7 +82,7 @@ namespace TaxonomyLoader.Tests
         public void DimensionsAndTheirDomainsComeFromTheDefinitionLinkbase()
         {
             // The definition linkbase has no role on its linkbaseRef; the loader finds it by its links.
-            Assert.Equal(new List<string> { Core + "smp_BranchAxis", Core + "smp_ConsolidatedAndSeparateAxis", Core + "smp_RestatementAxis", Core + "smp_SegmentAxis" }, txm.GetAllDimensionElements());
+            Assert.Equal(new List<string> { Core + "smp_BranchAxis", Core + "smp_ClassesOfPropertyPlantAndEquipmentAxis", Core + "smp_ConsolidatedAndSeparateAxis", Core + "smp_RestatementAxis", Core + "smp_SegmentAxis" }, txm.GetAllDimensionElements());
 
             List<DefinitionArc> domains = new List<DefinitionArc>();
             txm.GetAllDomainsForDimension(Core + "smp_SegmentAxis", ref domains, SampleData.RoleBase + "IncomeStatement");

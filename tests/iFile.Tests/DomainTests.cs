@@ -11,7 +11,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 namespace iFile.Tests
 {
     // The domain jobs on Statementofincome, whose sheet list (DomainPatch) shows every segment member: columns E Retail,
-    // F Wholesale, G Total; row 9 the segments, row 10 the typed branches.
+    // F Wholesale, G Total; row 9 the segments, row 10 the typed branches (and every class of the PPE note).
     public class DomainTests
     {
         // Jobs 14 and 17: the "Edit Segments" link (column D) opens the table's domain combinations (the layout has a
@@ -140,21 +140,33 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 16 from the sheet: an "Auto Calculate Total" link rolls each segment member's reported value (its own
-        // member of the axis with a default) up to the Total column instead of giving every column the first value.
+        // Job 16 from the sheet: the "Auto Calculate Total" link rolls each class's reported value (its own member of the
+        // axis with a default) up to the Total column of the property, plant and equipment note (columns E Land and
+        // buildings, F Machinery, G Total), the sheet the templates carry the link on; followed from another sheet, it
+        // still totals the note and leaves that sheet as it is.
         [Fact]
-        public void AutoCalculateTotalLinkSumsTheMembersIntoTheTotal()
+        public void AutoCalculateTotalLinkSumsTheClassesIntoTheNotesTotal()
         {
             TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            Excel.Worksheet ppe = (Excel.Worksheet)host.Workbook.Sheets["NotePropertyPlantAndEquipment"];
+            ppe.Activate();
+            ppe.Range["E17"].Value2 = 1000;
+            ppe.Range["F17"].Value2 = 500;
+            Excel.Hyperlink link = (Excel.Hyperlink)ppe.Hyperlinks.Add(ppe.Range["D14"], "", "", "Auto Calculate Total", "Auto Calculate Total");
+            ((dynamic)host.App).RaiseSheetFollowHyperlink(ppe, link);
+            Assert.Equal(new[] { "1000", "500", "1500" }, Row(ppe, 17, "E", "G"));
+
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             ws.Activate();
             foreach (string c in new[] { "E10", "F10", "G10" }) ws.Range[c].Value2 = "B01";
             ws.Range["E18"].Value2 = 1000;
             ws.Range["F18"].Value2 = 500;
-            Excel.Hyperlink link = (Excel.Hyperlink)ws.Hyperlinks.Add(ws.Range["D12"], "", "", "Auto Calculate Total", "Auto Calculate Total");
+            ppe.Range["E18"].Value2 = 200;
+            ppe.Range["F18"].Value2 = 100;
+            link = (Excel.Hyperlink)ws.Hyperlinks.Add(ws.Range["D12"], "", "", "Auto Calculate Total", "Auto Calculate Total");
             ((dynamic)host.App).RaiseSheetFollowHyperlink(ws, link);
-
-            Assert.Equal(new[] { "1000", "500", "1500" }, Row(ws, 18, "E", "G"));
+            Assert.Equal(new[] { "200", "100", "300" }, Row(ppe, 18, "E", "G"));
+            Assert.Equal(new[] { "1000", "500", "" }, Row(ws, 18, "E", "G"));
             host.Finish();
         }
 

@@ -19,7 +19,7 @@ namespace iFile.Tests
             // The only dialog is the prompt to save the new workbook.
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
             string[] sheets = host.Workbook.Sheets.Cast<Excel.Worksheet>().Where(s => s.Visible == Excel.XlSheetVisibility.xlSheetVisible).Select(s => s.Name).ToArray();
-            Assert.Equal(new[] { "Content Page", "Filinginformation", "Scopingquestions", "Statementofincome", "Directors", "FullSetOfFinancialStatements" }, sheets);
+            Assert.Equal(new[] { "Content Page", "Filinginformation", "Scopingquestions", "Statementofincome", "Directors", "FullSetOfFinancialStatements", "NotePropertyPlantAndEquipment" }, sheets);
             // The filing information sheet starts in its minimum-requirement view (MinimumTagging.xml).
             Assert.Equal(new[] { "Filing information", "Name of reporting entity", "Registration number of reporting entity", "Current reporting period start date", "Current reporting period end date" }, Labels(host.Workbook, "Filinginformation"));
             Assert.Equal(new[] { "Statement of income", "Income statement", "*Sales", "Cost of sales", "Total gross profit", "Basic earnings per share", "Notes on the income statement", "Cash and cash equivalents" }, Labels(host.Workbook, "Statementofincome"));
