@@ -38,8 +38,7 @@ namespace iFile.iFileCore.Classes
                 {
                     foreach (var primEle in prmSerialInfos)
                     {
-                        var lnk = lstLnk.Find(x => x.ElementId != null
-                        && x.ElementId.ElementId() == primEle.ElHref.ElementId());
+                        var lnk = lstLnk.Find(x => x.ElementId == primEle.ElHref);
 
                         if (lnk != null && lnk.TextBlockHref != null && lnk.TextBlockHref != string.Empty)
                         {
