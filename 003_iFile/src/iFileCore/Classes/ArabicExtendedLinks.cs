@@ -23,6 +23,7 @@ namespace iFile.iFileCore.Classes
         public static List<LabelDescripttion> GetGenericLabelDescription()
         {
             List<LabelDescripttion> collectionData = new List<LabelDescripttion>();
+            List<RoleType> roles = new TaxonomyManaging().GetRoleTypesFromEntryPoint();
             foreach (GenericLinkbaseData data in TaxonomyManaging._DTS.GenericLinkbaseData)
             {
                 List<GenericArc> result = data.genericArcs.FindAll(p => p.Language == "en");
@@ -32,7 +33,7 @@ namespace iFile.iFileCore.Classes
                     LabelDescripttion collection = collectionData.Find(p => p.EngLabel == arc.LabelValue);
                     if (collection == null)
                     {
-                        collection = new LabelDescripttion() { EngLabel = arc.LabelValue, ArLabel = String.IsNullOrEmpty(val) ? arc.LabelValue : val, Lang = String.IsNullOrEmpty(val) ? arc.Language : "ms" };
+                        collection = new LabelDescripttion() { EngLabel = arc.LabelValue, ArLabel = String.IsNullOrEmpty(val) ? arc.LabelValue : val, Lang = String.IsNullOrEmpty(val) ? arc.Language : "ms", ExtendedLinkName = roles.Where(r => r.Id == arc.FromHref.ElementId()).Select(r => r.RoleUri).FirstOrDefault() };
                         collectionData.Add(collection);
                     }
                     else

@@ -490,7 +490,7 @@ namespace iFile.iFileCore.Classes
                                                         string elName = extLink.Title.Substring(extLink.Title.IndexOf("]") + 1);
                                                         if (CommonData._ToolLanguage == "ms")
                                                         {
-                                                            LabelDescripttion sLbl = CommonData._LABELDESC.Find(x => x.EngLabel == extLink.Title);
+                                                            LabelDescripttion sLbl = CommonData._LABELDESC.Find(x => x.ExtendedLinkName == extLinkName);
                                                             if (sLbl != null)
                                                             {
                                                                 elName = sLbl.ArLabel.Substring(sLbl.ArLabel.IndexOf("]") + 1);
