@@ -37,11 +37,40 @@ namespace iFile.Tests
             Assert.Equal(new[] { "B01", "B02", "B03" }, new[] { "E10", "F10", "G10" }.Select(c => Convert.ToString(ws.Range[c].Value2)));
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
 
+            // Saved again with the same branches, the dialog keeps the values the columns hold.
+            ws.Range["E18"].Value2 = 100;
+            OnDialog("AddTypedDomain", f => Click(f, "btnSave"));
+            ((dynamic)host.App).RaiseSheetFollowHyperlink(ws, ws.Range["D9"].Hyperlinks[1]);
+            Assert.Equal("100", Convert.ToString(ws.Range["E18"].Value2));
+
             ws.Range["F9"].Select();
             Click(host.ActionsPane, "btnDelCurrDom");
             Assert.Equal(new[] { "Retail", "Total", "" }, Row(ws, 9, "E", "G"));
             Assert.Equal(new[] { "B01", "B03" }, Row(ws, 10, "E", "F"));
             Assert.Equal("#TABLE#", Convert.ToString(ws.Range["G8"].Value2));
+            host.Finish();
+        }
+
+        // Job 14 on an explicit axis: the note's "Edit Classes" link opens the members dialog; an unticked class leaves
+        // the sheet with Apply, the others and the Total stay.
+        [Fact]
+        public void EditLinkOfAnExplicitAxisRemovesAnUntickedClass()
+        {
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            Excel.Worksheet ppe = (Excel.Worksheet)host.Workbook.Sheets["NotePropertyPlantAndEquipment"];
+            ppe.Activate();
+            OnDialog("AddDimDom", f =>
+            {
+                DataGridView grid = (DataGridView)f.Controls.Find("dgAvilDom", true).Single();
+                grid[grid.Columns.Count - 1, 2].Value = false;
+                Click(f, "btnApply");
+            });
+            ppe.Range["D9"].Select();
+            ((dynamic)host.App).RaiseSheetSelectionChange(ppe, ppe.Range["D9"]);
+            ((dynamic)host.App).RaiseSheetFollowHyperlink(ppe, ppe.Range["D9"].Hyperlinks[1]);
+            // The dialog is not modal: its Apply runs while the test waits.
+            for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end && Convert.ToString(ppe.Range["F9"].Value2) == "Machinery";) Application.DoEvents();
+            Assert.Equal(new[] { "Land and buildings", "Total", "" }, Row(ppe, 9, "E", "G"));
             host.Finish();
         }
 

@@ -161,10 +161,9 @@ namespace iFile.iFileCore.Classes
                     {
                         string strdom1 = string.Empty;
 
-                        // The top domain row is left out of the key when a company placeholder or
-                        // a restated domain is present. The key then starts with the left domain
-                        // placeholders.
-                        if (!GroupCompanyEditor.IsComapanyPlaceholderPresent(lyt, ws, out strdom1) && !CustomDateEditor.IsRestatedDomainPresentInLayout(lyt, ws, out strdom1))
+                        // The top domain row leads the key when a company placeholder or a
+                        // restated domain is present, as GetDataFromLayout builds the saved key.
+                        if (GroupCompanyEditor.IsComapanyPlaceholderPresent(lyt, ws, out strdom1) || CustomDateEditor.IsRestatedDomainPresentInLayout(lyt, ws, out strdom1))
                         {
                             strdom = strdom + "," + Convert.ToString(ws.Range[string.Concat(ExtensionMethods.Chr(i), lyt.GetTopDomainRow()), Type.Missing].Value2);
                         }

@@ -395,7 +395,8 @@ namespace iFile.iFileCore.UI.Forms
                                 dgCheckBox.Value = true;
                             else
                                 dgCheckBox.Value = false;
-                            dgDom[j, k] = dgCheckBox;
+                            dgDom.Rows[k].Cells.RemoveAt(j); // under Mono the indexer adds the cell beside the old one
+                            dgDom.Rows[k].Cells.Insert(j, dgCheckBox);
                         }
                     }
                 }
