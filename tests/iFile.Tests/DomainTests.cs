@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
+using static iFile.Tests.TestHost;
 
 namespace iFile.Tests
 {
@@ -199,11 +200,6 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        static string[] Row(Excel.Worksheet ws, int row, string from, string to)
-        {
-            return Enumerable.Range(from[0], to[0] - from[0] + 1).Select(c => Convert.ToString(ws.Range[(char)c + row.ToString()].Value2) ?? "").ToArray();
-        }
-
         // The user answers Yes to the add-in's questions while act runs, and names file in the save dialog titled save
         // (the host's dialog closer, which would cancel both, waits meanwhile).
         static void Answer(TestHost host, Action act, string save, string file)
@@ -230,11 +226,6 @@ namespace iFile.Tests
             closer.Start();
         }
 
-        static IEnumerable<Control> Controls(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
-        }
-
         // Acts on the add-in's dialog named form once it is shown (the host's dialog closer leaves the add-in's own).
         static void OnDialog(string form, Action<Form> act)
         {
@@ -248,12 +239,6 @@ namespace iFile.Tests
                 if (!f.IsDisposed) f.Close();
             };
             timer.Start();
-        }
-
-        static void Click(Control parent, string name)
-        {
-            Control control = parent.Controls.Find(name, true).Single();
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
+using static iFile.Tests.TestHost;
 
 namespace iFile.Tests
 {
@@ -150,12 +151,6 @@ namespace iFile.Tests
         static int Row(Excel.Worksheet ws, string element)
         {
             return Enumerable.Range(1, 200).First(r => Convert.ToString(ws.Range["A" + r].Value2).Split('@')[0].EndsWith("#smp_" + element));
-        }
-
-        static void Click(TestHost host, string name)
-        {
-            Control box = host.ActionsPane.Controls.Find(name, true).Single();
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
         }
     }
 }

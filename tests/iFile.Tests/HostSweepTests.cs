@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
+using static iFile.Tests.TestHost;
 
 namespace iFile.Tests
 {
@@ -61,17 +62,6 @@ namespace iFile.Tests
             Assert.Null(ws.Range["E19"].Value2);
             Assert.Equal("*Sales", Convert.ToString(ws.Range["D19"].Value2));
             host.Finish();
-        }
-
-        static string[] Row(Excel.Worksheet ws, int row, string from, string to)
-        {
-            return Enumerable.Range(from[0], to[0] - from[0] + 1).Select(c => Convert.ToString(ws.Range[(char)c + row.ToString()].Value2) ?? "").ToArray();
-        }
-
-        static void Click(TestHost host, string name)
-        {
-            Control control = host.ActionsPane.Controls.Find(name, true).Single();
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
         }
     }
 }

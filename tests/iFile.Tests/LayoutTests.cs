@@ -6,6 +6,7 @@ using Xunit;
 using iFile.iFileCore.Classes;
 using iFile.iFileCore.UI.UserControls;
 using Excel = Microsoft.Office.Interop.Excel;
+using static iFile.Tests.TestHost;
 
 namespace iFile.Tests
 {
@@ -81,13 +82,6 @@ namespace iFile.Tests
             ws.Activate();
             ws.Range[cell].Select();
             return ws;
-        }
-
-        // A click on one of the task pane's toolbox buttons.
-        static void Click(TestHost host, string name)
-        {
-            Control control = host.ActionsPane.Controls.Find(name, true).Single();
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         static Placeholder Lookup(Excel.Worksheet ws, string cell, out LayoutDetails lyt)

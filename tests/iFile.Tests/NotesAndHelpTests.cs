@@ -10,6 +10,7 @@ using DocumentFormat.OpenXml.Packaging;
 using W = DocumentFormat.OpenXml.Wordprocessing;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
+using static iFile.Tests.TestHost;
 
 namespace iFile.Tests
 {
@@ -295,12 +296,6 @@ namespace iFile.Tests
             Excel.Range range = sheet.Range[cell];
             range.Select();
             ((dynamic)host.App).RaiseSheetSelectionChange(sheet, range);
-        }
-
-        static void Click(TestHost host, string name)
-        {
-            Control control = host.ActionsPane.Controls.Find(name, true).Single();
-            control.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(EventArgs) }, null).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         // What the host does on a click on the sheet's picture: run its OnAction macro, the add-in's click kept under it

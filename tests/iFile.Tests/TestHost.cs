@@ -202,5 +202,30 @@ namespace iFile.Tests
                 Controls.Clear();
             }
         }
+
+        // A click on the control named under parent, as the user gives it: a toolbox button of the task pane, a
+        // dialog's button.
+        public static void Click(Control parent, string name)
+        {
+            Control control = parent.Controls.Find(name, true).Single();
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        public static void Click(TestHost host, string name)
+        {
+            Click(host.ActionsPane, name);
+        }
+
+        // The control and every control under it.
+        public static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
+
+        // The values of one row of the sheet, from column to column ("" for an empty cell).
+        public static string[] Row(Excel.Worksheet ws, int row, string from, string to)
+        {
+            return Enumerable.Range(from[0], to[0] - from[0] + 1).Select(c => Convert.ToString(ws.Range[(char)c + row.ToString()].Value2) ?? "").ToArray();
+        }
     }
 }

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using iFile.iFileCustom.UI.Forms;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
+using static iFile.Tests.TestHost;
 
 namespace iFile.Tests
 {
@@ -178,11 +179,6 @@ namespace iFile.Tests
             }
         }
 
-        static IEnumerable<Control> Controls(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
-        }
-
         // Job 50: importing the filing's XBRL document for all periods, back into the filing. Its statement facts carry
         // the branch typed in (a typed member); the import takes a typed member's facts only for the line items of the
         // taxonomy's TypedAxisDefaults role (PriorYearData.GetMatchedEles), which the sample lacks, so it offers them as
@@ -303,13 +299,6 @@ namespace iFile.Tests
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets[sheet];
             ws.Activate();
             ((dynamic)host.App).RaiseSheetSelectionChange(ws, ws.Range[cell]);
-        }
-
-        // A toolbox picture box clicked as the user does.
-        static void Click(TestHost host, string name)
-        {
-            Control box = host.ActionsPane.Controls.Find(name, true).Single();
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
         }
 
         // The text of the report window, its spaces run together.

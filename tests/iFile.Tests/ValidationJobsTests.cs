@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
+using static iFile.Tests.TestHost;
 
 namespace iFile.Tests
 {
@@ -126,11 +127,6 @@ namespace iFile.Tests
         internal static int Row(Excel.Worksheet ws, string label)
         {
             return Enumerable.Range(1, 60).First(r => Convert.ToString(ws.Range["D" + r].Value2) == label);
-        }
-
-        static IEnumerable<Control> Controls(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
         }
 
         // Answers the message box whose text starts so with the button named, once it is open; the timer stops then.
