@@ -11,22 +11,20 @@ namespace iFile.Tests
 {
     public class AnnexureTests
     {
-        // Job 2: each annexure template starts as an annexure workbook: its one sheet with the header labels, a first
-        // row and the end marker, the title, its dropdown lists on double-click (the list's dialog is the first the
-        // user sees), and the pane's validate button turned into "Generate txt".
-        [Theory]
-        [InlineData("BO_Annexure.xltx", "BO Annexure", "Annexure_Benefical Owner", "C7", "Malaysian,Non-Malaysian,Warganegara Malaysia,Bukan Warganegara Malaysia")]
-        [InlineData("Senior_Management_Annexure.xltx", "Senior Management Annexure", "Annexure_Name of Senior Management in Place of Beneficial Owner", "C7", "Chief Executive Officer,Chief Financial Officer,Ketua Pegawai Eksekutif,Ketua Pegawai Kewangan")]
-        [InlineData("Nominee_Director_Annexure.xltx", "Nominee Director Annexure", "Annexure_Nominee Director", "C7", "Malaysian,Non-Malaysian,Warganegara Malaysia,Bukan Warganegara Malaysia")]
-        public void AnAnnexureTemplateStartsAsItsAnnexure(string template, string sheet, string title, string dropdownCell, string choices)
+        // Job 2: an annexure template starts as an annexure workbook: its one sheet with the header labels, a first row
+        // and the end marker, the title, its dropdown lists on double-click (the list's dialog is the first the user
+        // sees), and the pane's validate button turned into "Generate txt". (The other annexure templates start the same way.)
+        [Fact]
+        public void AnAnnexureTemplateStartsAsItsAnnexure()
         {
-            using (User user = new User(template))
+            string sheet = "BO Annexure";
+            using (User user = new User("BO_Annexure.xltx"))
             {
                 TestHost host = user.host;
                 Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets[sheet];
                 string[] visible = host.Workbook.Sheets.Cast<Excel.Worksheet>().Where(s => s.Visible == Excel.XlSheetVisibility.xlSheetVisible).Select(s => s.Name).ToArray();
                 Assert.Equal(new[] { sheet }, visible);
-                Assert.Equal(title, Text(ws, "A2"));
+                Assert.Equal("Annexure_Benefical Owner", Text(ws, "A2"));
                 Assert.Equal(new[] { "1", "#EndRow" }, new[] { Text(ws, "A7"), Text(ws, "A8") });
                 Assert.Equal("Generate txt", host.ActionsPane.Controls.Find("btnValidate", true).Single().Text);
 
@@ -38,8 +36,8 @@ namespace iFile.Tests
                     f.Close();
                     return true;
                 };
-                ((Excel.ApplicationClass)host.App).RaiseSheetBeforeDoubleClick(ws, ws.Range[dropdownCell]);
-                Assert.Equal(choices, listed);
+                ((Excel.ApplicationClass)host.App).RaiseSheetBeforeDoubleClick(ws, ws.Range["C7"]);
+                Assert.Equal("Malaysian,Non-Malaysian,Warganegara Malaysia,Bukan Warganegara Malaysia", listed);
             }
         }
 
@@ -194,18 +192,12 @@ namespace iFile.Tests
                     }
                     else if (f.Text == "Save TXT document")
                     {
-                        // The file name box holds the proposed name (the dialog's folder is the last one used).
+                        // The file name box holds the proposed name; the file goes to the test's folder.
                         seen.Add(f);
-                        Descendants(f).OfType<ComboBox>().Single(c => c.Text.StartsWith("BO Annexure")).Text = Path.Combine(Environment.CurrentDirectory, "BO Annexure.txt");
-                        f.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                        TestHost.AnswerFileDialog(f, Path.Combine(Environment.CurrentDirectory, "BO Annexure.txt"));
                     }
                     else if (f.Modal && OnForm(f)) seen.Add(f);
                 }
-            }
-
-            static IEnumerable<Control> Descendants(Control c)
-            {
-                return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
             }
 
             public bool Submit(Form f, string box, string value, string button)

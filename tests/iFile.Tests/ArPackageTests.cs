@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.IO.Compression;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -77,14 +78,22 @@ namespace iFile.Tests
             Timer user = new Timer { Interval = 20 };
             user.Tick += delegate
             {
-                // The save dialog is answered; a message before it (an export that failed) is left to the host's closer.
-                Form save = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !f.GetType().FullName.StartsWith("iFile."));
-                if (save == null) return;
-                user.Stop();
-                closer.Start();
-                if (save.Text != "Save File") return;
-                Controls(save).OfType<ComboBox>().Single(c => c.Text == "SectionE_i_Export").Text = file;
-                Controls(save).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                // The user waits for the save dialog and answers it; a message before it (an export that failed) is
+                // closed as the host's closer does, and the test then finds no file.
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.GetType().FullName.StartsWith("iFile.")).ToList())
+                {
+                    if (form.Text == "Save File")
+                    {
+                        user.Stop();
+                        TestHost.AnswerFileDialog(form, file);
+                        closer.Start();
+                    }
+                    else if (form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) != null)
+                    {
+                        host.Dialogs.Add(form.Text);
+                        form.Close();
+                    }
+                }
             };
             user.Start();
             ((Excel.Worksheet)host.Workbook.Sheets["SectionE_i"]).Activate();
@@ -97,9 +106,38 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
+        // Job 50 on an AR1 return: its filing package holds, beside the instance, the members of SectionE_i as a CSV
+        // (PM_AR1_<registration>_<end date>.csv, as Generate XBRL document writes it: the first layout's header and rows,
+        // a blank line, the second layout's row, which the import leaves out). Imported (the package's files in the
+        // import folder, then the import as the start of an imported filing runs it), the CSV lands in the layout the
+        // AR1 list names for it, SectionE_i_Layout1.
+        [Fact]
+        public void ImportPutsThePackagesMembersCsvInItsLayout()
         {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+            TestHost host = TestHost.StartNewFiling(answers: "AR");
+            string zip = Path.GetFullPath("AR1_201901000001_20241231.zip");
+            File.Delete(zip);
+            using (ZipArchive archive = ZipFile.Open(zip, ZipArchiveMode.Create))
+            {
+                using (StreamWriter writer = new StreamWriter(archive.CreateEntry("smp_AR1_201901000001_20241231.xml").Open()))
+                {
+                    writer.Write("<xbrli:xbrl xmlns:xbrli=\"http://www.xbrl.org/2003/instance\" xmlns:link=\"http://www.xbrl.org/2003/linkbase\" "
+                        + "xmlns:xlink=\"http://www.w3.org/1999/xlink\"><link:schemaRef xlink:type=\"simple\" xlink:href=\"ar-entry.xsd\" /></xbrli:xbrl>");
+                }
+                using (StreamWriter writer = new StreamWriter(archive.CreateEntry("PM_AR1_201901000001_20241231.csv").Open()))
+                {
+                    writer.Write("D\tE\tF\r\n0001\tAli bin Abu\t1000\r\n\r\n1000");
+                }
+            }
+
+            FilingInformation.ImportData.SetFilesFromZipFile(zip);
+            Type import = typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.PriorYearData");
+            Assert.True((bool)import.GetMethod("ImportDataValuesFromInstance").Invoke(Activator.CreateInstance(import, true), new object[] { false }));
+
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["SectionE_i"];
+            Assert.Equal(new[] { "Ali bin Abu", "1000" }, new[] { "E14", "F14" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
+            File.Delete(zip);
+            host.Finish();
         }
 
         // A user's click on the link in cell: the add-in's dialog of that type is answered once, a question box is

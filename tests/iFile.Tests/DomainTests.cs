@@ -92,7 +92,8 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 21: in a consolidated filing, the company (separate) columns are added beside the group's, and deleted.
+        // Job 21: in a consolidated filing, the company (separate) columns are added beside the group's, with the group
+        // columns' period (their start and end date formulas name the filing's period cells), and deleted.
         [Fact]
         public void ConsolidatedColumnsAreAddedAndDeleted()
         {
@@ -105,6 +106,9 @@ namespace iFile.Tests
             Click(host.ActionsPane, "btnAddConsolidate");
             Assert.Equal(new[] { "Consolidated", "Consolidated", "Consolidated", "Separate", "Separate", "Separate" }, Row(ws, 9, "E", "J"));
             Assert.Equal(new[] { "Retail", "Wholesale", "Total", "Retail", "Wholesale", "Total" }, Row(ws, 10, "E", "J"));
+            Assert.Equal("#STDT#", Convert.ToString(ws.Range["C14"].Value2));
+            Assert.Equal(Enumerable.Repeat("01/01/2024", 6), Row(ws, 14, "E", "J"));
+            Assert.Equal(Enumerable.Repeat("31/12/2024", 6), Row(ws, 15, "E", "J"));
 
             ws.Range["E19"].Select();
             Answer(host, () => Click(host.ActionsPane, "btnDeleteConsolidated"), null, null);
@@ -215,8 +219,7 @@ namespace iFile.Tests
                     if (yes != null) yes.PerformClick();
                     else if (f.Text == save)
                     {
-                        Controls(f).OfType<ComboBox>().First(c => c.Text.EndsWith(".xml") && !c.Text.Contains("*")).Text = file;
-                        Controls(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                        AnswerFileDialog(f, file);
                     }
                 }
             };

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using iFile.iFileCustom.Utility;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
 using static iFile.Tests.TestHost;
@@ -89,6 +90,26 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 12 from the sheet: a new filing's filing information sheet shows, in row 3, the view-switch link right of
+        // the "Edit Filing Information" link; following it switches the sheet to the full taxonomy list.
+        [Fact]
+        public void FilingInformationSwitchLinkSwitchesTheView()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Filinginformation"];
+            Excel.Hyperlink[] links = ws.Hyperlinks.Cast<Excel.Hyperlink>().Where(h => h.Range.Row == 3).ToArray();
+            Excel.Hyperlink edit = links.Single(h => h.TextToDisplay == "Edit Filing Information");
+            Excel.Hyperlink swtch = links.Single(h => h.TextToDisplay == "Minimum requirement list - Switch to Full taxonomy list");
+            Assert.True(swtch.Range.Column > edit.Range.Column);
+
+            ws.Activate();
+            ((dynamic)host.App).RaiseSheetFollowHyperlink(ws, swtch);
+            ws = (Excel.Worksheet)host.Workbook.Sheets["Filinginformation"];
+            Assert.Contains(Enumerable.Range(1, 40), r => Convert.ToString(ws.Range["A" + r].Value2).EndsWith("#smp_TypeOfSubmission"));
+            Assert.Contains(ws.Hyperlinks.Cast<Excel.Hyperlink>(), h => h.TextToDisplay == "Full taxonomy list - Switch to Minimum requirement list");
+            host.Finish();
+        }
+
         // Job 28: Delete Cell Value clears the selected value cell only; Clear Sheet Data (answered Yes) clears the
         // sheet's values and keeps its line items.
         [Fact]
@@ -108,6 +129,22 @@ namespace iFile.Tests
             AnsweringYes(host, () => Click(host, "pbClearTemplateData"));
             Assert.True(string.IsNullOrEmpty(Convert.ToString(ws.Range[cost].Value2)));
             Assert.Equal("Cost of sales", Convert.ToString(ws.Range["D" + Row(ws, "CostOfSales")].Value2).Trim());
+            host.Finish();
+        }
+
+        // Job 28 with the company and serial labels (ClearSheetData's IsDeUsrSrLbl): the label and serial-number columns
+        // are shown, the values cleared, the unit and serial placeholders found by name (the unit-scale row is the top
+        // unit), and the columns taken away again.
+        [Fact]
+        public void ClearSheetDataWithLabelsHidesTheLabelColumnsAgain()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Activate();
+            ws.Range["E18"].Value2 = 1000;
+            new ActionToolMenu().ClearSheetData(true, ws);
+            Assert.Null(ws.Range["E18"].Value2);
+            Assert.Equal(new[] { "#PRIM#", null, "#TABLE#" }, new[] { "D8", "E8", "F8" }.Select(c => (string)ws.Range[c].Value2));
             host.Finish();
         }
 

@@ -82,14 +82,17 @@ namespace iFile.Tests
         }
 
         // Job 4: a filing saved by an older version (VersionNo 0.9.0) is migrated: its values, the Directors sheet's
-        // tuple layout passed over, become the XBRL instance that FilingInformation.exe is then started on.
+        // tuple layout passed over, become the XBRL instance that FilingInformation.exe is then started on; here the
+        // retail sales of the statement of income (a segment column of DomainPatch's sheet, no branch given). The filing
+        // then started on FilingInformation's answers (IsImport) imports that instance from the migration folder
+        // (ThisWorkbook's start: PriorYearData.ImportDataValuesFromInstance): the sales are back.
         [Fact]
-        public void AnOlderFilingIsMigratedToAnInstanceOfItsValues()
+        public void AnOlderFilingIsMigratedAndItsValuesImportedBack()
         {
-            TestHost host = TestHost.StartNewFiling();
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             ((Excel.Worksheet)host.Workbook.Sheets["Filinginformation"]).Range["E15"].Value2 = "201901000001";
-            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Range["E18"].Value2 = 1000;
-            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Range["E10"].Value2 = "B01"; // the typed branch of the value column
+            ws.Range["E18"].Value2 = 1000;
             Excel.Range config = ((Excel.Worksheet)host.Workbook.Sheets["MainSheet"]).Range["A1"];
             config.Value2 = ((string)config.Value2).Replace("key=\"VersionNo\" value=\"1.0.0\"", "key=\"VersionNo\" value=\"0.9.0\"");
 
@@ -99,6 +102,11 @@ namespace iFile.Tests
             Assert.True((bool)args[0], string.Join("; ", host.Dialogs));
             string instance = File.ReadAllText(Path.Combine("Data", "iFile2Temp", "DM", "Instance.xml"));
             Assert.Contains(">1000</smp:Revenue>", instance);
+
+            ws.Range["E18"].Value2 = null;
+            Type import = typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.PriorYearData");
+            Assert.True((bool)import.GetMethod("ImportDataValuesFromInstance").Invoke(Activator.CreateInstance(import, true), new object[] { false }));
+            Assert.Equal("1000", Convert.ToString(ws.Range["E18"].Value2));
             host.Finish();
         }
     }

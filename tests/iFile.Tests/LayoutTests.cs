@@ -61,15 +61,40 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 23: the company-label column is added beside the line items, and taken away again.
+        // Job 22: Move Up on cost of sales puts it above sales; gross profit, the total of both, still adds them up from
+        // their new rows (the rows are cut and inserted, and the references follow the cut cells).
         [Fact]
-        public void CompanyLabelsAreShownAndHidden()
+        public void MovedLineItemKeepsItsTotalFormula()
         {
-            TestHost host = TestHost.StartNewFiling();
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Activate();
+            ws.Range["E19"].Select();
+            Click(host, "btnMoveup");
+            Assert.Equal(new[] { "Cost of sales", "*Sales", "Total gross profit" }, new[] { 18, 19, 20 }.Select(r => Convert.ToString(ws.Range["D" + r].Value2)));
+            Assert.Equal("=1*E19+-1*E18", Convert.ToString(ws.Range["E20"].Formula));
+            host.Finish();
+        }
+
+        // Job 23: the company-label column is added beside the line items, the domain rows' "Edit" links moved into it;
+        // a label typed there is deleted by Delete Selected; the column is taken away again.
+        [Fact]
+        public void CompanyLabelsAreShownDeletedAndHidden()
+        {
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
             Excel.Worksheet ws = Select(host, "E18");
             Click(host, "btnShowUsrLbl");
             Assert.Equal("#PRMUSRLBL#", Lookup(ws, "E18", out LayoutDetails lyt).PlaceholderId);
             Assert.Equal("F", lyt.TablePlaceholder.StartCol);
+            Assert.Equal("Edit Segments", Convert.ToString(ws.Range["E9"].Value2));
+            Assert.Equal(1, ws.Range["E9"].Hyperlinks.Count);
+
+            ws.Range["E19"].Value2 = "Own sales";
+            ws.Range["E19"].Select();
+            Click(host, "pbDeleteSelected");
+            Assert.Null(ws.Range["E19"].Value2);
+            Assert.Equal("*Sales", Convert.ToString(ws.Range["D19"].Value2));
+
             Click(host, "btnHideUsrLbl");
             Assert.Equal("#TABLE#", Lookup(ws, "E18", out lyt).PlaceholderId);
             Assert.Empty(host.Dialogs.Where(d => d.StartsWith("MBRS")));

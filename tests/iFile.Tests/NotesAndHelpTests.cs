@@ -44,6 +44,32 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 34 for a company the rule repository does not hold (the branch where the company master list has no entry
+        // for it): no company rules and no error; Auto Tag still puts the table's figures in the sheet's line items,
+        // tagged from the taxonomy's labels.
+        [Fact]
+        public void AutoTagOfACompanyWithoutRulesLandsTheValues()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Activate();
+            string docx = Path.Combine(Environment.CurrentDirectory, "income.docx");
+            WriteDocx(docx, new[] { "Sales", "1,250" }, new[] { "Cost of sales", "(400)" });
+
+            FrmHtmlEditor editor = new FrmHtmlEditor("", new DataSet(), "202401999999", "http://www.example.com/sample/2024/role/IncomeStatement",
+                ",~.~:~;~(~)~/".Split('~'), 2);
+            editor.OpenSelectedFileAndLoad(docx);
+            Application.DoEvents();
+            editor.EditorControl.Controls.OfType<RichTextBox>().Single().SelectAll();
+            Control autoTag = editor.Controls.Find("buttonAutoTag", true).Single();
+            autoTag.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(autoTag, new object[] { EventArgs.Empty });
+
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            Assert.Equal(new[] { "1250", "-400" }, new[] { "E18", "E19" }.Select(c => Convert.ToString(sheet.Range[c].Value2)));
+            Assert.DoesNotContain(host.Dialogs, d => d.Contains("Auto tagging could not be completed"));
+            editor.Dispose();
+            host.Finish();
+        }
+
         // Job 35: the rule repository shipped with the add-in holds the sample company's rules; Edit Rule Repository
         // shows them.
         [Fact]

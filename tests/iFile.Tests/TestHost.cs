@@ -216,6 +216,18 @@ namespace iFile.Tests
             Click(host.ActionsPane, name);
         }
 
+        // The user answers a file dialog: opens the Personal folder, types the file's path in the file name box and
+        // presses Save or Open. Mono's dialog starts in the folder it last used or in the Desktop, both taken from the
+        // home folder, and refuses the answer while its folder does not exist (its message box then waits for an
+        // answer); the home folder itself exists.
+        public static void AnswerFileDialog(Form dialog, string path)
+        {
+            Control personal = Controls(dialog).Single(c => c.Text == "Personal");
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(personal, new object[] { EventArgs.Empty });
+            Controls(dialog).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            Controls(dialog).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+        }
+
         // The control and every control under it.
         public static IEnumerable<Control> Controls(Control parent)
         {

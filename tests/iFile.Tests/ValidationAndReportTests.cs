@@ -166,8 +166,7 @@ namespace iFile.Tests
             OnWindow("Save XBRL document", f =>
             {
                 closer.Start();
-                Controls(f).OfType<ComboBox>().Single(c => c.Text == Path.GetFileNameWithoutExtension(zip)).Text = zip;
-                Controls(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                AnswerFileDialog(f, zip);
             });
             Click(host, "pbGenerateXbrlDocument");
 
@@ -206,8 +205,7 @@ namespace iFile.Tests
             closer.Stop();
             OnWindow("Import XBRL for all periods", f =>
             {
-                Controls(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = instance;
-                Controls(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                AnswerFileDialog(f, instance);
             });
             Timer confirm = OnMessage("The data of the current template will be replaced", "OK");
             Timer result = OnMessage("Some elements of the imported file have no place in the template.", "Yes");
@@ -257,8 +255,7 @@ namespace iFile.Tests
             closer.Stop();
             OnWindow("Import XBRL for prior period", f =>
             {
-                Controls(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = instance;
-                Controls(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                AnswerFileDialog(f, instance);
             });
             Timer confirm = OnMessage("The data of the current template will be replaced", "OK");
             Timer result = OnMessage("Some elements of the imported file have no place in the template.", "No");
