@@ -13,10 +13,16 @@ namespace FilingInformation
     {
         /// <summary>
         /// The package (FS, EA, AR, AR1965, FS1965) and the language (en or ms) the whole tool works
-        /// in.
+        /// in. The tool's language is the taxonomy's label language, TaxonomyManaging.language, under
+        /// the tool's name: whoever sets it (Continue, an import's ToolInfo.xml, the add-in) also sets
+        /// the language of the questions.
         /// </summary>
         public static string PackageName = null;
-        public static string ToolLanguage = null;
+        public static string ToolLanguage
+        {
+            get { return TaxonomyManaging.language; }
+            set { TaxonomyManaging.language = value; }
+        }
 
         private const string Annexure = "Annexure";
 
@@ -38,7 +44,6 @@ namespace FilingInformation
             {
                 PackageName = Convert.ToString(cmbPackage.SelectedItem);
                 ToolLanguage = cmbLanguage.SelectedIndex == 1 ? Constant.Arabic : Constant.English;
-                TaxonomyManaging.language = ToolLanguage;
                 Hide();
                 if (PackageName == Annexure)
                 {

@@ -11,15 +11,16 @@ namespace FilingInformation.Tests
     {
         /// <summary>
         /// The sample filing package (answers for 2023 without the scoping answer) with the
-        /// ToolInfo.xml the caller leaves beside it.
+        /// ToolInfo.xml the caller leaves beside it, naming the given tool language.
         /// </summary>
-        static string PackageBesideToolInfo()
+        static string PackageBesideToolInfo(string language = "en")
         {
             string folder = Path.Combine(UiThread.WorkDir, "Package");
             Directory.CreateDirectory(folder);
             string zip = Path.Combine(folder, "filinginfo-package.zip");
             File.Copy(Path.Combine(UiThread.WorkDir, "Taxonomy", "filinginfo", "filinginfo-package.zip"), zip);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ToolInfo.xml"), Path.Combine(folder, "ToolInfo.xml"));
+            string toolInfo = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ToolInfo.xml"));
+            File.WriteAllText(Path.Combine(folder, "ToolInfo.xml"), toolInfo.Replace("Name=\"ToolLanguage\" Value=\"en\"", "Name=\"ToolLanguage\" Value=\"" + language + "\""));
             return zip;
         }
 
@@ -48,25 +49,28 @@ namespace FilingInformation.Tests
         }
 
         [Fact]
-        public void StartedWithAPackageTheProgramImportsItsAnswers()
+        public void StartedWithAPackageTheProgramImportsItsAnswersInItsLanguage()
         {
             Dictionary<string, string> shown = new Dictionary<string, string>();
             Dictionary<string, string> saved = null;
             bool toolInfoLeft = true;
             List<string> messages = UiThread.Run(() =>
             {
-                string zip = PackageBesideToolInfo();
+                string zip = PackageBesideToolInfo("ms");
                 MethodInfo main = typeof(ImportData).Assembly.GetType("FilingInformation.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
                 main.Invoke(null, new object[] { new[] { zip } });
                 saved = FilingTests.SavedAnswers();
                 toolInfoLeft = File.Exists(Path.Combine(Path.GetDirectoryName(zip), "ToolInfo.xml"));
             }, AnswerMissingScopingQuestion(shown));
+            // The label language is the program's state: the tests after this one read in English again.
+            LauncherScreen.ToolLanguage = "en";
             // The window came up with the package's answers, asking only for the missing one.
             Assert.Equal("Contoh Sdn Bhd", shown["smp_EntityName"]);
             Assert.Equal("31/12/2023", shown["smp_CurrentPeriodEndDate"]);
             Assert.Equal("Malaysia", shown["fi_CountryOfIncorporation"]);
             Assert.Equal("", shown["smp_HasSubsidiaries"]);
-            Assert.Contains("Does the entity have subsidiaries", string.Join("|", messages));
+            // The package's ToolInfo.xml names Malay: the questions are asked with the taxonomy's Malay labels.
+            Assert.Contains("Sila jawab soalan wajib: Adakah entiti mempunyai anak syarikat", string.Join("|", messages));
             Assert.Equal("Contoh Sdn Bhd", saved["smp_EntityName"]);
             Assert.Equal("MY", saved["fi_CountryOfIncorporation"]);
             Assert.Equal("No", saved["smp_HasSubsidiaries"]);

@@ -15,7 +15,6 @@ namespace FilingInformation.Tests
         {
             LauncherScreen.PackageName = package;
             LauncherScreen.ToolLanguage = language;
-            TaxonomyLoader.TaxonomyManaging.language = language;
             FilingInformationWin.SetApplicationCulture(true);
             FilingInformationWin.IsStartup = true;
             FilingInformationWin.IsImportData = 0;
