@@ -179,7 +179,7 @@ namespace FilingInformation
                 // The download goes through the SSO dialog and is stored beside the program under
                 // the URL's file name. GetDataWithSSO catches its own errors and returns empty, so
                 // the success message follows whenever the dialog closes.
-                installerFilePath = Constant.BaseDir + Path.GetFileName(InstallerPath);
+                installerFilePath = Path.Combine(Constant.BaseDir, Path.GetFileName(InstallerPath));
                 File.WriteAllText(installerFilePath, WebServiceMethods.GetDataWithSSO(InstallerPath, string.Empty));
                 Msg_Box.ShowOK(LngLbl.Get(MessageResource.VerChk_16, LauncherScreen.ToolLanguage));
                 BackgroundForm.CloseBackgroundForm();

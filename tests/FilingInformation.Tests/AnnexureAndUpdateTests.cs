@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -53,14 +54,13 @@ namespace FilingInformation.Tests
             });
             // The label language is the program's state: the tests after this one read in English again.
             LauncherScreen.ToolLanguage = "en";
-            TaxonomyLoader.TaxonomyManaging.language = "en";
             Assert.DoesNotContain(questions, q => q.Contains(".xsd#"));
             Assert.Contains("Nombor pendaftaran entiti pelapor", questions);
             Assert.Contains("Adakah entiti mempunyai anak syarikat", questions);
         }
 
         // The installer the version check offers is downloaded through the sign-in dialog and stored beside the
-        // program under the name it has on the server.
+        // program under the name it has on the server; also from the add-in, whose BaseFolder is "." (no separator).
         [Fact]
         public void TheDownloadedInstallerIsStoredBesideTheProgram()
         {
@@ -79,13 +79,18 @@ namespace FilingInformation.Tests
             {
                 var messages = UiThread.Run(() =>
                 {
+                    Constant.BaseDir = ".";
                     VersionChecking.InstallerPath = "http://127.0.0.1:18089/sso/installer/FilingTool-1.0.1-x86.txt";
                     typeof(VersionChecking).GetMethod("DownloadAndSaveInstaller", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
                     stored = File.ReadAllText(Path.Combine(UiThread.WorkDir, "FilingTool-1.0.1-x86.txt"));
                 }, dialog => ((Button)dialog.Controls.Find("btnOk", true).Single()).PerformClick());
                 Assert.Equal(new[] { "The installer was downloaded. Please close the tool and run it." }, messages);
             }
-            finally { server.Stop(); }
+            finally
+            {
+                server.Stop();
+                Constant.BaseDir = ConfigurationManager.AppSettings["BaseFolder"];
+            }
             Assert.Equal("installer /sso/installer/FilingTool-1.0.1-x86.txt", stored);
         }
     }
