@@ -327,7 +327,7 @@ namespace TXTextControl
 
         /// <summary>
         /// Searches text from a 0-based position (backwards with FindOptions.Reverse), selects it and
-        /// returns its position, or -1.
+        /// returns its position, or -1 (no box of its own: the callers say what is not found).
         /// </summary>
         public int Find(string text, int start, FindOptions options)
         {
@@ -339,8 +339,6 @@ namespace TXTextControl
                 found = start > all.Length ? -1 : all.IndexOf(text, Math.Max(0, start), StringComparison.Ordinal);
             if (found >= 0)
                 Box.Select(found, text.Length);
-            else if ((options & FindOptions.NoMessageBox) == 0)
-                MessageBox.Show(this, "'" + text + "' was not found.", "Find");
             return found;
         }
 

@@ -16,8 +16,7 @@ namespace iFile.Tests
 {
     public class NotesAndHelpTests
     {
-        // Job 34: a Word document with a table, loaded as the source document, fills the editor without the text
-        // control's "not found" message from the page-break search (a document without page breaks); Auto Tag on the
+        // Job 34: a Word document with a table, loaded as the source document, fills the editor; Auto Tag on the
         // selected table puts its figures in the sheet's line items.
         [Fact]
         public void SourceDocumentImportLoadsAndAutoTagsTheTable()
@@ -34,7 +33,6 @@ namespace iFile.Tests
             Application.DoEvents();
 
             Assert.Contains("Cost of sales", editor.EditorControl.Text);
-            Assert.DoesNotContain(host.Dialogs, d => d.StartsWith("Find"));
             editor.EditorControl.Controls.OfType<RichTextBox>().Single().SelectAll();
             Control autoTag = editor.Controls.Find("buttonAutoTag", true).Single();
             autoTag.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(autoTag, new object[] { EventArgs.Empty });

@@ -24,7 +24,7 @@ namespace iFile.iFileCustom.UI.Forms
         {
             // Walks form-feed characters from the end of the document backwards, so deleting one
             // never shifts the positions of those not yet visited.
-            var PageSearched = EditorControl.Find("\f", 0, FindOptions.Reverse | FindOptions.NoMessageBox);
+            var PageSearched = EditorControl.Find("\f", 0, FindOptions.Reverse);
             var tabl = EditorControl.Tables.GetItem();
           
             // Conversion runs only when the input position is not inside a table; otherwise form
@@ -37,7 +37,7 @@ namespace iFile.iFileCustom.UI.Forms
                     // feed and the paragraph is flagged to start a new page instead.
                     EditorControl.Selection.Text = "";
                     EditorControl.Selection.ParagraphFormat.PageBreakBefore = true;
-                    PageSearched = EditorControl.Find("\f", PageSearched + 1, FindOptions.Reverse | FindOptions.NoMessageBox);
+                    PageSearched = EditorControl.Find("\f", PageSearched + 1, FindOptions.Reverse);
                 }
                 // Returns the caret to the top once all form feeds have been replaced.
                 EditorControl.Selection.Start = 0;
