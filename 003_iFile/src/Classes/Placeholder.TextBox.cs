@@ -2,11 +2,12 @@ namespace iFile.iFileCore.Classes
 {
     public partial class Placeholder
     {
+        private LabelCell _TextBox = new LabelCell();
         /// <summary>
         /// The cell of the placeholder's label (GetLabelForExcel's text), where LayoutDetails writes it: left of a
         /// row placeholder's first cell, above a column placeholder's first cell.
         /// </summary>
-        public LabelCell TextBox { get; } = new LabelCell();
+        public LabelCell TextBox { get { return _TextBox; } }
 
         public class LabelCell
         {

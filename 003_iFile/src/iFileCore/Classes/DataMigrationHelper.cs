@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
-using System.Linq;
 using System.Xml.Linq;
 using System.Xml.Serialization;
 
@@ -38,17 +37,41 @@ namespace iFile.iFileCore.Classes
         public void SaveTasks(FilingInformation.Tasks tasks, string path)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            new XDocument(new XElement("Tasks", tasks.TaskList.Select(t => new XElement("Task", new XAttribute("Name", t.Name ?? ""),
-                new XElement("Parameters", t.Parameters.Select(p => new XElement("Parameter", new XAttribute("Name", p.Name ?? ""), new XAttribute("Value", p.Value ?? "")))))))).Save(path, SaveOptions.DisableFormatting);
+            XElement root = new XElement("Tasks");
+            foreach (FilingInformation.Tasks.Task t in tasks.TaskList)
+            {
+                XElement parameters = new XElement("Parameters");
+                foreach (FilingInformation.Tasks.Parameter p in t.Parameters)
+                {
+                    XElement parameter = new XElement("Parameter");
+                    parameter.Add(new XAttribute("Name", p.Name ?? ""));
+                    parameter.Add(new XAttribute("Value", p.Value ?? ""));
+                    parameters.Add(parameter);
+                }
+                XElement task = new XElement("Task");
+                task.Add(new XAttribute("Name", t.Name ?? ""));
+                task.Add(parameters);
+                root.Add(task);
+            }
+            XDocument xdoc = new XDocument(root);
+            xdoc.Save(path, SaveOptions.DisableFormatting);
         }
 
         public FilingInformation.Tasks LoadTaks(string path)
         {
             FilingInformation.Tasks tasks = new FilingInformation.Tasks();
-            foreach (XElement t in XDocument.Load(path).Root.Elements("Task"))
+            XDocument xdoc = XDocument.Load(path);
+            foreach (XElement t in xdoc.Root.Elements("Task"))
             {
-                FilingInformation.Tasks.Task task = new FilingInformation.Tasks.Task { Name = (string)t.Attribute("Name") };
-                task.Parameters.AddRange(t.Descendants("Parameter").Select(p => new FilingInformation.Tasks.Parameter { Name = (string)p.Attribute("Name"), Value = (string)p.Attribute("Value") }));
+                FilingInformation.Tasks.Task task = new FilingInformation.Tasks.Task();
+                task.Name = (string)t.Attribute("Name");
+                foreach (XElement p in t.Descendants("Parameter"))
+                {
+                    FilingInformation.Tasks.Parameter parameter = new FilingInformation.Tasks.Parameter();
+                    parameter.Name = (string)p.Attribute("Name");
+                    parameter.Value = (string)p.Attribute("Value");
+                    task.Parameters.Add(parameter);
+                }
                 tasks.TaskList.Add(task);
             }
             return tasks;
