@@ -13,15 +13,16 @@ namespace FilingInformation
     {
         /// <summary>
         /// The package (FS, EA, AR, AR1965, FS1965) and the language (en or ms) the whole tool works
-        /// in. The tool's language is the taxonomy's label language, TaxonomyManaging.language, under
-        /// the tool's name: whoever sets it (Continue, an import's ToolInfo.xml, the add-in) also sets
-        /// the language of the questions.
+        /// in. The tool's language is also the taxonomy's label language (TaxonomyManaging.language):
+        /// whoever sets it (Continue, an import's ToolInfo.xml, the add-in) sets the language of the
+        /// questions. It stays null until set, as BaseForm tests it.
         /// </summary>
         public static string PackageName = null;
+        private static string _ToolLanguage = null;
         public static string ToolLanguage
         {
-            get { return TaxonomyManaging.language; }
-            set { TaxonomyManaging.language = value; }
+            get { return _ToolLanguage; }
+            set { _ToolLanguage = value; TaxonomyManaging.language = value; }
         }
 
         private const string Annexure = "Annexure";
