@@ -13,10 +13,17 @@ namespace FilingInformation
     {
         /// <summary>
         /// The package (FS, EA, AR, AR1965, FS1965) and the language (en or ms) the whole tool works
-        /// in.
+        /// in. The tool's language is also the taxonomy's label language (TaxonomyManaging.language):
+        /// whoever sets it (Continue, an import's ToolInfo.xml, the add-in) sets the language of the
+        /// questions. It stays null until set, as BaseForm tests it.
         /// </summary>
         public static string PackageName = null;
-        public static string ToolLanguage = null;
+        private static string _ToolLanguage = null;
+        public static string ToolLanguage
+        {
+            get { return _ToolLanguage; }
+            set { _ToolLanguage = value; TaxonomyManaging.language = value; }
+        }
 
         private const string Annexure = "Annexure";
 
@@ -38,7 +45,6 @@ namespace FilingInformation
             {
                 PackageName = Convert.ToString(cmbPackage.SelectedItem);
                 ToolLanguage = cmbLanguage.SelectedIndex == 1 ? Constant.Arabic : Constant.English;
-                TaxonomyManaging.language = ToolLanguage;
                 Hide();
                 if (PackageName == Annexure)
                 {
