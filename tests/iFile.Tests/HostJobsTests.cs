@@ -142,6 +142,29 @@ namespace iFile.Tests
             closer.Start();
         }
 
+        // Job 9: Toolbox > Fetch Master Data starts from the backups of the shipped dropdown lists and writes them back
+        // with what the service gave; a service that cannot be reached gives nothing, and the ID types of Individual
+        // and Body corporate stay as shipped.
+        [Fact]
+        public void FetchMasterDataKeepsTheIdTypeListsWhenTheServiceGivesNothing()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            string service = FilingInformation.WebServiceMethods.NonSSOWebService;
+            FilingInformation.WebServiceMethods.NonSSOWebService = "http://127.0.0.1:9/";
+            try
+            {
+                Click(host, "FetchMaster_Btnbox");
+            }
+            finally
+            {
+                FilingInformation.WebServiceMethods.NonSSOWebService = service;
+            }
+            XElement lists = XDocument.Load(Path.Combine("Data", "DynamicDropdownCustomizations.xml")).Root;
+            Assert.Equal(new[] { "Individual:MyKad", "Body corporate:Company registration number" },
+                lists.Descendants("Parent").Select(p => (string)p.Attribute("Value") + ":" + string.Join(",", p.Elements("Child").Select(c => (string)c.Attribute("Value")))));
+            host.Finish();
+        }
+
         static string[] Sheets(TestHost host)
         {
             return host.Workbook.Sheets.Cast<Excel.Worksheet>().Select(s => s.Name).ToArray();
