@@ -180,9 +180,9 @@ namespace iFile.Tests
         }
 
         // Job 50: importing the filing's XBRL document for all periods, back into the filing. Its statement facts carry
-        // the branch typed in (a typed member); the import takes a typed member's facts only for the line items of the
-        // taxonomy's TypedAxisDefaults role (PriorYearData.GetMatchedEles), which the sample lacks, so it offers them as
-        // elements without a place: answered Yes, the review lists each with its value and branch.
+        // the branch typed in (a typed member); the import takes only facts whose axes the layout's domain cells name
+        // (PriorYearData.GetAxis, GetMatchedEles), and a Total column names none, so it offers them as elements without
+        // a place: answered Yes, the review lists each with its value and branch.
         [Fact]
         public void ImportCurrentPeriodListsTheBranchsValuesAsElementsWithoutAPlace()
         {
@@ -226,6 +226,48 @@ namespace iFile.Tests
             Assert.Equal(new object[] { null, null, null }, new[] { "E18", "E19", "E20" }.Select(a => ws.Range[a].Value2));
             review.GetType().GetField("AskOnClose").SetValue(review, false);
             review.Close();
+            File.Delete(instance);
+            host.Finish();
+        }
+
+        // Jobs 42 and 50: the statement's line items are those of the taxonomy's TypedAxisDefaults role, so a new filing's
+        // branch cell offers the default, Total; Generate XBRL reports them without a branch, and importing that document
+        // for all periods puts each value back in its cell.
+        [Fact]
+        public void ImportCurrentPeriodPlacesTheValuesOfTheDefaultBranch()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            string filingFolder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            Assert.Equal("Total", Convert.ToString(ws.Range["E10"].Value2));
+            ws.Range["E18"].Value2 = "1000";
+            ws.Range["E19"].Value2 = "400";
+            ws.Range["E20"].Value2 = "600";
+            string instance;
+            string document = GenerateDocument(host, out instance);
+            Assert.Contains(">1000</smp:Revenue>", document);
+            Assert.DoesNotContain("typedMember", document);
+            ws.Range["E18:E20"].Value2 = null;
+            Environment.CurrentDirectory = filingFolder;
+            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
+            closer.Stop();
+            OnWindow("Import XBRL for all periods", f =>
+            {
+                Controls(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = instance;
+                Controls(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            });
+            Timer confirm = OnMessage("The data of the current template will be replaced", "OK");
+            Timer placed = OnMessage("All elements of the imported file were placed in the template.", "OK");
+
+            Click(host, "pictureBox1");
+            closer.Start();
+
+            bool answered = !confirm.Enabled && !placed.Enabled;
+            confirm.Stop();
+            placed.Stop();
+            Assert.True(answered);
+            Assert.Equal(new[] { "1000", "400", "600" }, new[] { "E18", "E19", "E20" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
             File.Delete(instance);
             host.Finish();
         }
