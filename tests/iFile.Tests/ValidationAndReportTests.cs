@@ -252,8 +252,7 @@ namespace iFile.Tests
             closer.Stop();
             OnWindow("Import XBRL for all periods", f =>
             {
-                Controls(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = instance;
-                Controls(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                AnswerFileDialog(f, instance);
             });
             Timer confirm = OnMessage("The data of the current template will be replaced", "OK");
             Timer placed = OnMessage("All elements of the imported file were placed in the template.", "OK");
