@@ -1,6 +1,6 @@
 // Stand-in for Excel as the host of the iFile workbook customization (Excel and its VSTO runtime): what runs inside the
-// add-in's AppDomain. It makes the Excel application and the workbook, the window, and the customization's host item
-// iFile.ThisWorkbook through its VSTO constructor (factory, service provider), then runs the window.
+// add-in's AppDomain. It makes the Excel application and the workbook, the window, and, for a workbook that carries the
+// customization, its host item iFile.ThisWorkbook through its VSTO constructor (factory, service provider), then runs the window.
 using System;
 using System.Reflection;
 using Microsoft.Office.Tools;
@@ -20,7 +20,12 @@ namespace ExcelHost
             Excel.Application app = new Excel.Application();
             Excel.Workbook workbook = file == null ? app.Workbooks.Add() : asTemplate ? app.Workbooks.Add(file) : app.Workbooks.Open(file);
             WorkbookForm form = new WorkbookForm(app, workbook) { MoreFiles = more };
-            form.Customization = CreateCustomization(new HostFactory(form), new HostServices(app, workbook));
+            // VSTO runs a document-level customization only in a document that carries it: the template and the workbooks
+            // made or saved from it bear the custom document properties _AssemblyName and _AssemblyLocation. Any other
+            // workbook opens as a plain one.
+            Excel.WorkbookClass book = (Excel.WorkbookClass)workbook;
+            if (book.CustomProperties.ContainsKey("_AssemblyName") && book.CustomProperties.ContainsKey("_AssemblyLocation"))
+                form.Customization = CreateCustomization(new HostFactory(form), new HostServices(app, workbook));
             System.Windows.Forms.Application.Run(form);
             return 0;
         }

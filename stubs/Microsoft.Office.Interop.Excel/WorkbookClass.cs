@@ -14,6 +14,9 @@ namespace Microsoft.Office.Interop.Excel
         internal readonly ApplicationClass App;
         internal readonly List<WorksheetClass> SheetList = new List<WorksheetClass>();
         internal readonly List<NameClass> NameList = new List<NameClass>();
+        /// <summary>Not in Excel's type library (there CustomDocumentProperties): the file's custom document properties as
+        /// text, kept from the file (or the template) and written on save; the host reads the customization's mark from them.</summary>
+        public readonly Dictionary<string, string> CustomProperties = new Dictionary<string, string>();
         internal WorksheetClass Active;
         readonly Window window;
         string fullName;

@@ -461,13 +461,13 @@ namespace Microsoft.Office.Interop.Excel
         public bool DisplayPageBreaks { get; set; }
         public XlEnableSelection EnableSelection { get; set; }
 
-        /// <summary>The stand-in has no printer: with PrintToFile and PrToFileName it writes the used range's text there
-        /// (tab-separated lines); otherwise nothing is printed.</summary>
+        /// <summary>The stand-in has no printer: it writes the used range's text (tab-separated lines) to PrToFileName with
+        /// PrintToFile, otherwise to the sheet's name + ".txt" beside the workbook (for a workbook not saved yet, the current folder).</summary>
         public void PrintOut(object From = null, object To = null, object Copies = null, object Preview = null, object ActivePrinter = null,
             object PrintToFile = null, object Collate = null, object PrToFileName = null, object IgnorePrintAreas = null)
         {
             string file = Arg.Str(PrToFileName);
-            if (!Arg.Bool(PrintToFile, false) || file == null) return;
+            if (!Arg.Bool(PrintToFile, false) || file == null) file = System.IO.Path.Combine(Book.Path, Name + ".txt");
             var a = UsedArea();
             var lines = new List<string>();
             for (int r = a.Row1; r <= a.Row2; r++)

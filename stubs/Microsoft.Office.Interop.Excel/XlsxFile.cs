@@ -1,7 +1,9 @@
 // Stand-in for Microsoft.Office.Interop.Excel (Excel's object model), kept in memory; see README.
 // Opening and saving a workbook file (.xlsx/.xlsm) through the NuGet package DocumentFormat.OpenXml: sheet names, order
 // and visibility, cell values, formula text, number formats (as text), row heights, column widths, hidden rows and
-// columns, merges, list validations, tables (list objects: name and area) and defined names; on opening also cell fills (pattern and palette or RGB colours)
+// columns, merges, list validations, hyperlinks (a link inside the workbook by its location, another by its address; with
+// the text shown and the screen tip), tables (list objects: name and area), defined names and the custom document properties
+// (text); on opening also cell fills (pattern and palette or RGB colours)
 // and unlocked cells, which a template's typed cells carry. Other parts of a file are not kept.
 using System;
 using System.Collections.Generic;
@@ -38,6 +40,7 @@ namespace Microsoft.Office.Interop.Excel
                     sheetsBySheetId.Add(new KeyValuePair<X.Sheet, WorksheetClass>(sh, ws));
                     var wsPart = part.GetPartById(sh.Id) as WorksheetPart;
                     if (wsPart != null) ReadSheet(wsPart.Worksheet, ws, shared, formats);
+                    if (wsPart != null) ReadHyperlinks(wsPart, ws);
                     if (wsPart != null)
                         foreach (var tp in wsPart.TableDefinitionParts)
                         {
@@ -56,6 +59,10 @@ namespace Microsoft.Office.Interop.Excel
                 var view = part.Workbook.BookViews?.Elements<X.WorkbookView>().FirstOrDefault();
                 int active = view?.ActiveTab != null ? (int)view.ActiveTab.Value : 0;
                 if (active < wb.SheetList.Count) wb.Active = wb.SheetList[active];
+                var custom = doc.CustomFilePropertiesPart?.Properties;
+                if (custom != null)
+                    foreach (var cp in custom.Elements<DocumentFormat.OpenXml.CustomProperties.CustomDocumentProperty>())
+                        wb.CustomProperties[cp.Name] = cp.InnerText;
             }
             wb.Saved = true;
             return wb;
@@ -109,6 +116,27 @@ namespace Microsoft.Office.Interop.Excel
             if (c?.Rgb?.Value == null || c.Rgb.Value.Length != 8) return null;
             int rgb = Convert.ToInt32(c.Rgb.Value.Substring(2), 16);
             return ((rgb >> 16) & 0xFF) + (rgb & 0xFF00) + ((rgb & 0xFF) << 16);
+        }
+
+        /// <summary>A sheet's hyperlinks, each on the first cell of its reference: a location is the SubAddress, an external
+        /// target (a relationship of the sheet) the Address.</summary>
+        static void ReadHyperlinks(WorksheetPart wsPart, WorksheetClass ws)
+        {
+            var links = wsPart.Worksheet.GetFirstChild<X.Hyperlinks>();
+            if (links == null) return;
+            foreach (var h in links.Elements<X.Hyperlink>())
+            {
+                Area a;
+                if (h.Reference == null || !CellAddress.TryParse(h.Reference.Value, out a)) continue;
+                var target = h.Id == null ? null : wsPart.HyperlinkRelationships.FirstOrDefault(r => r.Id == h.Id.Value);
+                ws.CellAt(a.Row1, a.Col1).Hyperlink = new Hyperlink(ws)
+                {
+                    Address = target == null ? "" : target.Uri.OriginalString,
+                    SubAddress = h.Location?.Value ?? "",
+                    ScreenTip = h.Tooltip?.Value,
+                    TextToDisplay = h.Display?.Value
+                };
+            }
         }
 
         static void ReadSheet(X.Worksheet xws, WorksheetClass ws, List<string> shared, Dictionary<uint, CellStyle> formats)
@@ -200,6 +228,18 @@ namespace Microsoft.Office.Interop.Excel
                 {
                     var wsPart = part.AddNewPart<WorksheetPart>();
                     wsPart.Worksheet = WriteSheet(ws, formats);
+                    var links = new X.Hyperlinks();
+                    foreach (var kv in ws.Grid.Where(kv => kv.Value.Hyperlink != null).OrderBy(kv => kv.Key))
+                    {
+                        var h = kv.Value.Hyperlink;
+                        var xh = new X.Hyperlink { Reference = CellAddress.ColumnName(WorksheetClass.KeyCol(kv.Key)) + WorksheetClass.KeyRow(kv.Key) };
+                        if (!string.IsNullOrEmpty(h.Address)) xh.Id = wsPart.AddHyperlinkRelationship(new Uri(h.Address, UriKind.RelativeOrAbsolute), true).Id;
+                        if (!string.IsNullOrEmpty(h.SubAddress)) xh.Location = h.SubAddress;
+                        if (h.ScreenTip != null) xh.Tooltip = h.ScreenTip;
+                        if (h.TextToDisplay != null) xh.Display = h.TextToDisplay;
+                        links.Append(xh);
+                    }
+                    if (links.HasChildren) wsPart.Worksheet.Append(links);
                     var tableParts = new X.TableParts();
                     foreach (ListObject lo in ws.ListObjects)
                     {
@@ -230,6 +270,17 @@ namespace Microsoft.Office.Interop.Excel
                 if (names.HasChildren) part.Workbook.Append(names);
                 var styles = part.AddNewPart<WorkbookStylesPart>();
                 styles.Stylesheet = Stylesheet(formats);
+                if (wb.CustomProperties.Count > 0)
+                {
+                    var custom = new DocumentFormat.OpenXml.CustomProperties.Properties();
+                    int pid = 2;
+                    foreach (var kv in wb.CustomProperties)
+                        custom.Append(new DocumentFormat.OpenXml.CustomProperties.CustomDocumentProperty(new DocumentFormat.OpenXml.VariantTypes.VTLPWSTR(kv.Value))
+                        {
+                            FormatId = "{D5CDD505-2E9C-101B-9397-08002B2CF9AE}", PropertyId = pid++, Name = kv.Key
+                        });
+                    doc.AddCustomFilePropertiesPart().Properties = custom;
+                }
             }
             if (File.Exists(file)) File.Delete(file);
             File.Move(tmp, file);
