@@ -111,6 +111,18 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 27: Toolbox > Print prints the active sheet; with no printer, to the sheet's name + ".txt" beside the workbook
+        // (a new filing, not saved yet: the current folder).
+        [Fact]
+        public void PrintWritesTheActiveSheet()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            ((Excel.Worksheet)host.Workbook.Sheets["Directors"]).Activate();
+            Click(host, "pbPrintTemplate");
+            Assert.Contains("Name of director", File.ReadAllText("Directors.txt"));
+            host.Finish();
+        }
+
         // View Templates, the statement of income ticked or unticked, Update Template; the question whether to remove
         // the unticked sheets answered Yes.
         static void ApplyTemplates(TestHost host, bool tick)

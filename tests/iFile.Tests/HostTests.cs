@@ -50,7 +50,9 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Reopening a saved filing: the add-in starts from the saved workbook without an error and shows its toolbox.
+        // Reopening a saved filing: the add-in starts from the saved workbook without an error and shows its toolbox. The
+        // workbook keeps the customization's mark, by which the host starts the add-in in it, and its links: a Content Page
+        // link still leads to its sheet (job 13), and Filinginformation keeps Edit Filing Information and the view switch.
         [Fact]
         public void SavedFilingReopensWithItsSheetsAndToolbox()
         {
@@ -63,6 +65,15 @@ namespace iFile.Tests
             Assert.Empty(host.Dialogs);
             Assert.Contains("Directors", host.Workbook.Sheets.Cast<Excel.Worksheet>().Where(s => s.Visible == Excel.XlSheetVisibility.xlSheetVisible).Select(s => s.Name));
             Assert.NotEmpty(host.ActionsPane.Controls.Find("Toolbox", true));
+            Assert.Contains("_AssemblyName", ((Excel.WorkbookClass)host.Workbook).CustomProperties.Keys);
+            Excel.Worksheet contents = (Excel.Worksheet)host.Workbook.Sheets["Content Page"];
+            Excel.Hyperlink directors = contents.Hyperlinks.Cast<Excel.Hyperlink>().Single(h => h.TextToDisplay.Trim() == "Directors");
+            // What the host does when the user clicks the link.
+            ((Excel.ApplicationClass)host.App).RaiseSheetFollowHyperlink(contents, directors);
+            Assert.Equal("Directors", ((Excel.Worksheet)host.Workbook.ActiveSheet).Name);
+            Excel.Worksheet filingInformation = (Excel.Worksheet)host.Workbook.Sheets["Filinginformation"];
+            Assert.Equal("Edit Filing Information", filingInformation.Range["E3"].Hyperlinks[1].TextToDisplay);
+            Assert.Equal(1, filingInformation.Range["G3"].Hyperlinks.Count);
             host.Finish();
             File.Delete(saved);
         }
