@@ -50,6 +50,24 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 5: the auto-save timer's tick saves a filing on disk that was edited since it was saved.
+        [Fact]
+        public void AutoSaveTickSavesTheEditedFiling()
+        {
+            string saved = Path.Combine(Path.GetTempPath(), "ifile-autosave-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            TestHost first = TestHost.StartNewFiling();
+            first.Workbook.SaveCopyAs(saved);
+            first.Finish();
+
+            TestHost host = TestHost.StartNewFiling(saved);
+            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Range["E18"].Value2 = 1000;
+            Assert.False(host.Workbook.Saved);
+            iFile.iFileCustom.UI.UserControls.StandardToolBox.timerInterval_Tick(null, EventArgs.Empty);
+            Assert.True(host.Workbook.Saved, string.Join("; ", host.Dialogs));
+            host.Finish();
+            File.Delete(saved);
+        }
+
         // Reopening a saved filing: the add-in starts from the saved workbook without an error and shows its toolbox.
         [Fact]
         public void SavedFilingReopensWithItsSheetsAndToolbox()

@@ -555,8 +555,8 @@ namespace iFile.iFileCustom.UI.UserControls
                 // error.
                 CommonData._WORKBOOK.timer.Enabled = false;
                 // Saving happens only when no ActionToolMenu action is running and ScreenUpdating
-                // is off.
-                if (!ActionToolMenu.flagIsStart && !CommonData._WORKBOOK.Application.ScreenUpdating)
+                // is on (an action turns it off while it runs).
+                if (!ActionToolMenu.flagIsStart && CommonData._WORKBOOK.Application.ScreenUpdating)
                 {
                     if (CommonData._PROJECTCONFIG.IsAnnexture)
                     {
