@@ -113,6 +113,32 @@ namespace iFile.iFileCore.Classes
                         if (genExp.externalException != null && genExp.externalException != String.Empty)
                             throw new Exception(genExp.externalException);
 
+                        // The retained instance holds the sheets' values only, and the sheets show part of the
+                        // questionnaire (the minimum list; none of the questionnaire's own elements). Each answer
+                        // just submitted that the instance lacks is added in its first context (dates as yyyy-MM-dd,
+                        // a prefix the instance lacks in the entry point's namespace), so FilingInformation.exe
+                        // does not ask it again.
+                        string retainZip = TempFolderPath.GetImportFolderPath() + "iFile_Retain.zip";
+                        string retainFolder = TempFolderPath.GetImportFolderPath() + "Retain";
+                        FastZip fastZip = new FastZip();
+                        fastZip.ExtractZip(retainZip, retainFolder, null);
+                        string instanceFile = Directory.GetFiles(retainFolder).First(f => Path.GetFileName(f) != "ToolInfo.xml" && Path.GetFileName(f) != "LayoutProperty.xml");
+                        XDocument instanceDoc = XDocument.Load(instanceFile);
+                        string contextId = (string)instanceDoc.Root.Elements().First(e => e.Name.LocalName == "context").Attribute("id");
+                        foreach (KeyValuePair<string, string> answer in lstValues)
+                        {
+                            if (!answer.Key.Contains("_") || string.IsNullOrEmpty(answer.Value) || instanceDoc.Root.Elements().Any(e => e.Name.LocalName == answer.Key.Split('_')[1]))
+                                continue;
+                            string prefix = answer.Key.Split('_')[0];
+                            if (instanceDoc.Root.GetNamespaceOfPrefix(prefix) == null)
+                                instanceDoc.Root.Add(new XAttribute(XNamespace.Xmlns + prefix, (string)XDocument.Load(currentTaxonomyPath).Root.Attribute("targetNamespace")));
+                            DateTime date;
+                            string value = DateTime.TryParseExact(answer.Value, FilingInformationWin.dtfi.ShortDatePattern, FilingInformationWin.dtfi, System.Globalization.DateTimeStyles.None, out date) ? date.ToString("yyyy-MM-dd") : answer.Value;
+                            instanceDoc.Root.Add(new XElement(instanceDoc.Root.GetNamespaceOfPrefix(prefix) + answer.Key.Split('_')[1], new XAttribute("contextRef", contextId), value));
+                        }
+                        instanceDoc.Save(instanceFile);
+                        fastZip.CreateZip(retainZip, retainFolder, false, null);
+
                         Process procSwitchRetain = new Process();
                         // CodeBase is a file URI, not a path. The folder of it, with the scheme
                         // prefix stripped, is a plain path for Path.Combine.
