@@ -188,8 +188,9 @@ namespace iFile.iFileCore.UI.UserControls
                     // Plain concatenation, so the migration folder path must already end with a
                     // separator.
                     string migrationInstancePath = TempFolderPath.GetMigrationFolderPath() + "Instance.xml";
-                    // Both paths are quoted so that spaces in them survive as single arguments.
-                    proc.StartInfo = new ProcessStartInfo("\"" + migrationExePath + "\"", "\"" + migrationInstancePath + "\"");
+                    // The argument is quoted so that spaces in it survive as one argument; the program
+                    // is named as it is (Mono takes quotes as part of its file name).
+                    proc.StartInfo = new ProcessStartInfo(migrationExePath, "\"" + migrationInstancePath + "\"");
                     proc.Start();
                     // Excel is closed right after the migration process starts. The return skips
                     // the flag reset and the panel removal, since the workbook is going away.
