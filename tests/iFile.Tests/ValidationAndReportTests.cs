@@ -136,6 +136,7 @@ namespace iFile.Tests
             ws.Range["E18"].Value2 = "1000";
             ws.Range["E19"].Value2 = "400";
             ws.Range["E20"].Value2 = "600";
+            ws.Range["E21"].Value2 = "0.25"; // basic earnings per share, a decimal: unit pure, two decimals
 
             string zipPath;
             string instance = GenerateDocument(host, out zipPath);
@@ -147,10 +148,11 @@ namespace iFile.Tests
             XElement[] contexts = root.Elements(xbrli + "context").ToArray();
             Assert.Equal(2, contexts.Length);
             Assert.All(contexts, c => Assert.Equal(new[] { "2024-01-01", "2024-12-31" }, c.Descendants().Where(e => e.Name.LocalName.EndsWith("Date")).Select(e => e.Value)));
-            Assert.Equal("iso4217:MYR", root.Element(xbrli + "unit").Element(xbrli + "measure").Value);
-            Assert.Equal(new[] { "EntityName=Sample Berhad", "EntityRegistrationNumber=201901000001", "CurrentPeriodStartDate=2024-01-01", "CurrentPeriodEndDate=2024-12-31", "Revenue=1000", "CostOfSales=400", "GrossProfit=600" },
+            Assert.Equal(new[] { "iso4217:MYR", "xbrli:pure" }, root.Elements(xbrli + "unit").Select(u => u.Element(xbrli + "measure").Value));
+            Assert.Equal(new[] { "EntityName=Sample Berhad", "EntityRegistrationNumber=201901000001", "CurrentPeriodStartDate=2024-01-01", "CurrentPeriodEndDate=2024-12-31", "Revenue=1000", "CostOfSales=400", "GrossProfit=600", "EarningsPerShare=0.25" },
                 root.Elements().Where(e => e.Name.Namespace == smp).Select(e => e.Name.LocalName + "=" + e.Value));
-            Assert.Equal(new[] { "", "", "", "", "B01", "B01", "B01" }, root.Elements().Where(e => e.Name.Namespace == smp)
+            Assert.Equal("2", (string)root.Element(smp + "EarningsPerShare").Attribute("decimals"));
+            Assert.Equal(new[] { "", "", "", "", "B01", "B01", "B01", "B01" }, root.Elements().Where(e => e.Name.Namespace == smp)
                 .Select(e => contexts.Single(c => (string)c.Attribute("id") == (string)e.Attribute("contextRef")).Descendants(smp + "BranchCode").Select(b => b.Value).SingleOrDefault() ?? ""));
             host.Finish();
         }
@@ -213,7 +215,7 @@ namespace iFile.Tests
             Timer result = OnMessage("Some elements of the imported file have no place in the template.", "Yes");
             Timer error = OnMessage("An error occurred.", "OK");
 
-            Click(host, "pictureBox1");
+            Click(host, Captioned(host, "Import XBRL Document"));
             closer.Start();
 
             bool answered = !confirm.Enabled && !result.Enabled && error.Enabled;
@@ -263,7 +265,7 @@ namespace iFile.Tests
             Timer confirm = OnMessage("The data of the current template will be replaced", "OK");
             Timer result = OnMessage("Some elements of the imported file have no place in the template.", "No");
 
-            Click(host, "pbImportXbrlDocument");
+            Click(host, Captioned(host, "Import Prior Year Data"));
             closer.Start();
 
             // The statement has this year's column only, and the toolbox's import adds no columns: last year's values
@@ -276,6 +278,14 @@ namespace iFile.Tests
             Assert.Equal(new object[] { 1100.0, null, null }, new[] { "E18", "E19", "F18" }.Select(a => ws.Range[a].Value2));
             File.Delete(instance);
             host.Finish();
+        }
+
+        // The toolbox button the user knows by its caption (its tooltip): its name.
+        static string Captioned(TestHost host, string caption)
+        {
+            Control toolbox = host.ActionsPane.Controls.Find("Toolbox", true).Single();
+            ToolTip tip = (ToolTip)toolbox.GetType().GetField("toolTip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(toolbox);
+            return Controls(toolbox).OfType<PictureBox>().Single(p => tip.GetToolTip(p) == caption).Name;
         }
 
         // Answers the message box whose text starts so with the button named, once it is open; the timer stops then.

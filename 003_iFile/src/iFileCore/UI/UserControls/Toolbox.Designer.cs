@@ -1380,13 +1380,13 @@ namespace iFile.iFileCore.UI.UserControls
             // pbImportXbrlDocument
             // 
             this.pbImportXbrlDocument.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pbImportXbrlDocument.Image = global::iFile.Properties.Resources.imp_xbrl_doc;
+            this.pbImportXbrlDocument.Image = global::iFile.Properties.Resources.import___prior;
             this.pbImportXbrlDocument.Location = new System.Drawing.Point(6, 24);
             this.pbImportXbrlDocument.Name = "pbImportXbrlDocument";
             this.pbImportXbrlDocument.Size = new System.Drawing.Size(32, 32);
             this.pbImportXbrlDocument.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pbImportXbrlDocument.TabStop = false;
-            this.pbImportXbrlDocument.Tag = "Import XBRL Document";
+            this.pbImportXbrlDocument.Tag = "Import Prior Year Data";
             this.pbImportXbrlDocument.Click += new System.EventHandler(this.pbImportPriorYearData_Click);
             this.pbImportXbrlDocument.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
             this.pbImportXbrlDocument.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
@@ -1394,13 +1394,13 @@ namespace iFile.iFileCore.UI.UserControls
             // pictureBox1
             // 
             this.pictureBox1.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureBox1.Image = global::iFile.Properties.Resources.import___prior;
+            this.pictureBox1.Image = global::iFile.Properties.Resources.imp_xbrl_doc;
             this.pictureBox1.Location = new System.Drawing.Point(46, 24);
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Size = new System.Drawing.Size(32, 32);
             this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox1.TabStop = false;
-            this.pictureBox1.Tag = "Import Prior Year Data";
+            this.pictureBox1.Tag = "Import XBRL Document";
             this.pictureBox1.Click += new System.EventHandler(this.pictureBox1_Click);
             this.pictureBox1.MouseEnter += new System.EventHandler(this.ToolMenu_MouseEnter);
             this.pictureBox1.MouseLeave += new System.EventHandler(this.ToolMenu_MouseLeave);
