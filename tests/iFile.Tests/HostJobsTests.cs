@@ -42,6 +42,75 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 7 from the toolbox: Edit Filing Information, the open questions answered, Submit. The answers name the
+        // questionnaire's entry point, so the filing is retained and FilingInformation.exe is started on it: it takes
+        // every answer from the retained instance, asks nothing, and leaves them for the new filing.
+        [Fact]
+        public void EditedFilingInformationReachesFilingInformationWithoutAskingAgain()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            // The user answers the open questions one at a time, then submits (the host's dialog closer, which would
+            // cancel the questionnaire, waits meanwhile).
+            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
+            closer.Stop();
+            string[][] answers = { new[] { "Is this the first set of financial statements", "Yes" }, new[] { "Type of submission", "Amendment" },
+                new[] { "Country of incorporation", "Singapore" }, new[] { "Does the entity have subsidiaries", "No" } };
+            int step = 0;
+            Timer answer = new Timer { Interval = 500 };
+            answer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FilingInformationWin" && f.Visible);
+                if (form == null) return;
+                DataGridView grid = (DataGridView)form.Controls.Find("dgFilingInfo", true).Single();
+                if (step < answers.Length)
+                {
+                    grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells[1].Value) == answers[step][0]).Cells[2].Value = answers[step][1];
+                    step++;
+                    return;
+                }
+                answer.Stop();
+                ((Button)form.Controls.Find("btnSubmit", true).Single()).PerformClick();
+            };
+            answer.Start();
+            Click(host, "pbxEditFiling");
+            answer.Stop();
+            closer.Start();
+
+            // FilingInformation.exe, run on the retained filing, writes the answers for the new filing and ends.
+            string written = Path.Combine("Data", "FilingInformation.xml");
+            for (int i = 0; i < 900 && !File.Exists(written); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.True(File.Exists(written), string.Join("; ", host.Dialogs));
+            string[] items = XDocument.Load(written).Descendants("item").Select(i => (string)i.Attribute("question") + "=" + (string)i.Attribute("value")).ToArray();
+            Assert.Subset(new System.Collections.Generic.HashSet<string>(items), new System.Collections.Generic.HashSet<string> { "fi_ReportName=FS-MFRS",
+                "smp_IsFirstFinancialStatements=Yes", "smp_TypeOfSubmission=Amendment", "fi_CountryOfIncorporation=SG", "smp_HasSubsidiaries=No", "fi_PriorPeriodEndDate=31/12/2023" });
+            host.Finish();
+        }
+
+        // Job 13: with the shipped sheets and element links (Patch), the statement of income, ticked in, has a "See
+        // details" link at its sales, and the note's text block one back to it; following the note's offers the
+        // statement (no "No link found").
+        [Fact]
+        public void SeeDetailsLinksTheSalesAndTheirNote()
+        {
+            TestHost host = TestHost.StartNewFiling(patch: "Patch");
+            ApplyTemplates(host, true);
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            Excel.Worksheet note = (Excel.Worksheet)host.Workbook.Sheets["FullSetOfFinancialStatements"];
+            // Each link lies right of its table, on the line item's row.
+            Assert.Equal("See details", ws.Hyperlinks.Cast<Excel.Hyperlink>().Single(h => h.Range.Row == Row(ws, "Revenue")).TextToDisplay);
+            Excel.Hyperlink link = note.Hyperlinks.Cast<Excel.Hyperlink>().Single(h => h.Range.Row == Row(note, "NotesOnIncomeStatementTextBlock"));
+            Assert.Equal("See details", link.TextToDisplay);
+            note.Activate();
+            link.Range.Select();
+            ((dynamic)host.App).RaiseSheetFollowHyperlink(note, link);
+            Assert.DoesNotContain(host.Dialogs, d => d.Contains("No link found"));
+            host.Finish();
+        }
+
         // Job 11: an optional statement unticked in View Templates is removed by Update Template (answered Yes), and
         // ticked again it is generated again.
         [Fact]
