@@ -52,6 +52,44 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Jobs 14 and 17 in the typed-domain dialog: a click on a member cell swaps its drop-down in (the row keeps its two
+        // cells), Add appends an empty row and leaves the branches given, Delete takes the selected rows only, and Save
+        // writes what the table holds.
+        [Fact]
+        public void TypedDomainDialogAddsAndDeletesRows()
+        {
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            ws.Activate();
+            int cells = 0;
+            string[] added = null;
+            OnDialog("AddTypedDomain", f =>
+            {
+                DataGridView grid = (DataGridView)f.Controls.Find("dgDimDom", true).Single();
+                for (int r = 0; r < grid.Rows.Count; r++) grid.Rows[r].Cells[1].Value = "B0" + (r + 1);
+                grid.CurrentCell = grid[0, 0];
+                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, 0) });
+                cells = grid.Rows[0].Cells.Count;
+                grid.EndEdit();
+                Application.DoEvents();
+                Click(f, "btnAdd");
+                added = grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value) + "|" + Convert.ToString(r.Cells[1].Value)).ToArray();
+                grid.CurrentCell = grid[0, 1];
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                grid.Rows[3].Selected = true;
+                Answer(host, () => Click(f, "btnDelete"), null, null);
+                Click(f, "btnSave");
+            });
+            ((dynamic)host.App).RaiseSheetFollowHyperlink(ws, ws.Range["D9"].Hyperlinks[1]);
+
+            Assert.Equal(2, cells);
+            Assert.Equal(new[] { "Retail|B01", "Wholesale|B02", "Total|B03", "|" }, added);
+            Assert.Equal(new[] { "Retail", "Total", "" }, Row(ws, 9, "E", "G"));
+            Assert.Equal(new[] { "B01", "B03" }, Row(ws, 10, "E", "F"));
+            host.Finish();
+        }
+
         // Job 14 on an explicit axis: the note's "Edit Classes" link opens the members dialog; an unticked class leaves
         // the sheet with Apply, the others and the Total stay.
         [Fact]

@@ -242,7 +242,7 @@ namespace iFile.iFileCore.UI.Forms
             {
                 foreach (LabelHref lbl in globDimDoms.Keys)
                 {
-                    if (lbl.strLabel == dgDimDom.Columns[i].HeaderText && lbl.IsNumeric == false)
+                    if (lbl.strLabel == dgDimDom.Columns[i].HeaderText && lbl.IsNumeric == true)
                     {
                         // set number
                         for (int j = 0; j < dt.Rows.Count; j++)
@@ -358,11 +358,12 @@ namespace iFile.iFileCore.UI.Forms
 
                 if (MsgBox.Show(MessageResource.BP06_11_EM02, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    // Walks the selected cells backwards so that removing a row does not shift the
-                    // indices of rows still to be removed.
-                    for (int i = dgDimDom.SelectedCells.Count - 1; i >= 0; i--)
+                    // Removes each row with a selected cell once, from the bottom up, so that removing a
+                    // row does not shift the indices of rows still to be removed. The rows go from the
+                    // bound table: under Mono the grid's RemoveAt leaves the table as it was.
+                    foreach (int r in dgDimDom.SelectedCells.Cast<DataGridViewCell>().Select(c => c.RowIndex).Distinct().OrderByDescending(x => x).ToList())
                     {
-                        dgDimDom.Rows.RemoveAt(dgDimDom.SelectedCells[i].RowIndex);
+                        dt.Rows.RemoveAt(r);
                     }
                     dgDimDom.ClearSelection();
                 }
@@ -444,7 +445,8 @@ namespace iFile.iFileCore.UI.Forms
                     oCell.DisplayMember = "strLabel";
                     oCell.DataSource = globDimDoms[lbl];
 
-                    dgDimDom.Rows[e.RowIndex].Cells[e.ColumnIndex] = oCell;
+                    dgDimDom.Rows[e.RowIndex].Cells.RemoveAt(e.ColumnIndex); // under Mono the indexer adds the cell beside the old one
+                    dgDimDom.Rows[e.RowIndex].Cells.Insert(e.ColumnIndex, oCell);
                     dgDimDom.Rows[e.RowIndex].Cells[e.ColumnIndex].ReadOnly = false;
 
                     IsTyped = false;
@@ -478,7 +480,8 @@ namespace iFile.iFileCore.UI.Forms
                         oCell.DataSource = lst;
 
                         // Set Cell
-                        dgDimDom.Rows[e.RowIndex].Cells[e.ColumnIndex] = oCell;
+                        dgDimDom.Rows[e.RowIndex].Cells.RemoveAt(e.ColumnIndex); // under Mono the indexer adds the cell beside the old one
+                        dgDimDom.Rows[e.RowIndex].Cells.Insert(e.ColumnIndex, oCell);
                     }
 
                     // Tells EditingControlShowing to set up the combo box for free typing. It is
@@ -723,7 +726,8 @@ namespace iFile.iFileCore.UI.Forms
             // The value is captured before the cell is replaced, because the new cell starts
             // empty.
             object obj = Convert.ToString(dgDimDom[columnIndex, rowIndex].Value);
-            dgDimDom[columnIndex, rowIndex] = cell;
+            dgDimDom.Rows[rowIndex].Cells.RemoveAt(columnIndex); // under Mono the indexer adds the cell beside the old one
+            dgDimDom.Rows[rowIndex].Cells.Insert(columnIndex, cell);
 
             LabelHref modu = new LabelHref();
             foreach (LabelHref en in globDimDoms.Keys)
@@ -1187,9 +1191,9 @@ namespace iFile.iFileCore.UI.Forms
                 {
                     if (MsgBox.Show(MessageResource.BP06_11_EM02, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        for (int i = dgDimDom.SelectedCells.Count - 1; i >= 0; i--)
+                        foreach (int r in dgDimDom.SelectedCells.Cast<DataGridViewCell>().Select(c => c.RowIndex).Distinct().OrderByDescending(x => x).ToList())
                         {
-                            dgDimDom.Rows.RemoveAt(dgDimDom.SelectedCells[i].RowIndex);
+                            dt.Rows.RemoveAt(r);
                         }
                         for (int count = 0; count < dgDimDom.Columns.Count; count++)
                         {
