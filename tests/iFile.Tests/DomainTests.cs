@@ -49,6 +49,8 @@ namespace iFile.Tests
             Assert.Equal(new[] { "Retail", "Total", "" }, Row(ws, 9, "E", "G"));
             Assert.Equal(new[] { "B01", "B03" }, Row(ws, 10, "E", "F"));
             Assert.Equal("#TABLE#", Convert.ToString(ws.Range["G8"].Value2));
+            // The generator's Total gross profit formulas stay in the columns left.
+            Assert.Equal(new[] { "=1*E18+-1*E19", "=1*F18+-1*F19" }, new[] { "E20", "F20" }.Select(c => Convert.ToString(ws.Range[c].Formula)));
             host.Finish();
         }
 
@@ -87,6 +89,7 @@ namespace iFile.Tests
             Assert.Equal(new[] { "Retail|B01", "Wholesale|B02", "Total|B03", "|" }, added);
             Assert.Equal(new[] { "Retail", "Total", "" }, Row(ws, 9, "E", "G"));
             Assert.Equal(new[] { "B01", "B03" }, Row(ws, 10, "E", "F"));
+            Assert.Equal(new[] { "=1*E18+-1*E19", "=1*F18+-1*F19", "" }, new[] { "E20", "F20", "G20" }.Select(c => Convert.ToString(ws.Range[c].Formula)));
             host.Finish();
         }
 
@@ -188,7 +191,7 @@ namespace iFile.Tests
         }
 
         // Job 16: Toolbox > Calculate Parent Domain on the current layout writes each line item's Total column as the sum
-        // of its segment columns (same branch), and keeps the columns.
+        // of its segment columns (same branch), and keeps the columns and their formulas.
         [Fact]
         public void ParentDomainCalculationWritesTheTotalColumn()
         {
@@ -205,6 +208,7 @@ namespace iFile.Tests
             Assert.Equal(new[] { "Retail", "Wholesale", "Total" }, Row(ws, 9, "E", "G"));
             Assert.Equal(new[] { "1000", "500", "1500" }, Row(ws, 18, "E", "G"));
             Assert.Equal("#TABLE#", Convert.ToString(ws.Range["H8"].Value2));
+            Assert.Equal(new[] { "=1*E18+-1*E19", "=1*F18+-1*F19", "=1*G18+-1*G19" }, new[] { "E20", "F20", "G20" }.Select(c => Convert.ToString(ws.Range[c].Formula)));
             host.Finish();
         }
 

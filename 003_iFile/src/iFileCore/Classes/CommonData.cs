@@ -360,7 +360,7 @@ namespace iFile.iFileCore.Classes
                     // The address is relative to the range, so "A1", "B1" and so on map to the
                     // first, second, and later cells of a single-row range.
                     Microsoft.Office.Interop.Excel.Range c = (Microsoft.Office.Interop.Excel.Range)range.Range[ExtensionMethods.Chr(i + 1) + 1];
-                    if (!CheckPrimaryElement.IsCurrentCellFormula(ExtensionMethods.Chr(c.Column), c.Row, ref sheet))
+                    if (!Convert.ToBoolean(c.HasFormula))
                         c.Value2 = arr.GetValue(1, i + 1);
                 }
             }
@@ -369,7 +369,7 @@ namespace iFile.iFileCore.Classes
                 for (int i = 0; i <= arr.GetUpperBound(0) - 1; i++)
                 {
                     Microsoft.Office.Interop.Excel.Range c = (Microsoft.Office.Interop.Excel.Range)range.Range["A" + (i + 1)];
-                    if (!CheckPrimaryElement.IsCurrentCellFormula(ExtensionMethods.Chr(c.Column), c.Row, ref sheet))
+                    if (!Convert.ToBoolean(c.HasFormula))
                         c.Value2 = arr.GetValue(i + 1, 1);
                 }
             }

@@ -309,7 +309,7 @@ namespace iFile.iFileCore.Classes
                     }
                     else
                     {
-                        if (CheckPrimaryElement.IsCurrentCellFormula(ExtensionMethods.Chr(lckCell.Column), lckCell.Row, ref currWs) == false)
+                        if (Convert.ToBoolean(lckCell.HasFormula) == false)
                             lckCell.Value2 = null;
                     }
                 }
