@@ -44,6 +44,31 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Job 34 with the company's rules: a label renamed in the rule repository (smp_CostOfSales as "Cost of goods
+        // sold", as Edit Rule Repository leaves it in memory) places the figure of a line with that label.
+        [Fact]
+        public void AutoTagPlacesALineByTheCompanysRule()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Activate();
+            iFile.iFileCustom.Utility.CommonUtil.LoadRules();
+            iFile.iFileCustom.Classes.DataStructure.CompanyRuleMasterObject.CompanyMaster[0].CompanyRules.Single(r => r.ElementName == "smp_CostOfSales").Label = "Cost of goods sold";
+            string docx = Path.Combine(Environment.CurrentDirectory, "income.docx");
+            WriteDocx(docx, new[] { "Sales", "1,250" }, new[] { "Cost of goods sold", "(1,105)" });
+
+            FrmHtmlEditor editor = new FrmHtmlEditor("", new DataSet(), "201901000001", "http://www.example.com/sample/2024/role/IncomeStatement",
+                ",~.~:~;~(~)~/".Split('~'), 2);
+            editor.OpenSelectedFileAndLoad(docx);
+            Application.DoEvents();
+            editor.EditorControl.Controls.OfType<RichTextBox>().Single().SelectAll();
+            Control autoTag = editor.Controls.Find("buttonAutoTag", true).Single();
+            autoTag.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(autoTag, new object[] { EventArgs.Empty });
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            Assert.Equal(new[] { "1250", "-1105" }, new[] { "E18", "E19" }.Select(c => Convert.ToString(sheet.Range[c].Value2)));
+            editor.Dispose();
+            host.Finish();
+        }
+
         // Job 35: the rule repository shipped with the add-in holds the sample company's rules; Edit Rule Repository
         // shows them.
         [Fact]

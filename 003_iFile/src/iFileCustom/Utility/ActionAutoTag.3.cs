@@ -626,11 +626,11 @@ namespace iFile.iFileCustom.Utility
                 // Match each cell data's having "Element Id" or "Description" in 'Company Master'
                 if (cmpMstObject != null)
                 {
-                    cmpMstObject.CompanyRules.Exists(rule => rule.Label.ToLower().Trim() == browsedText.ToLower().Trim());
+                    tags = cmpMstObject.CompanyRules.Where(rule => rule.Label.ToLower().Trim() == browsedText.ToLower().Trim()).Select(rule => rule.ElementName).FirstOrDefault() ?? string.Empty;
                 }
                 if (string.IsNullOrEmpty(tags)) // If no tag is found in the company rules, look in the company master list
                 {
-                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject?.CompanyRegNo);
+                    tags = DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject?.CompanyRegNo)?.CompanyRules.Where(rule => rule.Label.ToLower().Trim() == browsedText.ToLower().Trim()).Select(rule => rule.ElementName).FirstOrDefault() ?? string.Empty;
                 }
             }
             catch (Exception ex)
@@ -655,11 +655,11 @@ namespace iFile.iFileCustom.Utility
                 // Match each cell data's having "Element Id" or "Description" in 'Company Master'
                 if (cmpMstObject != null)
                 {
-                    cmpMstObject.CompanyRules.Exists(rule => rule.Label.ToLower().Trim() == browsedText.ToLower().Trim());
+                    tags = cmpMstObject.CompanyRules.FindAll(rule => rule.Label.ToLower().Trim() == browsedText.ToLower().Trim()).Select(rule => rule.ElementName).ToList();
                 }
                 if (tags != null && tags.Count == 0) // If no tag is found in the company rules, look in the company master list
                 {
-                    DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject?.CompanyRegNo);
+                    tags = DataStructure.CompanyRuleMasterObject.CompanyMaster.Find(item => item.CompanyRegNo == cmpMstObject?.CompanyRegNo)?.CompanyRules.FindAll(rule => rule.Label.ToLower().Trim() == browsedText.ToLower().Trim()).Select(rule => rule.ElementName).ToList() ?? tags;
                 }
             }
             catch (Exception ex)
