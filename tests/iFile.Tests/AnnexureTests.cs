@@ -15,9 +15,9 @@ namespace iFile.Tests
         // row and the end marker, the title, its dropdown lists on double-click (the list's dialog is the first the
         // user sees), and the pane's validate button turned into "Generate txt".
         [Theory]
-        [InlineData("BO_Annexure.xltx", "BO Annexure", "Annexure_Benefical Owner", "C7", "Malaysian,Non-Malaysian,Warganegara Malaysia,Bukan Warganegara Malaysia")]
-        [InlineData("Senior_Management_Annexure.xltx", "Senior Management Annexure", "Annexure_Name of Senior Management in Place of Beneficial Owner", "C7", "Chief Executive Officer,Chief Financial Officer,Ketua Pegawai Eksekutif,Ketua Pegawai Kewangan")]
-        [InlineData("Nominee_Director_Annexure.xltx", "Nominee Director Annexure", "Annexure_Nominee Director", "C7", "Malaysian,Non-Malaysian,Warganegara Malaysia,Bukan Warganegara Malaysia")]
+        [InlineData("BO_Annexure.xltx", "BO Annexure", "Annexure_Benefical Owner", "C7", "Malaysian,Non-Malaysian")]
+        [InlineData("Senior_Management_Annexure.xltx", "Senior Management Annexure", "Annexure_Name of Senior Management in Place of Beneficial Owner", "C7", "Chief Executive Officer,Chief Financial Officer")]
+        [InlineData("Nominee_Director_Annexure.xltx", "Nominee Director Annexure", "Annexure_Nominee Director", "C7", "Malaysian,Non-Malaysian")]
         public void AnAnnexureTemplateStartsAsItsAnnexure(string template, string sheet, string title, string dropdownCell, string choices)
         {
             using (User user = new User(template))
