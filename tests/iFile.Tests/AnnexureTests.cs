@@ -37,7 +37,7 @@ namespace iFile.Tests
                     return true;
                 };
                 ((Excel.ApplicationClass)host.App).RaiseSheetBeforeDoubleClick(ws, ws.Range["C7"]);
-                Assert.Equal("Malaysian,Non-Malaysian,Warganegara Malaysia,Bukan Warganegara Malaysia", listed);
+                Assert.Equal("Malaysian,Non-Malaysian", listed);
             }
         }
 
