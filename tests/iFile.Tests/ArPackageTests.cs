@@ -45,15 +45,19 @@ namespace iFile.Tests
         }
 
         // Job 8: a new AR filing whose web service answer (Data/ARService.xml, the Uri of WebserviceMap.xml) is there
-        // takes the mapped values into the indebtedness table and the nature of business into the Startup sheet, and
-        // the answer is used once.
+        // takes the mapped values into the indebtedness table, each charge in a row of its own below the table's totals
+        // row (the map's row mode adds the rows), and the nature of business into the Startup sheet, and the answer is used once.
         [Fact]
         public void NewFilingIsPrefilledFromTheAnnualReturnService()
         {
             TestHost host = TestHost.StartNewFiling(answers: "AR");
             Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["SectionC"];
-            Assert.Equal("Term loan secured on land", Convert.ToString(sheet.Range["E14"].Value2));
-            Assert.Equal("250000", Convert.ToString(sheet.Range["F14"].Value2));
+            Assert.Equal("0001", Convert.ToString(sheet.Range["D15"].Value2));
+            Assert.Equal("Term loan secured on land", Convert.ToString(sheet.Range["E15"].Value2));
+            Assert.Equal("250000", Convert.ToString(sheet.Range["F15"].Value2));
+            Assert.Equal("0002", Convert.ToString(sheet.Range["D16"].Value2));
+            Assert.Equal("Overdraft secured on stock", Convert.ToString(sheet.Range["E16"].Value2));
+            Assert.Equal("40000", Convert.ToString(sheet.Range["F16"].Value2));
             Assert.Equal("Retail trade", Convert.ToString(((Excel.Worksheet)host.Workbook.Sheets["Startup"]).Range["Q1"].Value2));
             Assert.False(File.Exists(Path.Combine("Data", "ARService.xml")));
             host.Finish();

@@ -69,14 +69,16 @@ namespace iFile.iFileCore.Classes
                         // EndRow is read again on each pass, since every insert moves it down by
                         // one.
                         rowEnd = curLytDet.TablePlaceholder.EndRow;
-                        Range copyRow = curWs.Range[curLytDet.GetActualStartCol() + row, Type.Missing].EntireRow;
+                        // The row copied is the first counted row, but never one below the table: an
+                        // indebtedness table that holds only its first row copies that row.
+                        Range copyRow = curWs.Range[curLytDet.GetActualStartCol() + Math.Min(row, rowEnd), Type.Missing].EntireRow;
                         // On the first insert only, the cells left of the table in the template
                         // row are cleared, so labels there are not carried into the copies.
                         if (k == 0)
                         {
                             for (int i = curLytDet.GetActualStartCol().Asc(); i < curLytDet.TablePlaceholder.StartCol.Asc(); i++)
                             {
-                                curWs.Range[i.Chr() + row.ToString(), Type.Missing].Value2 = string.Empty;
+                                curWs.Range[i.Chr() + Math.Min(row, rowEnd).ToString(), Type.Missing].Value2 = string.Empty;
                             }
                         }
 

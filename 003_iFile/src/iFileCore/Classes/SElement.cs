@@ -575,9 +575,12 @@ namespace iFile.iFileCore.Classes
                             // The layout must be found here. ldet is dereferenced below, so a
                             // mapping with RowStart but no matching layout throws.
                             var xlRow = CommonData.getActualLayoutEndRow(ldet);
+                            // The indebtedness table's first row holds its totals, so its rows are
+                            // counted from the row below it, as AddRemoveRows counts them.
+                            var firstRow = CommonData.IsARIndebtednessLayout1(ldet) ? ldet.TablePlaceholder.StartRow + 1 : ldet.TablePlaceholder.StartRow;
                             // Extra rows = values minus existing table rows. For example, 12
                             // values with table rows 10 to 19 (10 rows) gives 2 rows to add.
-                            var addRowCount = sele.serviceValue.Count - ((xlRow - ldet.TablePlaceholder.StartRow) + 1);
+                            var addRowCount = sele.serviceValue.Count - ((xlRow - firstRow) + 1);
                             if (addRowCount > 0)
                             {
                                 string colName = Convert.ToString(activesheet.Range[ldet.StartCol + ldet.StartRow].Value2);
@@ -586,10 +589,10 @@ namespace iFile.iFileCore.Classes
                                 dtItems.Columns.Add(colName);
                                 // Typed domain members are numbered from "0001" up to the new row
                                 // count, one per table row including the added ones.
-                                for (int cnt = ldet.TablePlaceholder.StartRow; cnt <= xlRow + addRowCount; cnt++)
+                                for (int cnt = firstRow; cnt <= xlRow + addRowCount; cnt++)
                                 {
                                     var row = dtItems.NewRow();
-                                    row[0] = (cnt - ldet.TablePlaceholder.StartRow + 1).ToString("0000");
+                                    row[0] = (cnt - firstRow + 1).ToString("0000");
                                     dtItems.Rows.Add(row);
                                 }
 
@@ -937,7 +940,8 @@ namespace iFile.iFileCore.Classes
                                         }
                                         // Vertical: z is the row offset and xx is the column
                                         // offset from the table's top-left cell. Horizontal: the
-                                        // two are swapped.
+                                        // two are swapped. The indebtedness table's values start
+                                        // below its totals row.
                                         if( isVertical )
                                         {
                                             ws = activesheet.Range[(
@@ -948,7 +952,7 @@ namespace iFile.iFileCore.Classes
                                         {
                                             ws = activesheet.Range[(
                                                 (z + lyDet.TablePlaceholder.StartCol.Asc()).Chr()) +
-                                                (xx + lyDet.TablePlaceholder.StartRow)];
+                                                (xx + lyDet.TablePlaceholder.StartRow + (CommonData.IsARIndebtednessLayout1(lyDet) ? 1 : 0))];
                                         }
                                         // Disabled cells and cells holding formulas keep their
                                         // content.
