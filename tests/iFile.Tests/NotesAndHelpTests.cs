@@ -22,23 +22,9 @@ namespace iFile.Tests
         public void SourceDocumentImportLoadsAndAutoTagsTheTable()
         {
             TestHost host = TestHost.StartNewFiling();
-            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Activate();
-            string docx = Path.Combine(Environment.CurrentDirectory, "income.docx");
-            WriteDocx(docx, new[] { "Sales", "1,250" }, new[] { "Cost of sales", "(400)" });
-
-            // The editor of ImportSourceDocument; the host cancels its file dialog, the file is then loaded as picked.
-            FrmHtmlEditor editor = new FrmHtmlEditor("", new DataSet(), "201901000001", "http://www.example.com/sample/2024/role/IncomeStatement",
-                ",~.~:~;~(~)~/".Split('~'), 2); // AutoTagDelimeter and IgnoreCharacterDifference of App.config
-            editor.OpenSelectedFileAndLoad(docx);
-            Application.DoEvents();
-
-            Assert.Contains("Cost of sales", editor.EditorControl.Text);
-            editor.EditorControl.Controls.OfType<RichTextBox>().Single().SelectAll();
-            Control autoTag = editor.Controls.Find("buttonAutoTag", true).Single();
-            autoTag.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(autoTag, new object[] { EventArgs.Empty });
-            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            Assert.Equal(new[] { "1250", "-400" }, new[] { "E18", "E19" }.Select(c => Convert.ToString(sheet.Range[c].Value2)));
-            editor.Dispose();
+            string loaded;
+            Assert.Equal(new[] { "1250", "-400" }, AutoTag(host, "201901000001", new[] { "Cost of sales", "(400)" }, out loaded));
+            Assert.Contains("Cost of sales", loaded);
             host.Finish();
         }
 
@@ -49,22 +35,9 @@ namespace iFile.Tests
         public void AutoTagOfACompanyWithoutRulesLandsTheValues()
         {
             TestHost host = TestHost.StartNewFiling();
-            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Activate();
-            string docx = Path.Combine(Environment.CurrentDirectory, "income.docx");
-            WriteDocx(docx, new[] { "Sales", "1,250" }, new[] { "Cost of sales", "(400)" });
-
-            FrmHtmlEditor editor = new FrmHtmlEditor("", new DataSet(), "202401999999", "http://www.example.com/sample/2024/role/IncomeStatement",
-                ",~.~:~;~(~)~/".Split('~'), 2);
-            editor.OpenSelectedFileAndLoad(docx);
-            Application.DoEvents();
-            editor.EditorControl.Controls.OfType<RichTextBox>().Single().SelectAll();
-            Control autoTag = editor.Controls.Find("buttonAutoTag", true).Single();
-            autoTag.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(autoTag, new object[] { EventArgs.Empty });
-
-            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            Assert.Equal(new[] { "1250", "-400" }, new[] { "E18", "E19" }.Select(c => Convert.ToString(sheet.Range[c].Value2)));
+            string loaded;
+            Assert.Equal(new[] { "1250", "-400" }, AutoTag(host, "202401999999", new[] { "Cost of sales", "(400)" }, out loaded));
             Assert.DoesNotContain(host.Dialogs, d => d.Contains("Auto tagging could not be completed"));
-            editor.Dispose();
             host.Finish();
         }
 
@@ -74,23 +47,31 @@ namespace iFile.Tests
         public void AutoTagPlacesALineByTheCompanysRule()
         {
             TestHost host = TestHost.StartNewFiling();
-            ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Activate();
             iFile.iFileCustom.Utility.CommonUtil.LoadRules();
             iFile.iFileCustom.Classes.DataStructure.CompanyRuleMasterObject.CompanyMaster[0].CompanyRules.Single(r => r.ElementName == "smp_CostOfSales").Label = "Cost of goods sold";
-            string docx = Path.Combine(Environment.CurrentDirectory, "income.docx");
-            WriteDocx(docx, new[] { "Sales", "1,250" }, new[] { "Cost of goods sold", "(1,105)" });
+            string loaded;
+            Assert.Equal(new[] { "1250", "-1105" }, AutoTag(host, "201901000001", new[] { "Cost of goods sold", "(1,105)" }, out loaded));
+            host.Finish();
+        }
 
-            FrmHtmlEditor editor = new FrmHtmlEditor("", new DataSet(), "201901000001", "http://www.example.com/sample/2024/role/IncomeStatement",
-                ",~.~:~;~(~)~/".Split('~'), 2);
+        // A source document of sales and the line given, loaded for the company in ImportSourceDocument's editor (the
+        // host cancels its file dialog, the file is then loaded as picked), its table selected and auto-tagged; the
+        // statement's sales and cost of sales, and the text the editor loaded.
+        static string[] AutoTag(TestHost host, string company, string[] line, out string loaded)
+        {
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            sheet.Activate();
+            string docx = Path.Combine(Environment.CurrentDirectory, "income.docx");
+            WriteDocx(docx, new[] { "Sales", "1,250" }, line);
+            FrmHtmlEditor editor = new FrmHtmlEditor("", new DataSet(), company, "http://www.example.com/sample/2024/role/IncomeStatement",
+                ",~.~:~;~(~)~/".Split('~'), 2); // AutoTagDelimeter and IgnoreCharacterDifference of App.config
             editor.OpenSelectedFileAndLoad(docx);
             Application.DoEvents();
+            loaded = editor.EditorControl.Text;
             editor.EditorControl.Controls.OfType<RichTextBox>().Single().SelectAll();
-            Control autoTag = editor.Controls.Find("buttonAutoTag", true).Single();
-            autoTag.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(autoTag, new object[] { EventArgs.Empty });
-            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            Assert.Equal(new[] { "1250", "-1105" }, new[] { "E18", "E19" }.Select(c => Convert.ToString(sheet.Range[c].Value2)));
+            Click(editor, "buttonAutoTag");
             editor.Dispose();
-            host.Finish();
+            return new[] { "E18", "E19" }.Select(c => Convert.ToString(sheet.Range[c].Value2)).ToArray();
         }
 
         // Job 35: the rule repository shipped with the add-in holds the sample company's rules; Edit Rule Repository
