@@ -179,11 +179,11 @@ namespace iFile.Tests
         }
 
         // Job 50: importing the filing's XBRL document for all periods, back into the filing. Its statement facts carry
-        // the branch typed in (a typed member); the import takes only facts whose axes the layout's domain cells name
-        // (PriorYearData.GetAxis, GetMatchedEles), and a Total column names none, so it offers them as elements without
-        // a place: answered Yes, the review lists each with its value and branch.
+        // the branch typed in (a typed member); the import takes the axes of the layout's domain placeholders (the
+        // branch row among them, PriorYearData.GetAxis), so each value goes back into the column whose branch cell
+        // names its branch.
         [Fact]
-        public void ImportCurrentPeriodListsTheBranchsValuesAsElementsWithoutAPlace()
+        public void ImportCurrentPeriodPutsTheBranchsValuesBackInItsColumn()
         {
             TestHost host = TestHost.StartNewFiling();
             // The filing's XBRL document, written as job 42 writes it (from the add-in's folder, see there), then the
@@ -196,7 +196,8 @@ namespace iFile.Tests
             ws.Range["E19"].Value2 = "400";
             ws.Range["E20"].Value2 = "600";
             string instance;
-            GenerateDocument(host, out instance);
+            string document = GenerateDocument(host, out instance);
+            Assert.Contains("typedMember", document);
             ws.Range["E18:E20"].Value2 = null;
             Environment.CurrentDirectory = filingFolder;
             // The user picks the document, confirms the import and answers the result (the host's dialog closer, which
@@ -208,22 +209,16 @@ namespace iFile.Tests
                 AnswerFileDialog(f, instance);
             });
             Timer confirm = OnMessage("The data of the current template will be replaced", "OK");
-            Timer result = OnMessage("Some elements of the imported file have no place in the template.", "Yes");
-            Timer error = OnMessage("An error occurred.", "OK");
+            Timer placed = OnMessage("All elements of the imported file were placed in the template.", "OK");
+            Timer unplaced = OnMessage("Some elements of the imported file have no place in the template.", "No");
 
             Click(host, "pictureBox1");
             closer.Start();
 
-            bool answered = !confirm.Enabled && !result.Enabled && error.Enabled;
-            foreach (Timer t in new[] { confirm, result, error }) t.Stop();
+            bool answered = !confirm.Enabled && !placed.Enabled && unplaced.Enabled;
+            foreach (Timer t in new[] { confirm, placed, unplaced }) t.Stop();
             Assert.True(answered);
-            Form review = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "UnMatchedElement");
-            // The cost of sales, a negated element of the statement, is listed with its sign flipped.
-            Assert.Equal(new[] { "1000 | B01", "-400 | B01", "600 | B01" }, ((DataGridView)review.Controls.Find("dgUnMatchedInsEles", true).Single()).Rows.Cast<DataGridViewRow>()
-                .Select(r => r.Cells["clmValue"].Value + " | " + r.Cells["clmMember"].Value));
-            Assert.Equal(new object[] { null, null, null }, new[] { "E18", "E19", "E20" }.Select(a => ws.Range[a].Value2));
-            review.GetType().GetField("AskOnClose").SetValue(review, false);
-            review.Close();
+            Assert.Equal(new[] { "B01", "1000", "400", "600" }, new[] { "E10", "E18", "E19", "E20" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
             File.Delete(instance);
             host.Finish();
         }

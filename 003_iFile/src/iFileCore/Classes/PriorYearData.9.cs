@@ -175,7 +175,7 @@ namespace iFile.iFileCore.Classes
                 #region first check if there are dbs in the table block header
 
                 List<Placeholder> dbPhlders = lyt.Placeholders.FindAll(delegate(Placeholder phldr)
-                { return phldr.PlaceholderId == "#DOMBLOCK#"; });
+                { return phldr.PlaceholderId == "#DOM#"; });
 
                 Placeholder primaryPh = lyt.GetPrecedencePlaceholder("#PRIM#");
 
