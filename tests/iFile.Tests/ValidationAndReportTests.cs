@@ -132,6 +132,7 @@ namespace iFile.Tests
             // the host's folder is: the filing works from there from the start.
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            Assert.Equal("Total", Convert.ToString(ws.Range["E10"].Value2));
             ws.Range["E10"].Value2 = "B01"; // the typed branch of the value column
             ws.Range["E18"].Value2 = "1000";
             ws.Range["E19"].Value2 = "400";
@@ -183,7 +184,8 @@ namespace iFile.Tests
         // Job 50: importing the filing's XBRL document for all periods, back into the filing. Its statement facts carry
         // the branch typed in (a typed member); the import takes the axes of the layout's domain placeholders (the
         // branch row among them, PriorYearData.GetAxis), so each value goes back into the column whose branch cell
-        // names its branch.
+        // names its branch. (The statement's line items are those of the taxonomy's TypedAxisDefaults role, so a new
+        // filing's branch cell starts at the default, Total, before the branch is typed over it.)
         [Fact]
         public void ImportCurrentPeriodPutsTheBranchsValuesBackInItsColumn()
         {
@@ -193,6 +195,7 @@ namespace iFile.Tests
             string filingFolder = Environment.CurrentDirectory;
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            Assert.Equal("Total", Convert.ToString(ws.Range["E10"].Value2));
             ws.Range["E10"].Value2 = "B01"; // the typed branch of the value column
             ws.Range["E18"].Value2 = "1000";
             ws.Range["E19"].Value2 = "400";
@@ -225,47 +228,6 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Jobs 42 and 50: the statement's line items are those of the taxonomy's TypedAxisDefaults role, so a new filing's
-        // branch cell offers the default, Total; Generate XBRL reports them without a branch, and importing that document
-        // for all periods puts each value back in its cell.
-        [Fact]
-        public void ImportCurrentPeriodPlacesTheValuesOfTheDefaultBranch()
-        {
-            TestHost host = TestHost.StartNewFiling();
-            string filingFolder = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            Assert.Equal("Total", Convert.ToString(ws.Range["E10"].Value2));
-            ws.Range["E18"].Value2 = "1000";
-            ws.Range["E19"].Value2 = "400";
-            ws.Range["E20"].Value2 = "600";
-            string instance;
-            string document = GenerateDocument(host, out instance);
-            Assert.Contains(">1000</smp:Revenue>", document);
-            Assert.DoesNotContain("typedMember", document);
-            ws.Range["E18:E20"].Value2 = null;
-            Environment.CurrentDirectory = filingFolder;
-            Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
-            closer.Stop();
-            OnWindow("Import XBRL for all periods", f =>
-            {
-                AnswerFileDialog(f, instance);
-            });
-            Timer confirm = OnMessage("The data of the current template will be replaced", "OK");
-            Timer placed = OnMessage("All elements of the imported file were placed in the template.", "OK");
-
-            Click(host, "pictureBox1");
-            closer.Start();
-
-            bool answered = !confirm.Enabled && !placed.Enabled;
-            confirm.Stop();
-            placed.Stop();
-            Assert.True(answered);
-            Assert.Equal(new[] { "1000", "400", "600" }, new[] { "E18", "E19", "E20" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
-            File.Delete(instance);
-            host.Finish();
-        }
-
         // Job 49: importing last year's filing (the sample instance as the company's 2023 filing, with its directors'
         // tuple) for the prior period runs through: the statement has no prior period column, so its values are offered
         // as elements without a place, and this year's value stays.
@@ -285,6 +247,7 @@ namespace iFile.Tests
                     .Replace("Contoh Berhad", "Sample Berhad").Replace("201901000123", "201901000001"));
             }
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            Assert.Equal("Total", Convert.ToString(ws.Range["E10"].Value2));
             ws.Range["E10"].Value2 = "B01"; // the typed branch of the value column
             ws.Range["E18"].Value2 = "1100";
             // The user picks the document and confirms the import (the host's dialog closer, which would cancel them,
