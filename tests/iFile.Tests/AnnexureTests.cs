@@ -42,7 +42,8 @@ namespace iFile.Tests
         }
 
         // Job 45 on the BO annexure: two rows added below the first, the middle one deleted, then a TXT file of two
-        // rows imported over them, with a blank line between the rows (skipped); the serial numbers follow.
+        // rows imported over them, with a blank line between the rows (skipped); the serial numbers follow. The file is
+        // laid out as Generate txt writes it: the hidden labels of row 6 (A to AF) for its header, columns G to AF empty.
         [Fact]
         public void RowsAreAddedAndDeletedAndATxtFileImported()
         {
@@ -51,7 +52,9 @@ namespace iFile.Tests
                 TestHost host = user.host;
                 Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["BO Annexure"];
                 string file = Path.Combine(Environment.CurrentDirectory, "owners.txt");
-                File.WriteAllText(file, "SerialNo\tName\tNationality\tNRIC\tPassport\tDateOfBecomingBO\n1\tAli bin Abu\tMalaysian\t800101145678\t\t01-02-2020\n\n2\tJohn Smith\tNon-Malaysian\t\tA1234567\t15-06-2021\n");
+                string header = string.Join("\t", Enumerable.Range(1, 32).Select(c => Convert.ToString(((Excel.Range)ws.Cells[6, c]).Value2)));
+                string rest = new string('\t', 26);
+                File.WriteAllText(file, header + "\n1\tAli bin Abu\tMalaysian\t800101145678\t\t01-02-2020" + rest + "\n\n2\tJohn Smith\tNon-Malaysian\t\tA1234567\t15-06-2021" + rest + "\n");
                 user.OnForm = f => f.GetType().Name == "AddAnnextureForm" ? user.Submit(f, "textBox1", "2", "btnnnex")
                     : f.GetType().Name == "DeleteAnnextureForm" ? user.Submit(f, "txtdeleannexture", "1", "btnAnnexDelete")
                     : f.GetType().Name == "ImportCsvForm" && user.Submit(f, "waterMarkTextBox2", file, "btnProc");
@@ -71,8 +74,9 @@ namespace iFile.Tests
             }
         }
 
-        // Job 44 on the BO annexure: Generate txt writes the hidden header labels and each row, tab-separated, to the
-        // file the user saves.
+        // Jobs 30 and 44 on the BO annexure: two criteria ticked in the multi-select dialog of AF7 (double-click) go into
+        // the cell comma-separated and pass the check; Generate txt writes the hidden header labels (A to AF) and each
+        // row, tab-separated, to the file the user saves.
         [Fact]
         public void GenerateTxtWritesTheAnnexureToTheSavedFile()
         {
@@ -80,11 +84,25 @@ namespace iFile.Tests
             {
                 TestHost host = user.host;
                 Excel.Worksheet ws = Owner(host);
+                user.OnForm = f =>
+                {
+                    if (f.Name != "AddMultipleDropdownValue") return false;
+                    ListView choices = (ListView)f.Controls.Find("MulSelListView", true).Single();
+                    choices.Items[0].Checked = choices.Items[2].Checked = true;
+                    ((Button)f.Controls.Find("btnsubmit", true).Single()).PerformClick();
+                    return true;
+                };
+                ((Excel.ApplicationClass)host.App).RaiseSheetBeforeDoubleClick(ws, ws.Range["AF7"]);
+                string criteria = "Holds 20% or more of the shares,Appoints or removes most directors";
+                Assert.Equal(criteria, Text(ws, "AF7"));
                 ((Excel.Range)ws.Range["B7"]).Select();
                 ((Button)host.ActionsPane.Controls.Find("btnValidate", true).Single()).PerformClick();
                 Assert.Equal(new[] { "Do you want to generate  TXT document?", "The files were saved." }, user.Messages);
-                string saved = Path.Combine(Environment.CurrentDirectory, "BO_Annexure.txt");
-                Assert.Equal("SerialNo\tName\tNationality\tNRIC\tPassport\tDateOfBecomingBO" + Environment.NewLine + "1\tAli bin Abu\tMalaysian\t800101145678\t\t01-02-2020", File.ReadAllText(saved));
+                string[] saved = File.ReadAllLines(Path.Combine(Environment.CurrentDirectory, "BO_Annexure.txt"));
+                Assert.Equal(2, saved.Length);
+                Assert.StartsWith("SerialNo\tName\tNationality\tNRIC\tPassport\tDateOfBecomingBO\tDateOfBirth\t", saved[0]);
+                Assert.EndsWith("\tCriteria", saved[0]);
+                Assert.Equal("1\tAli bin Abu\tMalaysian\t800101145678\t\t01-02-2020" + new string('\t', 26) + criteria, saved[1]);
             }
         }
 
