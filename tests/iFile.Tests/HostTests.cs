@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -10,28 +9,6 @@ namespace iFile.Tests
 {
     public class HostTests
     {
-        // Job 1: the toolbox of a new filing is shown in the task pane, and the pane's three buttons lie inside the pane
-        // and below the toolbox, not over it.
-        [Fact]
-        public void ToolboxAndItsButtonsLieInsideThePane()
-        {
-            TestHost host = TestHost.StartNewFiling();
-            Rectangle pane = host.ActionsPane.RectangleToScreen(host.ActionsPane.ClientRectangle);
-            Control toolbox = host.ActionsPane.Controls.Find("Toolbox", true).Single();
-            Rectangle toolboxBounds = toolbox.RectangleToScreen(toolbox.ClientRectangle);
-            Assert.True(toolbox.Visible);
-            Assert.True(toolboxBounds.Width > 100 && toolboxBounds.Height > 100, toolboxBounds.ToString());
-            Assert.True(pane.Contains(toolboxBounds), pane + " " + toolboxBounds);
-            foreach (string name in new[] { "btnToolBox", "btnSrcDoc", "btnValidate" })
-            {
-                Control button = host.ActionsPane.Controls.Find(name, true).Single();
-                Rectangle bounds = button.RectangleToScreen(button.ClientRectangle);
-                Assert.True(pane.Contains(bounds), name + " " + pane + " " + bounds);
-                Assert.False(bounds.IntersectsWith(toolboxBounds), name + " " + toolboxBounds + " " + bounds);
-            }
-            host.Finish();
-        }
-
         // Job 5: the auto-save interval chosen in the toolbox's Auto Save window is stored, and the window shows it again.
         [Fact]
         public void AutoSaveIntervalIsStoredAndShownAgain()
@@ -54,12 +31,8 @@ namespace iFile.Tests
         [Fact]
         public void AutoSaveTickSavesTheEditedFiling()
         {
-            string saved = Path.Combine(Path.GetTempPath(), "ifile-autosave-" + Guid.NewGuid().ToString("N") + ".xlsx");
-            TestHost first = TestHost.StartNewFiling();
-            first.Workbook.SaveCopyAs(saved);
-            first.Finish();
-
-            TestHost host = TestHost.StartNewFiling(saved);
+            string saved;
+            TestHost host = StartSavedFiling(out saved);
             ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Range["E18"].Value2 = 1000;
             Assert.False(host.Workbook.Saved);
             iFile.iFileCustom.UI.UserControls.StandardToolBox.timerInterval_Tick(null, EventArgs.Empty);
@@ -74,12 +47,8 @@ namespace iFile.Tests
         [Fact]
         public void SavedFilingReopensWithItsSheetsAndToolbox()
         {
-            string saved = Path.Combine(Path.GetTempPath(), "ifile-saved-" + Guid.NewGuid().ToString("N") + ".xlsx");
-            TestHost first = TestHost.StartNewFiling();
-            first.Workbook.SaveCopyAs(saved);
-            first.Finish();
-
-            TestHost host = TestHost.StartNewFiling(saved);
+            string saved;
+            TestHost host = StartSavedFiling(out saved);
             Assert.Empty(host.Dialogs);
             Assert.Contains("Directors", host.Workbook.Sheets.Cast<Excel.Worksheet>().Where(s => s.Visible == Excel.XlSheetVisibility.xlSheetVisible).Select(s => s.Name));
             Assert.NotEmpty(host.ActionsPane.Controls.Find("Toolbox", true));
@@ -94,6 +63,16 @@ namespace iFile.Tests
             Assert.Equal(1, filingInformation.Range["G3"].Hyperlinks.Count);
             host.Finish();
             File.Delete(saved);
+        }
+
+        // A new filing saved to a file of its own (saved), then opened again by the host.
+        static TestHost StartSavedFiling(out string saved)
+        {
+            saved = Path.Combine(Path.GetTempPath(), "ifile-saved-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            TestHost first = TestHost.StartNewFiling();
+            first.Workbook.SaveCopyAs(saved);
+            first.Finish();
+            return TestHost.StartNewFiling(saved);
         }
 
         // Job 10: changing the tool language to Malay relabels every statement, the Directors sheet with its tuple

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -10,7 +11,8 @@ namespace iFile.Tests
     {
         // Job 1 and 11: a new workbook from the add-in's template, with the answers FilingInformation.exe left for
         // the sample taxonomy, starts the add-in; it loads the taxonomy, generates a sheet per statement with its
-        // line items and puts the toolbox in the task pane.
+        // line items and puts the toolbox in the task pane, the pane's three buttons inside the pane and below the
+        // toolbox, not over it.
         [Fact]
         public void NewWorkbookFromTemplateGetsTheTaxonomysSheetsAndTheToolbox()
         {
@@ -25,7 +27,19 @@ namespace iFile.Tests
             Assert.Equal(new[] { "Statement of income", "Income statement", "*Sales", "Cost of sales", "Total gross profit", "Basic earnings per share", "Notes on the income statement", "Cash and cash equivalents" }, Labels(host.Workbook, "Statementofincome"));
             Control toolBox = host.ActionsPane.Controls.Cast<Control>().Single();
             Assert.Equal("StandardToolBox", toolBox.Name);
-            Assert.NotEmpty(toolBox.Controls.Find("Toolbox", true));
+            Rectangle pane = host.ActionsPane.RectangleToScreen(host.ActionsPane.ClientRectangle);
+            Control toolbox = toolBox.Controls.Find("Toolbox", true).Single();
+            Rectangle toolboxBounds = toolbox.RectangleToScreen(toolbox.ClientRectangle);
+            Assert.True(toolbox.Visible);
+            Assert.True(toolboxBounds.Width > 100 && toolboxBounds.Height > 100, toolboxBounds.ToString());
+            Assert.True(pane.Contains(toolboxBounds), pane + " " + toolboxBounds);
+            foreach (string name in new[] { "btnToolBox", "btnSrcDoc", "btnValidate" })
+            {
+                Control button = host.ActionsPane.Controls.Find(name, true).Single();
+                Rectangle bounds = button.RectangleToScreen(button.ClientRectangle);
+                Assert.True(pane.Contains(bounds), name + " " + pane + " " + bounds);
+                Assert.False(bounds.IntersectsWith(toolboxBounds), name + " " + toolboxBounds + " " + bounds);
+            }
             host.Finish();
         }
 
