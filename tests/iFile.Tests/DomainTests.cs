@@ -21,18 +21,14 @@ namespace iFile.Tests
         [Fact]
         public void EditLinkOpensTheDomainCombinationsAndWritesTypedMembers()
         {
-            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
-            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            ws.Activate();
+            Excel.Worksheet ws;
+            TestHost host = StartOn("Statementofincome", out ws);
             string[] rows = null;
-            OnDialog("AddTypedDomain", f =>
+            EditSegments(host, ws, (f, grid) =>
             {
-                DataGridView grid = (DataGridView)f.Controls.Find("dgDimDom", true).Single();
                 rows = grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)).ToArray();
                 for (int r = 0; r < grid.Rows.Count; r++) grid.Rows[r].Cells[1].Value = "B0" + (r + 1);
-                Click(f, "btnSave");
             });
-            ((dynamic)host.App).RaiseSheetFollowHyperlink(ws, ws.Range["D9"].Hyperlinks[1]);
 
             Assert.Equal(new[] { "Retail", "Wholesale", "Total" }, rows);
             Assert.Equal(new[] { "B01", "B02", "B03" }, new[] { "E10", "F10", "G10" }.Select(c => Convert.ToString(ws.Range[c].Value2)));
@@ -40,8 +36,7 @@ namespace iFile.Tests
 
             // Saved again with the same branches, the dialog keeps the values the columns hold.
             ws.Range["E18"].Value2 = 100;
-            OnDialog("AddTypedDomain", f => Click(f, "btnSave"));
-            ((dynamic)host.App).RaiseSheetFollowHyperlink(ws, ws.Range["D9"].Hyperlinks[1]);
+            EditSegments(host, ws, (f, grid) => { });
             Assert.Equal("100", Convert.ToString(ws.Range["E18"].Value2));
 
             ws.Range["F9"].Select();
@@ -60,14 +55,12 @@ namespace iFile.Tests
         [Fact]
         public void TypedDomainDialogAddsAndDeletesRows()
         {
-            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
-            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            ws.Activate();
+            Excel.Worksheet ws;
+            TestHost host = StartOn("Statementofincome", out ws);
             int cells = 0;
             string[] added = null;
-            OnDialog("AddTypedDomain", f =>
+            EditSegments(host, ws, (f, grid) =>
             {
-                DataGridView grid = (DataGridView)f.Controls.Find("dgDimDom", true).Single();
                 for (int r = 0; r < grid.Rows.Count; r++) grid.Rows[r].Cells[1].Value = "B0" + (r + 1);
                 grid.CurrentCell = grid[0, 0];
                 typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, 0) });
@@ -81,9 +74,7 @@ namespace iFile.Tests
                 grid.Rows[1].Selected = true;
                 grid.Rows[3].Selected = true;
                 Answer(host, () => Click(f, "btnDelete"), null, null);
-                Click(f, "btnSave");
             });
-            ((dynamic)host.App).RaiseSheetFollowHyperlink(ws, ws.Range["D9"].Hyperlinks[1]);
 
             Assert.Equal(2, cells);
             Assert.Equal(new[] { "Retail|B01", "Wholesale|B02", "Total|B03", "|" }, added);
@@ -98,9 +89,8 @@ namespace iFile.Tests
         [Fact]
         public void EditLinkOfAnExplicitAxisRemovesAnUntickedClass()
         {
-            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
-            Excel.Worksheet ppe = (Excel.Worksheet)host.Workbook.Sheets["NotePropertyPlantAndEquipment"];
-            ppe.Activate();
+            Excel.Worksheet ppe;
+            TestHost host = StartOn("NotePropertyPlantAndEquipment", out ppe);
             OnDialog("AddDimDom", f =>
             {
                 DataGridView grid = (DataGridView)f.Controls.Find("dgAvilDom", true).Single();
@@ -121,9 +111,8 @@ namespace iFile.Tests
         [Fact]
         public void SaveDomainCombinationWritesTheLayoutsCombinations()
         {
-            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
-            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            ws.Activate();
+            Excel.Worksheet ws;
+            TestHost host = StartOn("Statementofincome", out ws);
             ws.Range["E18"].Select();
             string file = Path.Combine(Environment.CurrentDirectory, "combinations.xml");
             Answer(host, () => Click(host.ActionsPane, "btnSaveDomComb"), "Save As", file);
@@ -138,11 +127,10 @@ namespace iFile.Tests
         [Fact]
         public void ConsolidatedColumnsAreAddedAndDeleted()
         {
-            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            Excel.Worksheet ws;
+            TestHost host = StartOn("Statementofincome", out ws);
             // The filing's answer to the nature of report (FilingInformation.xml) as a consolidated filing gives it.
             typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.CommonData").GetField("_NatureofReport").SetValue(null, "Consolidated");
-            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            ws.Activate();
             ws.Range["E18"].Select();
             Click(host.ActionsPane, "btnAddConsolidate");
             Assert.Equal(new[] { "Consolidated", "Consolidated", "Consolidated", "Separate", "Separate", "Separate" }, Row(ws, 9, "E", "J"));
@@ -163,9 +151,8 @@ namespace iFile.Tests
         [Fact]
         public void CustomPeriodColumnIsAddedThenRestatedAndCleared()
         {
-            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
-            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            ws.Activate();
+            Excel.Worksheet ws;
+            TestHost host = StartOn("Statementofincome", out ws);
             ws.Range["E18"].Select();
             OnDialog("AddCustomdate", f =>
             {
@@ -199,9 +186,8 @@ namespace iFile.Tests
         [Fact]
         public void ParentDomainCalculationWritesTheTotalColumn()
         {
-            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
-            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            ws.Activate();
+            Excel.Worksheet ws;
+            TestHost host = StartOn("Statementofincome", out ws);
             foreach (string c in new[] { "E10", "F10", "G10" }) ws.Range[c].Value2 = "B01";
             ws.Range["E18"].Value2 = 1000;
             ws.Range["F18"].Value2 = 500;
@@ -223,9 +209,8 @@ namespace iFile.Tests
         [Fact]
         public void AutoCalculateTotalLinkSumsTheClassesIntoTheNotesTotal()
         {
-            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
-            Excel.Worksheet ppe = (Excel.Worksheet)host.Workbook.Sheets["NotePropertyPlantAndEquipment"];
-            ppe.Activate();
+            Excel.Worksheet ppe;
+            TestHost host = StartOn("NotePropertyPlantAndEquipment", out ppe);
             ppe.Range["E17"].Value2 = 1000;
             ppe.Range["F17"].Value2 = 500;
             Excel.Hyperlink link = (Excel.Hyperlink)ppe.Hyperlinks.Add(ppe.Range["D14"], "", "", "Auto Calculate Total", "Auto Calculate Total");
@@ -244,6 +229,27 @@ namespace iFile.Tests
             Assert.Equal(new[] { "200", "100", "300" }, Row(ppe, 18, "E", "G"));
             Assert.Equal(new[] { "1000", "500", "" }, Row(ws, 18, "E", "G"));
             host.Finish();
+        }
+
+        // A new filing with every segment member on its sheets (DomainPatch), the sheet named active.
+        static TestHost StartOn(string sheet, out Excel.Worksheet ws)
+        {
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+            ws = (Excel.Worksheet)host.Workbook.Sheets[sheet];
+            ws.Activate();
+            return host;
+        }
+
+        // The statement's "Edit Segments" link (D9) followed: in the typed-domain dialog it opens, act on its table,
+        // then Save.
+        static void EditSegments(TestHost host, Excel.Worksheet ws, Action<Form, DataGridView> act)
+        {
+            OnDialog("AddTypedDomain", f =>
+            {
+                act(f, (DataGridView)f.Controls.Find("dgDimDom", true).Single());
+                Click(f, "btnSave");
+            });
+            ((dynamic)host.App).RaiseSheetFollowHyperlink(ws, ws.Range["D9"].Hyperlinks[1]);
         }
 
         // The user answers Yes to the add-in's questions while act runs, and names file in the save dialog titled save
