@@ -40,9 +40,7 @@ namespace iFile.Tests
             ws.Range["E" + ValidationJobsTests.Row(ws, "Cost of sales")].Value2 = "400";
             ws.Range["E" + ValidationJobsTests.Row(ws, "Total gross profit")].Value2 = "700";
 
-            Click(host, "pbReviewCopy");
-
-            string text = ReportText();
+            string text = Report(host, "pbReviewCopy");
             Assert.Contains("Company Name: Sample Berhad", text);
             Assert.Contains("Year ended 31 December 2024", text);
             Assert.Contains("Table of Contents", text);
@@ -50,7 +48,6 @@ namespace iFile.Tests
             Assert.Contains("Cost of sales 400.00 Total gross profit 700.00", text);
             Assert.DoesNotContain("Basic earnings per share", text);
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
-            CloseReport();
             host.Finish();
         }
 
@@ -73,14 +70,20 @@ namespace iFile.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(save, new object[] { EventArgs.Empty });
             editor.Close();
 
-            Click(host, "pbSaveAgmCopy");
-
-            string text = ReportText();
+            string text = Report(host, "pbSaveAgmCopy");
             Assert.Contains("Company Name: Sample Berhad Registration Number: 201901000001", text);
             Assert.Contains("The directors approved these statements.", text);
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
-            CloseReport();
             host.Finish();
+        }
+
+        // The report the toolbox button named opens: its text; the report window is closed again.
+        static string Report(TestHost host, string button)
+        {
+            Click(host, button);
+            string text = ReportText();
+            CloseReport();
+            return text;
         }
 
         // Job 51: the proxy settings the user saves in the proxy window come back when the window is opened again.
