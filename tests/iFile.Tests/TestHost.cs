@@ -36,12 +36,14 @@ namespace iFile.Tests
             Workbook = template.EndsWith(".xltx") ? App.Workbooks.Add(template) : App.Workbooks.Open(template);
             Window.Show();
             // The add-in's own progress windows run their work and close themselves; any other dialog (a message,
-            // the save prompt) is noted and dismissed, as a user pressing Cancel or OK.
+            // the save prompt) is noted and dismissed, as a user pressing Cancel or OK. It is dismissed on the tick after
+            // the one that first saw it, so a test's own timer that answers or reads that window gets there first.
+            var seen = new HashSet<Form>();
             dialogCloser.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (!f.Modal || f.GetType().FullName.StartsWith("iFile.")) continue;
+                    if (!f.Modal || f.GetType().FullName.StartsWith("iFile.") || seen.Add(f)) continue;
                     var text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                     Dialogs.Add(f.Text + ": " + (text == null ? "" : text.GetValue(f)));
                     f.Close();
