@@ -17,6 +17,9 @@ namespace ExcelHost
             // Mono's HttpUtility, once used, replaces this domain's configuration (every appSetting then reads null); setting
             // the encoder first keeps the add-in's iFile.dll.config in force.
             System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
+            // Windows gives every account its ApplicationData folder, where the add-in and FilingInformation write their label
+            // copy and error log; Mono takes it as ~/.config, which a new home lacks (the first label written then throws).
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
             Excel.Application app = new Excel.Application();
             Excel.Workbook workbook = file == null ? app.Workbooks.Add() : asTemplate ? app.Workbooks.Add(file) : app.Workbooks.Open(file);
             WorkbookForm form = new WorkbookForm(app, workbook) { MoreFiles = more };

@@ -181,29 +181,37 @@ namespace iFile.Tests
             }
         }
 
-        // Job 50: importing the filing's XBRL document for all periods, back into the filing. Its statement facts carry
-        // the branch typed in (a typed member); the import takes the axes of the layout's domain placeholders (the
-        // branch row among them, PriorYearData.GetAxis), so each value goes back into the column whose branch cell
-        // names its branch. (The statement's line items are those of the taxonomy's TypedAxisDefaults role, so a new
-        // filing's branch cell starts at the default, Total, before the branch is typed over it.)
+        // Job 50: importing the filing's XBRL document for all periods, back into the filing. On the host's layout of the
+        // statement (DomainPatch: segment columns E Retail, F Wholesale, G Total) its facts carry the segment and the
+        // branch typed in (a typed member); the import takes the axes of the layout's domain placeholders (the branch row
+        // among them, PriorYearData.GetAxis), so each value goes back into the column whose segment and branch cells
+        // name its own. (The statement's line items are those of the taxonomy's TypedAxisDefaults role, so a new
+        // filing's branch cells start at the default, Total, before a branch is typed over it.)
         [Fact]
         public void ImportCurrentPeriodPutsTheBranchsValuesBackInItsColumn()
         {
-            TestHost host = TestHost.StartNewFiling();
+            TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
             // The filing's XBRL document, written as job 42 writes it (from the add-in's folder, see there), then the
             // values cleared.
             string filingFolder = Environment.CurrentDirectory;
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             Assert.Equal("Total", Convert.ToString(ws.Range["E10"].Value2));
-            ws.Range["E10"].Value2 = "B01"; // the typed branch of the value column
+            ws.Range["E10"].Value2 = "B01"; // the typed branches of the Retail and Wholesale columns; Total's stays Total
+            ws.Range["F10"].Value2 = "B02";
             ws.Range["E18"].Value2 = "1000";
             ws.Range["E19"].Value2 = "400";
             ws.Range["E20"].Value2 = "600";
+            ws.Range["F18"].Value2 = "2000";
+            ws.Range["F19"].Value2 = "800";
+            ws.Range["F20"].Value2 = "1200";
+            ws.Range["G18"].Value2 = "3000";
+            ws.Range["G19"].Value2 = "1200";
+            ws.Range["G20"].Value2 = "1800";
             string instance;
             string document = GenerateDocument(host, out instance);
             Assert.Contains("typedMember", document);
-            ws.Range["E18:E20"].Value2 = null;
+            ws.Range["E18:G20"].Value2 = null;
             Environment.CurrentDirectory = filingFolder;
             // The user picks the document, confirms the import and answers the result (the host's dialog closer, which
             // would cancel them, waits meanwhile).
@@ -223,7 +231,9 @@ namespace iFile.Tests
             bool answered = !confirm.Enabled && !placed.Enabled && unplaced.Enabled;
             foreach (Timer t in new[] { confirm, placed, unplaced }) t.Stop();
             Assert.True(answered);
-            Assert.Equal(new[] { "B01", "1000", "400", "600" }, new[] { "E10", "E18", "E19", "E20" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
+            Assert.Equal(new[] { "Retail", "B01", "1000", "400", "600" }, new[] { "E9", "E10", "E18", "E19", "E20" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
+            Assert.Equal(new[] { "Wholesale", "B02", "2000", "800", "1200" }, new[] { "F9", "F10", "F18", "F19", "F20" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
+            Assert.Equal(new[] { "Total", "Total", "3000", "1200", "1800" }, new[] { "G9", "G10", "G18", "G19", "G20" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
             File.Delete(instance);
             host.Finish();
         }
