@@ -176,11 +176,12 @@ namespace FilingInformation
             try
             {
                 BackgroundForm.SetLabel(MessageResource.VerChk_15);
-                // The download goes through the SSO dialog and is stored beside the program under
-                // the URL's file name. GetDataWithSSO catches its own errors and returns empty, so
-                // the success message follows whenever the dialog closes.
+                // After the sign-in (the SSO dialog), the installer's bytes are stored beside the
+                // program under the URL's file name. Both calls catch their own errors, so the
+                // success message follows whenever the dialog closes.
                 installerFilePath = Path.Combine(Constant.BaseDir, Path.GetFileName(InstallerPath));
-                File.WriteAllText(installerFilePath, WebServiceMethods.GetDataWithSSO(InstallerPath, string.Empty));
+                WebServiceMethods.GetDataWithSSO(InstallerPath, string.Empty);
+                WebServiceMethods.GetFile(InstallerPath, installerFilePath);
                 Msg_Box.ShowOK(LngLbl.Get(MessageResource.VerChk_16, LauncherScreen.ToolLanguage));
                 BackgroundForm.CloseBackgroundForm();
             }

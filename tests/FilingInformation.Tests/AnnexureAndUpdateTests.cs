@@ -59,30 +59,39 @@ namespace FilingInformation.Tests
             Assert.Contains("Adakah entiti mempunyai anak syarikat", questions);
         }
 
-        // The installer the version check offers is downloaded through the sign-in dialog and stored beside the
-        // program under the name it has on the server; also from the add-in, whose BaseFolder is "." (no separator).
+        // The installer the version check offers is downloaded after the sign-in dialog and stored beside the
+        // program under the name it has on the server, byte for byte as served (an installer is binary); also
+        // from the add-in, whose BaseFolder is "." (no separator).
         [Fact]
         public void TheDownloadedInstallerIsStoredBesideTheProgram()
         {
             HttpListener server = new HttpListener();
             server.Prefixes.Add("http://127.0.0.1:18089/sso/installer/");
             server.Start();
+            Func<string, byte[]> installer = path => new byte[] { 0xD0, 0xCF, 0x11, 0xE0, 0xA1, 0xB1, 0x1A, 0xE1, 0x00, 0xFF }.Concat(System.Text.Encoding.UTF8.GetBytes(path)).ToArray();
             new Thread(() =>
             {
-                HttpListenerContext c = server.GetContext();
-                byte[] body = System.Text.Encoding.UTF8.GetBytes("installer " + c.Request.Url.AbsolutePath);
-                c.Response.OutputStream.Write(body, 0, body.Length);
-                c.Response.Close();
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext c = server.GetContext();
+                        byte[] body = installer(c.Request.Url.AbsolutePath);
+                        c.Response.OutputStream.Write(body, 0, body.Length);
+                        c.Response.Close();
+                    }
+                }
+                catch (Exception) { }
             }) { IsBackground = true }.Start();
-            string stored = null;
+            byte[] stored = null;
             try
             {
                 var messages = UiThread.Run(() =>
                 {
                     Constant.BaseDir = ".";
-                    VersionChecking.InstallerPath = "http://127.0.0.1:18089/sso/installer/FilingTool-1.0.1-x86.txt";
+                    VersionChecking.InstallerPath = "http://127.0.0.1:18089/sso/installer/FilingTool-1.0.1-x86.msi";
                     typeof(VersionChecking).GetMethod("DownloadAndSaveInstaller", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-                    stored = File.ReadAllText(Path.Combine(UiThread.WorkDir, "FilingTool-1.0.1-x86.txt"));
+                    stored = File.ReadAllBytes(Path.Combine(UiThread.WorkDir, "FilingTool-1.0.1-x86.msi"));
                 }, dialog => ((Button)dialog.Controls.Find("btnOk", true).Single()).PerformClick());
                 Assert.Equal(new[] { "The installer was downloaded. Please close the tool and run it." }, messages);
             }
@@ -91,7 +100,7 @@ namespace FilingInformation.Tests
                 server.Stop();
                 Constant.BaseDir = ConfigurationManager.AppSettings["BaseFolder"];
             }
-            Assert.Equal("installer /sso/installer/FilingTool-1.0.1-x86.txt", stored);
+            Assert.Equal(installer("/sso/installer/FilingTool-1.0.1-x86.msi"), stored);
         }
     }
 }
