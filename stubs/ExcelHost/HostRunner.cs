@@ -23,18 +23,23 @@ namespace ExcelHost
             Excel.Application app = new Excel.Application();
             Excel.Workbook workbook = file == null ? app.Workbooks.Add() : asTemplate ? app.Workbooks.Add(file) : app.Workbooks.Open(file);
             WorkbookForm form = new WorkbookForm(app, workbook) { MoreFiles = more };
-            // VSTO runs a document-level customization only in a document that carries it: the template and the workbooks
-            // made or saved from it bear the custom document properties _AssemblyName and _AssemblyLocation. Any other
-            // workbook opens as a plain one.
-            Excel.WorkbookClass book = (Excel.WorkbookClass)workbook;
-            if (book.CustomProperties.ContainsKey("_AssemblyName") && book.CustomProperties.ContainsKey("_AssemblyLocation"))
+            if (IsCustomized(workbook))
                 form.Customization = CreateCustomization(new HostFactory(form), new HostServices(app, workbook));
             System.Windows.Forms.Application.Run(form);
             return 0;
         }
 
+        // VSTO runs a document-level customization only in a document that carries it: the template and the workbooks
+        // made or saved from it bear the custom document properties _AssemblyName and _AssemblyLocation. Any other
+        // workbook opens as a plain one.
+        internal static bool IsCustomized(Excel.Workbook workbook)
+        {
+            Excel.WorkbookClass book = (Excel.WorkbookClass)workbook;
+            return book.CustomProperties.ContainsKey("_AssemblyName") && book.CustomProperties.ContainsKey("_AssemblyLocation");
+        }
+
         // The host item class is found by name, as the VSTO runtime finds it from the deployment manifest.
-        static IEntryPoint CreateCustomization(VstoExcel.Factory factory, IServiceProvider services)
+        internal static IEntryPoint CreateCustomization(VstoExcel.Factory factory, IServiceProvider services)
         {
             Type type = typeof(VstoExcel.Factory).Assembly.GetType("iFile.ThisWorkbook");
             if (type == null)

@@ -26,6 +26,8 @@ namespace ExcelHost
         readonly ToolStrip tabs = new ToolStrip();
         readonly Timer timer = new Timer();
         Excel.Worksheet shown;
+        // The workbook of the running customization (null when none runs): the first, or one opened later.
+        Excel.Workbook customized;
         string shownTabs = "";
         bool syncing, shutDown, editOnDoubleClick, selectionPending;
 
@@ -74,14 +76,18 @@ namespace ExcelHost
 
             timer.Interval = 1000;
             // Shows what the add-in changed from its pane; not while one of its dialogs is up or a cell is being edited.
-            timer.Tick += delegate { if (ActiveForm == this && !grid.IsCurrentCellInEditMode) RefreshView(); };
+            timer.Tick += delegate
+            {
+                if (customized != null && !app.Workbooks.Cast<Excel.Workbook>().Contains(customized)) ShutDownCustomization();
+                if (ActiveForm == this && !grid.IsCurrentCellInEditMode) RefreshView();
+            };
             RefreshView();
         }
 
         // Files given after the first on the command line: opened once the customization has started.
         public string[] MoreFiles { get; set; }
 
-        // The customization's host item, or null when iFile.dll holds none.
+        // The customization's host item, or null while none has been made (the host makes one, in one AppDomain).
         public IEntryPoint Customization { get; set; }
 
         public void AddActionsPane(HostActionsPane pane)
@@ -99,22 +105,25 @@ namespace ExcelHost
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
-            if (Customization != null)
-            {
-                try
-                {
-                    Customization.Initialize(null);
-                    Customization.InitializeDataBindings();
-                    Customization.FinishInitialization();
-                }
-                catch (Exception ex)
-                {
-                    Console.Error.WriteLine("ExcelHost: the customization failed to start: " + ex);
-                }
-            }
-            foreach (string file in MoreFiles ?? new string[0]) app.Workbooks.Open(file);
+            if (Customization != null) StartCustomization(workbook);
+            foreach (string file in MoreFiles ?? new string[0]) Open(file);
             RefreshView();
             timer.Start();
+        }
+
+        void StartCustomization(Excel.Workbook book)
+        {
+            customized = book;
+            try
+            {
+                Customization.Initialize(null);
+                Customization.InitializeDataBindings();
+                Customization.FinishInitialization();
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine("ExcelHost: the customization failed to start: " + ex);
+            }
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
@@ -144,7 +153,14 @@ namespace ExcelHost
             if (shutDown) return;
             shutDown = true;
             timer.Stop();
-            if (Customization == null) return;
+            ShutDownCustomization();
+        }
+
+        // As VSTO does when the customization's workbook closes, or Excel.
+        void ShutDownCustomization()
+        {
+            if (customized == null) return;
+            customized = null;
             try
             {
                 Customization.OnShutdown();
@@ -167,16 +183,25 @@ namespace ExcelHost
 
         // ---- open ----
 
-        // Another workbook opened in this Excel: the application's WorkbookOpen goes to the customization, which may hand
-        // the workbook to a new window of its own.
         void OpenWorkbook()
         {
             using (OpenFileDialog dialog = new OpenFileDialog())
             {
                 dialog.Filter = "Excel Workbook (*.xlsx)|*.xlsx|Excel Macro-Enabled Workbook (*.xlsm)|*.xlsm";
-                if (dialog.ShowDialog(this) == DialogResult.OK) app.Workbooks.Open(dialog.FileName);
+                if (dialog.ShowDialog(this) == DialogResult.OK) Open(dialog.FileName);
             }
             RefreshView();
+        }
+
+        // Another workbook opened in this Excel: the application's WorkbookOpen goes to the customization, which may hand
+        // the workbook to a new window of its own. While none has been made, VSTO starts the customization of a workbook
+        // that carries it, as for the first; its Startup finds more than one workbook and hands its own to a new window.
+        void Open(string file)
+        {
+            Excel.Workbook opened = app.Workbooks.Open(file);
+            if (Customization != null || !HostRunner.IsCustomized(opened)) return;
+            Customization = HostRunner.CreateCustomization(new HostFactory(this), new HostServices(app, opened));
+            if (Customization != null) StartCustomization(opened);
         }
 
         // ---- save ----
