@@ -91,24 +91,38 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 13: with the shipped sheets and element links (Patch), the statement of income, ticked in, has a "See
-        // details" link at its sales, and the note's text block one back to it; following the note's offers the
-        // statement (no "No link found").
+        // Job 13: with the shipped sheets and element links (Patch), the note's text block has a "See details" link to the
+        // statement of income's sales: while the statement is not ticked in, following it offers nothing ("No link
+        // found"); ticked in, the statement has one at its sales, and following the note's offers the statement,
+        // which, chosen, is shown with the sales' row selected.
         [Fact]
         public void SeeDetailsLinksTheSalesAndTheirNote()
         {
             TestHost host = TestHost.StartNewFiling(patch: "Patch");
+            Excel.Worksheet note = (Excel.Worksheet)host.Workbook.Sheets["FullSetOfFinancialStatements"];
+            Excel.Hyperlink link = note.Hyperlinks.Cast<Excel.Hyperlink>().Single(h => h.Range.Row == Row(note, "NotesOnIncomeStatementTextBlock"));
+            note.Activate();
+            link.Range.Select();
+            ((dynamic)host.App).RaiseSheetFollowHyperlink(note, link);
+            Assert.Contains(host.Dialogs, d => d.Contains("No link found"));
+            host.Dialogs.Clear();
+
             ApplyTemplates(host, true);
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
-            Excel.Worksheet note = (Excel.Worksheet)host.Workbook.Sheets["FullSetOfFinancialStatements"];
+            note = (Excel.Worksheet)host.Workbook.Sheets["FullSetOfFinancialStatements"];
             // Each link lies right of its table, on the line item's row.
             Assert.Equal("See details", ws.Hyperlinks.Cast<Excel.Hyperlink>().Single(h => h.Range.Row == Row(ws, "Revenue")).TextToDisplay);
-            Excel.Hyperlink link = note.Hyperlinks.Cast<Excel.Hyperlink>().Single(h => h.Range.Row == Row(note, "NotesOnIncomeStatementTextBlock"));
+            link = note.Hyperlinks.Cast<Excel.Hyperlink>().Single(h => h.Range.Row == Row(note, "NotesOnIncomeStatementTextBlock"));
             Assert.Equal("See details", link.TextToDisplay);
             note.Activate();
             link.Range.Select();
             ((dynamic)host.App).RaiseSheetFollowHyperlink(note, link);
             Assert.DoesNotContain(host.Dialogs, d => d.Contains("No link found"));
+            // The popup's choice (a context menu the program shows at the cursor).
+            System.Collections.IEnumerable strips = (System.Collections.IEnumerable)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            strips.Cast<WeakReference>().Select(w => w.Target).OfType<ToolStripDropDown>().Where(t => t.Visible).SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Statementofincome : smp_Revenue").PerformClick();
+            Assert.Equal("Statementofincome", ((Excel.Worksheet)host.Workbook.ActiveSheet).Name);
+            Assert.Equal(Row(ws, "Revenue"), ((Excel.Range)((dynamic)host.App).ActiveCell).Row);
             host.Finish();
         }
 

@@ -16,7 +16,7 @@ namespace iFile.iFileCore.Classes
             ContextMenuStrip popup = new ContextMenuStrip();
             foreach (ElementLink link in ge.lstLinks)
             {
-                if (link.ELRName == sheetName)
+                if (link.ELRName == sheetName || CommonUtilExcel.WorkbookSheet(link.ELRName) == null)
                 {
                     continue;
                 }
@@ -57,7 +57,7 @@ namespace iFile.iFileCore.Classes
             Worksheet ws = CommonData._WORKBOOK.Sheets[link.ELRName] as Worksheet;
             ws.Activate();
 
-            SheetDetails sheetDetails = new SheetDetails(ws.Name);
+            SheetDetails sheetDetails = new SheetEditorBL().GetSheetDetails(ws.Name, true, true);
             foreach (LayoutDetails lyt in sheetDetails.Layouts)
             {
                 if (lyt.TablePlaceholder == null)
