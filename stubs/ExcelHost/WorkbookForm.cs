@@ -271,7 +271,7 @@ namespace ExcelHost
                 Excel.Range active = workbook.Windows[1].ActiveCell;
                 int rows = Math.Max(MinRows, Math.Max(used.Row + used.Rows.Count - 1, active.Row) + MarginRows);
                 int columns = Math.Max(MinColumns, Math.Max(used.Column + used.Columns.Count - 1, active.Column) + MarginColumns);
-                if (sheet != shown) { grid.RowCount = 0; grid.ColumnCount = 0; }
+                if (sheet != shown) { grid.CurrentCell = null; grid.RowCount = 0; grid.ColumnCount = 0; }
                 if (grid.ColumnCount != columns) grid.ColumnCount = columns;
                 if (grid.RowCount != rows) grid.RowCount = rows;
                 for (int c = 1; c <= columns; c++)
