@@ -60,6 +60,8 @@ namespace FilingInformation.Tests
             Assert.Equal("Amendment", saved["smp_TypeOfSubmission"]);
             // The custom dropdown shows the country and saves its code.
             Assert.Equal("SG", saved["fi_CountryOfIncorporation"]);
+            // The taxonomy version is answered with the form's (the Content Page heading finds the form by it).
+            Assert.Equal("2024", saved["fi_TaxonomyVersion"]);
             Assert.Equal("2024", saved["TaxonomyVersion"]);
             Assert.Equal("filinginfo/filinginfo-entry.xsd", saved["TaxonomyPath"]);
             Assert.Equal("FS", saved["PackageName"]);

@@ -48,7 +48,7 @@ namespace FilingInformation.Tests
                 priorLocked = Row(win, "fi_PriorPeriodStartDate").ReadOnly;
                 win.Close();
             });
-            // Filing questions of both filing links, then the scoping question; no abstract rows.
+            // The filing questions (the entity's, then the questionnaire's own), then the scoping question; no abstract rows.
             Assert.Contains("smp_EntityName", ids);
             Assert.Contains("fi_ReportName", ids);
             Assert.Equal("smp_HasSubsidiaries", ids.Last());

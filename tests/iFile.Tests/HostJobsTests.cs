@@ -43,9 +43,10 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 7 from the toolbox: Edit Filing Information, the open questions answered, Submit. The answers name the
-        // questionnaire's entry point, so the filing is retained and FilingInformation.exe is started on it: it takes
-        // every answer from the retained instance, asks nothing, and leaves them for the new filing.
+        // Job 7 from the toolbox: Edit Filing Information, the open questions answered and the period moved into 2023,
+        // Submit. The answers name the 2017 form version's entry point, another taxonomy, so the filing is retained and
+        // FilingInformation.exe is started on it: it takes every answer from the retained instance, asks nothing, and
+        // leaves them for the new filing.
         [Fact]
         public void EditedFilingInformationReachesFilingInformationWithoutAskingAgain()
         {
@@ -55,7 +56,8 @@ namespace iFile.Tests
             Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
             closer.Stop();
             string[][] answers = { new[] { "Is this the first set of financial statements", "Yes" }, new[] { "Type of submission", "Amendment" },
-                new[] { "Country of incorporation", "Singapore" }, new[] { "Does the entity have subsidiaries", "No" } };
+                new[] { "Country of incorporation", "Singapore" }, new[] { "Does the entity have subsidiaries", "No" },
+                new[] { "Current reporting period start date", "01/01/2023" }, new[] { "Current reporting period end date", "31/12/2023" } };
             int step = 0;
             Timer answer = new Timer { Interval = 500 };
             answer.Tick += (s, e) =>
@@ -87,7 +89,7 @@ namespace iFile.Tests
             Assert.True(File.Exists(written), string.Join("; ", host.Dialogs));
             string[] items = XDocument.Load(written).Descendants("item").Select(i => (string)i.Attribute("question") + "=" + (string)i.Attribute("value")).ToArray();
             Assert.Subset(new System.Collections.Generic.HashSet<string>(items), new System.Collections.Generic.HashSet<string> { "fi_ReportName=FS-MFRS",
-                "smp_IsFirstFinancialStatements=Yes", "smp_TypeOfSubmission=Amendment", "fi_CountryOfIncorporation=SG", "smp_HasSubsidiaries=No", "fi_PriorPeriodEndDate=31/12/2023" });
+                "smp_IsFirstFinancialStatements=Yes", "smp_TypeOfSubmission=Amendment", "fi_CountryOfIncorporation=SG", "smp_HasSubsidiaries=No", "fi_PriorPeriodEndDate=31/12/2023", "TaxonomyPath=filinginfo/filinginfo-entry-2017.xsd" });
             host.Finish();
         }
 
@@ -119,7 +121,7 @@ namespace iFile.Tests
         {
             TestHost host = TestHost.StartNewFiling();
             // The sample's sheet list with the statement of income optional, as the program ships it in Patch/.
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Patch", "sample-entry", "TableXml.xml"), Path.Combine("Patch", "sample-entry", "TableXml.xml"), true);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Patch", "filinginfo-entry", "TableXml.xml"), Path.Combine("Patch", "filinginfo-entry", "TableXml.xml"), true);
 
             ApplyTemplates(host, false);
             Assert.DoesNotContain("Statementofincome", Sheets(host));

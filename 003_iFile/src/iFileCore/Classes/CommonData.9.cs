@@ -114,7 +114,7 @@ namespace iFile.iFileCore.Classes
                             throw new Exception(genExp.externalException);
 
                         // The retained instance holds the sheets' values only, and the sheets show part of the
-                        // questionnaire (the minimum list; none of the questionnaire's own elements). Each answer
+                        // questionnaire (the minimum list leaves out, e.g., the type of submission). Each answer
                         // just submitted that the instance lacks is added in its first context (dates as yyyy-MM-dd,
                         // a prefix the instance lacks in the entry point's namespace), so FilingInformation.exe
                         // does not ask it again.
