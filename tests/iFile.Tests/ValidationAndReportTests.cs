@@ -188,8 +188,8 @@ namespace iFile.Tests
         // statement (DomainPatch: segment columns E Retail, F Wholesale, G Total) its facts carry the segment and the
         // branch typed in (a typed member); the import takes the axes of the layout's domain placeholders (the branch row
         // among them, PriorYearData.GetAxis), so each value goes back into the column whose segment and branch cells
-        // name its own. (The statement's line items are those of the taxonomy's TypedAxisDefaults role, so a new
-        // filing's branch cells start at the default, Total, before a branch is typed over it.)
+        // name its own. (The statement's line items, basic EPS among them, are those of the taxonomy's TypedAxisDefaults
+        // role, so a new filing's branch cells start at the default, Total, which reports them without a branch.)
         [Fact]
         public void ImportCurrentPeriodPutsTheBranchsValuesBackInItsColumn()
         {
@@ -211,10 +211,11 @@ namespace iFile.Tests
             ws.Range["G18"].Value2 = "3000";
             ws.Range["G19"].Value2 = "1200";
             ws.Range["G20"].Value2 = "1800";
+            ws.Range["G21"].Value2 = "0.44"; // basic EPS
             string instance;
             string document = GenerateDocument(host, out instance);
             Assert.Contains("typedMember", document);
-            ws.Range["E18:G20"].Value2 = null;
+            ws.Range["E18:G21"].Value2 = null;
             Environment.CurrentDirectory = filingFolder;
             // The user picks the document, confirms the import and answers the result (the host's dialog closer, which
             // would cancel them, waits meanwhile).
@@ -236,7 +237,7 @@ namespace iFile.Tests
             Assert.True(answered);
             Assert.Equal(new[] { "Retail", "B01", "1000", "400", "600" }, new[] { "E9", "E10", "E18", "E19", "E20" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
             Assert.Equal(new[] { "Wholesale", "B02", "2000", "800", "1200" }, new[] { "F9", "F10", "F18", "F19", "F20" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
-            Assert.Equal(new[] { "Total", "Total", "3000", "1200", "1800" }, new[] { "G9", "G10", "G18", "G19", "G20" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
+            Assert.Equal(new[] { "Total", "Total", "3000", "1200", "1800", "0.44" }, new[] { "G9", "G10", "G18", "G19", "G20", "G21" }.Select(a => Convert.ToString(ws.Range[a].Value2)));
             File.Delete(instance);
             host.Finish();
         }
