@@ -60,12 +60,7 @@ namespace iFile.Tests
         {
             string output = AppDomain.CurrentDomain.BaseDirectory;
             string folder = Path.Combine(Path.GetTempPath(), "ifile-questionnaire-" + Guid.NewGuid().ToString("N"));
-            foreach (string file in new[] { "Data", "Taxonomy" }.SelectMany(f => Directory.GetFiles(Path.Combine(output, f), "*", SearchOption.AllDirectories)))
-            {
-                string target = Path.Combine(folder, file.Substring(output.TrimEnd('/', '\\').Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
+            foreach (string f in new[] { "Data", "Taxonomy" }) TestHost.CopyFolder(Path.Combine(output, f), Path.Combine(folder, f));
             Environment.CurrentDirectory = folder;
             // As TestHost does first: Mono's System.Web would otherwise take over the configuration the program reads.
             System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();

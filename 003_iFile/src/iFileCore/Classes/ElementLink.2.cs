@@ -8,8 +8,8 @@ namespace iFile.iFileCore.Classes
     public partial class ElementLink
     {
         /// <summary>
-        /// Shows, at the cursor, the other sheets the element of the "See details" link is linked
-        /// to. Choosing one activates that sheet and selects the element's row (or column).
+        /// Shows, at the cursor, the other sheets of the workbook the element of the "See details"
+        /// link is linked to. Choosing one activates that sheet and selects the element's row (or column).
         /// </summary>
         public static void DisplayElementLinksPopup(GroupElement ge, string sheetName)
         {
