@@ -43,14 +43,17 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 7 from the toolbox: Edit Filing Information, the open questions answered and the period moved into 2023,
-        // Submit. The answers name the 2017 form version's entry point, another taxonomy, so the filing is retained and
-        // FilingInformation.exe is started on it: it takes every answer from the retained instance, asks nothing, and
-        // leaves them for the new filing.
+        // Job 7 from the toolbox, with the shipped sheets (Patch): Edit Filing Information, the open questions answered and
+        // the period moved into 2023, Submit. The answers name the 2017 form version's entry point, another taxonomy, so
+        // the filing is retained and FilingInformation.exe is started on it: it takes every answer from the retained
+        // instance, asks nothing, and leaves them for the new filing, which is of the 2017 version and gets the retained
+        // values back on its sheets: the note's value and the scoping answer.
         [Fact]
-        public void EditedFilingInformationReachesFilingInformationWithoutAskingAgain()
+        public void EditedFilingInformationIntoAnotherVersionGivesANewFilingWithTheRetainedValues()
         {
-            TestHost host = TestHost.StartNewFiling();
+            TestHost host = TestHost.StartNewFiling(patch: "Patch");
+            Excel.Worksheet ppe = (Excel.Worksheet)host.Workbook.Sheets["NotePropertyPlantAndEquipment"];
+            ppe.Range["E" + Row(ppe, "PropertyPlantAndEquipmentAtCost")].Value2 = 500;
             // The user answers the open questions one at a time, then submits (the host's dialog closer, which would
             // cancel the questionnaire, waits meanwhile).
             Timer closer = (Timer)typeof(TestHost).GetField("dialogCloser", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
@@ -89,7 +92,18 @@ namespace iFile.Tests
             Assert.True(File.Exists(written), string.Join("; ", host.Dialogs));
             string[] items = XDocument.Load(written).Descendants("item").Select(i => (string)i.Attribute("question") + "=" + (string)i.Attribute("value")).ToArray();
             Assert.Subset(new System.Collections.Generic.HashSet<string>(items), new System.Collections.Generic.HashSet<string> { "fi_ReportName=FS-MFRS",
-                "smp_IsFirstFinancialStatements=Yes", "smp_TypeOfSubmission=Amendment", "fi_CountryOfIncorporation=SG", "smp_HasSubsidiaries=No", "fi_PriorPeriodEndDate=31/12/2023", "TaxonomyPath=filinginfo/filinginfo-entry-2017.xsd" });
+                "smp_IsFirstFinancialStatements=Yes", "smp_TypeOfSubmission=Amendment", "fi_CountryOfIncorporation=SG", "fi_PriorPeriodEndDate=31/12/2023", "TaxonomyPath=filinginfo/filinginfo-entry-2017.xsd" });
+            // The new filing (/t iFile.xltx) in the folder where FilingInformation.exe left the answers and the retained filing.
+            string left = Path.Combine(Path.GetTempPath(), "ifile-left-" + Guid.NewGuid().ToString("N"));
+            TestHost.CopyFolder(Path.Combine("Data", "iFile2Temp"), Path.Combine(left, "iFile2Temp"));
+            File.Copy(written, Path.Combine(left, "FilingInformation.xml"));
+            host.Finish();
+            host = TestHost.StartNewFiling(answers: left, patch: "Patch");
+            Directory.Delete(left, true);
+            Assert.Equal(" - 2017", Convert.ToString(((Excel.Worksheet)host.Workbook.Sheets["Content Page"]).Range["B4"].Value2));
+            ppe = (Excel.Worksheet)host.Workbook.Sheets["NotePropertyPlantAndEquipment"];
+            Assert.Equal(500.0, ppe.Range["E" + Row(ppe, "PropertyPlantAndEquipmentAtCost")].Value2);
+            Assert.Contains("smp_HasSubsidiaries=" + ((Excel.Worksheet)host.Workbook.Sheets["SOF"]).Range["E14"].Value2, items);
             host.Finish();
         }
 

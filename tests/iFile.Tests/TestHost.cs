@@ -58,7 +58,7 @@ namespace iFile.Tests
         // program's Data and Taxonomy folders (with the filing answers FilingInformation.exe left) copied to a folder of
         // the test's own, which is the add-in's BaseFolder ".", then the add-in's VSTO start. Finish puts the test's
         // folder back. Given a saved filing's path instead, the host opens that workbook. Given answers (a folder of
-        // Data, e.g. "AR"), the files there are the ones left in Data for this start. Given a patch folder of the
+        // Data, e.g. "AR"), the files there, with their folders, are the ones left in Data for this start. Given a patch folder of the
         // test output, it is the program's Patch folder (the sheets of each taxonomy).
         public static TestHost StartNewFiling(string template = "iFile.xltx", string answers = null, string patch = null)
         {
@@ -69,13 +69,7 @@ namespace iFile.Tests
                 CopyFolder(Path.Combine(output, folder), Path.Combine(baseFolder, folder));
             }
             if (patch != null) CopyFolder(Path.Combine(output, patch), Path.Combine(baseFolder, "Patch"));
-            if (answers != null)
-            {
-                foreach (string file in Directory.GetFiles(Path.Combine(baseFolder, "Data", answers)))
-                {
-                    File.Copy(file, Path.Combine(baseFolder, "Data", Path.GetFileName(file)), true);
-                }
-            }
+            if (answers != null) CopyFolder(Path.Combine(baseFolder, "Data", answers), Path.Combine(baseFolder, "Data"));
             Environment.CurrentDirectory = baseFolder;
             // A new Excel process: no window of an earlier start (a report, a dialog a failed test left) is open.
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
@@ -154,7 +148,7 @@ namespace iFile.Tests
             {
                 string target = Path.Combine(to, file.Substring(from.Length + 1));
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
+                File.Copy(file, target, true);
             }
         }
 
