@@ -258,7 +258,12 @@ namespace iFile.Tests
             {
                 writer.Write(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instance", "sample-instance.xml"))
                     .Replace("../taxonomy/sample-entry.xsd", "filinginfo/filinginfo-entry.xsd").Replace("2024", "2023")
-                    .Replace("Contoh Berhad", "Sample Berhad").Replace("201901000123", "201901000001"));
+                    .Replace("Contoh Berhad", "Sample Berhad").Replace("201901000123", "201901000001")
+                    // A fact of two members, wholesale and the branch JB03 (no column names that branch).
+                    .Replace("  <xbrli:unit id=\"MYR\">", "  <xbrli:context id=\"WS_JB03\"><xbrli:entity><xbrli:identifier scheme=\"http://www.example.com/entity\">201901000001</xbrli:identifier><xbrli:segment>"
+                        + "<xbrldi:explicitMember dimension=\"smp:SegmentAxis\">smp:WholesaleMember</xbrldi:explicitMember><xbrldi:typedMember dimension=\"smp:BranchAxis\"><smp:BranchCode>JB03</smp:BranchCode></xbrldi:typedMember>"
+                        + "</xbrli:segment></xbrli:entity><xbrli:period><xbrli:startDate>2023-01-01</xbrli:startDate><xbrli:endDate>2023-12-31</xbrli:endDate></xbrli:period></xbrli:context>\n  <xbrli:unit id=\"MYR\">")
+                    .Replace("  <smp:Cash ", "  <smp:GrossProfit contextRef=\"WS_JB03\" unitRef=\"MYR\" decimals=\"0\">3999</smp:GrossProfit>\n  <smp:Cash "));
             }
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             Assert.Equal("Total", Convert.ToString(ws.Range["E10"].Value2));
@@ -273,7 +278,7 @@ namespace iFile.Tests
                 AnswerFileDialog(f, instance);
             });
             Timer confirm = OnMessage("The data of the current template will be replaced", "OK");
-            Timer result = OnMessage("Some elements of the imported file have no place in the template.", "No");
+            Timer result = OnMessage("Some elements of the imported file have no place in the template.", "Yes");
 
             Click(host, Captioned(host, "Import Prior Year Data"));
             closer.Start();
@@ -286,6 +291,12 @@ namespace iFile.Tests
             Assert.True(answered);
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
             Assert.Equal(new object[] { 1100.0, null, null }, new[] { "E18", "E19", "F18" }.Select(a => ws.Range[a].Value2));
+            // The list of elements without a place shows the two-member fact's element (its name and context) and value on its row.
+            Form list = Application.OpenForms.Cast<Form>().Single(f => f.Name == "UnMatchedElement");
+            DataGridViewRow row = Controls(list).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>()
+                .First(r => r.Cells.Cast<DataGridViewCell>().Any(c => Equals(c.Value, "3999")));
+            Assert.Equal(new object[] { "GrossProfitWS_JB03", "3999" }, new[] { "clmElementName", "clmValue" }.Select(c => row.Cells[c].Value));
+            list.Close();
             File.Delete(instance);
             host.Finish();
         }

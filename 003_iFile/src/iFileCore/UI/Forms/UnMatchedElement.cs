@@ -353,7 +353,8 @@ namespace iFile.iFileCore.UI.Forms
 								}
 								// Every cell in the block becomes a VMergedCell, and each one
 								// carries the same TopRow and BottomRow.
-								dgUnMatchedInsEles.Rows[rowIndex].Cells[columnIndex] = new VMergedCell();
+								dgUnMatchedInsEles.Rows[rowIndex].Cells.RemoveAt(columnIndex);
+								dgUnMatchedInsEles.Rows[rowIndex].Cells.Insert(columnIndex, new VMergedCell());
 
 								VMergedCell targetCell = (VMergedCell)dgUnMatchedInsEles.Rows[rowIndex].Cells[columnIndex];
 								targetCell.TopRow = k;
