@@ -44,6 +44,7 @@ namespace iFile.Tests
         // Job 45 on the BO annexure: two rows added below the first, the middle one deleted, then a TXT file of two
         // rows imported over them, with a blank line between the rows (skipped); the serial numbers follow. The file is
         // laid out as Generate txt writes it: the hidden labels of row 6 (A to AF) for its header, columns G to AF empty.
+        // The first owner's NRIC begins with a zero, and Generate txt writes it with its 12 digits.
         [Fact]
         public void RowsAreAddedAndDeletedAndATxtFileImported()
         {
@@ -54,7 +55,7 @@ namespace iFile.Tests
                 string file = Path.Combine(Environment.CurrentDirectory, "owners.txt");
                 string header = string.Join("\t", Enumerable.Range(1, 32).Select(c => Convert.ToString(((Excel.Range)ws.Cells[6, c]).Value2)));
                 string rest = new string('\t', 26);
-                File.WriteAllText(file, header + "\n1\tAli bin Abu\tMalaysian\t800101145678\t\t01-02-2020" + rest + "\n\n2\tJohn Smith\tNon-Malaysian\t\tA1234567\t15-06-2021" + rest + "\n");
+                File.WriteAllText(file, header + "\n1\tAli bin Abu\tMalaysian\t020614105533\t\t01-02-2020" + rest + "\n\n2\tJohn Smith\tNon-Malaysian\t\tA1234567\t15-06-2021" + rest + "\n");
                 user.OnForm = f => f.GetType().Name == "AddAnnextureForm" ? user.Submit(f, "textBox1", "2", "btnnnex")
                     : f.GetType().Name == "DeleteAnnextureForm" ? user.Submit(f, "txtdeleannexture", "1", "btnAnnexDelete")
                     : f.GetType().Name == "ImportCsvForm" && user.Submit(f, "waterMarkTextBox2", file, "btnProc");
@@ -71,6 +72,10 @@ namespace iFile.Tests
                 Assert.Equal(new[] { "1", "2", "#EndRow" }, Column(ws, "A", 7, 9));
                 // The Malaysian owner's passport column is cleared and locked; the other owner's stays open.
                 Assert.Equal(new[] { true, false }, new[] { (bool)((Excel.Range)ws.Range["E7"]).Locked, (bool)((Excel.Range)ws.Range["E8"]).Locked });
+                ((Button)host.ActionsPane.Controls.Find("btnValidate", true).Single()).PerformClick();
+                Assert.Equal(new[] { "Data imported", "Do you want to generate  TXT document?", "The files were saved." }, user.Messages);
+                Assert.Equal("1\tAli bin Abu\tMalaysian\t020614105533\t\t01-02-2020" + rest,
+                    File.ReadAllLines(Path.Combine(Environment.CurrentDirectory, "BO_Annexure.txt"))[1]);
             }
         }
 
