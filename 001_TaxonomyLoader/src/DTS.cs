@@ -204,9 +204,8 @@ namespace TaxonomyLoader
                 // Every arc is written with use="optional", whatever the arc's own Use property
                 // holds.
                 text.Append("\" use=\"optional\" order=\"");
-                // Order is appended with the current culture's formatting, so on a machine whose
-                // culture uses a comma, 1.5 is written as "1,5".
-                text.Append(defArc.Order);
+                // Order is written with the invariant culture, so 1.5 is always written as "1.5".
+                text.Append(defArc.Order.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
                 // Only "all" arcs get xbrldt:closed and xbrldt:contextElement. The closed flag
                 // comes from the isClosed parameter, not from the arc's own Closed property.
@@ -749,9 +748,9 @@ namespace TaxonomyLoader
         /// <summary>
         /// Compares LabelValue one UTF-16 code unit at a time, over the length of the shorter
         /// string. An empty string sorts after any non-empty one. If one value is a prefix of the
-        /// other, or the two are equal, the result is -1 in both directions. For example, "ab"
-        /// against "abc" gives -1, and "abc" against "ab" also gives -1. A null LabelValue, or a
-        /// null other, throws.
+        /// other, the shorter sorts first, and equal values give 0. For example, "ab" against
+        /// "abc" gives -1, and "abc" against "ab" gives 1. A null LabelValue, or a null other,
+        /// throws.
         /// </summary>
         public int CompareTo(GenericArc other)
         {
@@ -759,8 +758,8 @@ namespace TaxonomyLoader
 
             string str1 = LabelValue;
             string str2 = other.LabelValue;
-            // Two empty values return 1 here, so each also sorts after the other.
-            if (str1 == "") return 1;
+            // Two empty values compare as 0.
+            if (str1 == "") return str2 == "" ? 0 : 1;
             if (str2 == "") return -1;
             if (str1.Length > str2.Length)
             {
@@ -782,8 +781,8 @@ namespace TaxonomyLoader
                     if (c1 > c2) return 1;
                 }
             }
-            // The shared prefix is equal, so neither string wins, and -1 is returned.
-            return -1;
+            // The shared prefix is equal, so the shorter string sorts first.
+            return str1.Length.CompareTo(str2.Length);
         }
     }
 
