@@ -75,7 +75,7 @@ namespace TaxonomyLoader
                                 defArc.FromLabel = rdr.GetAttribute("from", "http://www.w3.org/1999/xlink");
                                 defArc.ToLabel = rdr.GetAttribute("to", "http://www.w3.org/1999/xlink");
                                 if (rdr.GetAttribute("closed", "http://xbrl.org/2005/xbrldt") != null)
-                                    defArc.Closed = Boolean.Parse(rdr.GetAttribute("closed", "http://xbrl.org/2005/xbrldt"));
+                                    defArc.Closed = XmlConvert.ToBoolean(rdr.GetAttribute("closed", "http://xbrl.org/2005/xbrldt"));
                                 if (rdr.GetAttribute("targetRole", "http://xbrl.org/2005/xbrldt") != null)
                                     defArc.targetRole = rdr.GetAttribute("targetRole", "http://xbrl.org/2005/xbrldt");
                                 if (defArc.ArcRole == "http://xbrl.org/int/dim/arcrole/all")
