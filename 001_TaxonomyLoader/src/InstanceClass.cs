@@ -58,8 +58,10 @@ namespace TaxonomyLoader
                 ExplicitMember ExpMems;
                 string[] dimsplit;
                 InstanceUnit InsUns;
-                while (reader.Read())
+                bool isSkipped = false;
+                while (isSkipped || reader.Read())
                 {
+                    isSkipped = false;
 
                     if (reader.LocalName == "context" && reader.NamespaceURI == "http://www.xbrl.org/2003/instance")
                     {
@@ -360,6 +362,8 @@ namespace TaxonomyLoader
                     if (!reader.HasAttributes && reader.NodeType == XmlNodeType.Element)
                     {
                         reader.Skip();
+                        isSkipped = true;
+                        continue;
                     }
 
                     if (reader.LocalName == "schemaRef" && reader.NamespaceURI == "http://www.xbrl.org/2003/linkbase")

@@ -54,6 +54,24 @@ namespace TaxonomyLoader.Tests
             Assert.StartsWith("Revenue includes", footnote.FootnoteText);
         }
 
+        // Written without whitespace between elements, the tuple is followed at once by the footnote link.
+        [Fact]
+        public void ACompactInstanceReadsTheSame()
+        {
+            InstanceClass ic = new InstanceClass();
+            InstanceData insd = ic.ReadInstance(SampleData.Instance);
+            string folder = SampleData.NewTempFolder();
+            string path = Path.Combine(folder, "compact.xml");
+            XDocument.Load(SampleData.Instance).Save(path, SaveOptions.DisableFormatting);
+            InstanceData compact = ic.ReadInstance(path);
+
+            Assert.Equal(InstanceElement.GetXML(insd.insEls), InstanceElement.GetXML(compact.insEls));
+            Assert.Equal(TupleInstance.GetXmlForTupleInstance(insd.TplTnst), TupleInstance.GetXmlForTupleInstance(compact.TplTnst));
+            InstanceFootNote footnote = Assert.Single(compact.insFns);
+            Assert.Equal(insd.insFns[0].FootnoteText, footnote.FootnoteText);
+            Directory.Delete(folder, true);
+        }
+
         [Fact]
         public void GeneratedInstanceReadsBackTheSame()
         {
