@@ -20,9 +20,9 @@ namespace TaxonomyLoader
 
         /// <summary>
         /// Compares LabelValue one UTF-16 code unit at a time. An empty value sorts after any other
-        /// value, and LabelValue must not be null. Equal values, or values where one is a prefix of
-        /// the other, return -1, never 0, unless both references are the same object. So "ab"
-        /// against "abc" and "abc" against "ab" both give -1.
+        /// value, and LabelValue must not be null. Equal values return 0, and where one value is a
+        /// prefix of the other the shorter sorts first. So "ab" against "abc" gives -1 and "abc"
+        /// against "ab" gives 1.
         /// </summary>
         public int CompareTo(LabelArc other)
         {
@@ -31,7 +31,7 @@ namespace TaxonomyLoader
             string oneThis = this.LabelValue;
             string oneOther = other.LabelValue;
 
-            if (oneThis == "") return 1;
+            if (oneThis == "") return oneOther == "" ? 0 : 1;
             if (oneOther == "") return -1;
             int c_this;
             int c_other;
@@ -59,7 +59,7 @@ namespace TaxonomyLoader
                         return 1;
                 }
             }
-                return -1;
+                return oneThis.Length.CompareTo(oneOther.Length);
         }
     }
 }
