@@ -107,7 +107,7 @@ namespace TaxonomyLoader
 				}
 				
 				calcuntionArcs.Add(calcArc);
-			    }else if(xmlReader.LocalName == "loc" && xmlReader.NamespaceURI == "http://www.xbrl.org/2003/linkbase"){
+			    }else if(xmlReader.NodeType == XmlNodeType.Element && xmlReader.LocalName == "loc" && xmlReader.NamespaceURI == "http://www.xbrl.org/2003/linkbase"){
 				Locator locator = new Locator();
 				string lonHref = xmlReader.GetAttribute("href" , "http://www.w3.org/1999/xlink");
 				locator.Href =lonHref;

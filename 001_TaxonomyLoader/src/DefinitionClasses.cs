@@ -91,7 +91,7 @@ namespace TaxonomyLoader
 
 
                             }
-                            else if (rdr.LocalName == "loc" && rdr.NamespaceURI == "http://www.xbrl.org/2003/linkbase")
+                            else if (rdr.NodeType == XmlNodeType.Element && rdr.LocalName == "loc" && rdr.NamespaceURI == "http://www.xbrl.org/2003/linkbase")
                             {
                                 Locator loc = new Locator();
                                 string locHref = rdr.GetAttribute("href", "http://www.w3.org/1999/xlink");

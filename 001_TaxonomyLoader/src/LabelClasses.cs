@@ -111,7 +111,7 @@ namespace TaxonomyLoader
 
                                 lbArcs.Add(lbArc);
                             }
-                            else if (xmlDoc.LocalName == "loc" && xmlDoc.NamespaceURI == "http://www.xbrl.org/2003/linkbase")
+                            else if (xmlDoc.NodeType == XmlNodeType.Element && xmlDoc.LocalName == "loc" && xmlDoc.NamespaceURI == "http://www.xbrl.org/2003/linkbase")
                             {
                                 Locator loc = new Locator();
                                 string href = xmlDoc.GetAttribute("href", "http://www.w3.org/1999/xlink");

@@ -104,7 +104,7 @@ namespace TaxonomyLoader
                                 }
 
                                 //Read Locator
-                                else if (xmlDoc.LocalName == "loc" && xmlDoc.NamespaceURI == "http://www.xbrl.org/2003/linkbase")
+                                else if (xmlDoc.NodeType == XmlNodeType.Element && xmlDoc.LocalName == "loc" && xmlDoc.NamespaceURI == "http://www.xbrl.org/2003/linkbase")
                                 {
                                     Locator loc = new Locator();
                                     string href = xmlDoc.GetAttribute("href", "http://www.w3.org/1999/xlink");
@@ -197,12 +197,12 @@ namespace TaxonomyLoader
 
                                 // Matches the format produced on write, "<!-- FillData:" followed
                                 // by comma-separated lines. The comment value keeps the leading
-                                // space. Splitting on ':' keeps only the text up to the next
-                                // colon, so ELR URIs containing "http:" are truncated.
+                                // space. Everything after the first colon is kept, so ELR URIs
+                                // containing "http:" stay whole.
                                 if (comment.StartsWith(" FillData:"))
                                 {
                                     prLink.HasFillDataComment = true;
-                                    string[] recToImport = comment.Split(':')[1].Split(',');
+                                    string[] recToImport = comment.Substring(comment.IndexOf(':') + 1).Split(',');
                                     foreach (string s in recToImport)
                                     {
                                         string elrStr = s;
@@ -218,7 +218,7 @@ namespace TaxonomyLoader
                                 if (comment.StartsWith(" FullView:"))
                                 {
                                     prLink.HasFullViewComment = true;
-                                    string[] recToImport = comment.Split(':')[1].Split(',');
+                                    string[] recToImport = comment.Substring(comment.IndexOf(':') + 1).Split(',');
 
                                     foreach (string s in recToImport)
                                     {
@@ -422,8 +422,10 @@ namespace TaxonomyLoader
                     strbPrl.Append(Environment.NewLine);
                     prLinks.Add(strbPrl.ToString());
                 }
-                catch
+                catch (Exception e)
                 {
+                    TaxonomyLoaderLog.WriteLog(e);
+                    throw;
                 }
             }
 

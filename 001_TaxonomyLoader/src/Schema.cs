@@ -45,7 +45,7 @@ namespace TaxonomyLoader
                                 refArc.To = reader.GetAttribute("to", "http://www.w3.org/1999/xlink");
                                 referenceArcs.Add(refArc);
                             }
-                            else if (reader.LocalName == "loc" &&
+                            else if (reader.NodeType == System.Xml.XmlNodeType.Element && reader.LocalName == "loc" &&
                                 reader.NamespaceURI == "http://www.xbrl.org/2003/linkbase")
                             {
                                 Locator locator = new Locator();

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using TaxonomyLoader;
 using Xunit;
 
@@ -67,6 +68,27 @@ namespace TaxonomyLoader.Tests
             PresentationArc lineItems = root.Children[1];
             Assert.Equal(new[] { "smp_Revenue", "smp_CostOfSales", "smp_GrossProfit", "smp_EarningsPerShare", "smp_NotesOnIncomeStatementTextBlock" }, lineItems.Children.Select(a => a.ToHref.ElId()));
             Assert.Equal(new[] { LabelRole.TerseLabel, LabelRole.Label, LabelRole.TotalLabel, LabelRole.Label, LabelRole.Label }, lineItems.Children.Select(a => a.PreferredLabel));
+        }
+
+        // A taxonomy whose linkbases close each locator with an end tag loads as the sample does.
+        [Fact]
+        public void LocatorsWithEndTagsLoadTheSame()
+        {
+            string folder = SampleData.NewTempFolder();
+            string entry = SampleData.CopyTaxonomy(folder);
+            foreach (string file in Directory.GetFiles(folder, "*.xml"))
+                File.WriteAllText(file, Regex.Replace(File.ReadAllText(file), @"(<link:loc [^>]*?)\s*/>", "$1></link:loc>"));
+
+            new TaxonomyLoading(null, null, null).LoadEntireTaxonomy(entry, true, true);
+
+            PresentationArc root = Assert.Single(txm.GetPresentationArcs(SampleData.RoleBase + "IncomeStatement"));
+            Assert.Equal(new[] { "smp_SegmentTable", "smp_LineItems", "smp_Cash" }, root.Children.Select(a => a.ToHref.ElId()));
+            Assert.Equal(new[] { 1.0, -1.0 }, Assert.Single(txm.GetCalculationArcs(SampleData.RoleBase + "IncomeStatement")).Children.Select(a => a.Weight));
+            Assert.Equal("Sales", txm.GetLabelValue(Core + "smp_Revenue", LabelRole.TerseLabel));
+            List<DefinitionArc> domains = new List<DefinitionArc>();
+            txm.GetAllDomainsForDimension(Core + "smp_SegmentAxis", ref domains, SampleData.RoleBase + "IncomeStatement");
+            Assert.Equal(new[] { "smp_RetailMember", "smp_WholesaleMember", "smp_AllSegmentsMember" }, domains.Select(a => a.ToHref.ElId()));
+            Directory.Delete(folder, true);
         }
 
         [Fact]
