@@ -400,6 +400,7 @@ namespace TaxonomyLoader.Render
         {
             // Searches the top folder first, then subfolders depth-first; the file name match
             // ignores case and surrounding spaces.
+            Filepath = "";
             DirectoryInfo di = new DirectoryInfo(zipfilepath);
 
             //Files Foldre
@@ -422,8 +423,8 @@ namespace TaxonomyLoader.Render
 
             foreach (DirectoryInfo dir in direct)
             {
-                // The return value is ignored here; the result travels back through Filepath.
-                GetXsdFilePathFromFileName(XsdFileName, dir.FullName);
+                // The first non-empty result from a subfolder ends the search.
+                if (GetXsdFilePathFromFileName(XsdFileName, dir.FullName) != "") return Filepath;
             }
             return Filepath;
         }
@@ -447,9 +448,8 @@ namespace TaxonomyLoader.Render
                 }
                 catch
                 {
-                    // Any file in this folder that fails to load as XML ends the search of this
-                    // folder with an empty result, before subfolders are tried.
-                    return "";
+                    // Any file in this folder that fails to load as XML is skipped.
+                    continue;
                 }
                 //Checking if it is an instance file
                 foreach (XmlNode _Node in _XD.ChildNodes)
