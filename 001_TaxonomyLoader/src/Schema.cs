@@ -551,10 +551,10 @@ namespace TaxonomyLoader
                                                     // empty qualified name.
                                                     child.ElementRef = complEle.RefName.ToString();
                                                     // A null MaxOccurs means there is no upper bound.
-                                                    // This branch converts the literal attribute
-                                                    // strings.
-                                                    child.MinOccurs = complEle.MinOccursString == "unbounded" ? (int?)null : Convert.ToInt32(complEle.MinOccursString);
-                                                    child.MaxOccurs = complEle.MaxOccursString == "unbounded" ? (int?)null : Convert.ToInt32(complEle.MaxOccursString);
+                                                    // This branch converts the numeric MinOccurs and
+                                                    // MaxOccurs, which default to 1 when absent.
+                                                    child.MinOccurs = complEle.MinOccursString == "unbounded" ? (int?)null : Convert.ToInt32(complEle.MinOccurs);
+                                                    child.MaxOccurs = complEle.MaxOccursString == "unbounded" ? (int?)null : Convert.ToInt32(complEle.MaxOccurs);
                                                     xsdElement.TupleChildren.Add(child);
                                                 }
                                             }
