@@ -1757,8 +1757,8 @@ namespace TaxonomyLoader
 
         /// <summary>
         /// For every definition link that contains hycHref, this collects the parents of notAll
-        /// arcs in that subtree. The dimensions and domains come from the link named by the first
-        /// child's target role. Entries whose first child has no target role are skipped.
+        /// arcs in that subtree. The dimensions and domains come from the link named by the notAll
+        /// child's target role. Entries whose notAll child has no target role are skipped.
         /// </summary>
         public List<NotAllHypercubeData> GetNotAllElementHycHref(string hycHref)
         {
@@ -1782,9 +1782,10 @@ namespace TaxonomyLoader
                     GetAllHypercubeNotAllDefArcs(resArc, ref notAllDefArcs);
                     foreach (DefinitionArc defArc in notAllDefArcs)
                     {
-                        string HycHref = defArc.Children[0].ToHref;
-                        string resLink=defArc.Children[0].targetRole;
-                        string ElHref = defArc.Children[0].FromHref;
+                        DefinitionArc notAllArc = defArc.Children.Find(p => p.ArcRole == "http://xbrl.org/int/dim/arcrole/notAll");
+                        string HycHref = notAllArc.ToHref;
+                        string resLink=notAllArc.targetRole;
+                        string ElHref = notAllArc.FromHref;
                         if (!string.IsNullOrEmpty(resLink))
                         {
                             Dictionary<string, List<string>> dimDomLst = GetDimensionDomainList(GetDefinitionArcs(resLink));
@@ -2424,12 +2425,12 @@ namespace TaxonomyLoader
                     }
                     else
                     {
-                        SplitPresenatationLinkByHypercubeTupleRecursive(roleRef.Children,
+                        SplitPresenatationLinkByHypercubeTupleRecursive(roleRef.Children.ToList(),
                             ref m_ListPrsArcs, ref absPrEls, ref parentList, ref HyperCubeHrefs);
                     }
                 }
                 // This pops the current node off the path before moving to its next sibling.
-                parentList = parentList.Substring(0, parentList.LastIndexOf("::"));
+                parentList = parentList.LastIndexOf("::") >= 0 ? parentList.Substring(0, parentList.LastIndexOf("::")) : "";
             }
         }
 
