@@ -16,7 +16,7 @@ namespace TaxonomyLoader.XML
         /// Picks the ixt date format from the separator and token positions. A month name in the
         /// first token means month-first (US), in the second token day-first (UK). Numeric dot or
         /// slash dates fall back to the static DateStyle, where anything other than "UK" gives the
-        /// US form. Text with no known separator leaves split null, so the indexing below throws.
+        /// US form. Text with no known separator gives an empty format.
         /// </summary>
         public static string GetDateFormat(string dateVal)
         {
@@ -44,6 +44,10 @@ namespace TaxonomyLoader.XML
             else if (dateVal.Contains(' '))
             {
                 split = dateVal.Split(' ');
+            }
+            else
+            {
+                return string.Empty;
             }
             
 
