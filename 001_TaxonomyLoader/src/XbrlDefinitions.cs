@@ -82,7 +82,7 @@ namespace TaxonomyLoader
 
             if (type.Contains(":"))
             {
-                type = type.Split(':')[2];
+                type = type.Split(':').Last();
             }
 
             // The first custom type with a matching local name wins, whatever its namespace.
@@ -357,11 +357,11 @@ namespace TaxonomyLoader
                 }
 
                 // The pattern is anchored at both ends so that it has to match the whole value.
-                // For example, "[0-9]{3}" becomes "^[0-9]{3}$", which rejects "1234" even though
+                // For example, "[0-9]{3}" becomes "^(?:[0-9]{3})$", which rejects "1234" even though
                 // the unanchored form would find "123" inside it.
                 if (sr.Pattern != null)
                 {
-                    string patt = sr.Pattern;
+                    string patt = "(?:" + sr.Pattern + ")";
                     if (!patt.StartsWith("^"))
                         patt = "^" + patt;
 
@@ -391,7 +391,8 @@ namespace TaxonomyLoader
                 if (!double.TryParse(datavalue, out dr))
                     res = false;
             }
-            else if (datatyp == "http://www.w3.org/2001/XMLSchema:string")
+            else if (datatyp == "http://www.w3.org/2001/XMLSchema:string" || datatyp == "http://www.w3.org/2001/XMLSchema:token"
+                || datatyp == "http://www.w3.org/2001/XMLSchema:normalizedString" || datatyp == "http://www.w3.org/2001/XMLSchema:boolean")
             {
                 
             }
@@ -489,7 +490,7 @@ namespace TaxonomyLoader
             var sr = GetSimpleRestrictionForType(type, ns, ref bastype);
             if (!string.IsNullOrEmpty(bastype))
             {
-                if (!IsKnownXbrlType(bastype))
+                if (!IsKnownXbrlType(bastype) && bastype != datatype)
                 {
                     bastype = GetKnownBaseType(bastype);
                 }

@@ -126,6 +126,13 @@ namespace TaxonomyLoader.Tests
             Assert.Equal(new List<string> { "Original", "Amendment" }, restriction.Enumerations);
         }
 
+        // A schema type that is no XBRL type and no custom type has no base to follow: it is its own.
+        [Fact]
+        public void PlainSchemaTypeIsItsOwnKnownBase()
+        {
+            Assert.Equal("http://www.w3.org/2001/XMLSchema:string", XbrlType.GetKnownBaseType("http://www.w3.org/2001/XMLSchema:string"));
+        }
+
         [Fact]
         public void WithoutAllLinkbasesOnlyLabelsAreRead()
         {
