@@ -79,8 +79,8 @@ namespace FilingInformation
                 throw ex;
             }
 
-            // Keys 1 to 4 come from getListOfAnnexureRowWise. A missing template file is passed
-            // over silently, and the form still closes.
+            // Keys 1 to 4 come from getListOfAnnexureRowWise. A missing template file shows a
+            // message, and the form stays open.
             if (colRowNo == 1)
             {
                 string inputFile = Constant.BaseDir + "BO_Annexure.xltx";
@@ -88,6 +88,11 @@ namespace FilingInformation
                 {
                     // Opens the file with the application associated with its extension.
                     System.Diagnostics.Process.Start(inputFile);
+                }
+                else
+                {
+                    MessageBox.Show("Template file not found.");
+                    return;
                 }
             }
 
@@ -97,6 +102,11 @@ namespace FilingInformation
                 if (System.IO.File.Exists(inputFile))
                 {
                     System.Diagnostics.Process.Start(inputFile);
+                }
+                else
+                {
+                    MessageBox.Show("Template file not found.");
+                    return;
                 }
             }
 
@@ -108,6 +118,11 @@ namespace FilingInformation
                 {
                     System.Diagnostics.Process.Start(inputFile);
                 }
+                else
+                {
+                    MessageBox.Show("Template file not found.");
+                    return;
+                }
             }
 
             else if (colRowNo == 4)
@@ -116,6 +131,11 @@ namespace FilingInformation
                 if (System.IO.File.Exists(inputFile))
                 {
                     System.Diagnostics.Process.Start(inputFile);
+                }
+                else
+                {
+                    MessageBox.Show("Template file not found.");
+                    return;
                 }
             }
             else
