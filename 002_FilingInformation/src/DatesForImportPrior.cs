@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace FilingInformation
@@ -82,14 +83,14 @@ namespace FilingInformation
         }
 
         /// <summary>
-        /// Parses with the current culture, which decides how the dd-MM-yyyy text is read. It
+        /// Parses the text as dd-MM-yyyy whatever the current culture. It
         /// throws instead of returning a default. The calendar-sync callers swallow that, so a bad
         /// date leaves the calendar where it was.
         /// </summary>
         private DateTime GetDateTimeFromTextValue(string value)
         {
             DateTime parsedDt;
-            if (DateTime.TryParse(value, out parsedDt))
+            if (DateTime.TryParseExact(value, "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out parsedDt))
             {
                 return parsedDt;
             }
@@ -104,7 +105,7 @@ namespace FilingInformation
         private void SetDateTimeTextValue(string value, Control cntrl)
         {
             DateTime parsedValue;
-            if (DateTime.TryParse(value, out parsedValue))
+            if (DateTime.TryParseExact(value, "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out parsedValue))
             {
                 this.mcDate.SetDate(parsedValue);
 
@@ -119,13 +120,13 @@ namespace FilingInformation
         {
             string errorMsg = string.Empty;
 
-            if (!DateTime.TryParse(dtCurrStDt.Text, out stdt))
+            if (!DateTime.TryParseExact(dtCurrStDt.Text, "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out stdt))
             {
                 errorMsg = LngLbl.Get(MessageResource.BP02_01_EM33, LauncherScreen.ToolLanguage);
                 Msg_Box.ShowOK(errorMsg);
                 return;
             }
-            if (!DateTime.TryParse(dtCurrEnDt.Text, out endt))
+            if (!DateTime.TryParseExact(dtCurrEnDt.Text, "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out endt))
             {
                 errorMsg = LngLbl.Get(MessageResource.BP02_01_EM33, LauncherScreen.ToolLanguage);
                 Msg_Box.ShowOK(errorMsg);
