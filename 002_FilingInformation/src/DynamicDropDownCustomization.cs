@@ -96,14 +96,13 @@ namespace FilingInformation
 
                 foreach (CustDropDown dyDropDown in _DyDropDownCust.lstCustDropDown)
                 {
-                    // Entries with IsDynamic false are not written, so they disappear from the
-                    // file after the next save. ChildDim and ChildTypDim are not written either.
-                    if (!dyDropDown.IsDynamic) continue;
-
+                    // ChildDim and ChildTypDim are written only when they are set.
                     XmlElement dropDownElement = writeDoc.CreateElement("Dropdown");
                     dropDownElement.SetAttribute("ParentElement", dyDropDown.ParentElement);
                     dropDownElement.SetAttribute("ChildElement", dyDropDown.ChildElement);
                     dropDownElement.SetAttribute("IsDynamic", dyDropDown.IsDynamic.ToString());
+                    if (dyDropDown.DomainElement != null) dropDownElement.SetAttribute("ChildDim", dyDropDown.DomainElement);
+                    if (dyDropDown.ChildTypDim != null) dropDownElement.SetAttribute("ChildTypDim", dyDropDown.ChildTypDim);
 
                     foreach (ParentValue parentValue in dyDropDown.lstParaVal)
                     {
