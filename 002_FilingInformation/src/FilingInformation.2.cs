@@ -896,8 +896,8 @@ namespace FilingInformation
 
 
         /// <summary>
-        /// Extracts each entry from the zip into opFolder. Entries that cannot be read or that
-        /// resolve outside the folder are skipped.
+        /// Extracts each entry from the zip into opFolder. Extraction stops at an entry header that
+        /// cannot be read, and entries that resolve outside the folder are skipped.
         /// </summary>
         private static void UnZipFiles(string inpZipFile, string opFolder)
 
@@ -931,8 +931,8 @@ namespace FilingInformation
 
                 {
 
-                    // If reading the entry throws, zipEnt keeps its previous value. The continue
-                    // jumps to the while check, so the loop goes on.
+                    // If reading the entry throws, zipEnt is cleared. The continue jumps to the
+                    // while check, so the loop ends.
                     zipEnt = zipinStream.GetNextEntry();
 
                 }
@@ -940,6 +940,8 @@ namespace FilingInformation
                 catch
 
                 {
+
+                    zipEnt = null;
 
                     continue;
 

@@ -608,6 +608,7 @@ namespace iFile.iFileCustom.Utility
                     }
                     catch
                     {
+                        zipEntry = null;
                         continue;
                     }
                     if (zipEntry == null)
