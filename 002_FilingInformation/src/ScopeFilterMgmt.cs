@@ -232,10 +232,9 @@ namespace FilingInformation
 
                     {
                         var var = row;
-                        // This replaces Curr_DateRow with a new object. An AnnulReturnDateRow
-                        // therefore discards the start, frequency and end IDs read from
-                        // CurrentDateRow, because it is processed after them.
-                        DateRowLink.Curr_DateRow = new DateRowLink();
+                        // This creates Curr_DateRow only when none exists yet, so the start,
+                        // frequency and end IDs read from CurrentDateRow are kept.
+                        if (DateRowLink.Curr_DateRow == null) DateRowLink.Curr_DateRow = new DateRowLink();
                         DateRowLink.Curr_DateRow.AnnualReturnDate = var.Attribute("ElID").Value;
                     }
                     foreach (XElement row in element.Elements("PreviousDateRow"))
