@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace FilingInformation
@@ -40,7 +41,7 @@ namespace FilingInformation
             // Inside the guard window the Close above is cancelled, and this request is dropped.
             if (cannotClose) return;
             // Also closes tooltip windows that are not referenced by tt.
-            foreach (var _form in Application.OpenForms)
+            foreach (var _form in Application.OpenForms.Cast<Form>().ToArray())
             {
                 Form f = _form as Form;
                 if (f as ToolTipWindow != null)
