@@ -298,7 +298,7 @@ namespace iFile.AutoGenerate
                                         if (dataType == "http://www.xbrl.org/dtr/type/numeric:percentItemType")
                                         {
                                             roundFm = strFm.Replace("),0)", "),2)");
-                                            roundFm = strFm.Replace("),2)", "),2)");
+                                            roundFm = roundFm.Replace("),2)", "),2)");
                                         }
                                         else
                                         {
@@ -852,6 +852,7 @@ namespace iFile.AutoGenerate
                 rngSheetTitle.Interior.ColorIndex = 49;
 
                 // Columns A to C are hidden on every sheet handled here.
+                ws.Select(Type.Missing);
                 ws.get_Range("A1", "C1").EntireColumn.Select();
                 ws.get_Range("A1", "C1").EntireColumn.Hidden = true;
             }
@@ -938,18 +939,18 @@ namespace iFile.AutoGenerate
         {
             if (forStartDate)
             {
-                // Value2 is read with ToString, so an empty cell gives a null here.
-                if (range.Value2.ToString() == "Current Year")
+                // Value2 is read with Convert.ToString, so an empty cell gives an empty string here.
+                if (Convert.ToString(range.Value2) == "Current Year")
                     range.Value2 = "=" + CommonData._APPCONFIG.CurrentStartDate;
-                else if (range.Value2.ToString() == "Previous Year")
+                else if (Convert.ToString(range.Value2) == "Previous Year")
                     range.Value2 = "=" + CommonData._APPCONFIG.PreviousStartDate;
 
             }
             else
             {
-                if (range.Value2.ToString() == "Current Year")
+                if (Convert.ToString(range.Value2) == "Current Year")
                     range.Value2 = "=" + CommonData._APPCONFIG.CurrentEndDate;
-                else if (range.Value2.ToString() == "Previous Year")
+                else if (Convert.ToString(range.Value2) == "Previous Year")
                     range.Value2 = "=" + CommonData._APPCONFIG.PreviousEndDate;
             }
             range.Locked = true;

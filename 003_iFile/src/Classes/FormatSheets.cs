@@ -239,6 +239,7 @@ namespace iFile.Classes
                 rng.Interior.ColorIndex = 49;
 
                 // Hide all unwanted columns i.e. A,B and C
+                ws.Select();
                 ws.get_Range("A1", "C1").EntireColumn.Select();
                 ws.get_Range("A1", "C1").EntireColumn.Hidden = true;
             }

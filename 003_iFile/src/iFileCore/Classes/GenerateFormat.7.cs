@@ -16,22 +16,22 @@ namespace iFile.iFileCore.Classes
                 {
                     // The match is exact and case-sensitive, so "current year" or trailing spaces
                     // leave the cell unchanged.
-                    if (range.Value2.ToString() == "Current Year")
+                    if (Convert.ToString(range.Value2) == "Current Year")
                     {
                         range.Value2 = "=" + CommonData._APPCONFIG.CurrentStartDate;
                     }
-                    else if (range.Value2.ToString() == "Previous Year")
+                    else if (Convert.ToString(range.Value2) == "Previous Year")
                     {
                         range.Value2 = "=" + CommonData._APPCONFIG.PreviousStartDate;
                     }
                 }
                 else
                 {
-                    if (range.Value2.ToString() == "Current Year")
+                    if (Convert.ToString(range.Value2) == "Current Year")
                     {
                         range.Value2 = "=" + CommonData._APPCONFIG.CurrentEndDate;
                     }
-                    else if (range.Value2.ToString() == "Previous Year")
+                    else if (Convert.ToString(range.Value2) == "Previous Year")
                     {
                         range.Value2 = "=" + CommonData._APPCONFIG.PreviousEndDate;
                     }
