@@ -90,6 +90,12 @@ namespace iFile.AutoGenerate
                         }
                     }
 
+                if (prl == null)
+                {
+                    sErrMessage += "Presentation link not found in taxonomy " + prlXlink + Environment.NewLine;
+                    continue;
+                }
+
                 //Sheetdetails not based on tablexml exist
                 SheetDetails shtDetails = new SheetDetails();
                 SheetTablesSheet sht = null;
