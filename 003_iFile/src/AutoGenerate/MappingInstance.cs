@@ -235,7 +235,7 @@ namespace iFile.AutoGenerate
                         instEl.decimals = n.ToString();
                     }
                     // The reported value is the cell value scaled by decFactor.
-                    instEl.value = (Convert.ToDouble(cellStr.Trim()) * decFactor).ToString();
+                    instEl.value = (Convert.ToDouble(cellStr.Trim()) * decFactor).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 }
 
 
