@@ -316,6 +316,7 @@ namespace iFile.AutoGenerate
             if (ReferenceTreeNode == null)
             {
                 MessageBox.Show("Some error");
+                return;
             }
             // "::" holds no regex metacharacters, so this is a plain split of a root-down path.
             List<string> absPrHrefs = Regex.Split(layoutAbsPrHref, "::").ToList<string>();
@@ -351,6 +352,7 @@ namespace iFile.AutoGenerate
                 tr.Checked = true;
                 foreach (TreeNode trr in tr.Nodes)
                 {
+                    trr.Checked = true;
                     CheckAllChildNodes(trr);
                 }
             }
@@ -432,9 +434,9 @@ namespace iFile.AutoGenerate
                 }
             }
             TreeNode trn;
-            foreach (TreeNode trn1 in treeNode.Nodes)
+            for (int i = treeNode.Nodes.Count - 1; i >= 0; i--)
             {
-                trn = trn1;
+                trn = treeNode.Nodes[i];
                 GetPrimaryTreeFromTreeNode(ref trn);
             }
         }
