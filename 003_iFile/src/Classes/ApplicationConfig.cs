@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using System.Security;
 using System.Windows.Forms;
 
 namespace iFile.iFileCore.Classes
@@ -144,57 +145,56 @@ namespace iFile.iFileCore.Classes
         {
             try
             {
-                // Values are joined into single-quoted attributes with no escaping. A value
-                // holding an apostrophe, "<" or "&" makes Parse throw, so the method returns false
-                // and nothing is saved. A null property is written as an empty value.
+                // Values are escaped and joined into single-quoted attributes.
+                // A null property is written as an empty value.
                 string configXmlString = "<ApplicationConfig>" +
-                    "<add key='DefaultNamespace' value='" + DefaultNamespace + "' />" +
-                    "<add key='UseLogin' value='" + UseLogin + "' />" +
-                    "<add key='UseProxy' value='" + UseProxy + "' />" +
-                    "<add key='ProxyServer' value='" + ProxyServer + "' />" +
-                    "<add key='ProxyPort' value='" + ProxyPort + "' />" +
-                    "<add key='Username' value='" + Username + "' />" +
-                    "<add key='Password' value='" + EncryptDecrypt.Encrypt(Password) + "' />" +
-                    "<add key='Domain' value='" + Domain + "' />" +
-                    "<add key='Version' value='" + Version + "' />" +
-                    "<add key='AppDesc' value='" + AppDesc + "' />" +
-                    "<add key='PublisherUrl' value='" + PublisherUrl + "' />" +
-                    "<add key='DeveloperUrl' value='" + DeveloperUrl + "' />" +
-                    "<add key='GlobalUnit' value='" + GlobalUnit + "' />" +
-                    "<add key='GlobalScale' value='" + GlobalScale + "' />" +
-                    "<add key='CurrentStartDate' value='" + CurrentStartDate + "' />" +
-                    "<add key='CurrentEndDate' value='" + CurrentEndDate + "' />" +
-                    "<add key='PreviousStartDate' value='" + PreviousStartDate + "' />" +
-                    "<add key='PreviousEndDate' value='" + PreviousEndDate + "' />" +
+                    "<add key='DefaultNamespace' value='" + SecurityElement.Escape(DefaultNamespace) + "' />" +
+                    "<add key='UseLogin' value='" + SecurityElement.Escape(UseLogin) + "' />" +
+                    "<add key='UseProxy' value='" + SecurityElement.Escape(UseProxy) + "' />" +
+                    "<add key='ProxyServer' value='" + SecurityElement.Escape(ProxyServer) + "' />" +
+                    "<add key='ProxyPort' value='" + SecurityElement.Escape(ProxyPort) + "' />" +
+                    "<add key='Username' value='" + SecurityElement.Escape(Username) + "' />" +
+                    "<add key='Password' value='" + SecurityElement.Escape(EncryptDecrypt.Encrypt(Password)) + "' />" +
+                    "<add key='Domain' value='" + SecurityElement.Escape(Domain) + "' />" +
+                    "<add key='Version' value='" + SecurityElement.Escape(Version) + "' />" +
+                    "<add key='AppDesc' value='" + SecurityElement.Escape(AppDesc) + "' />" +
+                    "<add key='PublisherUrl' value='" + SecurityElement.Escape(PublisherUrl) + "' />" +
+                    "<add key='DeveloperUrl' value='" + SecurityElement.Escape(DeveloperUrl) + "' />" +
+                    "<add key='GlobalUnit' value='" + SecurityElement.Escape(GlobalUnit) + "' />" +
+                    "<add key='GlobalScale' value='" + SecurityElement.Escape(GlobalScale) + "' />" +
+                    "<add key='CurrentStartDate' value='" + SecurityElement.Escape(CurrentStartDate) + "' />" +
+                    "<add key='CurrentEndDate' value='" + SecurityElement.Escape(CurrentEndDate) + "' />" +
+                    "<add key='PreviousStartDate' value='" + SecurityElement.Escape(PreviousStartDate) + "' />" +
+                    "<add key='PreviousEndDate' value='" + SecurityElement.Escape(PreviousEndDate) + "' />" +
 
-                    "<add key='IdentifierCell' value='" + IdentifierCell + "' />" +
-                    "<add key='LanguageCell' value='" + LanguageCell + "' />" +
-                    "<add key='PrevToPrevStartDate' value='" + PrevToPrevStartDate + "' />" +
-                    "<add key='PrevToPrevEndDate' value='" + PrevToPrevEndDate + "' />" +
+                    "<add key='IdentifierCell' value='" + SecurityElement.Escape(IdentifierCell) + "' />" +
+                    "<add key='LanguageCell' value='" + SecurityElement.Escape(LanguageCell) + "' />" +
+                    "<add key='PrevToPrevStartDate' value='" + SecurityElement.Escape(PrevToPrevStartDate) + "' />" +
+                    "<add key='PrevToPrevEndDate' value='" + SecurityElement.Escape(PrevToPrevEndDate) + "' />" +
 
-                    "<add key='NatureOfReportConsolidated' value='" + NatureOfReportConsolidated + "' />" +
-                    "<add key='NatureOfReportStandalone' value='" + NatureOfReportStandalone + "' />" +
-                    "<add key='RestatedDimDom' value='" + RestatedDimDom + "' />" +
-                    "<add key='DefaultPrefix' value='" + DefaultPrefix + "' />" +
-                    "<add key='DefaultScheme' value='" + DefaultScheme + "' />" +
-                    "<add key='DefaultHypercubeCons' value='" + DefaultHypercubeCons + "' />" +
-                    "<add key='DefaultHypercubeRes' value='" + DefaultHypercubeRes + "' />" +
-                    "<add key='ErrorHeader' value='" + ErrorHeader + "' />" +
-                    "<add key='GlobalUnitScale' value='" + GlobalUnitScale + "' />" +
-                    "<add key='ViewGlobalUnit' value='" + ViewGlobalUnit + "' />" +
-                    "<add key='ViewGlobalScale' value='" + ViewGlobalScale + "' />" +
-                    "<add key='ScaleElementId' value='" + ScaleElementId + "' />" +
-                    "<add key='GlobalPath' value='" + GlobalPath + "' />" +
-                    "<add key='EasheetElementId' value='" + EasheetElementId + "' />" +
-                    "<add key='FixedSheets' value='" + FixedSheets + "' />" +
-                    "<add key='NegatedDomainMember' value='" + (NegatedDomainMember == null ? "" : string.Join(",", NegatedDomainMember)) + "' />" +
-                    "<add key='ShowPreconditionOnce' value='" + (ShowPreconditionOnce == null ? "" : string.Join(",", ShowPreconditionOnce)) + "' />" +
-                    "<add key='ShowPreconditionFromOutput' value='" + (ShowPreconditionFromOutput == null ? "" : string.Join(",", ShowPreconditionFromOutput)) + "' />" +
-                    "<add key='ShowPreconditionWithValue' value='" + (ShowPreconditionWithValue == null ? "" : string.Join(",", ShowPreconditionWithValue)) + "' />" +
-                    "<add key='ExcludeComparativeElement' value='" + (ExcludeComparativeElement == null ? "" : string.Join(",", ExcludeComparativeElement)) + "' />" +
-                    "<add key='DurationPreviousElements' value='" + (DurationPreviousElements == null ? "" : string.Join(",", DurationPreviousElements)) + "' />" +
-                    "<add key='OnlyCompanyElr' value='" + (OnlyCompanyElr == null ? "" : string.Join(",", OnlyCompanyElr)) + "' />" +
-                    "<add key='MandatoryDefinitionRoles' value='" + (MandatoryDefinitionRoles == null ? "" : string.Join(",", MandatoryDefinitionRoles)) + "' />" +
+                    "<add key='NatureOfReportConsolidated' value='" + SecurityElement.Escape(NatureOfReportConsolidated) + "' />" +
+                    "<add key='NatureOfReportStandalone' value='" + SecurityElement.Escape(NatureOfReportStandalone) + "' />" +
+                    "<add key='RestatedDimDom' value='" + SecurityElement.Escape(RestatedDimDom) + "' />" +
+                    "<add key='DefaultPrefix' value='" + SecurityElement.Escape(DefaultPrefix) + "' />" +
+                    "<add key='DefaultScheme' value='" + SecurityElement.Escape(DefaultScheme) + "' />" +
+                    "<add key='DefaultHypercubeCons' value='" + SecurityElement.Escape(DefaultHypercubeCons) + "' />" +
+                    "<add key='DefaultHypercubeRes' value='" + SecurityElement.Escape(DefaultHypercubeRes) + "' />" +
+                    "<add key='ErrorHeader' value='" + SecurityElement.Escape(ErrorHeader) + "' />" +
+                    "<add key='GlobalUnitScale' value='" + SecurityElement.Escape(GlobalUnitScale) + "' />" +
+                    "<add key='ViewGlobalUnit' value='" + SecurityElement.Escape(ViewGlobalUnit) + "' />" +
+                    "<add key='ViewGlobalScale' value='" + SecurityElement.Escape(ViewGlobalScale) + "' />" +
+                    "<add key='ScaleElementId' value='" + SecurityElement.Escape(ScaleElementId) + "' />" +
+                    "<add key='GlobalPath' value='" + SecurityElement.Escape(GlobalPath) + "' />" +
+                    "<add key='EasheetElementId' value='" + SecurityElement.Escape(EasheetElementId) + "' />" +
+                    "<add key='FixedSheets' value='" + SecurityElement.Escape(FixedSheets) + "' />" +
+                    "<add key='NegatedDomainMember' value='" + SecurityElement.Escape(NegatedDomainMember == null ? "" : string.Join(",", NegatedDomainMember)) + "' />" +
+                    "<add key='ShowPreconditionOnce' value='" + SecurityElement.Escape(ShowPreconditionOnce == null ? "" : string.Join(",", ShowPreconditionOnce)) + "' />" +
+                    "<add key='ShowPreconditionFromOutput' value='" + SecurityElement.Escape(ShowPreconditionFromOutput == null ? "" : string.Join(",", ShowPreconditionFromOutput)) + "' />" +
+                    "<add key='ShowPreconditionWithValue' value='" + SecurityElement.Escape(ShowPreconditionWithValue == null ? "" : string.Join(",", ShowPreconditionWithValue)) + "' />" +
+                    "<add key='ExcludeComparativeElement' value='" + SecurityElement.Escape(ExcludeComparativeElement == null ? "" : string.Join(",", ExcludeComparativeElement)) + "' />" +
+                    "<add key='DurationPreviousElements' value='" + SecurityElement.Escape(DurationPreviousElements == null ? "" : string.Join(",", DurationPreviousElements)) + "' />" +
+                    "<add key='OnlyCompanyElr' value='" + SecurityElement.Escape(OnlyCompanyElr == null ? "" : string.Join(",", OnlyCompanyElr)) + "' />" +
+                    "<add key='MandatoryDefinitionRoles' value='" + SecurityElement.Escape(MandatoryDefinitionRoles == null ? "" : string.Join(",", MandatoryDefinitionRoles)) + "' />" +
                     "<add key='UseGlobalPath' value='" + UseGlobalPath.ToString().ToLower() + "' />" +
 
                     "</ApplicationConfig>";
