@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using Microsoft.Office.Interop.Excel;
 using ZenvaNia.Classes;
 
@@ -57,8 +58,8 @@ namespace iFile.Classes
             #endregion
 
             // Conditional formulas, ranges, sheet references and absolute references give null.
-            // The check for "if(" is case-sensitive, so "IF(" is not caught here.
-            if (strFormula.Contains("if(") || strFormula.Contains(":") || strFormula.Contains("!") || strFormula.Contains("$"))
+            // The check for "if(" ignores case, so "IF(" is caught here too.
+            if (strFormula.ToLower().Contains("if(") || strFormula.Contains(":") || strFormula.Contains("!") || strFormula.Contains("$"))
                 return null;
 
 
@@ -96,7 +97,7 @@ namespace iFile.Classes
                 {
                     string col = p.GetColumnFromCellAddress();
                     int row = p.GetRowFromCellAddress();
-                    int multi = 0;
+                    double multi = 0;
 
                     // A column of three or more letters is treated as a formula this parser cannot
                     // read. The whole call then fails rather than skipping the cell.
@@ -108,10 +109,11 @@ namespace iFile.Classes
                     if (p.Contains("*"))
                     {
                         string[] str = p.Split('*');
-                        // The factor is the text before the first '*'. For "=2*B24" the factor is
-                        // 2. A factor that is not a whole number, or a cell written before the
-                        // '*', makes Convert.ToInt32 throw.
-                        multi = Convert.ToInt32(str[0].Replace("=", ""));
+                        // The factor is the number on either side of the first '*'. For "=2*B24"
+                        // the factor is 2; for "-B24*0.5" it is -0.5.
+                        string factor = str[0].Replace("=", "");
+                        if (!double.TryParse(factor, NumberStyles.Float, CultureInfo.InvariantCulture, out multi))
+                            multi = (factor.StartsWith("-") ? -1 : 1) * Convert.ToDouble(str[1], CultureInfo.InvariantCulture);
                     }
                     else
                     {
