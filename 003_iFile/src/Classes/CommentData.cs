@@ -131,7 +131,7 @@ namespace iFile.Classes
 
                 if (IsCustomDate)
                 {
-                    cmtStr = CustomDate + "\n";
+                    cmtStr += CustomDate + "\n";
                 }
                 if (PrimElement != null && PrimElement != "")
                 {
@@ -231,8 +231,8 @@ namespace iFile.Classes
                 cmtStr = CommonData._WORKBOOK.Application.WorksheetFunction.Clean(rng.Comment.Text(System.Type.Missing, System.Type.Missing, System.Type.Missing));
             }
             catch { }
-            CommentObject cmtObj = new CommentObject(CustomDate);
-            if (cmtObj.IsCustomDate)
+            CommentObject cmtObj = new CommentObject(cmtStr);
+            if (!cmtObj.IsCustomDate)
             {
                 cmtObj.IsCustomDate = true;
                 rng.ClearComments();
@@ -262,7 +262,7 @@ namespace iFile.Classes
                 cmtStr = CommonData._WORKBOOK.Application.WorksheetFunction.Clean(rng.Comment.Text(System.Type.Missing, System.Type.Missing, System.Type.Missing));
             }
             catch { }
-            CommentObject cmtObj = new CommentObject(CustomDate);
+            CommentObject cmtObj = new CommentObject(cmtStr);
             if (cmtObj.IsCustomDate)
             {
                 cmtObj.IsCustomDate = false;
