@@ -140,30 +140,19 @@ namespace iFile.Classes
             XDocument xmlDoc = new XDocument(new XElement("Groups"));
             xmlDoc.Root.Name = "Groups";            
 
-            string sheetIds;
             XElement xmlElem;
             
             foreach (GroupSheetDetails gsd in groups)
             {
-                sheetIds = "";
-
-                foreach (string sheetId in gsd.SheetIdsInGroup)
-			    {
-			        sheetIds = sheetIds + "<SheetID>" + sheetId + "</SheetID>";
-			    }
-
-                // The attributes are built as text inside single quotes. A value containing an
-                // apostrophe, "<" or "&" makes XElement.Parse throw, and the exception is not
-                // caught here.
-                xmlElem = XElement.Parse("<Group"+
-                                            " Id='"+gsd.GroupId+"'"+
-                                            " Name='"+ gsd.GroupName+"'"+
-                                            " MutuallyExclusive='"+gsd.IsMutuallyExclusive.ToString()+"'"+
-                                            " Parent='"+gsd.ParentGroupId+"'"+
-                                            " Active='"+gsd.IsActive.ToString()+"'"+
-                                        ">"+
-                                            sheetIds +
-                                        "</Group>"
+                // The attributes and sheet IDs are added as nodes, so their values are escaped
+                // when the document is written.
+                xmlElem = new XElement("Group",
+                                            new XAttribute("Id", gsd.GroupId ?? ""),
+                                            new XAttribute("Name", gsd.GroupName ?? ""),
+                                            new XAttribute("MutuallyExclusive", gsd.IsMutuallyExclusive.ToString()),
+                                            new XAttribute("Parent", gsd.ParentGroupId ?? ""),
+                                            new XAttribute("Active", gsd.IsActive.ToString()),
+                                            gsd.SheetIdsInGroup.Select(id => new XElement("SheetID", id ?? ""))
                                         );
 
                 xmlDoc.Root.Add(xmlElem);
