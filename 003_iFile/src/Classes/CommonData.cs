@@ -627,11 +627,11 @@ namespace iFile.Classes
                         using (TextReader sr = new StreamReader(instanceFilePath))
                         {
                             string lines = sr.ReadToEnd();
-                            // The two non-breaking-space forms are rewritten as &nbsp; first,
+                            // The references "&#x160;" and "&#xA0;" are rewritten in decimal first,
                             // because the next line would otherwise turn "&#x160;" into "&#160;"
                             // and change its meaning.
-                            lines = lines.Replace("&#x160;", "&nbsp;");
-                            lines = lines.Replace("&#160;", "&nbsp;");
+                            lines = lines.Replace("&#x160;", "&#352;");
+                            lines = lines.Replace("&#xA0;", "&#160;");
                             // Every remaining hexadecimal reference prefix becomes a decimal one
                             // without converting its digits, so a hex reference such as "&#xA9;"
                             // ends up as "&#A9;".
@@ -1431,12 +1431,9 @@ namespace iFile.Classes
                         Placeholder typhplc = null;
 
                         List<Placeholder> typhplclst = lytDet.GetPlaceholderInRegion("#DYNDOM#", PlaceholderType.Left);
-                        if (typhplclst == null) return;
                         // The domain cleanup only runs when exactly one dynamic domain placeholder
-                        // exists; otherwise the method returns without clearing the cell and
-                        // leaves the sheet unlocked.
-                        if (typhplclst.Count > 1) return;
-                        typhplc = typhplclst[0];
+                        // exists; otherwise the cell is still cleared and the sheet locked again.
+                        if (typhplclst != null && typhplclst.Count == 1) typhplc = typhplclst[0];
 
                         string strDom = string.Empty;
                         bool isFound = false;
@@ -1467,7 +1464,7 @@ namespace iFile.Classes
                                 }
                             }
                         }
-                        if (isFound)
+                        if (isFound && typhplc != null)
                         {
                             foreach (DomainElement ele in lstDom)
                             {
