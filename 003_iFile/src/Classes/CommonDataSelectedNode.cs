@@ -126,7 +126,7 @@ namespace iFile.Classes
                     PresentationArc pArc = tr.Tag as PresentationArc;
                     XsdElement xEl = txm.GetElementDetailByHref(pArc.ToHref);
 
-                    if (xEl.SubstitutionGroup != "http://www.xbrl.org/2003/instance:item")
+                    if (xEl == null || xEl.SubstitutionGroup != "http://www.xbrl.org/2003/instance:item")
                     {
                         tr.Remove();
                         // Removing a node shifts the later siblings down by one, so the index
@@ -169,7 +169,7 @@ namespace iFile.Classes
         public static string GetAbsPrimaryElementFromDimDomEl()
         {
             TreeNode tr = GetLeafNode(CommonData.SelectedNodes);
-            while(tr.Parent != null)
+            while(tr.Parent != null && tr.Parent.Parent != null)
             {
                 XsdElement xEl = txm.GetElementDetailByHref(((PresentationArc)tr.Tag).ToHref);
                 if (xEl.SubstitutionGroup == "http://xbrl.org/2005/xbrldt:hypercubeItem")
