@@ -171,8 +171,9 @@ namespace iFile.Classes
                             foreach (DomainElement dm in layutCellPropertiesList[rowIndex].TypedDomainElements)
                             {
                                 XsdElement typdimXsdEl = taxonomyMan.GetElementDetailByHref(dm.DimHref);
-                                // This assumes every typed dimension href resolves; a null lookup
-                                // throws at .Id.
+                                // Typed dimensions that cannot be resolved are left out.
+                                if (typdimXsdEl == null)
+                                    continue;
                                 typdimdetail = lstTypDim.Find(p => p.DimensionID == typdimXsdEl.Id);
                                 if (typdimdetail == null)
                                 {
