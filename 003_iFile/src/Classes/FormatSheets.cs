@@ -226,9 +226,10 @@ namespace iFile.Classes
                 SheetDetails sd = objEditor.GetSheetDetails(ws.Name, true, true);
                 if (!sd.IsActive) continue;
                 string extLinkName = sd.ExtendedLink;
-                // If no extended link has a matching role URI, el1 is null and reading its Title
-                // below throws.
+                // If no extended link has a matching role URI, el1 is null and the sheet is
+                // skipped.
                 TaxonomyManaging.ExtendedLink el1 = tempList1.Find(p => p.RoleUri == extLinkName);
+                if (el1 == null) continue;
                 rng = ws.get_Range("D1", "H1");
                 rng.EntireRow.RowHeight = 28;
                 // Merge(true) merges across each row, so the single-row D1:H1 becomes one cell.
