@@ -521,13 +521,13 @@ namespace iFile.Classes
 
                                 string chnNum = "";
 
-                                // Keeps only printable ASCII and characters from U+0101 up to
-                                // U+2021; control characters and others are removed from the value
-                                // before use.
+                                // Keeps only printable ASCII, characters from U+00A0 up to
+                                // U+2021 and the currency symbols block; control characters and
+                                // others are removed from the value before use.
                                 for (int Count = 0; Count < strCellValue.Length; Count++)
                                 {
                                     int BarCode = (int)(strCellValue[Count]);
-                                    if ((BarCode >= 0x0020 && BarCode <= 0x007E) || (BarCode > 0x0100 && BarCode < 0x2022))
+                                    if ((BarCode >= 0x0020 && BarCode <= 0x007E) || (BarCode >= 0x00A0 && BarCode < 0x2022) || (BarCode >= 0x20A0 && BarCode <= 0x20CF))
                                     {
                                         chnNum = chnNum + strCellValue[Count];
                                     }
@@ -759,7 +759,7 @@ namespace iFile.Classes
                                                     if (strCellValueNotRounded.StartsWith("("))
                                                     {
                                                         strCellValue = strCellValueTemp.Replace("(", "").Replace(")", "");
-                                                        strCellValue = "-" + strCellValue;
+                                                        if (!strCellValue.StartsWith("-")) strCellValue = "-" + strCellValue;
                                                     }
                                                 }
                                                 else
@@ -1179,7 +1179,7 @@ namespace iFile.Classes
                 existingCustomDatapoint = lstExisting.Find(p => p.SheetName == lstDatapoints[i].SheetName);
                 if (existingCustomDatapoint != null)
                 {
-                    lstExisting.Remove(existingCustomDatapoint);
+                    lstExisting.RemoveAll(p => p.SheetName == existingCustomDatapoint.SheetName);
                 }
             }
             // New entries come first, then the kept ones, and all are written back from row 2 in
@@ -1191,7 +1191,7 @@ namespace iFile.Classes
             object[,] strArray = new string[lstDatapoints.Count, 7];
             for (int i = 0; i < lstDatapoints.Count; i++)
             {
-                strArray[i, 0] = lstDatapoints[i].CellAddress;
+                strArray[i, 0] = lstDatapoints[i].CellAddress.Contains("!") ? lstDatapoints[i].CellAddress : "='" + lstDatapoints[i].SheetName + "'!" + lstDatapoints[i].CellAddress;
                 strArray[i, 1] = lstDatapoints[i].SheetName;
                 strArray[i, 2] = lstDatapoints[i].LayoutName;
                 strArray[i, 3] = lstDatapoints[i].PrimaryHref;
@@ -1324,11 +1324,9 @@ namespace iFile.Classes
             TextblockText existingTextblockValue = lstExisting.Find(p => p.CellAddress == txtblkText.CellAddress && p.SheetName == txtblkText.SheetName);
             if (existingTextblockValue != null)
             {
-                int index = lstExisting.IndexOf(existingTextblockValue);
-                // Data starts at row 2, so a list index maps to sheet row 2 + index. This holds
-                // only while every sheet row yields a list entry; rows skipped for blank fields
-                // would shift the mapping.
-                int rowIndex = 2 + index;
+                // Data starts at row 2; the sheet row is looked up by address and sheet name,
+                // since rows skipped for blank fields make the list index differ from the row.
+                int rowIndex = FindTextRow(wsheet, existingTextblockValue.CellAddress, existingTextblockValue.SheetName);
                 wsheet.get_Range("A" + rowIndex, Type.Missing).EntireRow.Delete(XlDeleteShiftDirection.xlShiftUp);
             }
 
@@ -1356,6 +1354,19 @@ namespace iFile.Classes
             }
 
             return true;
+        }
+
+        private static int FindTextRow(Worksheet wsheet, string cellAddress, string sheetName)
+        {
+            int lastrow = wsheet.UsedRange.Row + wsheet.UsedRange.Rows.Count - 1;
+            for (int row = 2; row <= lastrow; row++)
+            {
+                if (wsheet.get_Range("A" + row, Type.Missing).Value2.ToNullString() == cellAddress
+                    && wsheet.get_Range("B" + row, Type.Missing).Value2.ToNullString() == sheetName
+                    && wsheet.get_Range("D" + row, Type.Missing).Value2.ToNullString().Length > iFileConstants.FootnoteTextPadding.Length)
+                    return row;
+            }
+            return -1;
         }
         #endregion
 
@@ -1605,7 +1616,7 @@ namespace iFile.Classes
                 existingFootnoteValue = ftntTextList.Find(p => p.SheetName == lstExisting[i].SheetName && p.CellAddress == lstExisting[i].CellAddress);
                 if (existingFootnoteValue != null)
                 {
-                    int index = lstExisting.IndexOf(existingFootnoteValue);
+                    int index = i;
                     int rowIndex = 2 + index;
                     wsheet.get_Range("A" + rowIndex, Type.Missing).EntireRow.Delete(XlDeleteShiftDirection.xlShiftUp);
                 }
@@ -1634,13 +1645,12 @@ namespace iFile.Classes
             {
                 try
                 {
-                    // Deletes matches from the last one up, so indexes taken from the unchanged
-                    // lstExisting still point at the right rows.
+                    // Deletes one row per match, each looked up on the sheet by address and
+                    // sheet name, since rows skipped on read make the list index differ from the row.
                     for (int i = query.Count-1; i>= 0; i--)
                     {
                         TextblockText existingTextblockValue = query[i];
-                        int index = lstExisting.IndexOf(existingTextblockValue);
-                        int rowIndex = 2 + index;
+                        int rowIndex = FindTextRow(wsheet, existingTextblockValue.CellAddress, existingTextblockValue.SheetName);
                         wsheet.get_Range("A" + rowIndex, Type.Missing).EntireRow.Delete(XlDeleteShiftDirection.xlShiftUp);
                     }
                 }
@@ -1671,10 +1681,10 @@ namespace iFile.Classes
                 List<FootnoteText> existingFtntList = lstExisting.Where(f => f.CellAddress == ftntText.CellAddress && f.SheetName == ftntText.SheetName).ToList();
                 while (true)
                 {
-                    // Loops once per match, but Find returns the first match every time, so
-                    // repeated deletes target the same index.
+                    // Loops once per match, taking matches from the last one up, so each delete
+                    // leaves the rows of the matches still to come in place.
                     if (existingFtntList.Count < i) break;
-                    FootnoteText existingFootnoteValue = existingFtntList.Find(p => p.CellAddress == ftntText.CellAddress && p.SheetName == ftntText.SheetName);
+                    FootnoteText existingFootnoteValue = existingFtntList[existingFtntList.Count - i];
                     if (existingFootnoteValue != null)
                     {
                         try
