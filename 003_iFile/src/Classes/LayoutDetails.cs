@@ -1059,7 +1059,7 @@ namespace iFile.Classes
                     hyc = GetHycDimensionForExtDynDomainPlaceholder(p, ref ws);
                 }
 
-                if (hyc != "")
+                if (!string.IsNullOrEmpty(hyc))
                 {
                     string[] arr = System.Text.RegularExpressions.Regex.Split(hyc, DomainElement.S_HycDimDom);
                     // The hypercube part of the first such tag is returned; later placeholders are
