@@ -101,6 +101,18 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // Generating templates (job 11) prints each layout after making room beside it: a layout to the right that starts
+        // lower down (its rows H12:H26 meet only the new layout's lower rows, 5 to 20) is still the nearest one there.
+        [Fact]
+        public void PrintingALayoutFindsTheRightNeighbourBesideItsLowerRows()
+        {
+            Type bl = typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.LayoutEditorBL");
+            var layouts = new System.Collections.Generic.List<LayoutDetails> { new LayoutDetails { StartCol = "K", EndCol = "M", StartRow = 16, EndRow = 25 } };
+            object[] args = { layouts, 5, 20, 4 };
+            object col = bl.GetMethod("NearestColToRightForLayout", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Activator.CreateInstance(bl), args);
+            Assert.Equal(8, col);
+        }
+
         static Excel.Worksheet Select(TestHost host, string cell)
         {
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];

@@ -540,7 +540,7 @@ namespace iFile.Classes
                 List<LayoutDetails> currentSheetLayouts = GetLayoutDetailsFromSheet(sheetName,false);
                 int BottomRowsToInsert = 0, RightColumnsToInsert = 0;
 
-                    int tmpMaxCol = NearestColToRightForLayout(ref currentSheetLayouts, startRow, startRow, startColNum);
+                    int tmpMaxCol = NearestColToRightForLayout(ref currentSheetLayouts, startRow, endRow, startColNum);
                     if(endColnum >= tmpMaxCol-1 && startColNum != tmpMaxCol)
                         RightColumnsToInsert = endColnum - tmpMaxCol + 3;
 
@@ -726,7 +726,7 @@ namespace iFile.Classes
 
                 for(int i = actStRow+1; i <= actEndRow; i++)
                 {
-                    lytTmp = GetNextLayoutOnRightCrossingTheRow(ref lytList, actEndRow, i, false,true);
+                    lytTmp = GetNextLayoutOnRightCrossingTheRow(ref lytList, actEndCol, i, false,true);
                     if(lytTmp != null)
                     {
                         if(!fixRetVal)
@@ -736,7 +736,7 @@ namespace iFile.Classes
                         }
                         else
                         {
-                            if(lytTmp.GetActualStartRow() < retVal)
+                            if(ExtensionMethods.Asc(lytTmp.GetActualStartCol()) < retVal)
                             {
                                 retVal = ExtensionMethods.Asc(lytTmp.GetActualStartCol());
                             }
@@ -1583,7 +1583,11 @@ namespace iFile.Classes
             Excel.Range activeCell = CommonData._WORKBOOK.Application.ActiveCell;
             List<LayoutDetails> allLyt = GetLayoutDetailsFromSheet(currWs.Name, true);
             LayoutDetails lytDetails = GetLayoutForCell(ExtensionMethods.Chr(activeCell.Column), activeCell.Row, ref allLyt);
+            if(lytDetails == null)
+                return "Invalid region in the layout to delete placeholder";
             Placeholder plc = GetPlaceholderForCell(ExtensionMethods.Chr(activeCell.Column),activeCell.Row, ref lytDetails);
+            if(plc == null)
+                return "Invalid region in the layout to delete placeholder";
             
             string validationMessage = lytDetails.ValidatePlaceholderToDelete(plc.PlaceholderId,lytDetails.GetPlaceholderRegion(plc));
             if(validationMessage!= "")

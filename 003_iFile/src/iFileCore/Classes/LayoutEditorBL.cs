@@ -30,7 +30,7 @@ namespace iFile.iFileCore.Classes
                 int colsToInset = 0;
                 // When no neighbour is found, the helpers return the value passed in, so toColumn
                 // equals actStCol and the check below skips insertion.
-                int toColumn = NearestColToRightForLayout(ref layouts, actStRow, actStRow, actStCol);
+                int toColumn = NearestColToRightForLayout(ref layouts, actStRow, actEndRow, actStCol);
                 if (actEndCol >= (toColumn - 1))
                 {
                     if (actStCol != toColumn)
@@ -245,7 +245,7 @@ namespace iFile.iFileCore.Classes
 
             for (int rInd = actStRow + 1; rInd <= actEndRow; rInd++)
             {
-                tempLyt = GetNextLayoutOnRightCrossingTheRow(ref lytList, actEndRow, rInd, false, true);
+                tempLyt = GetNextLayoutOnRightCrossingTheRow(ref lytList, actEndCol, rInd, false, true);
                 if (tempLyt == null)
                     continue;
 
@@ -254,7 +254,7 @@ namespace iFile.iFileCore.Classes
                     nearestCol = tempLyt.GetActualStartCol().Asc();
                     initializeflag = true;
                 }
-                else if (tempLyt.GetActualStartRow() < nearestCol)
+                else if (tempLyt.GetActualStartCol().Asc() < nearestCol)
                 {
                     nearestCol = tempLyt.GetActualStartCol().Asc();
                 }
