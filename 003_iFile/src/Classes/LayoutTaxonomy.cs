@@ -21,6 +21,7 @@ namespace iFile.Classes
         private List<TableCell> tableRows;
         private TaxonomyManaging txm;
         private bool msgShow = true;
+        private List<PrimaryElement> tablePels;
 
         public LayoutTaxonomy(LayoutDetails lytDet)
         {
@@ -443,6 +444,7 @@ namespace iFile.Classes
         {
             Array vals = CommonData.ReadAllValues(ws.get_Range(lytDet.TablePlaceholder.StartCol + lytDet.TablePlaceholder.StartRow.ToString(), lytDet.TablePlaceholder.EndCol + lytDet.TablePlaceholder.EndRow.ToString()));
             tableRows = new List<TableCell>();
+            tablePels = prel;
             // Rows must already carry their sheet positions, as set by
             // PutLeftPrimaryElementRecursive, because cells are matched by row number.
             GetTableRowsForElements(prel);
@@ -476,6 +478,7 @@ namespace iFile.Classes
         {
             Array vals = CommonData.ReadAllValues(ws.get_Range(lytDet.TablePlaceholder.StartCol + lytDet.TablePlaceholder.StartRow.ToString(), lytDet.TablePlaceholder.EndCol + lytDet.TablePlaceholder.EndRow.ToString()));
             tableRows = new List<TableCell>();
+            tablePels = topPels;
             GetTableColumnsForElements(topPels);
             FormatTableColumns(tableRows, ref ws);
             for (int i = lytDet.TablePlaceholder.StartCol.Asc(); i <= lytDet.TablePlaceholder.EndCol.Asc(); i++)
@@ -510,7 +513,7 @@ namespace iFile.Classes
                 foreach (PrimaryElement prel in preList)
                 {
                     tc = new TableCell();
-                    FillTableCellDetails(ref tc, preList, prel, true);
+                    FillTableCellDetails(ref tc, tablePels, prel, true);
                     tc.Row = prel.Row;
                     tableRows.Add(tc);
                     GetTableRowsForElements(prel.Children);
@@ -530,7 +533,7 @@ namespace iFile.Classes
                 foreach (PrimaryElement prel in topPels)
                 {
                     tc = new TableCell();
-                    FillTableCellDetails(ref tc, topPels, prel, false);
+                    FillTableCellDetails(ref tc, tablePels, prel, false);
                     tc.Column = prel.Column;
                     tableRows.Add(tc);
                     GetTableColumnsForElements(prel.Children);
@@ -828,9 +831,9 @@ namespace iFile.Classes
                 return;
             }
             int ps = lytDet.GetCurrentDomainPosition(plc);
-            // The member is stored at the placeholder's current domain position, which must be
-            // within the list read above.
-            domEls[ps] = domEl;
+            // The member is inserted at the placeholder's current domain position, or appended
+            // when that position lies past the end of the list read above.
+            domEls.Insert(Math.Min(ps, domEls.Count), domEl);
             ws.get_Range(column + lytDet.GetTopDomainRow(), Type.Missing).Value2 = DomainElement.GetDomainString(domEls);
             ws.get_Range(column + plc.StartRow, Type.Missing).Value2 = nodeLabel;
         }
@@ -857,7 +860,7 @@ namespace iFile.Classes
                 return;
             }
             int ps = lytDet.GetCurrentDomainPosition(plc);
-            domEls[ps] = domEl;
+            domEls.Insert(Math.Min(ps, domEls.Count), domEl);
             ws.get_Range(lytDet.GetLeftDomainCol() + row, Type.Missing).Value2 = DomainElement.GetDomainString(domEls);
             ws.get_Range(plc.StartCol + row, Type.Missing).Value2 = nodeLabel;
         }
