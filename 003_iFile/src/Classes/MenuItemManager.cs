@@ -735,10 +735,9 @@ namespace iFile.Classes
 											{
 												string layoutNo=_LayoutDetails8.LayoutName.Replace("Layout",string.Empty);
 												// If the text left after removing "Layout" is not an
-												// integer, ToInt32 throws and control goes to the
-												// catch below.
-												int evenNo = Convert.ToInt32(layoutNo);
-												if(evenNo > 0 && evenNo % 2 == 0)
+												// integer, the entry does not match this layout.
+												int evenNo;
+												if(int.TryParse(layoutNo, out evenNo) && evenNo > 0 && evenNo % 2 == 0)
 												{
 													options= "TypeDim";
 												}
@@ -1730,9 +1729,12 @@ namespace iFile.Classes
 						CommonData.LoadOptimizedSettings();
 
 						// If project configuration validation fails, the switch is skipped. The
-						// optimized settings are not restored on that path.
+						// optimized settings are restored on that path.
 						if (!CommonData.ProjectConfigValidation())
+						{
+							CommonData.RestoreSettings();
 							break;
+						}
 
 						BackgroundForm formOverlay2 = new BackgroundForm(SwitchToPackageMode, "Switching to Package mode...");
 						formOverlay2.RunBackgroundForm();
@@ -1842,9 +1844,9 @@ namespace iFile.Classes
 			}
 			finally
 			{
-				// This runs after every command: when the package name equals the Package key, all
+				// This runs after every command: when the project mode is the Package key, all
 				// sheets are relocked and screen updating is turned back on.
-				if (CommonData._PROJECTCONFIG.PackageName == ProjectModeKeys.Package)
+				if (CommonData._PROJECTCONFIG.ProjectMode == ProjectModeKeys.Package)
 				{
 					//Relock all the sheets
 					Startup st = new Startup();
