@@ -115,9 +115,9 @@ namespace iFile.Classes
                 XDocument projCon = CommonData.GetXml("ProjectConfig");
                 if (projCon != null)
                 {
-                    // First() throws when a key is missing. The empty catch then keeps the keys
-                    // read so far and leaves the rest null, so a config that lacks a later key
-                    // loads only partly.
+                    // First() throws when a key is missing. The catch then keeps the keys read so
+                    // far, gives ProjectMode and Culture their defaults if they were not read, and
+                    // leaves the rest null, so a config that lacks a later key loads only partly.
                     PackageName = projCon.Root.Elements("add").First(p => p.Attribute("key").Value == "PackageName").Attribute("value").Value;
                     PackageDescription = projCon.Root.Elements("add").First(p => p.Attribute("key").Value == "PackageDescription").Attribute("value").Value;
                     PackageAuthor = projCon.Root.Elements("add").First(p => p.Attribute("key").Value == "PackageAuthor").Attribute("value").Value;
@@ -142,7 +142,9 @@ namespace iFile.Classes
                     Culture = CultureKeys.English;
                 }
             }
-            catch { 
+            catch {
+                if (ProjectMode == null) ProjectMode = ProjectModeKeys.Project;
+                if (Culture == null) Culture = CultureKeys.English;
             }
 
             // Applied after any load or failure, so older configs without these values, or with a
