@@ -59,7 +59,10 @@ namespace iFile.Classes
                 string fullNumber = decPart[0] + decPart[1];
                 if (powerOf10 > 0)
                 {
-                    str = fullNumber + GetZeros(powerOf10 - decPart[1].Length);
+                    if (powerOf10 >= decPart[1].Length)
+                        str = fullNumber + GetZeros(powerOf10 - decPart[1].Length);
+                    else
+                        str = fullNumber.Insert(decPart[0].Length + powerOf10, decSeparator.ToString());
                 }
                 else
                 {
