@@ -27,11 +27,12 @@ namespace iFile
         public static string[] strSplitContext;
         /// <summary>
         /// Static and shared by all instances. If the file is missing or the context is unknown,
-        /// the result of the previous call is returned.
+        /// an empty string is returned.
         /// </summary>
         public static string wholeString = "";
         public string convertExtASCIIChar(string txtBlockOrLabel, string txtBlockOrLabelVal)
         {
+            wholeString = "";
             try
             {
                 string context = "";
@@ -138,7 +139,7 @@ namespace iFile
             }
             catch (Exception exp)
             {
-                // Errors are shown to the user rather than thrown, and the stale wholeString is
+                // Errors are shown to the user rather than thrown, and an empty string is
                 // returned.
                 MessageBox.Show("convertExtASCIIChar() : " + exp.Message);
             }
