@@ -6,6 +6,7 @@ namespace iFile.Package
     using System;
     using System.ComponentModel;
     using System.Drawing;
+    using System.Text.RegularExpressions;
     using System.Windows.Forms;
     using Font = System.Drawing.Font;
 
@@ -101,15 +102,14 @@ namespace iFile.Package
                                 catch
                                 { }
                                 // A plain value is copied as is. A formula is copied as text with
-                                // every occurrence of the source row number replaced. For example,
-                                // row 1 to row 11 turns "=B1+C10" into "=B11+C1110", because the
-                                // replace also hits the "1" in "10".
+                                // each cell reference to the source row renumbered. For example,
+                                // row 1 to row 11 turns "=B1+C10" into "=B11+C10".
                                 if (!s.StartsWith("="))
                                 {
                                     (sheet.get_Range(((char)ascvalue) + rowno.ToString(), System.Type.Missing)).Value2 = (sheet.get_Range(((char)ascvalue) + row.ToString(), System.Type.Missing)).Value2;
                                 }
                                 else
-                                    (sheet.get_Range(((char)ascvalue) + rowno.ToString(), System.Type.Missing)).Value2 = ((sheet.get_Range(((char)ascvalue) + row.ToString(), System.Type.Missing)).Formula).ToString().Replace(row.ToString(),rowno.ToString());
+                                    (sheet.get_Range(((char)ascvalue) + rowno.ToString(), System.Type.Missing)).Value2 = Regex.Replace(((sheet.get_Range(((char)ascvalue) + row.ToString(), System.Type.Missing)).Formula).ToString(), @"(?<=[A-Za-z$])" + row.ToString() + @"(?!\d)", rowno.ToString());
                             }
                         }
                     }
