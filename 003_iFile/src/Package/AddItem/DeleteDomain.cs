@@ -177,7 +177,7 @@ namespace iFile.Package.AddItem
             // One cell per table row from the left domain column, indexed from 1 as the
             // GetValue(i, 1) calls assume.
             Array arr = CommonData.ReadAllValues(ws.get_Range(leftdomCol + lytDet.TablePlaceholder.StartRow, leftdomCol + lytDet.TablePlaceholder.EndRow));
-            // False means the strip has a single cell or every cell holds the domain. Then the
+            // False means every cell of the strip, even a single one, holds the domain. Then the
             // domain slot is reset to "0" in place, because deleting rows would remove the whole
             // table. True means the matching rows are deleted.
             bool tobedotted = CheckToDeleteBeforeDomainDelete(arr, partialDomStr, true);
@@ -344,7 +344,10 @@ namespace iFile.Package.AddItem
         {
             bool DeleteTableTextWise = true;
             if (arr.Length == 1)
-                DeleteTableTextWise = false;
+            {
+                object single = arr.GetValue(1, 1);
+                DeleteTableTextWise = single == null || !single.ToString().Contains(partialDomStr);
+            }
             else
             {
                 bool folled = true;
