@@ -508,6 +508,8 @@ namespace iFile.Package.AddItem
             Startup objnoreq = new Startup();
             objnoreq.UnlockAllSheets(ws.Name);
             ws.Application.ScreenUpdating = false;
+            try
+            {
 
 
             iFile.Classes.LayoutEditorBL ledit = new iFile.Classes.LayoutEditorBL();
@@ -545,7 +547,8 @@ namespace iFile.Package.AddItem
                         }
                         for (int r = lyt.TablePlaceholder.StartRow; r <= lyt.TablePlaceholder.EndRow; r++)
                         {
-                            String cellval = ((Microsoft.Office.Interop.Excel.Range)ws.Range[domcol + r]).Value2.ToString();
+                            object cellobj = ((Microsoft.Office.Interop.Excel.Range)ws.Range[domcol + r]).Value2;
+                            String cellval = cellobj == null ? "0" : cellobj.ToString();
                             List<DomainElement> doms = DomainElement.GetDomainList(cellval);
                             DomainElement emptyd = new DomainElement();
                             String lastd = existDimHrefs + DomainElement.S_HycDimDom + nel.ElHref;
@@ -751,9 +754,13 @@ namespace iFile.Package.AddItem
             }
 
             ledit.ReFormatLayout(lyt, ref ws);
-
+            }
+            finally
+            {
             ws.Application.ScreenUpdating = true;
             objnoreq.LockAllSheets(ws.Name);
+            this.Enabled = true;
+            }
             System.Windows.Forms.MessageBox.Show(LngLbl.Get("New domain added successfully"));
         }
 
