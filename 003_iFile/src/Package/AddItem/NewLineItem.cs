@@ -458,7 +458,7 @@ namespace iFile.Package.AddItem
                 Int32 c = 0;
                 foreach (string s in dic.Keys)
                 {
-                    if (s == controle)
+                    if (TaxonomyLoader.LabelRole.GetShortFromLabelRole(s) == controle)
                     {
                         lsar.RemoveAt(c);
                         break;
