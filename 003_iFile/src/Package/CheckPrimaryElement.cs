@@ -142,7 +142,7 @@ namespace iFile.Package
             {
                 Range cell = objSheet.get_Range(col + row, Type.Missing);
 
-                if (cell.Borders[XlBordersIndex.xlDiagonalDown].LineStyle == XlLineStyle.xlContinuous || cell.Interior.ColorIndex == 15)
+                if (Convert.ToInt32(cell.Borders[XlBordersIndex.xlDiagonalDown].LineStyle) == (int)XlLineStyle.xlContinuous || cell.Interior.ColorIndex == 15)
                 {
                     res = true;
                 }
@@ -159,7 +159,7 @@ namespace iFile.Package
             {
                 Range cell = objSheet.get_Range(cellRef, Type.Missing);
 
-                if (cell.Borders[XlBordersIndex.xlDiagonalDown].LineStyle == XlLineStyle.xlContinuous)
+                if (Convert.ToInt32(cell.Borders[XlBordersIndex.xlDiagonalDown].LineStyle) == (int)XlLineStyle.xlContinuous)
                 {
                     res = true;
                 }
@@ -261,7 +261,7 @@ namespace iFile.Package
                                     }
                                     else
                                     {
-                                        if (newformula == "") newformula = form;
+                                        if (newformula == "") newformula = form.StartsWith("=") ? form : "=" + form;
                                         else
                                             newformula += "+" + form;
                                     }
@@ -304,7 +304,7 @@ namespace iFile.Package
                                     }
                                     else
                                     {
-                                        if (newformula == "") newformula = form;
+                                        if (newformula == "") newformula = form.StartsWith("=") ? form : "=" + form;
                                         else
                                             newformula += "+" + form;
                                     }
