@@ -72,9 +72,9 @@ namespace iFile.iFileCore.Classes
                         Itm.RangeName = nrvalue;
                         Itm.SheetID =shtnm;
                         Itm.RowNo = i;
-                        Itm.href=((Range)wshlt.get_Range("C" + i, Type.Missing)).Value2.ToString();
-                        Itm.labelRole=((Range)wshlt.get_Range("D" + i, Type.Missing)).Value2.ToString();
-                        Itm.label=((Range)wshlt.get_Range("E" + i, Type.Missing)).Value2.ToString();
+                        Itm.href=Convert.ToString((object)((Range)wshlt.get_Range("C" + i, Type.Missing)).Value2);
+                        Itm.labelRole=Convert.ToString((object)((Range)wshlt.get_Range("D" + i, Type.Missing)).Value2);
+                        Itm.label=Convert.ToString((object)((Range)wshlt.get_Range("E" + i, Type.Missing)).Value2);
                         System.GC.Collect();
                         return Itm;
                     }
