@@ -29,7 +29,7 @@ namespace iFile.Package
             {
                 // Sheet-scoped names come back as "Sheet!name"; only the part after the '!' is
                 // kept.
-                rangeName = fnRange.Name.Split('!')[1];
+                rangeName = fnRange.Name.Substring(fnRange.Name.LastIndexOf('!') + 1);
             }
             if (rangeName == "" || rangeName == null)
             {
