@@ -47,6 +47,7 @@ namespace iFile.Package
         private FootnoteText currFtntText = null;
         private string initialEditorText = string.Empty;
         private bool fromClose = true;
+        private bool saveSucceeded = false;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -315,6 +316,7 @@ namespace iFile.Package
                 // fromClose is false only during this Close call. That way FormClosing skips its
                 // save prompt for a save that has just succeeded. It is reset in case the form
                 // stays open.
+                saveSucceeded = true;
                 fromClose = false;
                 this.Close();
                 fromClose = true;
@@ -726,7 +728,10 @@ namespace iFile.Package
                     if (res == DialogResult.Yes)
                     {
                         // Reuses the save path with all its checks.
+                        saveSucceeded = false;
                         VwSrcBut_Click(sender,e);
+                        if (!saveSucceeded)
+                            e.Cancel = true;
                     }
                 }
             }
