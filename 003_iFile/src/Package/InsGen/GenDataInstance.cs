@@ -325,6 +325,7 @@ namespace iFile.Package.InsGen
                                 {
                                     string dimNs = string.Empty;
                                     XsdElement dim = txm.GetElementDetailByHref(dmeEl.DimHref, ref dimNs);
+                                    if (dim == null) continue;
 
                                     if (!NamespacesUsed.Contains(dimNs)) NamespacesUsed.Add(dimNs);
 
@@ -746,8 +747,7 @@ namespace iFile.Package.InsGen
                         {
                             DateTime parsedDate = DateTime.MinValue;
                             // Dates are accepted only as dd-MM-yyyy. The conversion below uses
-                            // Convert.ToDateTime, which reads with the current culture rather than
-                            // the format just checked.
+                            // the date parsed with that format.
                             if (!DateTime.TryParseExact(tempval, "dd'-'MM'-'yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out parsedDate))
                             {
                                 ElementLink elLink = new ElementLink();
@@ -776,7 +776,7 @@ namespace iFile.Package.InsGen
                                 errorList.Add(err);
                                 continue;
                             }
-                            insEl.value = Convert.ToDateTime(tempval).ToString("yyyy'-'MM'-'dd");
+                            insEl.value = parsedDate.ToString("yyyy'-'MM'-'dd", System.Globalization.CultureInfo.InvariantCulture);
                         }
                         else if (dataType == "http://www.xbrl.org/2003/instance:booleanItemType")
                         {
@@ -1115,12 +1115,13 @@ namespace iFile.Package.InsGen
                                         {
                                             string tempExAdd = ExistElement.ExcelAddress;
                                             // ExcelAddress has the form "Sheet!Col:Row", so a
-                                            // split on ':' gives "Sheet!Col" and "Row".
+                                            // split on '!' gives "Sheet" and "Col:Row", and the
+                                            // ':' is removed to form the range "ColRow".
                                             // Sheets[...] is then indexed with that first part as
                                             // the sheet name.
-                                            string[] shtAndRange = ExistElement.ExcelAddress.Split(':');
+                                            string[] shtAndRange = ExistElement.ExcelAddress.Split('!');
                                             string shtNameOnly = shtAndRange[0].Trim(new char[] { '[' }).Trim();
-                                            string rangeReferences = shtAndRange[1].Trim(new char[] { ']' }).Trim();
+                                            string rangeReferences = shtAndRange[1].Replace(":", string.Empty).Trim(new char[] { ']' }).Trim();
 
                                             Excel.Range c = (CommonData._WORKBOOK.Sheets[shtNameOnly] as Excel.Worksheet).get_Range(rangeReferences, Type.Missing);
                                             // Two text cells that both hold the rich-text key and
