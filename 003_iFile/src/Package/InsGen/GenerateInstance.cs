@@ -1383,11 +1383,11 @@ namespace iFile.Package.InsGen
                     if (domEl1.DimHref == dimRef)
                     {
                         bool isExist = false;
-                        // A member that already has an arc from this dimension in this link is
+                        // A member that already has an arc from this dimension's domain in this link is
                         // skipped, so no duplicate arc is written for it.
                         foreach (Objects.DefinitionArc arc in m_DefArcs)
                         {
-                            if (arc.ToHref == domEl1.DomHref && arc.FromHref == domEl1.DimHref)
+                            if (arc.ToHref == domEl1.DomHref && arc.FromHref == DomRef)
                             {
                                 isExist = true; //Created already in instance
                             }
