@@ -591,7 +591,7 @@ namespace iFile.AutoGenerate
 
                     // Dates are kept as text so Excel does not convert what is typed into its own
                     // serial date.
-                    if (dataType == "http://www.xbrl.org/2003/instance:dateItemType" || dataType == "http://www.xbrl.org/2003/instance:datetimeItemType")
+                    if (dataType == "http://www.xbrl.org/2003/instance:dateItemType" || dataType == "http://www.xbrl.org/2003/instance:dateTimeItemType")
                     {
                         oRng.Locked = false;
                         oRng.NumberFormat = "@";

@@ -83,7 +83,7 @@ namespace iFile.AutoGenerate
                 string name = "";
                 prefix = elxsd.Name;
                 name = elxsd.Type;
-                if (name == "http://www.xbrl.org/2003/instance:dateItemType" || name == "http://www.xbrl.org/2003/instance:datetimeItemType")
+                if (name == "http://www.xbrl.org/2003/instance:dateItemType" || name == "http://www.xbrl.org/2003/instance:dateTimeItemType")
                 {
                     // For date types the displayed Text is read, because Value2 holds Excel's
                     // serial number rather than a date string.
@@ -159,7 +159,7 @@ namespace iFile.AutoGenerate
 
                     instEl.value = xXmlText.OuterXml;
                 }
-                else if ((name == "http://www.xbrl.org/2003/instance:datetimeItemType" || name == "http://www.xbrl.org/2003/instance:dateItemType"))
+                else if ((name == "http://www.xbrl.org/2003/instance:dateTimeItemType" || name == "http://www.xbrl.org/2003/instance:dateItemType"))
                 {
                     // The displayed text is parsed with the current culture and written in the XML
                     // date form yyyy-MM-dd.

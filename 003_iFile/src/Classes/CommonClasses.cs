@@ -418,7 +418,7 @@ namespace iFile.Classes
                     tc.EnumValue.Add("No");
                 }
                 else if (type == "http://www.xbrl.org/2003/instance:dateItemType" ||
-                    type == "http://www.xbrl.org/2003/instance:datetimeItemType")
+                    type == "http://www.xbrl.org/2003/instance:dateTimeItemType")
                 {
                     tc.TableFormat = "Date";
                 }

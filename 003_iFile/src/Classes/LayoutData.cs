@@ -832,7 +832,7 @@ namespace iFile.Classes
                                 customLytProp.Datatype = dataType;
                                 customLytProp.PeriodType = perType;
 
-                                if (dataType == "http://www.xbrl.org/2003/instance:dateItemType" || dataType == "http://www.xbrl.org/2003/instance:datetimeItemType")
+                                if (dataType == "http://www.xbrl.org/2003/instance:dateItemType" || dataType == "http://www.xbrl.org/2003/instance:dateTimeItemType")
                                 {
                                     // Date values use the displayed text, not the serial number in
                                     // Value2.

@@ -743,7 +743,7 @@ namespace iFile.Package.InsGen
                             insEl.value = new XmlDocument().CreateTextNode(tempval).OuterXml;
 
                         }
-                        else if (dataType == "http://www.xbrl.org/2003/instance:datetimeItemType" || dataType == "http://www.xbrl.org/2003/instance:dateItemType")
+                        else if (dataType == "http://www.xbrl.org/2003/instance:dateTimeItemType" || dataType == "http://www.xbrl.org/2003/instance:dateItemType")
                         {
                             DateTime parsedDate = DateTime.MinValue;
                             // Dates are accepted only as dd-MM-yyyy. The conversion below uses

@@ -154,7 +154,7 @@ namespace iFile.Package.InsGen
                     if (xsdEle.Type != "http://www.xbrl.org/2003/instance:booleanItemType" &&
                         !XbrlType.IsStringType(xsdEle.Type) &&
                        xsdEle.Type != "http://www.xbrl.org/2003/instance:dateItemType" &&
-                       xsdEle.Type != "http://www.xbrl.org/2003/instance:datetimeItemType")
+                       xsdEle.Type != "http://www.xbrl.org/2003/instance:dateTimeItemType")
                     {
                         if (!unitRefMatch)
                         {

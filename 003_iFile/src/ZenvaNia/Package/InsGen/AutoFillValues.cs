@@ -105,7 +105,7 @@ namespace ZenvaNia.Package.InsGen
                                     rg.Value2 = sr.Enumerations[rnd.Next(sr.Enumerations.Count)].ToString();
                             }
                             else if (baseType == "http://www.xbrl.org/2003/instance:dateItemType" ||
-                                baseType == "http://www.xbrl.org/2003/instance:datetimeItemType")
+                                baseType == "http://www.xbrl.org/2003/instance:dateTimeItemType")
                             {
                                 DateTime startDate = new DateTime(2010, 1, 1);
                                 int days = (DateTime.Today - startDate).Days;
