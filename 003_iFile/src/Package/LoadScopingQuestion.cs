@@ -891,10 +891,10 @@ namespace iFile.Package
             if (e.ColumnIndex >= 0 && e.RowIndex >= 0)
             {
                     var dgvCell = dgScoping.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                    // Value.ToString() throws on a cell with a null value, for example a combo
-                    // cell with no selection. The exception is not caught here.
+                    // A cell with a null value, for example a combo cell with no selection,
+                    // gets an empty tooltip.
                     dgvCell.ToolTipText =
-                    dgScoping.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
+                    Convert.ToString(dgScoping.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
         }
 
