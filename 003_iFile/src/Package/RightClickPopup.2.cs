@@ -147,9 +147,10 @@ namespace iFile.Package
                         /* Expandabe rows of next row element */
                         GetExpansionOfElement(vprels, prvsamelvlele,
                                               ref prvsamelvleleexpend);
-                        // If no later same-level element exists, the selection is already the last
-                        // of its level and nothing moves.
-                        if (nxtsamelvlele.LabelValue != null)
+                        // If no later same-level element exists under the same parent, the selection
+                        // is already the last of its level and nothing moves.
+                        if (nxtsamelvlele.LabelValue != null && prvsamelvlele.LabelValue != null
+                            && prvsamelvlele.IndentLevel == prel.IndentLevel)
                         {
                             bool na = false;
                             int strtRow = 0, endRow = 0;
@@ -186,11 +187,11 @@ namespace iFile.Package
 
                         }
                     }
-                    // Sheets are locked again and the workbook is re-protected in reverse order of
-                    // the unlock above.
-                    s.LockAllSheets(activeSheet.Name);
-                    Startup.Protect();
                 }
+                // Sheets are locked again and the workbook is re-protected in reverse order of
+                // the unlock above.
+                s.LockAllSheets(activeSheet.Name);
+                Startup.Protect();
 
 
             }
@@ -616,6 +617,7 @@ namespace iFile.Package
             if (CommonData._NatureofReport != "Consolidated")
             {
                 MessageBox.Show(LngLbl.Get("Nature of Report is not set to consolidated so this option is not available."));
+                return;
             }
             string msg = "";
             // The dimension is added only when no consolidated placeholder is present. An existing
@@ -734,6 +736,7 @@ namespace iFile.Package
             if (CommonData._NatureofReport != "Consolidated")
             {
                 MessageBox.Show(LngLbl.Get("Nature of Report is not set to consolidated so this option is not available."));
+                return;
             }
             string msg = "";
             // The standalone dimension is added only when it is not already present, so repeated
