@@ -417,6 +417,7 @@ namespace iFile.Package
                 if (TaxonomyManaging._DTS == null)
                 {
                     MessageBox.Show("NO Taxonomy Loaded !!!!");
+                    return;
                 }
 
                 // The layout's start column is passed as the search value for the dimension list.
@@ -489,6 +490,7 @@ namespace iFile.Package
                     // Only one serial placeholder can exist, so the first match is the one just
                     // added.
                     var lstPlc = _LytDt.GetPlaceholderOfType("#SERIAL#", PlaceholderType.Left);
+                    if (lstPlc == null || lstPlc.Count == 0) return;
                     Placeholder plc = lstPlc.First();
                     // Numbers run from 1 down the placeholder's rows; for StartRow 5 and EndRow 8
                     // the cells get "1", "2", "3" and "4". The values are written as text.
@@ -690,8 +692,8 @@ namespace iFile.Package
                         // Looks up the XBRL instance root by its namespace URI rather than by
                         // prefix text alone, so a file using the xbrli prefix bound to the 2003
                         // instance namespace is matched.
-                        XmlNodeList nl = doc.GetElementsByTagName("xbrli:xbrl", "http://www.xbrl.org/2003/instance");
-                        if (nl == null)
+                        XmlNodeList nl = doc.GetElementsByTagName("xbrl", "http://www.xbrl.org/2003/instance");
+                        if (nl == null || nl.Count == 0)
                         {
                             MessageBox.Show("Instance file is not valid.");
                             return;
