@@ -291,7 +291,7 @@ namespace iFile.Package
                                         // as even, while "Layout3" does not. A name whose
                                         // remainder is not all digits makes Convert.ToInt32 throw,
                                         // and the outer catch reports that as a technical error.
-                                        string strsl = layoutDetails.LayoutName.Replace("Layout", string.Empty);
+                                        string strsl = layoutDetails.LayoutName.Replace("Layout", string.Empty).Replace("Even", string.Empty);
                                         Int32 il = Convert.ToInt32(strsl);
                                         if ((il > 0) && (il % 2 == 0))
                                         {
@@ -425,7 +425,7 @@ namespace iFile.Package
                                         // as even. A name whose remainder is not digits makes
                                         // Convert.ToInt32 throw, which the outer catch logs as a
                                         // technical error.
-                                        string strsl = layoutDetails.LayoutName.Replace("Layout", string.Empty);
+                                        string strsl = layoutDetails.LayoutName.Replace("Layout", string.Empty).Replace("Even", string.Empty);
                                         Int32 il = Convert.ToInt32(strsl);
                                         if ((il > 0) && (il % 2 == 0))
                                         {
