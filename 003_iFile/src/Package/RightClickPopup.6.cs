@@ -337,8 +337,9 @@ namespace iFile.Package
                     // Excel's clipboard text ends every row with a line break, so after splitting
                     // on '\r' the last entry is the empty piece after the final break; dropping it
                     // stops a blank value being written one row past the data. On a clipboard
-                    // without a trailing break this drops a real last value.
-                    lstString.RemoveAt(lstString.Count - 1);
+                    // without a trailing break the last entry is a real value and is kept.
+                    if (lstString[lstString.Count - 1] == string.Empty)
+                        lstString.RemoveAt(lstString.Count - 1);
                     for (int i = 0; i < lstString.Count; i++)
                     {
                         string singlerow = lstString[i];
