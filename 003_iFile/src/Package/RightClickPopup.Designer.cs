@@ -253,7 +253,7 @@ namespace iFile.Package
                     if (pl1.PlaceholderId == "#DOM#")
                     {
                         i++;
-                        if (pl1.StartCol == pl.StartCol)
+                        if (pl1.StartRow == pl.StartRow)
                         {
                             break;
                         }
@@ -616,6 +616,8 @@ namespace iFile.Package
             PrimaryElement parentPel = GetPlaceholderValue.GetPrimaryElementForCell(colPost, rowNumber - 1, ref CurrentWk, ref ld, pl);
             if (pel.IndentLevel == 0 && parentPel == null)
             {
+                sp.LockAllSheets(CurrentWk.Name);
+                Startup.Protect();
                 return;
             }
             if (bVertical)
@@ -654,9 +656,9 @@ namespace iFile.Package
                         destRange.Insert(Microsoft.Office.Interop.Excel.XlDirection.xlDown, sourceRange.Cut());
                     }
                 }
-                sp.LockAllSheets(CurrentWk.Name);
-                Startup.Protect();
             }
+            sp.LockAllSheets(CurrentWk.Name);
+            Startup.Protect();
         }
     }
 }
