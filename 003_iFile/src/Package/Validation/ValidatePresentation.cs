@@ -120,7 +120,7 @@ namespace iFile.Package.Validation
                                     }
                                     //set the label value of the priamry element from spreadsheet
                                     if (primElm.ElHref != "") {
-                                        primElm.LabelValue = ws.get_Range(primElm.Column + primElm.Row.ToString()).Value2.ToString();
+                                        primElm.LabelValue = Convert.ToString((object)ws.get_Range(primElm.Column + primElm.Row.ToString()).Value2);
                                     }
                                     primElms.Add(primElm);
                                 }
