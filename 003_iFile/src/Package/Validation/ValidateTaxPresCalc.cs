@@ -38,12 +38,12 @@ namespace iFile.Package.Validation
                         for(int i=0; i<prsLinks.Count; i++){
                             // Only the target href is compared, not the parent. A calculation arc
                             // therefore counts as found even if the presentation places the
-                            // element under a different parent, and it marks only the first
+                            // element under a different parent, and it marks every
                             // presentation arc with that href.
                             if (calcArc.ToHref == prsLinks[i].ToHref) {
                                 found = true;
                                 prsArcMatches[i] = true;
-                                break;
+                                continue;
                             }                            
                         }
                         if (!found) {
