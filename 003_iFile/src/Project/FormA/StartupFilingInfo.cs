@@ -281,9 +281,15 @@ namespace iFile.Project.FormA
                                 break;
                             case "Reporting end date":
                                 CommentData.DeleteCustomDateFormatComment(ref r);
-                                // An empty end date is not guarded as the start date is, so
-                                // conversion may throw and the whole method then returns false.
-                                r.Value2 = Convert.ToDateTime(data.Reportingenddate, CommonData.dtfi).ToString("dd'-'MM'-'yyyy");
+                                // An empty end date leaves the cell empty, as for the start date.
+                                if (!string.IsNullOrEmpty(data.Reportingenddate.ToNullString()))
+                                {
+                                    r.Value2 = Convert.ToDateTime(data.Reportingenddate, CommonData.dtfi).ToString("dd'-'MM'-'yyyy");
+                                }
+                                else
+                                {
+                                    r.Value2 = string.Empty;
+                                }
                                 break;
                             case "Reporting currency":
                                 // Here the field holds a flag ("true", any case) and not a
