@@ -24,8 +24,7 @@ namespace iFile.Project
             // the cell address.
             string[] aStr = strColumnName.Split('!');
             // The current-period dates are read from Text, the value as Excel displays it, so
-            // TryParse sees the cell's number format. The previous-period methods read Value2, the
-            // raw stored value, and may see different text for the same date.
+            // TryParse sees the cell's number format; the previous-period methods read Text as well.
             object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Text;
             if (obj != null)
             {
@@ -133,10 +132,9 @@ namespace iFile.Project
         {
             string strColumnName = CommonData._APPCONFIG.PreviousStartDate;
             string[] aStr = strColumnName.Split('!');
-            // Value2 gives the stored value rather than the displayed text, unlike the
-            // current-period methods, so the text passed to TryParse and the length check can
-            // differ for the same cell format.
-            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Value2;
+            // Text gives the value as Excel displays it, like the current-period methods, so
+            // TryParse and the length check see the cell's number format.
+            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Text;
             if (obj != null)
             {
                 string globalPreviousStartDate = obj.ToString();
@@ -163,7 +161,7 @@ namespace iFile.Project
         {
             string strColumnName = CommonData._APPCONFIG.PreviousEndDate;
             string[] aStr = strColumnName.Split('!');
-            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Value2;
+            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Text;
             if (obj != null)
             {
                 string globalPreviousEndDate = obj.ToString();
@@ -188,7 +186,7 @@ namespace iFile.Project
         {
             string strColumnName = CommonData._APPCONFIG.PrevToPrevStartDate;
             string[] aStr = strColumnName.Split('!');
-            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Value2;
+            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Text;
             if (obj != null)
             {
                 string globalPreviousStartDate = obj.ToString();
@@ -213,7 +211,7 @@ namespace iFile.Project
         {
             string strColumnName = CommonData._APPCONFIG.PrevToPrevEndDate;
             string[] aStr = strColumnName.Split('!');
-            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Value2;
+            object obj = ((Worksheet)CommonData._WORKBOOK.Sheets[aStr[0]]).get_Range(aStr[1], Type.Missing).Text;
             if (obj != null)
             {
                 string globalPreviousEndDate = obj.ToString();

@@ -38,28 +38,25 @@ namespace iFile.iFileCore.Classes
         //To Get Previous Start Date
         public static DateTime GlobalPreviousStartDate()
         {
-            // Value2 gives the stored value rather than the displayed text, unlike the
-            // current-period methods, so the text passed to TryParse and the length check can
-            // differ for the same cell format.
-            return GlobalDate(CommonData._APPCONFIG.PreviousStartDate, false);
+            return GlobalDate(CommonData._APPCONFIG.PreviousStartDate, true);
         }
 
         //To Get Previous End Date
         public static DateTime GlobalPreviousEndDate()
         {
-            return GlobalDate(CommonData._APPCONFIG.PreviousEndDate, false);
+            return GlobalDate(CommonData._APPCONFIG.PreviousEndDate, true);
         }
 
         //To Get Previous To Previous Start Date
         public static DateTime GlobalPreviousToPreviousStartDate()
         {
-            return GlobalDate(CommonData._APPCONFIG.PrevToPrevStartDate, false);
+            return GlobalDate(CommonData._APPCONFIG.PrevToPrevStartDate, true);
         }
 
         //To Get Previous To Previous End Date
         public static DateTime GlobalPreviousToPreviousEndDate()
         {
-            return GlobalDate(CommonData._APPCONFIG.PrevToPrevEndDate, false);
+            return GlobalDate(CommonData._APPCONFIG.PrevToPrevEndDate, true);
         }
 
         /// <summary>
