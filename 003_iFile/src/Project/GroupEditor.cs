@@ -51,9 +51,8 @@ namespace iFile.Project
             txtGrpName.Text = "";
             rdbIsMutExclNo.Checked = true;
             rdbIsActYes.Checked = true;
-            // Index 0 is the first existing group when any exist, the placeholder only when the
-            // list is empty.
-            cmbxParentGrpNames.SelectedIndex = 0;
+            // The placeholder is always the last entry, so the last index selects no parent.
+            cmbxParentGrpNames.SelectedIndex = cmbxParentGrpNames.Items.Count - 1;
             foreach (TreeNode node in trVwSheets.Nodes)
             {
                 node.Checked = false;
@@ -72,8 +71,7 @@ namespace iFile.Project
                 grpLst = new List<GroupSheetDetails>(grpLst);
 
             // The placeholder is appended last and has a null GroupId, so saving with it selected
-            // stores no parent; edit falls back to grpLst[0], the first real group, not this
-            // entry, when no parent is found.
+            // stores no parent; edit falls back to this entry when no parent is found.
             grpLst.Add(new GroupSheetDetails() { GroupName = "No-Parent" });
 
             cmbxParentGrpNames.DisplayMember = "GroupName";
@@ -107,7 +105,12 @@ namespace iFile.Project
             if (prnGrp != null)
                 cmbxParentGrpNames.SelectedItem = prnGrp;
             else
-                cmbxParentGrpNames.SelectedItem = grpLst[0];
+                cmbxParentGrpNames.SelectedItem = grpLst[grpLst.Count - 1];
+
+            foreach (TreeNode node in trVwSheets.Nodes)
+            {
+                node.Checked = false;
+            }
 
             TreeNode[] trNds;
             // Sheet ids are matched against node Name, set from SheetID in the constructor; ids of
