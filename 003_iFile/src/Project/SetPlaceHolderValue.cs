@@ -80,11 +80,10 @@ namespace iFile.Project
                 string tempcol;
                 int temprow;
                 
-                // Both lookups run before any branch and call StartCol or StartRow on the result
-                // of Find directly, so if no placeholder with this identifier matches, the row and
-                // column modes throw before reaching the identifier checks.
-                tempcol = layout.Placeholders.Find(p => p.PlaceholderId == plcIdentifier && p.StartRow <= row).StartCol;
-                temprow = layout.Placeholders.Find(p => p.PlaceholderId == plcIdentifier && p.StartCol.Asc() <= column.Asc()).StartRow;
+                // Both lookups run before any branch and tolerate a missing layout or a missing
+                // match; every branch below sets its own value before use.
+                tempcol = layout?.Placeholders?.Find(p => p.PlaceholderId == plcIdentifier && p.StartRow <= row)?.StartCol;
+                temprow = layout?.Placeholders?.Find(p => p.PlaceholderId == plcIdentifier && p.StartCol.Asc() <= column.Asc())?.StartRow ?? 0;
                
                 if (plcIdentifier == "#STDT#")
                 {
