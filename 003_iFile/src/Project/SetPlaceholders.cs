@@ -363,9 +363,8 @@ namespace iFile.Project
                         CommentData.RemoveCustomComment(ref rng, CommentData.DateFormatComment);
 
                         AutoGenerate.GenerateFormat gen = new AutoGenerate.GenerateFormat();
-                        // FormatCell is given ws, the current sheet, even though the old cell may
-                        // be on another sheet.
-                        gen.FormatCell(rng.Column.Chr(), rng.Row, ws);
+                        // FormatCell is given the sheet that holds the old cell.
+                        gen.FormatCell(rng.Column.Chr(), rng.Row, orgSheet1);
                     }
                 }
 
@@ -419,7 +418,7 @@ namespace iFile.Project
                             CommentData.RemoveCustomComment(ref rng, CommentData.DateFormatComment);
 
                             AutoGenerate.GenerateFormat gen = new AutoGenerate.GenerateFormat();
-                            gen.FormatCell(rng.Column.Chr(), rng.Row, ws);
+                            gen.FormatCell(rng.Column.Chr(), rng.Row, orgSheet1);
                         }
 
                         orgSheet.get_Range(locations[1]).Value2 = "";
@@ -637,7 +636,7 @@ namespace iFile.Project
                     CommentData.RemoveCustomComment(ref rng1, CommentData.DateFormatComment);
 
                     AutoGenerate.GenerateFormat gen = new AutoGenerate.GenerateFormat();
-                    gen.FormatCell(rng1.Column.Chr(), rng1.Row, ws);
+                    gen.FormatCell(rng1.Column.Chr(), rng1.Row, orgSheet1);
                 }
             }
 
