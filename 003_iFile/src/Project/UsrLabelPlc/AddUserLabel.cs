@@ -81,7 +81,7 @@ namespace iFile.Project.UsrLabelPlc
 
                     if (hasValue)
                     {
-                        dgUserLabel.Rows.Add(new object[] { selectedElement, values[i], false });
+                        dgUserLabel.Rows.Add(new object[] { selectedElement, i < values.Length ? values[i] : string.Empty, false });
                         dgUserLabel[2, dgUserLabel.Rows.Count - 1].ReadOnly = false;
                     }
                     else
