@@ -140,11 +140,11 @@ public Dictionary<string, List<DomainElement>> GetuserDefDomLabel(ref Worksheet 
 				string[] vals = null;
 				if (val != null)
 				{
-					// Segment i of the split cell belongs to domain element i. The cell must hold
-					// at least as many segments as there are elements, or vals[eleIndx] throws.
+					// Segment i of the split cell belongs to domain element i. Elements beyond the
+					// number of segments in the cell get no user label.
 					vals = val.Split(AddUserLabel.s_Lbl);
 					Predicate<DomainElement> dimMatchExp = null;
-					for (int eleIndx = 0; eleIndx < domEles.Count; eleIndx++)
+					for (int eleIndx = 0; eleIndx < domEles.Count && eleIndx < vals.Length; eleIndx++)
 					{
 						if (vals[eleIndx] != null && vals[eleIndx] != "")
 						{

@@ -557,11 +557,11 @@ namespace iFile.iFileCore.Classes
                         if (tag != null)
                         {
                             // The user label is split by AddUserLabel.s_Lbl, and part c goes to
-                            // domEles[c]. Empty or whitespace parts leave that element without a
-                            // label.
+                            // domEles[c]. Empty, whitespace or missing parts leave that element
+                            // without a label.
                             string[] strEles = tag.Split(AddUserLabel.s_Lbl);
 
-                            for (int c = 0; c < domEles.Count; c++)
+                            for (int c = 0; c < domEles.Count && c < strEles.Length; c++)
                             {
                                 if (!string.IsNullOrEmpty(strEles[c]) && !string.IsNullOrEmpty(strEles[c].Trim()))
                                 {
@@ -660,7 +660,7 @@ namespace iFile.iFileCore.Classes
                         {
                             string[] strEles = tag.Split(AddUserLabel.s_Lbl);
 
-                            for (int c = 0; c < domEles.Count; c++)
+                            for (int c = 0; c < domEles.Count && c < strEles.Length; c++)
                             {
 
                                 if (!string.IsNullOrEmpty(strEles[c]) && !string.IsNullOrEmpty(strEles[c].Trim()))
