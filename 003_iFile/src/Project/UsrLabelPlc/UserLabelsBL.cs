@@ -63,12 +63,12 @@ public bool SetUserLabel(Worksheet ws, LayoutDetails lytDet, string DomHref, str
 						{
 							if (i == totalCnt - 1)
 							{
-								if (vals != null)
+								if (vals != null && i < vals.Length)
 									cellvalue = cellvalue + vals[i];
 							}
 							else
 							{
-								if (vals != null)
+								if (vals != null && i < vals.Length)
 								{
 									cellvalue = cellvalue + vals[i] + AddUserLabel.s_Lbl.ToString();
 								}
@@ -135,14 +135,14 @@ public bool SetUserLabel(Worksheet ws, LayoutDetails lytDet, string DomHref, str
 						{
 							if (i == totalCnt - 1)
 							{
-								if (vals != null)
+								if (vals != null && i < vals.Length)
 								{
 									cellvalue = cellvalue + vals[i];
 								}
 							}
 							else
 							{
-								if (vals != null)
+								if (vals != null && i < vals.Length)
 								{
 									cellvalue = cellvalue + vals[i] + AddUserLabel.s_Lbl.ToString();
 								}

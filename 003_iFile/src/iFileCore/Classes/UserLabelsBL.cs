@@ -56,8 +56,7 @@ namespace iFile.iFileCore.Classes
 							// Rebuilds the text slot by slot with a separator after every slot but
 							// the last. Example: three domains, index 1, existing "a|b|c" with '|'
 							// as separator gives "a|X|c"; an empty cell gives "|X|". Existing
-							// slots are read by position, so the stored text must have at least as
-							// many parts as the list has elements.
+							// slots are read by position; slots past the stored parts start empty.
 							for (int j = 0; j < count; j++)
 							{
 								bool flag2 = j == index;
@@ -78,7 +77,7 @@ namespace iFile.iFileCore.Classes
 									bool flag4 = j == count - 1;
 									if (flag4)
 									{
-										bool flag5 = array != null;
+										bool flag5 = array != null && j < array.Length;
 										if (flag5)
 										{
 											text += array[j];
@@ -86,7 +85,7 @@ namespace iFile.iFileCore.Classes
 									}
 									else
 									{
-										bool flag6 = array != null;
+										bool flag6 = array != null && j < array.Length;
 										if (flag6)
 										{
 											text = text + array[j] + AddUserLabel.s_Lbl;
@@ -169,7 +168,7 @@ namespace iFile.iFileCore.Classes
 										bool flag12 = m == count2 - 1;
 										if (flag12)
 										{
-											bool flag13 = array2 != null;
+											bool flag13 = array2 != null && m < array2.Length;
 											if (flag13)
 											{
 												text3 += array2[m];
@@ -177,7 +176,7 @@ namespace iFile.iFileCore.Classes
 										}
 										else
 										{
-											bool flag14 = array2 != null;
+											bool flag14 = array2 != null && m < array2.Length;
 											if (flag14)
 											{
 												text3 = text3 + array2[m] + AddUserLabel.s_Lbl;
