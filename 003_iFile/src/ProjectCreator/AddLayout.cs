@@ -191,7 +191,7 @@ namespace iFile.ProjectCreator
             cmb_HypCub.DisplayMember = "LabelValue";
             cmb_HypCub.DataSource = allLabels;
             // Index -1 leaves no hypercube selected, so OK treats the layout as having none unless
-            // the user picks one.
+            // the user picks one or the edited layout already has one.
             cmb_HypCub.SelectedIndex = -1;
             if (LayoutDet != null)
             {
@@ -203,7 +203,7 @@ namespace iFile.ProjectCreator
                 // column count below uses the same inclusive formula on the Asc() values.
                 txt_NoOfRow.Text = (LayoutDet.TablePlaceholder.EndRow - (LayoutDet.TablePlaceholder.StartRow - 1)).ToString();
                 txt_NoOfCol.Text = (LayoutDet.TablePlaceholder.EndCol.Asc() - (LayoutDet.TablePlaceholder.StartCol.Asc() - 1)).ToString();
-                cmb_HypCub.SelectedText = LayoutDet.LayoutHycHref;
+                cmb_HypCub.SelectedIndex = allLabels.FindIndex(p => p.FromHref == LayoutDet.LayoutHycHref);
             }
         }
     }
