@@ -131,9 +131,11 @@ namespace iFile.ProjectCreator
 
             foreach (String href in dimHrefLst)
             {
-                // Takes the first standard label of each dimension and throws if a dimension has
+                // Takes the first standard label of each dimension and skips a dimension that has
                 // none.
-                allLblArc.Add(txm.GetLabelArcs("", href, "http://www.xbrl.org/2003/role/label")[0]);
+                List<LabelArc> dimLbls = txm.GetLabelArcs("", href, "http://www.xbrl.org/2003/role/label");
+                if (dimLbls.Count > 0)
+                    allLblArc.Add(dimLbls[0]);
             }
 
             int col = (CommonData._WORKBOOK.ActiveSheet as Worksheet).Application.ActiveCell.Column;
@@ -350,6 +352,9 @@ namespace iFile.ProjectCreator
                     LabelArc dimensionArc = dGrVwDimDomComb.Rows[i].Cells["Dimension"].Value as LabelArc;
                     DefinitionArc dominArc = dGrVwDimDomComb.Rows[i].Cells["Domain"].Value as DefinitionArc;
 
+                    if (dimensionArc == null || dominArc == null)
+                        continue;
+
                     DomainElement domEle = new DomainElement();
                     // Dimension is keyed by the label arc's FromHref and domain by the definition
                     // arc's ToHref; ReadDomainElements resolves them back through these same two
@@ -537,7 +542,7 @@ namespace iFile.ProjectCreator
                                                                         "http://www.xbrl.org/2003/role/label");
 
                                 // A dimension href with no label leaves Dimension and Dimensions
-                                // null; the row is still added so that no stored pair is dropped.
+                                // null; the row is still added so that the stored pair stays listed.
                                 if (lblArc.Count > 0)
                                 {
                                     dh.Dimension = lblArc[0];
@@ -547,7 +552,7 @@ namespace iFile.ProjectCreator
                                 dh.Domain = txm.GetDefArcForDomain(domElemList[i].DimHref, domElemList[i].DomHref);
 
                                 // A domain that cannot be found leaves Domain null, and
-                                // SetDomainString would then fail on that row when it is written
+                                // SetDomainString then leaves that row out when it is written
                                 // back.
                                 if (dh.Domain != null)
                                 {
