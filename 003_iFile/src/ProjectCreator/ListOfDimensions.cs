@@ -80,7 +80,7 @@ namespace iFile.ProjectCreator
                     // again is not reported as a duplicate.
                     if (Col != DYNDOMPLlist[i].StartCol)
                     {
-                        string tempdim = ws.get_Range(DYNDOMPLlist[i].StartCol + LytDetails.GetTopDomainRow()).Value2.ToString();
+                        string tempdim = Convert.ToString((object)ws.get_Range(DYNDOMPLlist[i].StartCol + LytDetails.GetTopDomainRow()).Value2);
 
                         if (tempdim == currItem.FromHref)
                         {
