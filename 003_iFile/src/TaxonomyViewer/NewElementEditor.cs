@@ -125,7 +125,7 @@ namespace iFile.TaxonomyViewer
                         this.ddlBalType.SelectedItem = elDet.BalanceType;
                         // The data-type list holds short names, so the stored full type is
                         // converted to its short form before it is selected.
-                        this.ddlDataType.SelectedValue = XbrlType.GetShortFromXbrlDataType(elDet.DataType);
+                        this.ddlDataType.SelectedItem = XbrlType.GetShortFromXbrlDataType(elDet.DataType);
                         this.ddlPerType.SelectedItem = elDet.PeriodType;
                     }
                     else
@@ -623,7 +623,6 @@ namespace iFile.TaxonomyViewer
             // 
             // pnlDim
             // 
-            this.pnlDim.Controls.Add(this.pnlHyc);
             this.pnlDim.Controls.Add(this.btnParDimSet);
             this.pnlDim.Controls.Add(this.txtParDim);
             this.pnlDim.Controls.Add(this.label9);
@@ -636,7 +635,7 @@ namespace iFile.TaxonomyViewer
             // 
             this.pnlHyc.Controls.Add(this.cmbxCtxEl);
             this.pnlHyc.Controls.Add(this.label10);
-            this.pnlHyc.Location = new System.Drawing.Point(8, 8);
+            this.pnlHyc.Location = new System.Drawing.Point(13, 313);
             this.pnlHyc.Name = "pnlHyc";
             this.pnlHyc.Size = new System.Drawing.Size(412, 43);
             this.pnlHyc.TabIndex = 10;
@@ -776,6 +775,7 @@ namespace iFile.TaxonomyViewer
             this.Controls.Add(this.label5);
             this.Controls.Add(this.cmbxLabLng);
             this.Controls.Add(this.label11);
+            this.Controls.Add(this.pnlHyc);
             this.Controls.Add(this.pnlDim);
             this.Controls.Add(this.pnlPrel);
             this.Controls.Add(this.ddlLabelRole);
