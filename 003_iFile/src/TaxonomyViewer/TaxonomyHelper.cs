@@ -178,9 +178,10 @@ namespace iFile.TaxonomyViewer
             if (xsdEl.SubstitutionGroup == "http://xbrl.org/2005/xbrldt:dimensionItem") 
                 isDimensionChild = false;
 
-            // The node is attached before highlighting, so its Parent chain exists when
-            // HighLightSearchItem expands the ancestors.
+            // The node is attached before highlighting, and an expanded node expands its new
+            // parent, so every ancestor of a hit ends up expanded.
             trn.Nodes.Add(tn1);
+            if (tn1.IsExpanded) trn.Expand();
             
             if (TaxonomyViewerUserControl.a)
             {
@@ -239,6 +240,7 @@ namespace iFile.TaxonomyViewer
                 isDimensionChild = false;
 
             trn.Nodes.Add(tn1);
+            if (tn1.IsExpanded) trn.Expand();
 
             if (TaxonomyViewerUserControl.a)
             {
@@ -285,6 +287,7 @@ namespace iFile.TaxonomyViewer
                 isDimensionChild = false;
 
             trn.Nodes.Add(tn1);
+            if (tn1.IsExpanded) trn.Expand();
 
             if (TaxonomyViewerUserControl.a)
             {
@@ -381,13 +384,14 @@ namespace iFile.TaxonomyViewer
         }
 
         /// <summary>
-        /// Counts completed GetImportTree calls on this instance. Past 1000 calls, recursion stops
+        /// Counts GetImportTree calls on this instance. Past 1000 calls, recursion stops
         /// by returning null, which bounds cycles between schemas that import each other.
         /// </summary>
         public int impX;
         public TreeNode GetImportTree(string txPath)
         {
             if (impX > 1000) return null;
+            impX++;
             // This one bold font object is shared by the root and by every imported subtree at
             // this level.
             sd.Font boldItalicFont = new sd.Font(m_font, sd.FontStyle.Bold);
@@ -431,9 +435,6 @@ namespace iFile.TaxonomyViewer
                 }
             }
             
-            // The count goes up after the children, so a deep chain of imports can pass the limit
-            // before this level is counted.
-            impX++;
             return trn;
         }
     }
