@@ -188,7 +188,8 @@ namespace iFile.iFileCore.UI.Forms
                 PrimaryElement objPrimaryElement;
                 // There is no break, so if several label arcs match both the label text and the
                 // href, the last one wins. If none match, ElementId stays "" and
-                // SelectedNodeLabelArc keeps its value from the previous call.
+                // SelectedNodeLabelArc stays null.
+                SelectedNodeLabelArc = null;
                 foreach (LabelArc la in LabelArcs)
                 {
                     if (la.LabelValue == ElementLabel)
@@ -250,6 +251,11 @@ namespace iFile.iFileCore.UI.Forms
 
         private void SetCellWisePrimary()
         {
+            if (SelectedNodeLabelArc == null)
+            {
+                MessageBox.Show("No label found for the selected node...");
+                return;
+            }
             var obj = new CustomLineItem();
             obj.href = SelectedNodeLabelArc.FromHref;
             obj.label = SelectedNodeLabelArc.LabelValue;
@@ -393,6 +399,8 @@ namespace iFile.iFileCore.UI.Forms
             // The tree moves and the next cell is selected before SetActRowAndCol, but ActCell was
             // captured above, so the tag is written to the cell that was active before the move.
             InitializeNext();
+            if (SelectedNode == null)
+                return;
 
             SetActRowAndCol();
          
@@ -406,9 +414,14 @@ namespace iFile.iFileCore.UI.Forms
 
         private void InitializeNext()
         {
-            // Steps the tree in pre-order: first child, else next sibling, else the parent's next
-            // sibling. This relies on SelectedNode already having been set by an earlier Set Tag;
-            // on a first click it is still null.
+            // Steps the tree in pre-order: first child, else next sibling, else the nearest
+            // ancestor's next sibling. This relies on SelectedNode already having been set by an
+            // earlier Set Tag; on a first click it is still null and nothing is tagged.
+            if (SelectedNode == null)
+            {
+                MessageBox.Show("Select a node...");
+                return;
+            }
             if (SelectedNode.Nodes.Count > 0)
             {
                 PresentationTreeView.SelectedNode = PresentationTreeView.SelectedNode.Nodes[0];
@@ -419,9 +432,18 @@ namespace iFile.iFileCore.UI.Forms
             }
             else
             {
-                // If the parent has no next sibling, SelectedNode becomes null and the Tag cast
-                // below fails. Walking further up the tree does not happen here.
-                PresentationTreeView.SelectedNode = PresentationTreeView.SelectedNode.Parent.NextNode;
+                // If no ancestor has a next sibling, the end of the tree is reached and
+                // SelectedNode is cleared so that nothing is tagged.
+                TreeNode ancestor = PresentationTreeView.SelectedNode.Parent;
+                while (ancestor != null && ancestor.NextNode == null)
+                    ancestor = ancestor.Parent;
+                if (ancestor == null)
+                {
+                    MessageBox.Show("No next node...");
+                    SelectedNode = null;
+                    return;
+                }
+                PresentationTreeView.SelectedNode = ancestor.NextNode;
             }
 
             SelectedNode = PresentationTreeView.SelectedNode;
@@ -430,11 +452,10 @@ namespace iFile.iFileCore.UI.Forms
 
             ((Microsoft.Office.Interop.Excel._Worksheet)ws).Activate();
 
-            // Convert.ToInt32 parses ActCol, which holds the letters produced by Chr(), so this
-            // step depends on what Chr() returns for the column. The row-wise branch below only
-            // adds one to the row number.
+            // ActCol holds the column letters, so the next column is taken from its number.
+            // The row-wise branch below only adds one to the row number.
             if (rbColumnWise.Checked)
-                ((Microsoft.Office.Interop.Excel._Worksheet)ws).get_Range((Convert.ToInt32(ActCol) + 1).Chr() + ActRow, Type.Missing).Select();
+                ((Microsoft.Office.Interop.Excel._Worksheet)ws).get_Range((ActCol.Asc() + 1).Chr() + ActRow, Type.Missing).Select();
             if (rbRowWise.Checked)
                 ((Microsoft.Office.Interop.Excel._Worksheet)ws).get_Range(ActCol + (ActRow + 1), Type.Missing).Select();
             
