@@ -205,9 +205,8 @@ namespace iFile.TaxonomyViewer
          }
 
         /// <summary>
-        /// Compares standard labels by character code over the shared prefix only. When one label
-        /// is a prefix of the other, or they match, the result is always -1, so equal labels never
-        /// compare as 0 unless the objects are the same.
+        /// Compares standard labels by character code over the shared prefix. When one label is a
+        /// prefix of the other, the shorter sorts first; equal labels compare as 0.
         /// </summary>
         public int CompareTo(NewElement other)
         {
@@ -243,7 +242,7 @@ namespace iFile.TaxonomyViewer
                     }
                 }
                 // Reached also for equal-length identical labels.
-                return -1;
+                return thisLabel.Length.CompareTo(otherLabel.Length);
             }
 
         }
@@ -379,12 +378,15 @@ namespace iFile.TaxonomyViewer
         {
             if (labelRole == "" || labelRole == null)
                 labelRole = "http://www.xbrl.org/2003/role/label";
-            // Uses NewElements without loading it first, so the cache must already be filled.
-            // elHref is not used in the match: the label for the role from the first element that
-            // has it is returned, whatever element was asked for. When no element has the role,
-            // the href itself is returned.
+            // Loads NewElements on first use.
+            // Only the element whose href matches elHref is searched for the role. When it does
+            // not have the role, the href itself is returned.
+            if (NewElements == null)
+                NewElements = GetNewElements();
             foreach(NewElement newEl in NewElements)
             {
+                if (newEl.ElHref != elHref)
+                    continue;
                 foreach(string role in newEl.Labels.Keys)
                 {
                     if(role == labelRole)
@@ -398,8 +400,8 @@ namespace iFile.TaxonomyViewer
 
         void WriteNewElements()
         {
-            // The workbook is unprotected for the rewrite and protected again at the end; the
-            // early return for an empty list leaves it unprotected.
+            // The workbook is unprotected for the rewrite and protected again at the end, also on
+            // the early return for an empty list.
             CommonData._WORKBOOK.Unprotect(CommonData._PROJECTCONFIG.SecurityCode);
             Worksheet curSheet = CommonData._WORKBOOK.ActiveSheet as Worksheet;
             Worksheet newElementsSheet = CommonData._WORKBOOK.Sheets["+Elements"] as Worksheet;
@@ -419,7 +421,11 @@ namespace iFile.TaxonomyViewer
             // Very hidden sheets cannot be unhidden from the Excel UI, only from code.
             newElementsSheet.Visible = XlSheetVisibility.xlSheetVeryHidden;
             if (NewElements == null || NewElements.Count == 0)
+            {
+                curSheet.Select(Type.Missing);
+                CommonData._WORKBOOK.Protect(CommonData._PROJECTCONFIG.SecurityCode, true, false);
                 return;
+            }
             for (int i = 0; i < NewElements.Count; i++)
             {
                 int index = i + 1;
@@ -499,8 +505,9 @@ namespace iFile.TaxonomyViewer
                         newEl.ElName = newElementsSheet.Range["A" + i, Type.Missing].Value2.ToString();
                         newEl.ElType = newElementsSheet.Range["B" + i, Type.Missing].Value2.ToString();
 
-                        // Column C is required; an empty C throws and ends loading at that row.
-                        string[] allLabels = Regex.Split(newElementsSheet.Range["C" + i, Type.Missing].Value2.ToString(),
+                        // An empty column C gives an element with no labels.
+                        object cLabels = newElementsSheet.Range["C" + i, Type.Missing].Value2;
+                        string[] allLabels = cLabels == null ? new string[0] : Regex.Split(cLabels.ToString(),
                             ":::");
                         Dictionary<string, string> dicLabels = new Dictionary<string, string>();
                         string[] splits;
@@ -550,11 +557,10 @@ namespace iFile.TaxonomyViewer
                     }
                     catch (Exception ex)
                     {
-                        // On any bad row the user sees its number, and loading stops; rows already
-                        // read stay in the cache, and rows after it are dropped until the next
-                        // rewrite.
+                        // On any bad row the user sees its number, and that row is skipped;
+                        // loading goes on with the rows after it.
                         System.Windows.Forms.MessageBox.Show("GetNewElements :" + i + Environment.NewLine + ex.Message);
-                        break;
+                        continue;
                     }
                 }
                 else
