@@ -1150,6 +1150,8 @@ namespace iFile
             }
 
             iFileCore.Classes.Startup.IssAppRun = true;
+            try
+            {
             Worksheet ws = Sh as Worksheet;
 
 
@@ -1627,7 +1629,11 @@ namespace iFile
                     }
                 }
             }
-            iFileCore.Classes.Startup.IssAppRun = false;
+            }
+            finally
+            {
+                iFileCore.Classes.Startup.IssAppRun = false;
+            }
         }
 
         public List<string> ThisWorkbook_DropdownListValues(object Sh, Excel.Range Target, Placeholder prPlc, LayoutDetails lytDet, ref bool Cancel)
