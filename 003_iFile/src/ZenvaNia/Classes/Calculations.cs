@@ -167,25 +167,30 @@ namespace ZenvaNia.Classes
                                     var celldtl_Pricond2 = celldtlPrecondition2.Where(f => f.row == rowNo).FirstOrDefault();
 
                                     // celldtl_pricond1 is null when the first condition resolves
-                                    // to no cell on this row, and reading its row then throws. The
+                                    // to no cell on this row, and the row is then skipped. The
                                     // same holds for celldtl_Pricond2 further down.
-                                    var cond1 = lstLayout.Find(f => f.RowNo == celldtl_pricond1.row && f.ColName == celldtl_pricond1.col);
+                                    var cond1 = celldtl_pricond1 == null ? null : lstLayout.Find(f => f.RowNo == celldtl_pricond1.row && f.ColName == celldtl_pricond1.col);
                                     if (cond1 != null)
                                     {
                                         if (cond1.CellValue == rules.precodition.Value1)
                                         {
-                                            // The RHS is always read from the first resolved cell,
-                                            // so one fixed cell is compared against every LHS row
-                                            // in the table. An empty RHS result throws here.
-                                            var rhs_val = lstLayout.Find(p => p.RowNo == RHS_celladdress[0].row && p.ColName == RHS_celladdress[0].col);
+                                            // The RHS is read from the resolved cell on the LHS row,
+                                            // or from the only resolved cell when there is just one.
+                                            // An empty RHS result skips the row.
+                                            var rhs_cell = RHS_celladdress.Find(c => c.row == LHS_celldtl.row) ?? (RHS_celladdress.Count == 1 ? RHS_celladdress[0] : null);
+                                            var rhs_val = rhs_cell == null ? null : lstLayout.Find(p => p.RowNo == rhs_cell.row && p.ColName == rhs_cell.col);
                                             var lhs_val = lstLayout.Find(p => p.RowNo == LHS_celldtl.row && p.ColName == LHS_celldtl.col);
                                             if (rhs_val != null && lhs_val != null)
                                             {
                                                 if (!string.IsNullOrEmpty(rhs_val.CellValue) && !string.IsNullOrEmpty(lhs_val.CellValue))
                                                 {
-                                                    double rhs = Convert.ToDouble(rhs_val.CellValue);
+                                                    double rhs;
+                                                    if (!double.TryParse(rhs_val.CellValue, out rhs))
+                                                        continue;
                                                     rhs = rhs * Convert.ToDouble(rules.rhs.multiplier);
-                                                    double lhs = Convert.ToDouble(lhs_val.CellValue);
+                                                    double lhs;
+                                                    if (!double.TryParse(lhs_val.CellValue, out lhs))
+                                                        continue;
                                                     lhs = lhs * Convert.ToDouble(rules.lhs.multiplier);
                                                     // A false result means the rule is broken for this
                                                     // row. With a second precondition value, an error is
@@ -196,7 +201,7 @@ namespace ZenvaNia.Classes
                                                     {
                                                         if (!string.IsNullOrEmpty(rules.precodition.Value2))
                                                         {
-                                                            var cond2 = lstLayout.Find(f => f.RowNo == celldtl_Pricond2.row && f.ColName == celldtl_Pricond2.col);
+                                                            var cond2 = celldtl_Pricond2 == null ? null : lstLayout.Find(f => f.RowNo == celldtl_Pricond2.row && f.ColName == celldtl_Pricond2.col);
                                                             if (cond2 != null)
                                                             {
                                                                 if (cond2.CellValue == rules.precodition.Value2)
@@ -247,7 +252,7 @@ namespace ZenvaNia.Classes
                                                         // set.
                                                         if (!string.IsNullOrEmpty(rules.precodition.Value2))
                                                         {
-                                                            var cond2 = lstLayout.Find(f => f.RowNo == celldtl_Pricond2.row && f.ColName == celldtl_Pricond2.col);
+                                                            var cond2 = celldtl_Pricond2 == null ? null : lstLayout.Find(f => f.RowNo == celldtl_Pricond2.row && f.ColName == celldtl_Pricond2.col);
                                                             if (cond2 != null)
                                                             {
                                                                 if (cond2.CellValue != rules.precodition.Value2)
