@@ -212,6 +212,7 @@ namespace ZenvaNia.Classes
                         }
                         // This must run after the renames, because lstNewLayouts is matched by
                         // position to the template names.
+                        sheetDtl = sheetDetails.GetSheetDetails(objSheet.Name, true, true);
                         CopyCellWiseMapping(objSheet, lstNewLayouts, sheetDtl.Layouts);
                     }
                     #endregion
@@ -804,6 +805,7 @@ namespace ZenvaNia.Classes
                                                     Microsoft.Office.Interop.Excel.Range Rng = objSheet.get_Range(fromLyt.GetActualStartCol() + fromLyt.GetActualStartRow(), toLyt.GetActualEndCol() + toLyt.GetActualEndRow());
                                                     iFile.Package.Startup startup = new iFile.Package.Startup();
                                                     startup.UnlockAllSheets(objSheet.Name);
+                                                    DeleteCellWiseMapping(objSheet, layoutList);
                                                     Rng.Delete(Microsoft.Office.Interop.Excel.XlDeleteShiftDirection.xlShiftUp);
                                                     startup.LockAllSheets(objSheet.Name);
                                                 }
