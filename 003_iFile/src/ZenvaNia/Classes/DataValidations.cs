@@ -453,8 +453,11 @@ namespace ZenvaNia.Classes
                             }
                             else
                             {
-                                footnote = celldetail.LeftLabel + ":" + celldetail.TopLabel;
-                                IsFootnote = true;
+                                if ((ColName + rowno) == (col.Chr() + row))
+                                {
+                                    footnote = celldetail.LeftLabel + ":" + celldetail.TopLabel;
+                                    IsFootnote = true;
+                                }
                             }
                         }
 
