@@ -97,10 +97,10 @@ namespace ZenvaNia.Classes
                                                     eleIdVal = eleList[0];
                                                     // Text before "value :" is kept, and then the part
                                                     // after the first colon. For example, "element Name
-                                                    // : ns:Item" gives "ns", because only index 1 of the
-                                                    // colon split is taken.
+                                                    // : ns:Item" gives "ns:Item", because the colon split
+                                                    // stops after the first colon.
                                                     eleIdVal = (Regex.Split(eleIdVal, "value :")[0]).Trim();
-                                                    eleIdVal = (Regex.Split(eleIdVal, ":")[1]).Trim();
+                                                    eleIdVal = (eleIdVal.Split(new char[] { ':' }, 2)[1]).Trim();
                                                     lstIncordElements.Add(eleIdVal);
                                                 }
                                                 catch { }
