@@ -239,7 +239,7 @@ namespace ZenvaNia.Classes
                         end = strformulaString.IndexOf(",", start);
 
                         // Remove part between these two indexes
-                        strformulaString = strformulaString.Remove(start, end);
+                        strformulaString = strformulaString.Remove(start, end - start);
 
                         //Replace spaces for the removed part
                         strformulaString.Insert(start, " ");
@@ -254,7 +254,7 @@ namespace ZenvaNia.Classes
                         end = strformulaString.IndexOf(",", start);
 
                         // Remove part between these two indexes
-                        strformulaString = strformulaString.Remove(start, end);
+                        strformulaString = strformulaString.Remove(start, end - start);
 
                         //Replace spaces for the removed part
                         strformulaString.Insert(start, " ");
@@ -367,7 +367,7 @@ namespace ZenvaNia.Classes
                                         calCulate = false;
                                 }
                                 if (calCulate)
-                                    GetFormulaChildren(formula, currws.Name, ref formulaCells, skipHidden);
+                                    GetFormulaChildren(formula, parentsheetName.Replace("'", ""), ref formulaCells, skipHidden);
                             }
                         }
                     }
@@ -418,9 +418,10 @@ namespace ZenvaNia.Classes
             if (strformulaString.StartsWith("=AVERAGEIF("))
             {
                 // "=AVERAGEIF(range,crit,avg)" is rewritten as "=SUM(avg", the third argument. The
-                // missing ')' is added later, before the SUM handling. Fewer than three arguments
-                // throw, and nothing catches that here.
-                strformulaString = "=SUM(" + strformulaString.Split(',')[2];
+                // missing ')' is added later, before the SUM handling. With only two arguments the
+                // first argument, the range, is used instead.
+                string[] avgArgs = strformulaString.Split(',');
+                strformulaString = "=SUM(" + (avgArgs.Length > 2 ? avgArgs[2] : avgArgs[0].Replace("=AVERAGEIF(", string.Empty));
             }
 
             if (strformulaString.StartsWith("=AVERAGE("))
@@ -474,7 +475,8 @@ namespace ZenvaNia.Classes
                 // "=SUMIF(range,crit,sum)" keeps its third argument with the last character cut
                 // off. For "=SUMIF(A1:A5,\"x\",B1:B5)" that gives "B1:B5", which is then wrapped
                 // as "=SUM(B1:B5)".
-                strformulaString = strformulaString.Split(',')[2].Substring(0, strformulaString.Split(',')[2].Length - 1);
+                string[] sumIfArgs = strformulaString.Split(',');
+                strformulaString = sumIfArgs.Length > 2 ? sumIfArgs[2].Substring(0, sumIfArgs[2].Length - 1) : sumIfArgs[0].Replace("=SUMIF(", string.Empty);
                 if (!strformulaString.Contains("SUM"))
                 {
                     strformulaString = "=SUM(" + strformulaString + ")";
