@@ -91,7 +91,7 @@ namespace ZenvaNia.Classes
 
                 foreach (var lyt in listLayoutDetails)
                 {
-                    if (lytDet.LayoutName == lyt.LayoutName)
+                    if (selectedLayoutName == lyt.LayoutName)
                     {
                         // Without a matched customization entry no rows are read, even when the
                         // layout exists on the sheet.
