@@ -639,6 +639,7 @@ namespace ZenvaNia.Classes
                             // match breaks out with isMatched false.
                             foreach (string key in dicScopingQuest.Keys)
                             {
+                                isMatched = false;
                                 foreach (string ansKey in dicAnswer.Keys)
                                 {
                                     if (key == ansKey && dicScopingQuest[key] == dicAnswer[ansKey])
@@ -647,10 +648,9 @@ namespace ZenvaNia.Classes
                                         {
                                             foreach (ChildQuestion chld in scopQuestion.lstChildQuestion)
                                             {
-                                                // Child answers are matched by substring against any
-                                                // answer value, not against the child's own
-                                                // ElementId.
-                                                var list = dicAnswer.Where(f => f.Value.Contains(chld.Answer)).Count();
+                                                // Child answers are matched exactly against the answer
+                                                // stored under the child's own ElementId.
+                                                var list = dicAnswer.Where(f => f.Key == chld.ElementId && f.Value == chld.Answer).Count();
                                                 if (list > 0)
                                                 {
                                                     isMatched = true;
