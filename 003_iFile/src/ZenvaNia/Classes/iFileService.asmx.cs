@@ -326,7 +326,7 @@ namespace iFile.Classes
                         {
                             // An empty DependentDim on the entry means the dimension selected on
                             // DimDom is used instead.
-                            if (DimDom.Domains[i].DependentDim != "")
+                            if (!string.IsNullOrEmpty(DimDom.Domains[i].DependentDim))
                                 DependentDim = DimDom.Domains[i].DependentDim;
                             else
                                 DependentDim = DimDom.SelectedDim;
