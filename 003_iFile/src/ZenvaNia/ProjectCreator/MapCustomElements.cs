@@ -144,7 +144,7 @@ namespace ZenvaNia.ProjectCreator
                                             // same fields.
                                             CustomRange Cr = new CustomRange()
                                             {
-                                                SheetName = CellValue,
+                                                SheetName = ws.Name,
                                                 CellAddress = currCol + row,
                                                 LayoutName = layout.LayoutName
                                             };
@@ -183,9 +183,9 @@ namespace ZenvaNia.ProjectCreator
                             LayoutData.AddCustomDatapointToSheet(lstRangesToWrite);
                             System.Windows.Forms.MessageBox.Show("Ding!", "BRADENO iFile");
                         }
-                        catch
+                        catch (Exception ex)
                         {
-
+                            System.Windows.Forms.MessageBox.Show("Mapping custom elements failed: " + ex.Message, "BRADENO iFile");
                         }
                         finally
                         {
