@@ -913,7 +913,7 @@ namespace iFile.Package.AddItem
                         posOrder.ShowDialog();
                         selCol = posOrder.ColName;
 
-                        if (!lytM.AddColumnsToTable(1, !toInsertWhenSameRow, ref objWS, rowAfter, selCol, true))
+                        if (!lytM.AddColumnsToTable(1, true, ref objWS, rowAfter, selCol, true))
                         {
                             MessageBox.Show(LngLbl.Get("Error adding column to the layout table"));
                             return;
