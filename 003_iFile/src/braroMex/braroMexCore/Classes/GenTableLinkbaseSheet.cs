@@ -104,7 +104,7 @@ namespace iFile.iFileCore.Classes
                                         strYRulPar = ary.to;
                                     }
 
-                                    if (!string.IsNullOrEmpty(strYRulPar))
+                                    if (!string.IsNullOrEmpty(strYRulPar) && z == 0)
                                     {
                                         string ys = string.Empty;
                                         List<TableArc> barcs = tbl.BreakdownTreeArc.FindAll(p => p.from == strYRulPar);
@@ -129,9 +129,9 @@ namespace iFile.iFileCore.Classes
                                             {
                                                 if (tbl.BreakdownTreeArc[j].to == ys)
                                                 {
-                                                    // This edit runs for every table on every role pass,
-                                                    // before the role filter below, so a table may be
-                                                    // trimmed once per entry in listUri.
+                                                    // This edit runs for every table on the first role
+                                                    // pass only, before the role filter below, so a table
+                                                    // is trimmed once.
                                                     tbl.BreakdownTreeArc.RemoveAt(j);
                                                     break;
                                                 }
@@ -1564,9 +1564,9 @@ namespace iFile.iFileCore.Classes
             }
             else
             {
-                // Abstract x nodes with a label are kept and marked "#TopLeft"; GetLeftValues
+                // Abstract y nodes with a label are kept and marked "#TopLeft"; GetLeftValues
                 // later moves such a label to the corner above the row headers.
-                if (m_RuleNode.Abstract && !IsYaxis)
+                if (m_RuleNode.Abstract && IsYaxis)
                 {
                     if (!String.IsNullOrEmpty(lbValue))
                     {
@@ -1574,7 +1574,7 @@ namespace iFile.iFileCore.Classes
                         IsAddedNode = true;
                     }
                 }
-                else if (m_RuleNode.Abstract && IsYaxis)
+                else if (m_RuleNode.Abstract && !IsYaxis)
                 {
                     lbList.Add(lbValue);
                     idntLvl.Add(indent);
@@ -1649,9 +1649,8 @@ namespace iFile.iFileCore.Classes
 
             if (subTreeArcs != null && subTreeArcs.Count > 0)
             {
-                // Y-axis children are indented one level more per depth; abstract y nodes have
-                // already added one level, so their children end two levels deeper. X children
-                // keep the parent's indent.
+                // Y-axis children are indented one level more per depth. X children keep the
+                // parent's indent; abstract x nodes have already added one level for them.
                 if (IsYaxis)
                 {
                     indent = indent + 1;
