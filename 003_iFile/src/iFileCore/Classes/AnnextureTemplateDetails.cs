@@ -52,8 +52,11 @@ namespace iFile.iFileCore.Classes
             // First and Last throw when nothing has been loaded, for example when the name matches
             // no block and the list was empty, so the column bounds are only set after at least
             // one element.
-            CommonData._AnnextureLastColumnm = _AnnextureTemplateElement.Last().ColNo;
-            CommonData._AnnextureFirstColumnname = _AnnextureTemplateElement.First().ColNo;
+            if (_AnnextureTemplateElement.Count > 0)
+            {
+                CommonData._AnnextureLastColumnm = _AnnextureTemplateElement.Last().ColNo;
+                CommonData._AnnextureFirstColumnname = _AnnextureTemplateElement.First().ColNo;
+            }
         }
     }
 
