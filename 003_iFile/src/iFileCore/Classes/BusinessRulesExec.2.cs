@@ -438,7 +438,7 @@ namespace iFile.iFileCore.Classes
                             string ELRName = string.Empty;
                             if(result.elrName != null && result.elrName != string.Empty)
                             {
-                                ELRName = result.elrName;
+                                ELRName = System.Security.SecurityElement.Escape(result.elrName);
                             }
                             // The message is HTML-encoded, and apostrophes are removed because
                             // every attribute value in this output is delimited by single quotes.
