@@ -96,9 +96,8 @@ namespace iFile.iFileCore.Classes
 										 {
 												if ((busRulePreConEle.lstChkAtloneTrueCond == null ? false : busRulePreConEle.lstChkAtloneTrueCond.Count > 0))
 												{
-													 // Each entry overwrites IsPreConditionSatisfied, so
-													 // the value returned comes from the last entry in
-													 // the list.
+													 // Stops at the first entry whose flag is false;
+													 // that entry makes the precondition fail.
 													 foreach (CheckForAtleastOneTrueCondition chkAtloneTrueCond in busRulePreConEle.lstChkAtloneTrueCond)
 													 {
 														  bool flag1 = false;
@@ -112,6 +111,7 @@ namespace iFile.iFileCore.Classes
 														  else
 														  {
 																IsPreConditionSatisfied = false;
+																break;
 														  }
 													 }
 												}
