@@ -87,9 +87,9 @@ namespace iFile.iFileCore.Classes
                                                 List<TaxonomyLoader.InstanceElement> temp = null;
                                                 BusinessRuleResult res = new BusinessRuleResult();
                                                 if (chkEle.ToCheckContext)
-                                                    temp = insd.insEls.FindAll(x => x.prefixElement.ToUpper() == instEle.prefixElement.ToUpper() && x.contextRef == instEle.contextRef);
+                                                    temp = insd.insEls.FindAll(x => x.contextRef == instEle.contextRef && x.prefixElement.ElementId().ToUpper() == lnk.TextBlockHref.ElementId().ToUpper());
                                                 else
-                                                    temp = insd.insEls.FindAll(x => x.prefixElement.ToUpper() == lnk.ElementId.ToUpper());
+                                                    temp = insd.insEls.FindAll(x => x.prefixElement.ElementId().ToUpper() == lnk.TextBlockHref.ElementId().ToUpper());
 
                                                 if (temp != null && temp.Count > 0)
                                                 {
