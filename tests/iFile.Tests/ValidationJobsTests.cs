@@ -79,6 +79,14 @@ namespace iFile.Tests
             Assert.Equal(1, results(linked, "4"));
             Assert.Equal(0, results(linked, "3"));
             Assert.Equal(0, results("other.xsd#smp_Revenue", "4"));
+
+            // The Custom11 rule (every statement line reported needs a serial note): the line saved with its note is
+            // not reported, the cost of sales, reported without one, is.
+            var insd = new TaxonomyLoader.InstanceData { insEls = new List<TaxonomyLoader.InstanceElement> {
+                new TaxonomyLoader.InstanceElement { prefixElement = "smp:Revenue" }, new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales" } } };
+            var custom11 = (IList)typeof(BusinessRulesExec).GetMethod("CheckSerialToNotesandTextblock", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(new BusinessRulesExec(), new object[] { "IncomeStatement", insd, serial, "CUSTOM11" });
+            Assert.Equal(new[] { "smp_CostOfSales" }, custom11.Cast<BusinessRuleResult>().Select(b => b.IfelementId));
             host.Finish();
         }
 

@@ -437,7 +437,8 @@ namespace iFile.iFileCore.Classes
                 {
                     List<PrimaryElement> primElements = objSerialBL.ReadSerialToNote(serialXmlDoc, fullLink);
                     List<string> lineitems = LoadExtensionTaxonomy.GetLineItemsFromPresentationArcs(fullLink.ElrPart(), false);
-                    lineitems = lineitems.Distinct().ToList();
+                    if (lineitems != null)
+                        lineitems = lineitems.Distinct().ToList();
                     if (lineitems != null && lineitems.Count > 0)
                     {
                         foreach (string lineItem in lineitems)
@@ -450,10 +451,9 @@ namespace iFile.iFileCore.Classes
                                 // present in the instance fails.
                                 if (primElements != null && primElements.Count > 0)
                                 {
-                                    // The mapping is searched by ElHref equal to the line item
-                                    // string as returned from the presentation arcs, not by
-                                    // element id.
-                                    PrimaryElement primEle = primElements.Find(item => item.ElHref == lineItem);
+                                    // The mapping is searched by the element id of ElHref equal
+                                    // to the element id of the line item.
+                                    PrimaryElement primEle = primElements.Find(item => ExtensionMethods.ElementId(item.ElHref) == ExtensionMethods.ElementId(lineItem));
                                     if (primEle == null)
                                     {
                                         BusinessRuleResult resElement = new BusinessRuleResult();
