@@ -132,7 +132,7 @@ namespace iFile.iFileCore.Classes
                         int startValue = int.Parse(subStringDef.Split(',')[0]);
                         int endValue = int.Parse(subStringDef.Split(',')[1].Split(']')[0]);
 
-                        retVal = retVal.Substring(startValue, endValue);
+                        retVal = retVal.Substring(startValue, endValue - startValue);
                     }
                     else if (elvalSpl[1].StartsWith("STRINGSPLIT:"))
                     {
@@ -375,11 +375,15 @@ namespace iFile.iFileCore.Classes
         public List<ErrorsToDisplay> GetMandatoryElementValidation(InstanceData insd)
         {
             List<ErrorsToDisplay> lstError = new List<ErrorsToDisplay>();
-            System.IO.Stream openFileStream = new System.IO.FileStream(TempFolderPath.GetIntermediateFolderPath() + "lytlist.abc", System.IO.FileMode.OpenOrCreate);
-            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter deserializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            List<LayoutElementDetail> lstLytMandatoryList = deserializer.Deserialize(openFileStream) as List<LayoutElementDetail>;
-            openFileStream.Close();
-            openFileStream.Dispose();
+            List<LayoutElementDetail> lstLytMandatoryList = null;
+            if (System.IO.File.Exists(TempFolderPath.GetIntermediateFolderPath() + "lytlist.abc"))
+            {
+                System.IO.Stream openFileStream = new System.IO.FileStream(TempFolderPath.GetIntermediateFolderPath() + "lytlist.abc", System.IO.FileMode.Open);
+                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter deserializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                lstLytMandatoryList = deserializer.Deserialize(openFileStream) as List<LayoutElementDetail>;
+                openFileStream.Close();
+                openFileStream.Dispose();
+            }
             TaxonomyManaging txm = new TaxonomyManaging();
             List<TaxonomyManaging.ExtendedLink> extLinks = txm.GetExtendedLinks(string.Empty);
             try
