@@ -157,9 +157,9 @@ namespace iFile.iFileCore.Classes
                     List<InstanceElement> insels = insd.insEls.FindAll(p => p.ElementHref == calArc.ToHref);
                     foreach (var insEl in insels)
                     {
-                        // double.Parse throws on an empty or non-numeric value, so every fact of a
-                        // calculation parent is expected to be numeric.
-                        if (double.Parse(insEl.value) == 0)
+                        // Facts with an empty, non-numeric or zero value are skipped.
+                        double parVal;
+                        if (!double.TryParse(insEl.value, out parVal) || parVal == 0)
                             continue;
 
                         InstanceContext valCont = insd.insCtxs.Find(p => p.Id == insEl.contextRef);
@@ -980,19 +980,25 @@ namespace iFile.iFileCore.Classes
                     }
 
                     double sum = 0;
-                    if (pInst != null)
+                    double tmpVal;
+                    if (pInst != null && double.TryParse(pInst.value, out tmpVal))
                     {
-                        sum += double.Parse(pInst.value);
+                        sum += tmpVal;
                     }
 
                     foreach (var item in instEls)
                     {
-                        sum += double.Parse(item.value);
+                        if (double.TryParse(item.value, out tmpVal))
+                            sum += tmpVal;
                     }
+
+                    double nVal = 0;
+                    if (nInst != null && !double.TryParse(nInst.value, out nVal))
+                        nInst = null;
 
                     // Both sides are cast to decimal before comparing, so tiny binary rounding
                     // differences in the double sum do not show up as mismatches.
-                    if ((nInst != null && (decimal)sum != (decimal)double.Parse(nInst.value)) ||
+                    if ((nInst != null && (decimal)sum != (decimal)nVal) ||
                         (nInst == null && sum != 0))
                     {
                         BusinessRuleResult rs = new BusinessRuleResult();
