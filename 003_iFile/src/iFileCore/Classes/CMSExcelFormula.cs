@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 
 namespace iFile.iFileCore.Classes
@@ -136,6 +137,8 @@ namespace iFile.iFileCore.Classes
 
                                                 string formulaString = objdetls.FormulaString;
 
+                                                Dictionary<string, string> shiftedCells = new Dictionary<string, string>();
+
                                                 foreach (string cellAddress in formulaCells)
                                                 {
                                                     // The stored reference is moved by the same row and
@@ -148,13 +151,19 @@ namespace iFile.iFileCore.Classes
 
                                                     // When Asc returns -1 the token is not treated as a
                                                     // column reference and the text is left as
-                                                    // configured; otherwise every occurrence of the
-                                                    // token in the formula is replaced, not just the
-                                                    // first.
+                                                    // configured; otherwise every whole occurrence of
+                                                    // the token in the formula is replaced, not just
+                                                    // the first.
                                                     if (ExtensionMethods.Asc(cellAddress.GetColumnFromCellAddress()) != -1)
-                                                        formulaString = formulaString.Replace(cellAddress, SourceCell);
+                                                        shiftedCells[cellAddress] = SourceCell;
                                                     else
-                                                        formulaString = formulaString.Replace(cellAddress, cellAddress);
+                                                        shiftedCells[cellAddress] = cellAddress;
+                                                }
+
+                                                if (shiftedCells.Count > 0)
+                                                {
+                                                    string pattern = "(?<![A-Za-z0-9_])(" + string.Join("|", shiftedCells.Keys.OrderByDescending(k => k.Length).Select(k => Regex.Escape(k))) + ")(?![A-Za-z0-9_])";
+                                                    formulaString = Regex.Replace(formulaString, pattern, m => shiftedCells[m.Value]);
                                                 }
 
                                                 // The stored formula text is kept without its
@@ -242,9 +251,9 @@ namespace iFile.iFileCore.Classes
                             break;
                     }
 
-                    // Every "IF" substring is cut up to its next comma, including one that sits
-                    // inside a longer name or a sheet name. The loop stops as soon as no comma
-                    // follows.
+                    // Every "IF" or "IFERROR" name is cut out, including an "IF" that sits
+                    // inside a longer name or a sheet name, so its arguments are still collected.
+                    // The loop stops as soon as no comma follows.
                     while (formula.Contains("IF"))
                     {
                         int index1 = formula.IndexOf("IF");
@@ -252,7 +261,7 @@ namespace iFile.iFileCore.Classes
 
                         if (nextCommaIndex1 > index1)
                         {
-                            formula = formula.Remove(index1, nextCommaIndex1 - index1 + 1);
+                            formula = formula.Remove(index1, formula.IndexOf("IFERROR", index1) == index1 ? 7 : 2);
                             formula.Insert(index1, " ");
                         }
                         else
