@@ -39,8 +39,8 @@ namespace iFile.iFileCore.Classes
             if ((int)rng.Interior.ColorIndex != 37)
                 return null;
             // Ranges, IF calls, sheet references and absolute references cannot be split into
-            // single cells here, so such formulas are skipped. The check is case-sensitive.
-            if (fx.Contains("if(") || fx.Contains(":") || fx.Contains("!") || fx.Contains("$"))
+            // single cells here, so such formulas are skipped. The IF check ignores case.
+            if (fx.IndexOf("if(", StringComparison.OrdinalIgnoreCase) >= 0 || fx.Contains(":") || fx.Contains("!") || fx.Contains("$"))
                 return null;
 
             string[] calc = fx.Split('+');
@@ -74,13 +74,15 @@ namespace iFile.iFileCore.Classes
                 // limited to columns A to ZZ.
                 if (col.Length > 2)
                     throw new System.Exception("Error >> Processing formula for [" + rng.Worksheet.Name + ":" + rng.Column.Chr() + rng.Row + "] Formula:" + fx);
-                // The factor comes from the text before '*', so "=2*A1" gives 2. In that case a
-                // leading '-' is read by the integer conversion rather than the branch below.
-                int multiplier = 0;
+                // The factor is the number on either side of '*', so "=2*A1" gives 2 and
+                // "-A1*0.5" gives -0.5. A leading '-' before a number is read by the conversion.
+                double multiplier = 0;
                 if (cell.Contains("*"))
                 {
                     string[] mltp = cell.Split('*');
-                    multiplier = Convert.ToInt32(mltp[0].Replace("=", string.Empty));
+                    string factor = mltp[0].Replace("=", string.Empty);
+                    if (!double.TryParse(factor, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out multiplier))
+                        multiplier = (factor.StartsWith("-") ? -1 : 1) * Convert.ToDouble(mltp[1], System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else
                 {
