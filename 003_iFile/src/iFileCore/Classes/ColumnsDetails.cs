@@ -126,9 +126,8 @@ namespace iFile.iFileCore.Classes
 
                         }
 
-                        // The parent element always comes from the first customization, even while
-                        // a later item is being examined.
-                        var pcell = DropdownCustomizations.FindCellAdressForElementID(lytDet, col, curRow, lCustomDropdown[0].ParentElement, actWs);
+                        // The parent element comes from the customization being examined.
+                        var pcell = DropdownCustomizations.FindCellAdressForElementID(lytDet, col, curRow, item.ParentElement, actWs);
 
                         if (pcell != null)
                         {
