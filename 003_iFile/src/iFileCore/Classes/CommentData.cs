@@ -194,7 +194,7 @@ namespace iFile.iFileCore.Classes
                 #region CustomDate
                 if (IsCustomDate)
                 {
-                    strC = Constant.CommentData.CustomDate + "\n";
+                    strC = strC + Constant.CommentData.CustomDate + "\n";
                 }
                 #endregion
                 #region Positive
@@ -288,8 +288,8 @@ namespace iFile.iFileCore.Classes
         {
             string strC = GetCommentString(ref rng);
 
-            CommentObject oCom = new CommentObject(Constant.CommentData.CustomDate);
-            if (oCom.IsCustomDate)
+            CommentObject oCom = new CommentObject(strC);
+            if (!oCom.IsCustomDate)
             {
                 oCom.IsCustomDate = true;
                 rng.ClearComments();
@@ -320,7 +320,7 @@ namespace iFile.iFileCore.Classes
         {
             string strC = GetCommentString(ref rng);
 
-            CommentObject oCom = new CommentObject(Constant.CommentData.CustomDate);
+            CommentObject oCom = new CommentObject(strC);
             if (oCom.IsCustomDate)
             {
                 oCom.IsCustomDate = false;
