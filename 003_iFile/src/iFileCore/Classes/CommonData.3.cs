@@ -131,7 +131,7 @@ namespace iFile.iFileCore.Classes
                                 // delete rows 18 to 20.
                                 Range deleteRange = worksheet.Range["A" + (rowSize + rowDifference + 1), "A" + rowSize];
                                 deleteRange.EntireRow.Delete(System.Reflection.Missing.Value);
-                                _lyt.TablePlaceholder.EndRow = _lyt.TablePlaceholder.EndRow - rowDifference;
+                                _lyt.TablePlaceholder.EndRow = _lyt.TablePlaceholder.EndRow + rowDifference;
                             }
                         }
                     }
