@@ -388,7 +388,7 @@ namespace iFile.iFileCore.Classes
                                     }
                                     else
                                     {
-                                        if (!string.IsNullOrEmpty(dimsHref))
+                                        if (!string.IsNullOrEmpty(dimsHref) && !dimsHref.EndsWith(":::", StringComparison.Ordinal))
                                         {
                                             dimsHref = string.Concat(dimsHref, "::");
                                         }
