@@ -493,7 +493,13 @@ namespace iFile.iFileCore.Classes
                 generateTemplate.SetLayoutDetailsForViewToggling(ws, layoutCustomPropertiesList, isMin);
 
             }
-            catch { }
+            catch (Exception ex)
+            {
+                // The failure is logged, and the regenerated sheet is looked up again so the
+                // import below does not work on the deleted one.
+                ApplicationLog.WriteLog(ex);
+                ws = _WORKBOOK.Worksheets[viewName] as Worksheet;
+            }
             // Each editor step may relock the sheet, so it is unlocked again before every write,
             // and locked only after the data import and note settings are done.
             Startup.UnlockAllSheets(viewName);
