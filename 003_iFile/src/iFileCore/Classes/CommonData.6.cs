@@ -147,7 +147,7 @@ namespace iFile.iFileCore.Classes
             }
             if (hasLinkData1)
             {
-                curWs.Range[(endCol.Asc() + 2).Chr() + "1"].EntireColumn.ColumnWidth = 1;
+                curWs.Range[(endCol.Asc() + 2).Chr() + "1"].EntireColumn.ColumnWidth = 20;
             }
             if (endColHasLinkData1)
             {
