@@ -187,7 +187,7 @@ namespace iFile.iFileCore.Classes
                                                 // The operator is added only when the match is not
                                                 // the first rule entry. The first matching element
                                                 // gets no leading operator.
-                                                if (countC > 0)
+                                                if (countC > 0 && FormulaSyntax != string.Empty)
                                                 {
                                                     FormulaSyntax = FormulaSyntax + operatorVal;
                                                 }
@@ -283,13 +283,13 @@ namespace iFile.iFileCore.Classes
                                                 }
 
                                                 // If no member is left, domain keeps its default and
-                                                // DomHref may be null here. Matching applies only
+                                                // the column matches nothing. Matching applies only
                                                 // when the rule has no source primary.
-                                                if (domain.DomHref.ElementId() == op && string.IsNullOrEmpty(item.SourcePrimary))
+                                                if (domain.DomHref != null && domain.DomHref.ElementId() == op && string.IsNullOrEmpty(item.SourcePrimary))
                                                 {
 
                                                     strColumnNameLetter = string.Empty;
-                                                    // Unlike the primary branch, no operator is put in
+                                                    // As in the primary branch, no operator is put in
                                                     // front of the first reference of the whole formula
                                                     // even if countC is above zero.
                                                     if (countC > 0 && FormulaSyntax != string.Empty)
@@ -383,9 +383,9 @@ namespace iFile.iFileCore.Classes
                                         Startup.UnlockAllSheets(objExcelDestinationSheet.Name);
                                         string[] sourceLeft = FormulaSyntax.Split('@');
                                         // Each column of the matched row takes the next "@" piece
-                                        // in turn. A rule with fewer pieces than columns makes the
-                                        // index run past the end of the array.
-                                        for (int layCol = lay.TablePlaceholder.StartCol.Asc(); layCol <= lay.TablePlaceholder.EndCol.Asc(); layCol++)
+                                        // in turn. Columns past the last piece are left as they
+                                        // are.
+                                        for (int layCol = lay.TablePlaceholder.StartCol.Asc(); layCol <= lay.TablePlaceholder.EndCol.Asc() && indexC < sourceLeft.Length; layCol++)
                                         {
                                             Excel.Range rangeTo = objExcelDestinationSheet.Range[((layCol).Chr()) + row];
                                             #region Above element formula will get and syntax synchronize left primary
@@ -437,11 +437,10 @@ namespace iFile.iFileCore.Classes
                                         for (int layCol = lay.TablePlaceholder.StartCol.Asc(); layCol <= lay.TablePlaceholder.EndCol.Asc(); layCol++)
                                         {
                                             bool isReportStartPeriod = false;
-                                            // The member is read from the source sheet's header
-                                            // row at topDomainRow, which was computed from the
-                                            // destination layout. Both sheets are assumed to share
-                                            // the same column headers.
-                                            string dimensionn = Convert.ToString(objExcelWorkSheet.Range[layCol.Chr() + topDomainRow].Value2);
+                                            // The member is read from the destination sheet's
+                                            // header row at topDomainRow, which was computed from
+                                            // the destination layout.
+                                            string dimensionn = Convert.ToString(objExcelDestinationSheet.Range[layCol.Chr() + topDomainRow].Value2);
                                             if (string.IsNullOrEmpty(dimensionn))
                                             {
                                                 continue;
@@ -480,7 +479,7 @@ namespace iFile.iFileCore.Classes
                                                 strElval = domain.DomHref.ElementId();
                                             }
 
-                                            if (strElval == item.DestinationDimension && string.IsNullOrEmpty(item.DestinationPrimary))
+                                            if (strElval == item.DestinationDimension && string.IsNullOrEmpty(item.DestinationPrimary) && indexD < sourceLeft.Length)
                                             {
                                                 Startup.UnlockAllSheets(objExcelDestinationSheet.Name);
                                                 Excel.Range rangeTo = objExcelDestinationSheet.Range[layCol.Chr() + row];
