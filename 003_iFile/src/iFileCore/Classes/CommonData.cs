@@ -292,9 +292,9 @@ namespace iFile.iFileCore.Classes
                     {
                         if (Convert.ToBoolean(samplesPathElement.Attribute("IsFile").Value))
                         {
-                            // Unlike GetPath, the [SchemaFile] placeholder is not replaced here,
-                            // so such keys are saved under the literal name.
-                            writeDoc.Save(CommonData.FolderSettingsPath + samplesPathElement.Attribute("value").Value);
+                            // The path is resolved through GetPath, so the [SchemaFile]
+                            // placeholder is replaced the same way as when reading.
+                            writeDoc.Save(GetPath(key));
                             return true;
                         }
                         else
