@@ -94,7 +94,7 @@ namespace iFile.iFileCore.Classes
                     XsdElement xe = txm.GetElementDetailByHref(pa.ToHref);
                     // Only item elements are kept. Any other element is removed along with its
                     // whole subtree.
-                    if (xe.SubstitutionGroup != "http://www.xbrl.org/2003/instance:item")
+                    if (xe != null && xe.SubstitutionGroup != "http://www.xbrl.org/2003/instance:item")
                     {
                         tn.Remove();
                         i--;
