@@ -40,11 +40,14 @@ namespace iFile.iFileCore.Classes
                     break;
                 }
             }
-            // Returning here skips the clearing below, so a layout with no end-date placeholder
-            // keeps its values even when not editing.
-            if (endR == 0) return;
-            Excel.Range cols = currWs.Range[col + endR.ToString()];
-            cols.Value2 = "New date-New date";
+            // A layout with no end-date placeholder gets no end-date label, but is still cleared
+            // below when not editing.
+            Excel.Range cols = null;
+            if (endR != 0)
+            {
+                cols = currWs.Range[col + endR.ToString()];
+                cols.Value2 = "New date-New date";
+            }
             if (!IsEdit)
             {
                 int rIndex = 0;
