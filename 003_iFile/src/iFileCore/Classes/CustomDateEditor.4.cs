@@ -30,6 +30,8 @@ namespace iFile.iFileCore.Classes
                         break;
                     }
                 }
+                if (rowNo == 0)
+                    return true;
                 for (int asciiCode = iFileCore.Classes.ExtensionMethods.Asc(lytDet.TablePlaceholder.StartCol); asciiCode <= iFileCore.Classes.ExtensionMethods.Asc(lytDet.TablePlaceholder.EndCol); asciiCode++)
                 {
                     if (iFileCore.Classes.ExtensionMethods.Chr(asciiCode) == colNm)
