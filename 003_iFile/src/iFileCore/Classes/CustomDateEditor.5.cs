@@ -9,8 +9,7 @@ namespace iFile.iFileCore.Classes
         /// <summary>
         /// Matches each column of the table placeholder whose two date rows read exactly as the
         /// period in extstingDates, writes the new dates there, and refreshes the combined period
-        /// cell. Returns false only when extstingDates has no '-'; any exception is swallowed and
-        /// still returns true.
+        /// cell. Returns false when extstingDates has no '-' or when an exception is swallowed.
         /// </summary>
         public bool SetDatesInLayout(string StDate, string EndDate, Microsoft.Office.Interop.Excel.Worksheet currWs, LayoutDetails lytDet, string extstingDates, bool IsFormula, bool IsEdit)
         {
@@ -130,6 +129,7 @@ namespace iFile.iFileCore.Classes
             }
             catch
             {
+                return false;
             }
             return true;
         }
