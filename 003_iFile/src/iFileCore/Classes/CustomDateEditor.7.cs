@@ -82,7 +82,7 @@ namespace iFile.iFileCore.Classes
             {
                 if (arrDomString[0] != "0")
                 {
-                    objDemEle.HycHref = arrDomString[0];
+                    objDemEle.HycHref = objTax.GetHrefById(arrDomString[0]);
                 }
                 else
                 {
@@ -91,7 +91,7 @@ namespace iFile.iFileCore.Classes
 
                 if (arrDomString[1] != "0")
                 {
-                    objDemEle.DimHref = arrDomString[1];
+                    objDemEle.DimHref = objTax.GetHrefById(arrDomString[1]);
                 }
                 else
                 {
@@ -100,7 +100,7 @@ namespace iFile.iFileCore.Classes
 
                 if (arrDomString[2] != "0")
                 {
-                    objDemEle.DomHref = arrDomString[2];
+                    objDemEle.DomHref = objTax.GetHrefById(arrDomString[2]);
                 }
                 else
                 {
@@ -126,7 +126,7 @@ namespace iFile.iFileCore.Classes
             TaxonomyLoader.TaxonomyManaging objTax = new TaxonomyLoader.TaxonomyManaging();
             string strMemDom = string.Empty;
             string[] arrDomString = null;
-            // Unlike GetRestatedDomainString, each part that is not "0" is resolved to an href
+            // As in GetRestatedDomainString, each part that is not "0" is resolved to an href
             // through the taxonomy, while "0" is kept as it is. The result is not cached, and a
             // malformed config gives an empty DomainElement.
             arrDomString = CommonData._APPCONFIG.RestatedDimDom.Split(':');
