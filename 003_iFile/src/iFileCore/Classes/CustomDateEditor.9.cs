@@ -217,6 +217,8 @@ namespace iFile.iFileCore.Classes
                                     lstdm.RemoveAt(rightpos);
                                 }
 
+                                while (lstdm.Count < rightpos)
+                                    lstdm.Add("0");
                                 lstdm.Insert(rightpos, strRestatedDomain);
                                 currWs.Range[coldat + rownumdom].Value2 = string.Join(DomainElement.S_DimCom, lstdm.ToArray());
 
