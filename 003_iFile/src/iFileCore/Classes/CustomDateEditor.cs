@@ -70,20 +70,20 @@ namespace iFile.iFileCore.Classes
                 string EndDt = EndDate;
                 bool byLink = false;
                 // A date given as a cell reference, such as "=Sheet1!$B$2", is read from that
-                // cell. The part before '!' with '=' removed names the sheet, and the part after
-                // it with '$' removed gives the address. This needs both dates to be references,
-                // and each needs exactly one '!'.
+                // cell. The part before '!' with '=' and any enclosing quotes removed names the
+                // sheet, and the part after it with '$' removed gives the address. This needs both
+                // dates to be references, and each needs exactly one '!'.
                 if (StDate.Contains("=") && EndDate.Contains("="))
                 {
                     string[] arr = StDate.Split('!');
-                    string val = Convert.ToString(CommonData._WORKBOOK.Sheets[arr[0].Replace("=", string.Empty)].Range[arr[1].Replace("$", string.Empty)].Value2);
+                    string val = Convert.ToString(CommonData._WORKBOOK.Sheets[arr[0].Replace("=", string.Empty).Trim('\'').Replace("''", "'")].Range[arr[1].Replace("$", string.Empty)].Value2);
                     // If the linked cell is empty, the reference text itself stays as the date
                     // value used by the presence checks below.
                     if (!string.IsNullOrEmpty(val))
                         StDt = val;
                     arr = null;
                     arr = EndDate.Split('!');
-                    val = Convert.ToString(CommonData._WORKBOOK.Sheets[arr[0].Replace("=", string.Empty)].Range[arr[1].Replace("$", string.Empty)].Value2);
+                    val = Convert.ToString(CommonData._WORKBOOK.Sheets[arr[0].Replace("=", string.Empty).Trim('\'').Replace("''", "'")].Range[arr[1].Replace("$", string.Empty)].Value2);
                     if (!string.IsNullOrEmpty(val))
                         EndDt = val;
                     if (StDt == null || EndDt == null)
