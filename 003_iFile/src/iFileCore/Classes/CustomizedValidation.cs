@@ -174,6 +174,7 @@ namespace iFile.iFileCore.Classes
                     var sSheetToValidate = ARValidation.SheetName;
                     SheetEditorBL oSediotrBl = new SheetEditorBL();
                     bool bIsChildLookUpApplicable = false;
+                    DicOfReferenceNoFromChildTable.Clear();
                     Microsoft.Office.Interop.Excel.Worksheet ws = CommonData._WORKBOOK.Sheets[sSheetToValidate] as Microsoft.Office.Interop.Excel.Worksheet;
                     // Hidden sheets are skipped before unlocking, so they are never unlocked or
                     // relocked.
@@ -247,10 +248,8 @@ namespace iFile.iFileCore.Classes
                                 var strParentValueInSheet = string.Empty;
                                 if (dicOfPrimEls[strCol].isDependentDropdown)
                                 {
-                                    // This parent lookup offsets from the layout's StartCol, not
-                                    // from D as the other reads do. It matches only when that
-                                    // StartCol is D.
-                                    strParentValueInSheet = Convert.ToString(datasList.GetValue((intActualRowNumber - ld.TablePlaceholder.StartRow + 1), dicOfPrimEls[strCol].ParentCol.Asc() - ld.StartCol.Asc() + 1))?.Trim();
+                                    // This parent lookup offsets from D, as the other reads do.
+                                    strParentValueInSheet = Convert.ToString(datasList.GetValue((intActualRowNumber - ld.TablePlaceholder.StartRow + 1), dicOfPrimEls[strCol].ParentCol.Asc() - sDColStr.Asc() + 1))?.Trim();
                                 }
                                 if (!objCol.validateColumnsValue(dicOfPrimEls[strCol], strCol, intActualRowNumber, sValueInSheet, ld, ref ws, strParentValueInSheet))
                                 {
@@ -324,7 +323,7 @@ namespace iFile.iFileCore.Classes
                                     // value.
                                     if (!bIsChildLookUpApplicable)
 
-                                        dicOfReferenceNoFromChildTable.Add(intCounterOfRow, stringValue);
+                                        dicOfReferenceNoFromChildTable[intCounterOfRow] = stringValue;
 
 
                                     else if (!DicOfReferenceNoFromChildTable.ContainsValue(stringValue) && !string.IsNullOrEmpty(stringValue))
