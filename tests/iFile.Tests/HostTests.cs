@@ -101,6 +101,8 @@ namespace iFile.Tests
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
             ((Excel.Worksheet)host.Workbook.Sheets["Filinginformation"]).Range["E15"].Value2 = "201901000001";
             ws.Range["E18"].Value2 = 1000;
+            // The period end as Excel keeps a date typed in: its serial number (31/12/2024).
+            ((Excel.Worksheet)host.Workbook.Sheets["Filinginformation"]).Range["E17"].Value2 = 45657.0;
             Excel.Range config = ((Excel.Worksheet)host.Workbook.Sheets["MainSheet"]).Range["A1"];
             config.Value2 = ((string)config.Value2).Replace("key=\"VersionNo\" value=\"1.0.0\"", "key=\"VersionNo\" value=\"0.9.0\"");
 
@@ -110,6 +112,7 @@ namespace iFile.Tests
             Assert.True((bool)args[0], string.Join("; ", host.Dialogs));
             string instance = File.ReadAllText(Path.Combine("Data", "iFile2Temp", "DM", "Instance.xml"));
             Assert.Contains(">1000</smp:Revenue>", instance);
+            Assert.Contains(">2024-12-31</smp:CurrentPeriodEndDate>", instance);
 
             ws.Range["E18"].Value2 = null;
             Type import = typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.PriorYearData");

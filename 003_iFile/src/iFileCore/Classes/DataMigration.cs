@@ -19,6 +19,7 @@ namespace iFile.iFileCore.Classes
         SerialNotes m_SerialNotes = new SerialNotes();
         UserLabels m_userLabels = new UserLabels();
         DataMigrationHelper m_DataMigrationHelper = new DataMigrationHelper();
+        bool m_MigrationFailed = false;
 
         List<FootNotes> fnsWithoutText = null;
         List<FootNotes> txtsWithoutText = null;
@@ -52,7 +53,12 @@ namespace iFile.iFileCore.Classes
                     SheetCustomization.ReadCustomSheetDetails();
 
                     ProgressForm progressForm = new ProgressForm(new ProgressForm.VoidDelegate(GenerateAutomateCode), "Performing data migration, please wait..", "Performing data migration, please wait..", "Please wait...", "Performing data migration, please wait..");
+                    m_MigrationFailed = false;
                     progressForm.RunProgressForm();
+                    if (m_MigrationFailed)
+                    {
+                        isAppNeedToClose = false;
+                    }
 
                     if (EditXbrlData._GenerateInstanceSwitchErrors != null && EditXbrlData._GenerateInstanceSwitchErrors.Count > 0)
                     {
@@ -146,6 +152,7 @@ namespace iFile.iFileCore.Classes
             }
             catch (Exception ex)
             {
+                m_MigrationFailed = true;
                 ApplicationLog.WriteLog(ex);
                 MsgBox.Show(MessageResource.GEN_02, ex);
                 ApplicationLog.WriteLog(ex);
@@ -1008,7 +1015,12 @@ namespace iFile.iFileCore.Classes
                             // text it cannot parse, and that throw fails this try of the sheet.
                             if (xsdEle != null && (xsdEle.Type == "http://www.xbrl.org/2003/instance:dateItemType" || xsdEle.Type == "http://www.xbrl.org/2003/instance:dateTimeItemType"))
                             {
-                                DateTime date = Convert.ToDateTime(cellValue);
+                                DateTime date;
+                                double serial;
+                                if (double.TryParse(cellValue, out serial))
+                                    date = DateTime.FromOADate(serial);
+                                else
+                                    date = Convert.ToDateTime(cellValue);
                                 cellValue = date.ToString("yyyy-MM-dd");
 
                             }
