@@ -1013,7 +1013,8 @@ namespace iFile.iFileCore.Classes
 
         /// <summary>
         /// Each concept gets a locator, a concept-label arc and a label, all named from the concept
-        /// name. Two label roles for the same concept therefore share the id "label_" + name.
+        /// name. Two label roles for the same concept share one locator, and each label id ends
+        /// with its index.
         /// </summary>
         private string CreateLabelString(List<PrimaryElement> primEles)
         {
@@ -1032,13 +1033,16 @@ namespace iFile.iFileCore.Classes
                 TaxonomyLoader.Locator loc = new TaxonomyLoader.Locator();
                 loc.Href = pe.ElHref;
                 loc.Label = el.Name;
-                locList.Add(loc);
+                if (!locList.Exists(l => l.Label == loc.Label))
+                {
+                    locList.Add(loc);
+                }
 
                 var arc = new TaxonomyLoader.LabelArc
                 {
                     ArcRole = "http://www.xbrl.org/2003/arcrole/concept-label",
                     FromLabel = el.Name,
-                    To = "label_"+el.Name
+                    To = "label_"+el.Name + "_" + i
                 };
                 mapLabArcs.Add(arc);
 
