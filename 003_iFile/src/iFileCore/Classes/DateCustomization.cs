@@ -115,10 +115,10 @@ namespace iFile.iFileCore.Classes
                             // layout's row range.
                             if (i == rec.ParentRowNo)
                             {
-                                // Reading Value into a string assumes the cell holds text or is
-                                // empty; a number or a date stored as a date would not convert to
-                                // string here.
-                                string valStr = ws.Range[lytDet.TablePlaceholder.StartCol + i, System.Type.Missing].Value;
+                                // The cell's Value is turned into text, so a number or a date stored
+                                // as a date is read in its current-culture text form; an empty cell
+                                // stays null.
+                                string valStr = (ws.Range[lytDet.TablePlaceholder.StartCol + i, System.Type.Missing].Value as object)?.ToString();
                                 SetDateValue(valStr, i, colas, ws);
                             }
                         }
