@@ -133,7 +133,7 @@ namespace iFile.iFileCore.Classes
                                         TaxonomyLoader.PresentationArc arc = _taxonomyUtils.GetPresentationArcsForDomainHref(extendedLinkRole, lytDet.LayoutHycHref, ele.DomHref);
                                         if (arc != null)
                                         {
-                                            if (isDomainMemberID)
+                                            if (!isDomainMemberID)
                                             {
                                                 arcVal = _taxonomyUtils.GetLabelValue(ele.DomHref, arc.PreferredLabel);
                                             }
@@ -144,7 +144,7 @@ namespace iFile.iFileCore.Classes
                                         }
                                         else
                                         {
-                                            if (isDomainMemberID)
+                                            if (!isDomainMemberID)
                                             {
                                                 arcVal = _taxonomyUtils.GetLabelValue(ele.DomHref, "http://www.xbrl.org/2003/role/label");
                                             }
