@@ -215,7 +215,7 @@ namespace iFile.iFileCore.Classes
                 
                 // Locked sheet names are compared in upper case, so the stored names must be upper
                 // case for a match.
-                if(CommonData._LOCKEDSHEETNAMES.Contains(ws.Name.ToUpper()))
+                if(ws == null || CommonData._LOCKEDSHEETNAMES.Contains(ws.Name.ToUpper()))
                 {
                     continue;
                 }
@@ -330,9 +330,9 @@ namespace iFile.iFileCore.Classes
                             foreach (var hypercube in xeDomItem.Nodes())
                             {
                                 XElement xeHypName = (XElement)hypercube;
-                                if (xeHypName.Name == "hypName" && xeHypName.Value == hypName)
+                                if (xeHypName.Name == "hypName")
                                 {
-                                    bIsHypName = true;
+                                    bIsHypName = xeHypName.Value == hypName;
                                 }
                                 else if (xeHypName.Name == "ShtDomains" && bIsHypName && xeHypName.Attribute("Position").Value == position)
                                 {
