@@ -157,10 +157,9 @@ namespace iFile.iFileCore.Classes
                     {
                         Range deleteCol = curWs.Range[startColToDelete + curLytDet.GetActualStartRow(), endColumnToDelete + curLytDet.GetActualEndRow()];
                         deleteCol.Delete(XlDeleteShiftDirection.xlShiftToLeft);
-                        // Shrink EndCol by the distance between the end and start of the deleted
-                        // block, one less than its width. With start column C and end column H,
-                        // EndCol moves left by 5.
-                        curLytDet.EndCol = (curLytDet.EndCol.Asc() - (endColumnToDelete.Asc() - startColToDelete.Asc())).Chr();
+                        // Shrink EndCol by the full width of the deleted block. With start column
+                        // C and end column H, EndCol moves left by 6.
+                        curLytDet.EndCol = (curLytDet.EndCol.Asc() - (endColumnToDelete.Asc() - startColToDelete.Asc() + 1)).Chr();
                         LytBL.GetLayoutDetailsFromLayoutCordinates(ref curWs, ref curLytDet, true);
                     }
                     //Again format started by developer as there are some layouts with dynamic Cordinates                    
@@ -215,7 +214,7 @@ namespace iFile.iFileCore.Classes
             if (comPlaceholder != null)
             {
                 CustomDateEditor cde = new CustomDateEditor();
-                int DateCount = cde.GetDifferentDate(curWs, curLytDet, "Consolidated");
+                int DateCount = cde.GetDifferentDate(curWs, curLytDet, "Separate");
                 // Company members are counted from the company placeholder to the table end,
                 // divided by the number of dates.
                 int ExistingColCount = (curLytDet.TablePlaceholder.EndCol.Asc() - comPlaceholder.Asc() + 1) / DateCount;
@@ -244,7 +243,7 @@ namespace iFile.iFileCore.Classes
 
                         Range deleteCol = curWs.Range[startColToDelete + curLytDet.GetActualStartRow(), endColumnToDelete + curLytDet.GetActualEndRow()];
                         deleteCol.Delete(XlDeleteShiftDirection.xlShiftToLeft);
-                        curLytDet.EndCol = (curLytDet.EndCol.Asc() - (endColumnToDelete.Asc() - startColToDelete.Asc())).Chr();
+                        curLytDet.EndCol = (curLytDet.EndCol.Asc() - (endColumnToDelete.Asc() - startColToDelete.Asc() + 1)).Chr();
                         LytBL.GetLayoutDetailsFromLayoutCordinates(ref curWs, ref curLytDet, true);
                         //Again format started by developer as there are some layouts with dynamic Cordinates                    
                     }
