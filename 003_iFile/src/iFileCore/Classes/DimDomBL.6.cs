@@ -234,7 +234,7 @@ namespace iFile.iFileCore.Classes
             }
             //This string operation was being called multiple times in the loop above. Therefore
             //it has been moved outside the loop to save time.
-            dyntaxnmValue = dyntaxnmValue.TrimStart(DomainElement.S_HycDimDom.ToCharArray());
+            dyntaxnmValue = dyntaxnmValue.TrimStart(DomainElement.S_DimCom.ToCharArray());
             // A total combination of one "0" segment per arc is appended only while other
             // combinations remain and the total column is not among them, so the layout keeps one
             // total column.
@@ -253,12 +253,17 @@ namespace iFile.iFileCore.Classes
             LayoutEditorBL layoutEditorBl = new LayoutEditorBL();
             List<LayoutDetails> relatedLayouts = layoutEditorBl.GetRelatedLayoutDetails(ws.Name, curLyt.LayoutIndex);
 
+            bool rowDeleted = false;
             foreach (LayoutDetails relLyt in relatedLayouts)
             {
                 // A one-row table has its whole worksheet row deleted and shifted up. Taller
                 // tables keep the row and overwrite it with totals instead.
                 if (relLyt.TablePlaceholder.StartRow == relLyt.TablePlaceholder.EndRow)
-                    ws.Range[domPlc.StartCol + rowNo, Type.Missing].EntireRow.Delete(XlDeleteShiftDirection.xlShiftUp);
+                {
+                    if (!rowDeleted)
+                        ws.Range[domPlc.StartCol + rowNo, Type.Missing].EntireRow.Delete(XlDeleteShiftDirection.xlShiftUp);
+                    rowDeleted = true;
+                }
                 else
                 {
                     //if is a domain horizontal layout is not having only one row combination, 
@@ -266,9 +271,9 @@ namespace iFile.iFileCore.Classes
 
                     int asciiStartCol = ExtensionMethods.Asc(relLyt.StartCol);
                     int asciiEndCol = ExtensionMethods.Asc(relLyt.TablePlaceholder.EndCol);
-                    // The end column itself is excluded because of the strict less-than
-                    // comparison. Cells left of the table start or locked cells are not changed.
-                    for (int i = asciiStartCol; i < asciiEndCol; i++)
+                    // The end column itself is included. Cells left of the table start or locked
+                    // cells are not changed.
+                    for (int i = asciiStartCol; i <= asciiEndCol; i++)
                     {
                         Range tempRng = ws.Range[ExtensionMethods.Chr(i) + rowNo, Type.Missing];
                         if (!tempRng.Locked && i >= ExtensionMethods.Asc(relLyt.TablePlaceholder.StartCol))
