@@ -21,7 +21,7 @@ namespace iFile.iFileCore.Classes
         /// </summary>
         public void AutoCalculateDomainValue(string sheetName)
         {
-            // Any exception ends the whole run without a message. Cells already written for
+            // Any exception ends the whole run and its message is shown. Cells already written for
             // earlier rows or layouts stay written.
             try
             {
@@ -221,7 +221,9 @@ namespace iFile.iFileCore.Classes
                 }
             }
             catch (Exception x)
-            { }
+            {
+                System.Windows.Forms.MessageBox.Show(x.Message);
+            }
         }
     }
 }
