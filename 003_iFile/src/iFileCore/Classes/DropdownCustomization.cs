@@ -494,6 +494,10 @@ namespace iFile.iFileCore.Classes
                         if (!string.IsNullOrEmpty(layCustomization.RemoveDropdownValue))
                         {
                             lstRemVal = layCustomization.RemoveDropdownValue.Split('|').ToList();
+                            foreach (var val in lstRemVal)
+                            {
+                                lstPrimVal.Remove(val);
+                            }
 
                             msg = "RemoveDropdownValue";
                             return msg;
