@@ -143,9 +143,11 @@ namespace iFile.iFileCore.Classes
 
                 // Get Placeholders From Current Active Cell
                 string cell = ExtensionMethods.Chr(ExtensionMethods.Asc(col) - 2);
-                // Can leave layoutForPlaceholder null for a cell outside any layout, and the next
-                // line then throws.
+                // Can leave layoutForPlaceholder null for a cell outside any layout, and then
+                // no group is returned.
                 SetPlaceholders.GetPlaceholderLayoutForCell(cell, row, ref placeholderForCell, ref layoutForPlaceholder);
+                if (layoutForPlaceholder == null)
+                    return null;
                 Placeholder primaryPlaceholder = layoutForPlaceholder.GetPrecedencePlaceholder("#PRIM#");
                 // The element id is read with the taxonomy language forced to English; the
                 // caller's language is put back after reading and again in finally, so a failure
