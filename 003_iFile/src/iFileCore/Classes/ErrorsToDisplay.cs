@@ -180,20 +180,20 @@ namespace iFile.iFileCore.Classes
 
         /// <summary>
         /// Orders rows by errorId and places rows without an id first. For example, ids "B", null
-        /// and "A" sort to null, "A", "B". A null other, or one with a null or empty id, always
-        /// returns 1, even when this row also has no id. Keep the checks in this order: the other
+        /// and "A" sort to null, "A", "B". A null other always returns 1; an other with a null or
+        /// empty id returns 1, or 0 when this row also has no id. Keep the checks in this order: the other
         /// row's id is tested before the reference-equality test, and this row's id is tested after
         /// it.
         /// </summary>
         public int CompareTo(ErrorsToDisplay other)
         {
             bool d;
-            // A null other counts the same as an other with no id, and both give 1 below.
+            // A null other counts the same as an other with no id here; only a null other always gives 1 below.
             if (other != null) d = !string.IsNullOrEmpty(other.errorId);
             else d = false;
             int a;
             bool c = d;
-            if (!c) a = 1;
+            if (!c) a = (other != null && string.IsNullOrEmpty(errorId)) ? 0 : 1;
             else
             {
                 // The same instance compares as 0, but only once the other row is known to have an
