@@ -23,9 +23,8 @@ namespace iFile.iFileCore.Classes
         {
             try
             {
-                // Convert.ToInt32 on a missing setting (null) returns 0 rather than throwing,
-                // which would leave a limit of 0.
-                FootnoteCellsLimit = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["FootnoteCellsLimit"]);
+                // int.Parse on a missing setting (null) throws, so the default is kept.
+                FootnoteCellsLimit = int.Parse(System.Configuration.ConfigurationManager.AppSettings["FootnoteCellsLimit"]);
             }
             catch { }
         }
@@ -84,19 +83,17 @@ namespace iFile.iFileCore.Classes
                         footnoteSheet = CommonData._WORKBOOK.Sheets.get_Item(FootnoteSheetName + (i - 1)) as Microsoft.Office.Interop.Excel.Worksheet;
 
                     // Columns used on the last sheet reached. For example, 250 chunks with a limit
-                    // of 100 gives 50 here, and full sheets are raised to the limit below.
-                    int lastUsedSheetCols = neededCells % FootnoteCellsLimit;
+                    // of 100 gives 50 here, and full sheets are capped at the limit below.
+                    int lastUsedSheetCols = neededCells - FootnoteCellsLimit * i;
                     if (neededCells > FootnoteCellsLimit * (i + 1))
                         lastUsedSheetCols = FootnoteCellsLimit;
 
-                    // The last column is computed by character arithmetic on the start column, so
-                    // the start column and the span after it must stay single-letter columns.
+                    // The last column is computed by column number arithmetic on the start column;
+                    // Chr names columns past Z with two letters.
                     string lastCol = (footnoteStartCol.Asc() + lastUsedSheetCols - 1).Chr();
 
-                    // This is the chunk index at the first column of overflow sheet i. It uses 100
-                    // rather than FootnoteCellsLimit, so the two agree only while the limit is
-                    // 100.
-                    int sheetOffset = i * 100;
+                    // This is the chunk index at the first column of overflow sheet i.
+                    int sheetOffset = i * FootnoteCellsLimit;
                     for (int j = Convert.ToInt32(footnoteStartCol.Asc()); j <= Convert.ToInt32(lastCol.Asc()); j++)
                     {
                         try
