@@ -795,7 +795,7 @@ namespace iFile.iFileCore.Classes
                                     if (Convert.ToString(tmpWs.Range[column + row].Value2) == "[Text block added]")
                                     {
                                         objTextBlock = GetFootNote(row, column, ref tmpWs);
-                                        if (!string.IsNullOrEmpty(objTextBlock.HtmlText) && !string.IsNullOrEmpty(objTextBlock.HtmlText.Trim()))
+                                        if (objTextBlock != null && !string.IsNullOrEmpty(objTextBlock.HtmlText) && !string.IsNullOrEmpty(objTextBlock.HtmlText.Trim()))
                                         {
                                             break;
                                         }
@@ -827,7 +827,7 @@ namespace iFile.iFileCore.Classes
                                 if (Convert.ToString(tmpWs.Range[column + row].Value2) == "[Text block added]")
                                 {
                                     objTextBlock = GetFootNote(row, column, ref tmpWs);
-                                    if (!string.IsNullOrEmpty(objTextBlock.HtmlText) && !string.IsNullOrEmpty(objTextBlock.HtmlText.Trim()))
+                                    if (objTextBlock != null && !string.IsNullOrEmpty(objTextBlock.HtmlText) && !string.IsNullOrEmpty(objTextBlock.HtmlText.Trim()))
                                     {
                                         break;
                                     }
