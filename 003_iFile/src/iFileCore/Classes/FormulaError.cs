@@ -454,11 +454,11 @@ namespace iFile.iFileCore.Classes
                     }
                     // Reads the reported parent value: the token after "@fact =" or "@value =", up
                     // to the next space. Non-numeric text is shown as it is, with no scaling.
-                    int nextSpaceIdx = objError.description.IndexOf(" ", (endIdx + fact.Length));
+                    int nextSpaceIdx = objError.description.IndexOf(" ", (endIdx + fact.Length + 1));
                     string factstr = string.Empty;
                     if (endIdx > 0 && nextSpaceIdx > 0)
                     {
-                        factstr = objError.description.Substring((endIdx + fact.Length), (nextSpaceIdx - fact.Length - endIdx));
+                        factstr = objError.description.Substring((endIdx + fact.Length), (nextSpaceIdx - fact.Length - endIdx)).Trim();
                         double tempVal = 0;
                         if (double.TryParse(factstr, out tempVal))
                         {
