@@ -2291,8 +2291,8 @@ namespace iFile.iFileCore.Classes
                         }
                         
 
-                        // Totals always use the sheet-wide scale and dates, never the layout's own
-                        // values.
+                        // Monetary totals use the sheet-wide scale, and all totals use the
+                        // sheet-wide dates, never the layout's own values.
                         double scaleMultiplier = GetScaleMultiplier(scales, globalScale);
 
                         for (int v = 0; v <= elements.Count - 1; v++)
@@ -2342,14 +2342,20 @@ namespace iFile.iFileCore.Classes
 
                             }
 
+                            string totalUnit = defaultUnit;
                             if (!string.IsNullOrEmpty(defaultUnitVal))
                             {
-                                defaultUnit = defaultUnitVal;
+                                totalUnit = defaultUnitVal == UnitPerShare ? globalUnit + UnitPerShareApp : defaultUnitVal;
                                
                             }
 
-                            unit2 = Unit.GetInstanceUnit(GetUnit(units, defaultUnit));
+                            unit2 = Unit.GetInstanceUnit(GetUnit(units, totalUnit));
+                            if (!_insd.insUns.Any(un => un.Id == unit2.Id && un.Measure == unit2.Measure && un.UnitDenominator == unit2.UnitDenominator && un.UnitNumerator == unit2.UnitNumerator))
+                            {
+                                _insd.insUns.Add(unit2);
+                            }
                             ele3.unitRef = unit2.Id;
+                            double totalScaleMultiplier = string.IsNullOrEmpty(defaultUnitVal) ? scaleMultiplier : GetScaleMultiplier(scales, ScaleActual);
                             
                             TaxonomyLoader.InstanceContext context = new TaxonomyLoader.InstanceContext();
                             context.EntityIdentifier = identifier;
@@ -2414,7 +2420,7 @@ namespace iFile.iFileCore.Classes
                             // Decimals and scaling follow the same rules as cell facts. For scale
                             // 1000 and "7", decimals is -3 and the value is 7000.
                             int decimalPoint = 0;
-                            double PickValue = Math.Abs(scaleMultiplier);
+                            double PickValue = Math.Abs(totalScaleMultiplier);
                             
                             while ((int)(PickValue / 1) >= 10)
                             {
@@ -2448,7 +2454,7 @@ namespace iFile.iFileCore.Classes
                             {
                                 ele3.decimals = Convert.ToString(decimalPoint);
                             }
-                            ele3.value = (Convert.ToDecimal(valu.Trim()) * (decimal)scaleMultiplier).ToString();
+                            ele3.value = (Convert.ToDecimal(valu.Trim()) * (decimal)totalScaleMultiplier).ToString();
 
                             if (ele3.value.ToUpper().Contains("E"))
                             {
