@@ -193,7 +193,7 @@ namespace iFile.iFileCore.Classes
                             string elevalue = Convert.ToString(objSheet.Cells[i, j].Value);
                             // Empty cells are not matched against a pattern, so an empty optional
                             // cell passes.
-                            if (elevalue == null)
+                            if (string.IsNullOrWhiteSpace(elevalue))
                                 continue;
                             if (elevalue == null)
                             {
