@@ -1262,10 +1262,22 @@ namespace iFile.iFileCore.Classes
                                     if (prel != null)
                                     {
                                         TaxonomyLoader.XsdElement xsdelem = tax.GetElementDetailByHref(prel.ElHref);
-                                        // Every primary element must exist in the taxonomy here,
-                                        // because a null result throws and user-created elements
-                                        // are not looked up.
-                                        string prmType = xsdelem.Type;
+                                        // Elements missing from the taxonomy are looked up among
+                                        // the user-created elements.
+                                        string prmType = string.Empty;
+                                        bool isAbstract = false;
+                                        if (xsdelem != null)
+                                        {
+                                            prmType = xsdelem.Type;
+                                            isAbstract = xsdelem.IsAbstract;
+                                        }
+                                        else
+                                        {
+                                            NewElementRep ner = new NewElementRep();
+                                            NewElement ne = ner.GetNewElementDetailsByHref(prel.ElHref);
+                                            prmType = ne.DataType;
+                                            isAbstract = ne.ElType != "PrimaryElement";
+                                        }
                                         TaxonomyLoader.SimpleRestriction simRestriction = null;
                                         if (prmType != null)
                                         {
@@ -1293,7 +1305,7 @@ namespace iFile.iFileCore.Classes
                                         // isprmPlHor.
                                         if (prmType == "http://www.xbrl.org/2003/instance:stringItemType")
                                         {
-                                            genFormat.FormatPrimaryRange(prel.ElHref, prmType, xsdelem.IsAbstract, simRestriction, ref rng, !isprmPlHor,
+                                            genFormat.FormatPrimaryRange(prel.ElHref, prmType, isAbstract, simRestriction, ref rng, !isprmPlHor,
                                                                sheetDetails.ExtendedLink);
                                         }
                                     }
