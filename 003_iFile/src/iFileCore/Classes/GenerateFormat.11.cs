@@ -143,7 +143,7 @@ namespace iFile.iFileCore.Classes
                                     string leftPrimaryCol = layout.GetLeftPrimaryCol();
                                     for (int r = layout.TablePlaceholder.StartRow; r <= layout.TablePlaceholder.EndRow; r++)
                                     {
-                                        if (ws.Range[leftPrimaryCol + r].Value2.ToString() == linkElemData.TextBlockHref)
+                                        if (ws.Range[leftPrimaryCol + r].Value2 != null && ws.Range[leftPrimaryCol + r].Value2.ToString() == linkElemData.TextBlockHref)
                                         {
                                             string l1 = layout.TablePlaceholder.EndCol;
                                             string l2 = ExtensionMethods.Chr(ExtensionMethods.Asc(l1) + 1);
@@ -244,8 +244,9 @@ namespace iFile.iFileCore.Classes
                 }
                 #endregion
                 #region Detail Hyperlinks response actions -- on hide action taken
-                // Only G3 is cleared here. H3, which AddNotes can also set, is not touched.
+                // G3 and H3, both of which AddNotes can set, are cleared here.
                 ws.Range["G3"].Clear();
+                ws.Range["H3"].Clear();
                 #endregion
                 colsToSet = colsToSet.Distinct().ToList();
                 foreach (string s in colsToSet)
