@@ -255,7 +255,7 @@ namespace iFile.iFileCore.Classes
                                     // Clears the new row across the layout, from its start column
                                     // to the table's end column.
                                     ws.get_Range(sht.Layouts[x].StartCol + currrow, sht.Layouts[x].TablePlaceholder.EndCol + currrow).Value2 = null;
-                                    ws.get_Range(sht.Layouts[x].StartCol + currrow, sht.Layouts[x].TablePlaceholder.EndCol + currrow).Interior.ColorIndex = FontColorBlack;
+                                    ws.get_Range(sht.Layouts[x].StartCol + currrow, sht.Layouts[x].TablePlaceholder.EndCol + currrow).Interior.Pattern = XlPattern.xlPatternNone;
                                     ws.get_Range(sht.Layouts[x].StartCol + currrow, sht.Layouts[x].TablePlaceholder.EndCol + currrow).Locked = true;
                                     RowCount += 1;
                                     // Together with the increment below, this skips past the
