@@ -36,6 +36,7 @@ namespace Microsoft.Office.Interop.Excel
         Range get_Offset(object RowOffset = null, object ColumnOffset = null);
         EndIndexer End { get; }
         Range MergeArea { get; }
+        object MergeCells { get; }
         void Merge(object Across = null);
         void UnMerge();
         Range Find(object What, object After = null, object LookIn = null, object LookAt = null, object SearchOrder = null,

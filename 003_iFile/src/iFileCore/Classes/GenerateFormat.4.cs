@@ -43,8 +43,8 @@ namespace iFile.iFileCore.Classes
 							CommonData._WORKBOOK.Application.DisplayAlerts = false;
 							string cell = ExtensionMethods.Chr(num) + num3;
 							string cell2 = ExtensionMethods.Chr(num) + num2;
-							ws.get_Range(cell, cell2).Merge(true);
-							ws.get_Range(ExtensionMethods.Chr(num) + num3, ExtensionMethods.Chr(num) + num2).Merge(true);
+							ws.get_Range(cell, cell2).Merge(false);
+							ws.get_Range(ExtensionMethods.Chr(num) + num3, ExtensionMethods.Chr(num) + num2).Merge(false);
 							CommonData._WORKBOOK.Application.DisplayAlerts = true;
 						}
 					}
@@ -162,6 +162,11 @@ namespace iFile.iFileCore.Classes
 				else
 				{
 					string key = num.ToString() + (startRow - 1).ToString();
+					Range range5 = (ws.get_Range(ExtensionMethods.Chr(num) + (startRow - 1), Type.Missing) as Range).MergeArea;
+					if (Convert.ToBoolean(range5.MergeCells) && range5.Column == (ws.get_Range(ExtensionMethods.Chr(num) + startRow, Type.Missing) as Range).Column)
+					{
+						dictionary.Add(key, range5.Columns.Count - 1);
+					}
 					foreach (KeyValuePair<string, int> keyValuePair in dictionary)
 					{
 						if (keyValuePair.Key == key)
