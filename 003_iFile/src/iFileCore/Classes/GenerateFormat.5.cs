@@ -290,6 +290,11 @@ namespace iFile.iFileCore.Classes
                         else
                             oRng.Validation.ErrorMessage = "Please enter a valid value";
                         oRng.Validation.ShowError = true;
+                        // The lengths are reset so that no text-length rule is added on top of the
+                        // country list.
+                        vLength = 0;
+                        vLengthMin = 0;
+                        vLengthMax = 0;
                     }
                     else if (CommonData._CURRENCYELEMENT != null && CommonData._CURRENCYELEMENT.Contains(prHref.Split('#')[1]))
                     {
