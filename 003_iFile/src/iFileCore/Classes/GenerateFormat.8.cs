@@ -154,8 +154,8 @@ namespace iFile.iFileCore.Classes
                         }
                         else
                         {
-                            string stdts = Convert.ToString(ws.Range[ExtensionMethods.Chr(chrStart) + stdtPlaceholder.StartRow].Text);
-                            string endts = Convert.ToString(ws.Range[ExtensionMethods.Chr(chrStart) + endtPlaceholder.StartRow].Text);
+                            string stdts = Convert.ToString(ws.Range[stdtPlaceholder.StartCol + chrStart].Text);
+                            string endts = Convert.ToString(ws.Range[endtPlaceholder.StartCol + chrStart].Text);
                             yearStartDate = Convert.ToDateTime(stdts);
                             yearEndDate = Convert.ToDateTime(endts);
 
@@ -173,10 +173,10 @@ namespace iFile.iFileCore.Classes
                         {
                             isPYPOYearUsed = true;
                         }
-                        // In vertical layouts the start date sits in the placeholder's column and
+                        // In vertical layouts the start date sits in the #STDT# column and
                         // the end date in the next column on the same row.
-                        string startDateCell = currPlc.StartCol + chrStart;
-                        string endDateCell = ExtensionMethods.Chr(ExtensionMethods.Asc(currPlc.StartCol) + 1) + chrStart;
+                        string startDateCell = stdtPlaceholder.StartCol + chrStart;
+                        string endDateCell = ExtensionMethods.Chr(ExtensionMethods.Asc(stdtPlaceholder.StartCol) + 1) + chrStart;
                         if (CommonData._PackageName == "EA")
                         {
                             // Same dd/MM/yyyy text parsing as the horizontal branch. EA packages
