@@ -304,7 +304,7 @@ namespace iFile.iFileCore.Classes
                 }
 
                 List<CalculationArc> cr = null;
-                if (occcurance < clcArcLst.Count)
+                if (occcurance > 0 && occcurance <= clcArcLst.Count)
                 {
                     cr = clcArcLst[occcurance - 1];
                 }
