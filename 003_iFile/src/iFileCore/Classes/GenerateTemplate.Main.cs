@@ -86,8 +86,8 @@ namespace iFile.iFileCore.Classes
                             }
                             for (int columnIndex = ExtensionMethods.Asc(currLayout.TablePlaceholder.StartCol); columnIndex <= ExtensionMethods.Asc(currLayout.TablePlaceholder.EndCol); columnIndex++)
                             {
-                                startDate = string.Empty;
-                                endDate = string.Empty;
+                                startDate = Convert.ToString(_WORKSHEET.Range[ExtensionMethods.Chr(columnIndex) + startDatePH.StartRow.ToString()].Value2);
+                                endDate = Convert.ToString(_WORKSHEET.Range[ExtensionMethods.Chr(columnIndex) + (startDatePH.StartRow + 1).ToString()].Value2);
                                 if ((startDate == currentStartDate) && (endDate == currentEndDate))
                                 {
                                     _WORKSHEET.Range[ExtensionMethods.Chr(columnIndex) + currLayout.GetActualStartRow(), ExtensionMethods.Chr(columnIndex) + currLayout.GetActualEndRow()].Delete(Microsoft.Office.Interop.Excel.XlDeleteShiftDirection.xlShiftToLeft);
