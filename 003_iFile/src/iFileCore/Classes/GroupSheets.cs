@@ -56,7 +56,7 @@ namespace iFile.iFileCore.Classes
             foreach (var item in odependantLst)
             {
 
-                if (item != null && item.DependantSelection != "")
+                if (item != null && !string.IsNullOrEmpty(item.DependantSelection))
                 {
                     string[] strDependant = Regex.Split(item.DependantSelection, "::");
 
