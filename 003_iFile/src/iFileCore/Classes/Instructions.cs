@@ -178,7 +178,7 @@ namespace iFile.iFileCore.Classes
 				{
 					for (int i = lytDet.TablePlaceholder.StartCol.Asc(); i <= lytDet.TablePlaceholder.EndCol.Asc(); i++)
 					{
-						Microsoft.Office.Interop.Excel.Range range = (Microsoft.Office.Interop.Excel.Range)ws[i.Chr() + (lytDet.TablePlaceholder.StartRow - 1).ToString(), Type.Missing];
+						Microsoft.Office.Interop.Excel.Range range = (Microsoft.Office.Interop.Excel.Range)ws.get_Range(i.Chr() + (lytDet.TablePlaceholder.StartRow - 1).ToString(), Type.Missing);
 						if (range.Value2 != null)
 						{
 							range.EntireColumn.ColumnWidth = 80;
