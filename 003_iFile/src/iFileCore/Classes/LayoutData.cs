@@ -359,16 +359,20 @@ namespace iFile.iFileCore.Classes
                                 continue;
                             }
                             // A row in the custom mapping overrides the primary for this exact
-                            // cell. In that case the horizontal counter is not advanced, so prim
-                            // is still the object set for the previous cell and is changed in
-                            // place here. If the mapping has no primary href, the previous cell's
-                            // element is used as it stands.
+                            // cell. In a horizontal layout the counter still advances, so prim
+                            // is first set to a copy of this column's element and then changed
+                            // here. If the mapping has no primary href, the cell's own element is
+                            // used as it stands.
                             CustomRange rge = _lstCustomRange.Find(delegate(CustomRange p)
                             {
                                 return p.CellAddress == ExtensionMethods.Chr(cj) + ri && p.SheetName == ws.Name;
                             });
                             if (rge != null)
                             {
+                                if (rowvalfirst)//Horizontal
+                                {
+                                    prim = PrimaryElement.GetCopy(lstLinPriEle[LinPriCnt++]);
+                                }
                                 if (!string.IsNullOrEmpty(rge.PrimaryHref))
                                 {
                                     prim.SetElHrfLabRol(rge.PrimaryHref);
