@@ -808,7 +808,7 @@ namespace iFile.iFileCore.Classes
                         if (domainElement.TypedDomainRef != null)
                         {
                             // The label cell sits where the domain meets the table's first row
-                            // (vertical) or first column (horizontal). A null value means no
+                            // (vertical) or first column (horizontal). An empty cell means no
                             // member has been entered.
                             string displaylabel = Convert.ToString(ws.Range[plc.StartCol + TablePlaceholder.StartRow].Value2);
                             if (this.IsPlaceholderVertical(plc))
@@ -819,7 +819,7 @@ namespace iFile.iFileCore.Classes
                             {
                                 displaylabel = Convert.ToString(ws.Range[TablePlaceholder.StartCol + plc.StartRow].Value2);
                             }
-                            if (displaylabel != null)
+                            if (!string.IsNullOrEmpty(displaylabel))
                             {
                                 isPresentTyped = true;
                                 hasTypedDomain = true;
