@@ -1498,23 +1498,13 @@ namespace iFile.iFileCore.Classes
             TreeView trv = new TreeView();
             TreeNode tn = new TreeNode(dimHrefs.ColumnName);
             trv.Nodes.Add(tn);
-            // These reversals change the caller's lists in place. Each call flips their order
-            // again, so successive calls for different dimensions see the lists in alternating
-            // order.
-            foreach (string key in extDomOnLyt.Keys)
-            {
-                extDomOnLyt[key].Reverse();
-            }
+            // The lists are reversed into local copies, so the caller's lists keep their order
+            // and every call sees them in the same order.
+            extDomOnLyt = extDomOnLyt.ToDictionary(p => p.Key, p => Enumerable.Reverse(p.Value).ToList());
 
-            foreach (string key in AllDomList.Keys)
-            {
-                AllDomList[key].Reverse();
-            }
+            AllDomList = AllDomList.ToDictionary(p => p.Key, p => Enumerable.Reverse(p.Value).ToList());
 
-            foreach (string key in AllDomIndetList.Keys)
-            {
-                AllDomIndetList[key].Reverse();
-            }
+            AllDomIndetList = AllDomIndetList.ToDictionary(p => p.Key, p => Enumerable.Reverse(p.Value).ToList());
 
             TaxonomyLoader.XsdElement xsdelm = txm.GetElementDetailByHref(dimHrefs.ColumnName);
             // Typed dimensions have no hierarchy. Values already on the layout become checked
