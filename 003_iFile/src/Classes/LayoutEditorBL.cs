@@ -210,13 +210,13 @@ namespace iFile.Classes
             //By Start row-4; End Row +1; Start col-3; End Col+1;
             Excel.Worksheet currWs = CommonData._WORKBOOK.Sheets[sheetName] as Excel.Worksheet;
             // These offsets undo the ones applied in GetLayoutObject: 4 rows above and 3 columns
-            // left of the inner start. The range is taken as EntireRow, so whole sheet rows from
-            // rowStart to rowEnd are cleared, including any other content that shares those rows.
+            // left of the inner start. Only the layout's own columns, colStart to colEnd, are
+            // cleared, so other content that shares those rows stays.
             int rowStart = lytDet.StartRow - 4;
             int rowEnd = lytDet.EndRow + 1;
             string colStart = ExtensionMethods.Chr(ExtensionMethods.Asc(lytDet.StartCol) - 3);
             string colEnd = ExtensionMethods.Chr(ExtensionMethods.Asc(lytDet.EndCol) + 1);
-            Excel.Range deletionRange = ((Excel.Worksheet)currWs).get_Range(colStart + rowStart, colStart + rowEnd).EntireRow;
+            Excel.Range deletionRange = ((Excel.Worksheet)currWs).get_Range(colStart + rowStart, colEnd + rowEnd);
             deletionRange.Clear();
             deletionRange.Borders.LineStyle = Excel.XlLineStyle.xlLineStyleNone;  // Remove border
             deletionRange.Interior.ColorIndex = ExcelColor2003.White;

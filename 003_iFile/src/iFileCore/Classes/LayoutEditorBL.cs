@@ -1023,9 +1023,13 @@ namespace iFile.iFileCore.Classes
 
             List<LayoutDetails> layouts = GetLayoutDetailsFromSheet(currWs.Name, true);
             LayoutDetails tempLayout = GetLayoutForCell((activeCell.Column).Chr(), activeCell.Row, ref layouts);  
+            if (tempLayout == null)
+                return "Select a placeholder inside a layout to delete";
 
             //check whether its a place holder or table and return false if it is not.
             Placeholder tempPlaceHolder = GetPlaceholderForCell((activeCell.Column).Chr(), activeCell.Row, ref tempLayout);
+            if (tempPlaceHolder == null)
+                return "Select a placeholder inside a layout to delete";
 
             string validateString = tempLayout.ValidatePlaceholderToDelete(tempPlaceHolder.PlaceholderId, tempLayout.GetPlaceholderRegion(tempPlaceHolder));
 
@@ -1364,7 +1368,7 @@ namespace iFile.iFileCore.Classes
             string actCol = (lytDet.StartCol.Asc() - 3).Chr();
             string endCol = (lytDet.EndCol.Asc() + 1).Chr();
 
-            Range tempRange = ws.Range[actCol + actStRow, actCol + actEndRow].EntireRow;
+            Range tempRange = ws.Range[actCol + actStRow, endCol + actEndRow];
             tempRange.Clear();
             tempRange.Borders.LineStyle = XlLineStyle.xlLineStyleNone;
             tempRange.Interior.ColorIndex = ExcelColor2003.White;
@@ -1631,7 +1635,11 @@ namespace iFile.iFileCore.Classes
 
             List<LayoutDetails> lytDetails = GetLayoutDetailsFromSheet(ws.Name, true);
             LayoutDetails tempDetail = GetLayoutForCell((activeCell.Column).Chr(), activeCell.Row, ref lytDetails);
+            if (tempDetail == null)
+                return "Select a placeholder inside a layout to set precedence";
             Placeholder tempPlc = GetPlaceholderForCell((activeCell.Column).Chr(), activeCell.Row, ref tempDetail);
+            if (tempPlc == null)
+                return "Select a placeholder inside a layout to set precedence";
 
             tempPlc.Precedence = high;
             if (tempDetail.IsPlaceholderGlobal(tempPlc))
