@@ -101,10 +101,9 @@ namespace iFile.Classes
             if (plc.StartRow == plc.EndRow)
                 return prels;
             List<PrimaryElement> newpels = new List<PrimaryElement>();
-            int indent = 0;
-            // Levels are processed 0, 2, 4, and so on, and processing stops at the first level
-            // with no rows. A row whose indent is odd, or that sits past a gap in the levels, is
-            // never placed.
+            int indent = prels.Select(p => p.IndentLevel).DefaultIfEmpty(0).Min();
+            // Levels are processed in increasing order starting at the smallest indent present,
+            // and processing stops when no deeper level has rows.
             List<PrimaryElement> ilPels = prels.FindAll(p => p.IndentLevel == indent);
             while (ilPels != null && ilPels.Count > 0)
             {
@@ -171,7 +170,7 @@ namespace iFile.Classes
                             newpels.Add(npe);
                     }
                 }
-                indent = indent + 2;
+                indent = prels.Where(p => p.IndentLevel > indent).Select(p => p.IndentLevel).DefaultIfEmpty(-1).Min();
                 ilPels = prels.FindAll(p => p.IndentLevel == indent);
             }
             return newpels;
@@ -1045,8 +1044,9 @@ namespace iFile.Classes
                                     valFound = true; break;
                                 }
                             }
-                            // Unless every arc is requested, a child is skipped if it has no
-                            // concept cell or if no cell in its column or row holds a value.
+                            // A child with no concept cell is skipped. Unless every arc is
+                            // requested, so is one with no value in any cell of its column or row.
+                            if (chOb == null) continue;
                             if (!toGetAll)
                             {
                                 if (chOb == null || !valFound)
@@ -1098,6 +1098,7 @@ namespace iFile.Classes
                                     break;
                                 }
                             }
+                            if (chOb == null) continue;
                             if (!toGetAll)
                             {
                                 if (chOb == null || !valFound)

@@ -121,10 +121,9 @@ namespace iFile.iFileCore.Classes
                 return returnValue;
             }
             List<PrimaryElement> hierarchyElements = new List<PrimaryElement>();
-            int indent = 0;
-            // Levels are visited in steps of two starting at zero, and the loop ends at the first
-            // even level that has no rows. So a level that is present only after a gap is never
-            // placed, and neither is any odd level.
+            int indent = returnValue.Select(p => p.IndentLevel).DefaultIfEmpty(0).Min();
+            // Levels are visited in increasing order starting at the smallest indent present, and
+            // the loop ends when no deeper level has rows.
             var tmpElementList = returnValue.FindAll(delegate(PrimaryElement p) { return p.IndentLevel == indent; });
             while (tmpElementList !=null && tmpElementList.Count > 0)
             {
@@ -196,7 +195,7 @@ namespace iFile.iFileCore.Classes
                         }
                     }
                 }
-                indent += 2;
+                indent = returnValue.Where(p => p.IndentLevel > indent).Select(p => p.IndentLevel).DefaultIfEmpty(-1).Min();
                 tmpElementList = returnValue.FindAll(delegate(PrimaryElement p) { return p.IndentLevel == indent; });
             }
             return hierarchyElements;
@@ -468,9 +467,10 @@ namespace iFile.iFileCore.Classes
                                     break;
                                 }
                             }
-                            // Unless toGetAll is set, a contributing column is skipped when it has
-                            // no primary item label, or when every cell in the table range is
-                            // empty.
+                            // A contributing column with no primary item label is skipped. Unless
+                            // toGetAll is set, it is also skipped when every cell in the table
+                            // range is empty.
+                            if (dmp == null) continue;
                             if (toGetAll == false)
                             {
                                 if (dmp != null && dmv)
@@ -526,8 +526,9 @@ namespace iFile.iFileCore.Classes
                                     break;
                                 }
                             }
-                            // Unless toGetAll is set, a contributing row is skipped when it has no
-                            // label, or when every cell across the table columns is empty.
+                            // A contributing row with no label is skipped. Unless toGetAll is set,
+                            // it is also skipped when every cell across the table columns is empty.
+                            if (dmp == null) continue;
                             if (toGetAll == false)
                             {
                                 if (dmp != null && dmv)
