@@ -280,8 +280,8 @@ namespace iFile.iFileCore.Classes
                                                                 + CommonData.XmlEncode(strLabel) + "\" ValueArb=\""
                                                                 + string.Empty + "\" Module=\""
                                                                 + CommonData.XmlEncode(method.ReflectedType.Name) + " "
-                                                                + CommonData.XmlEncode(method.Name) + "\" WorksheetName=\"" + wsName
-                                                                + "\" PackageName=\"" + CommonData._PackageName + "\" ReportName=\"" + rptName + "\" />");
+                                                                + CommonData.XmlEncode(method.Name) + "\" WorksheetName=\"" + System.Security.SecurityElement.Escape(wsName)
+                                                                + "\" PackageName=\"" + System.Security.SecurityElement.Escape(CommonData._PackageName) + "\" ReportName=\"" + System.Security.SecurityElement.Escape(rptName) + "\" />");
                         xdoc.Root.Add(labelElement);
 
                         xdoc.Save(CommonData.GetPath("ArabicLabelsAR2016"));
@@ -317,8 +317,8 @@ namespace iFile.iFileCore.Classes
                                                                 + CommonData.XmlEncode(strLabel) + "\" ValueArb=\""
                                                                 + string.Empty + "\" Module=\""
                                                                 + CommonData.XmlEncode(method.ReflectedType.Name) + " "
-                                                                + CommonData.XmlEncode(method.Name) + "\" WorksheetName=\"" + wsName
-                                                                + "\" PackageName=\"" + CommonData._PackageName + "\" ReportName=\"" + rptName + "\"/>");
+                                                                + CommonData.XmlEncode(method.Name) + "\" WorksheetName=\"" + System.Security.SecurityElement.Escape(wsName)
+                                                                + "\" PackageName=\"" + System.Security.SecurityElement.Escape(CommonData._PackageName) + "\" ReportName=\"" + System.Security.SecurityElement.Escape(rptName) + "\"/>");
 
                         xdoc.Root.Add(labelElement);
                         xdoc.Save(CommonData.GetPath("ArabicLabelsAR2016"));
