@@ -34,8 +34,8 @@ namespace iFile.iFileCore.Classes
         public string elrNamePart { get; set; }
         public int CompareTo(AnnextureErrorsToDisplay other)
         {
-            // If other is null or has no errorId then return 1
-            if (other == null || string.IsNullOrEmpty(other.errorId))
+            // If other is null, or has no errorId while this one has, then return 1
+            if (other == null || (string.IsNullOrEmpty(other.errorId) && !string.IsNullOrEmpty(this.errorId)))
             {
                 return 1;
             }
@@ -46,10 +46,10 @@ namespace iFile.iFileCore.Classes
                 {
                     return 0;
                 }
-                // If errorId property is null then return -1
+                // If errorId property is null then return -1, or 0 when other has none either
                 if (string.IsNullOrEmpty(this.errorId))
                 {
-                    return -1;
+                    return string.IsNullOrEmpty(other.errorId) ? 0 : -1;
                 }
                 return this.errorId.CompareTo(other.errorId);
             }
