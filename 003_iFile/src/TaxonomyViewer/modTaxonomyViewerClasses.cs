@@ -80,8 +80,16 @@ namespace iFile.TaxonomyViewer
         }
 
         /// <summary>
-        /// GetHashCode is not overridden to match, so hashed collections do not group equal
-        /// elements.
+        /// Hash code derived from ElHref, consistent with Equals.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return ElHref.GetHashCode();
+        }
+
+        /// <summary>
+        /// Equals and GetHashCode both depend only on ElHref, so hashed collections treat equal
+        /// elements as the same key.
         /// </summary>
         public override bool Equals(object obj)
         {

@@ -76,8 +76,16 @@ namespace iFile.iFileCore.Classes
         }
 
         /// <summary>
-        /// Equals is overridden while GetHashCode is not, so hashed collections can treat equal
-        /// elements as different keys.
+        /// Hash code derived from ElHref, consistent with Equals.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return ElHref.GetHashCode();
+        }
+
+        /// <summary>
+        /// Equals and GetHashCode both depend only on ElHref, so hashed collections treat equal
+        /// elements as the same key.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -137,8 +145,8 @@ namespace iFile.iFileCore.Classes
         /// <summary>
         /// Orders elements by comparing the UTF-16 code values of their standard labels one
         /// position at a time, so "B" sorts before "a". Reference equality returns 0. When one
-        /// label is a prefix of the other, or both labels are equal, the result is always -1, so
-        /// the ordering is not symmetric.
+        /// label is a prefix of the other, the shorter label sorts first, and equal labels
+        /// return 0.
         /// </summary>
         public int CompareTo(NewElement other)
         {
@@ -167,7 +175,7 @@ namespace iFile.iFileCore.Classes
                         return 1;
                 }
             }
-            return -1;
+            return StdLabel.Length.CompareTo(other.StdLabel.Length);
         }
     }
 }
