@@ -448,9 +448,9 @@ namespace iFile.TaxonomyViewer
                     labels += role + "::" + NewElements[i].Labels[role];
                     labels += ":::";
                 }
-                // TrimEnd removes every trailing ':' character, not just one ":::" separator, so a
-                // label value ending in ':' loses those colons on save.
-                labels = labels.TrimEnd(':', ':', ':');
+                // Only the final ":::" separator is removed, so a label value that ends in ':' or
+                // is empty keeps its text and its "::" separator.
+                if (labels.EndsWith(":::")) labels = labels.Substring(0, labels.Length - 3);
                 newElementsSheet.Range["C" + index, Type.Missing].Value2 = labels;
 
                 if (NewElements[i].ArabicLabels.Count > 0)
@@ -463,7 +463,7 @@ namespace iFile.TaxonomyViewer
                         ArabicLabels += role + "::" + NewElements[i].ArabicLabels[role];
                         ArabicLabels += ":::";
                     }
-                    ArabicLabels = ArabicLabels.TrimEnd(':', ':', ':');
+                    if (ArabicLabels.EndsWith(":::")) ArabicLabels = ArabicLabels.Substring(0, ArabicLabels.Length - 3);
                     // Column J stays empty when there are no Arabic labels; the reader treats an
                     // empty J as "keep the empty dictionary".
                     newElementsSheet.Range["J" + index, Type.Missing].Value2 = ArabicLabels;

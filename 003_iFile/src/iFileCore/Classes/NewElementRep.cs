@@ -229,11 +229,9 @@ namespace iFile.iFileCore.Classes
                     str1 = str1 + str + "::" + NewElements[i].Labels[str];
                     str1 = str1 + ":::";
                 }
-                // TrimEnd takes a set of characters, not a suffix, so it strips every trailing ':'
-                // rather than exactly ":::". A label value that ends in ':' loses that colon on
-                // save, and an empty last value leaves its key with no "::" separator, which makes
-                // the read-back split fail.
-                str1 = str1.TrimEnd(":::".ToCharArray());
+                // Only the final ":::" separator is removed, so a label value that ends in ':' or
+                // is empty keeps its text and its "::" separator.
+                if (str1.EndsWith(":::")) str1 = str1.Substring(0, str1.Length - 3);
                 basesheetfn.Range["C" + y].Value2 = str1;
 
                 // Column J is written only when Arabic labels exist; the reader treats an empty J
@@ -246,7 +244,7 @@ namespace iFile.iFileCore.Classes
                         str2 = str2 + str + "::" + NewElements[i].ArabicLabels[str];
                         str2 = str2 + ":::";
                     }
-                    str2 = str2.TrimEnd(":::".ToCharArray());
+                    if (str2.EndsWith(":::")) str2 = str2.Substring(0, str2.Length - 3);
                     basesheetfn.Range["J" + y].Value2 = str2;
                 }
 
@@ -277,7 +275,7 @@ namespace iFile.iFileCore.Classes
         private List<NewElement> GetNewElements()     //  Reads and returns Elements from Excel
         {
             // This assigns the static cache directly as well as returning it, so a row that fails
-            // leaves the cache partly filled.
+            // is left out of the cache.
             NewElements = new List<NewElement>();
             Worksheet basesheet = CommonData._WORKBOOK.Sheets["+Elements"] as Worksheet;
 
@@ -299,8 +297,7 @@ namespace iFile.iFileCore.Classes
 
                         // Labels are stored as "key::value" pairs joined by ":::". A key or value
                         // that itself contains "::" splits into more parts than expected, and a
-                        // repeated key makes Dictionary.Add throw, which ends the read at this
-                        // row.
+                        // repeated key makes Dictionary.Add throw, which skips this row.
                         string[] arrLabels = System.Text.RegularExpressions.Regex.Split(basesheet.Range["C" + i].Value2.ToString(), ":::");
 
                         Dictionary<string, string> dctLabels = new Dictionary<string, string>();
@@ -356,7 +353,7 @@ namespace iFile.iFileCore.Classes
                     catch (Exception e)
                     {
                         MessageBox.Show("GetNewElements :" + i + Environment.NewLine + e.Message);
-                        break;
+                        continue;
                     }
                 }
             }
