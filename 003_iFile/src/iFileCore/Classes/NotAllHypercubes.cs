@@ -113,7 +113,7 @@ namespace iFile.iFileCore.Classes
                                 // are skipped.
                                 if (prel != null)
                                 {
-                                    List<NotAllHypercubeData> negativeElements = CommonData.lstNotAll.FindAll(p => p.ElementHref == prel.ElHref);
+                                    List<NotAllHypercubeData> negativeElements = lstNotAll.FindAll(p => p.ElementHref == prel.ElHref);
                                     if (negativeElements != null && negativeElements.Count > 0)
                                     {
                                         foreach (var item in negativeElements)
