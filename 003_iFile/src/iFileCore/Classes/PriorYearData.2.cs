@@ -255,11 +255,11 @@ namespace iFile.iFileCore.Classes
                 this._OldPrvStEnDateStr = _gpOldDate.PreviousStartDate.ToString("dd/MM/yyyy") + '@' + _gpOldDate.PreviousEndDate.ToString("dd/MM/yyyy");
                 DateTime dtm = _gpOldDate.PreviousStartDate;
                 var dtpPrevStart = dtm.AddYears(-1);
-                // Old previous-to-previous runs from one year before the old previous start, plus
-                // one day, up to the old previous start. For example, a previous start of
-                // 01/04/2023 gives 02/04/2022@01/04/2023.
-                var dtpPrevEnd = dtpPrevStart.AddDays(1);
-                this._OldPrvToPrvStEnDate = dtpPrevEnd.ToString("dd/MM/yyyy") + '@' + dtm.ToString("dd/MM/yyyy");
+                // Old previous-to-previous runs from one year before the old previous start up to
+                // the day before the old previous start. For example, a previous start of
+                // 01/04/2023 gives 01/04/2022@31/03/2023.
+                var dtpPrevEnd = dtm.AddDays(-1);
+                this._OldPrvToPrvStEnDate = dtpPrevStart.ToString("dd/MM/yyyy") + '@' + dtpPrevEnd.ToString("dd/MM/yyyy");
 
             }
 
