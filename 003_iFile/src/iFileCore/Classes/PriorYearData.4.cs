@@ -27,7 +27,7 @@ namespace iFile.iFileCore.Classes
                 // stored.
                 string curDate = CurrentStartEndDateForImportPrior._CurrStartDate.ToString(("dd/MM/yyyy")) + "@" + CurrentStartEndDateForImportPrior._CurrEndDate.ToString(("dd/MM/yyyy"));
                 string prevDate = CurrentStartEndDateForImportPrior._PrevStartDate.ToString(("dd/MM/yyyy")) + "@" + CurrentStartEndDateForImportPrior._PrevEndDate.ToString(("dd/MM/yyyy"));
-                for (int k = 0; k < lytp.groupDates.Count; k++)
+                for (int k = 0; lytp.groupDates != null && k < lytp.groupDates.Count; k++)
                 {
                     // Any group date that is neither the current nor the previous period is
                     // dropped from the list.
@@ -39,7 +39,7 @@ namespace iFile.iFileCore.Classes
                         k = k - 1;
                     }
                 }
-                for (int k = 0; k < lytp.compDates.Count; k++)
+                for (int k = 0; lytp.compDates != null && k < lytp.compDates.Count; k++)
                 {
                     if (lytp.compDates[k].strDate != curDate && lytp.compDates[k].strDate != prevDate)
                     {
@@ -221,9 +221,9 @@ namespace iFile.iFileCore.Classes
             if (isDefaultSheet)
             {
                 isFount = false;
-                // compDates and groupDates are iterated without a null check here, unlike the
+                // compDates and groupDates may be null here, as in the
                 // blocks above.
-                foreach (DatesAttribute da in lytp.compDates)
+                foreach (DatesAttribute da in lytp.compDates ?? Enumerable.Empty<DatesAttribute>())
                 {
                     if (da.strDate == _PrvToPrvStEnDate)
                     {
@@ -245,7 +245,7 @@ namespace iFile.iFileCore.Classes
                 }
 
                 isFountinsep = false;
-                foreach (DatesAttribute da in lytp.groupDates)
+                foreach (DatesAttribute da in lytp.groupDates ?? Enumerable.Empty<DatesAttribute>())
                 {
                     if (da.strDate == _PrvToPrvStEnDate)
                     {
