@@ -45,14 +45,14 @@ namespace iFile.iFileCore.Classes
                 // Filing-information facts are never copied here, whether they sit on that sheet
                 // or are keyed in lstFileInfo.
                 if (sheetNm.ToLower() == Constant.WorkBookSheetNames.FilingInformation.ToLower() || lstFileInfo.ContainsKey(ie.ElementId))
-                    return true;
+                    return false;
 
                 Range rng = ws.get_Range(lytcellp.ColName + lytcellp.RowNo, System.Type.Missing);
 
                 // Disabled cells are left alone unless the element is listed for import on blocked
                 // cells.
                 if (ScopingShowHide.IsCellDisable(rng) && !CommonData.ElementlstToImportOnBlockedCell.Contains(ie.ElementId))
-                    return true;
+                    return false;
 
                 
 
@@ -80,7 +80,7 @@ namespace iFile.iFileCore.Classes
                     // If the user declined, any cell that already has a value is kept. Empty cells
                     // are still filled.
                     if (ask && !overrideValue && !(string.IsNullOrEmpty(Convert.ToString(rng.Value2))))
-                        return true;
+                        return false;
                 }
 
                 string sNumberFormat = lytcellp.Scale;
