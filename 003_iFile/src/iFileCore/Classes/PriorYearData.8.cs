@@ -497,10 +497,10 @@ namespace iFile.iFileCore.Classes
             if (insCntx.IsInstant)
             {
                 var dateValue = Convert.ToString(ws.Range[col + lyt.GetTopPrimaryRow()].Value2);
-                // An instant shown under a header that is not a period-start label is matched to
-                // the day before startDate, which is the opening balance. An empty header, or a
-                // period-start header, is matched to endDate.
-                if (!string.IsNullOrEmpty(dateValue) && !dateValue.Contains("@http://www.xbrl.org/2003/role/periodStartLabel"))
+                // An instant shown under a period-start label header is matched to the day before
+                // startDate, which is the opening balance. Any other header, including an empty
+                // one, is matched to endDate.
+                if (!string.IsNullOrEmpty(dateValue) && dateValue.Contains("@http://www.xbrl.org/2003/role/periodStartLabel"))
                 {
                     if (insCntx.InstanceDate == startDate.AddDays(-1))
                     {
@@ -541,7 +541,7 @@ namespace iFile.iFileCore.Classes
                 // the same form as DimensionHref, so the two can be compared.
                 axisName = Regex.Split(axisName, DomainElement.S_HycDimDom).ToArray()[1];
                 axisName = axisName.Split('#')[1];
-                var em = insCntx.explicitMembers.Find(x => x.DimensionHref == axisName);
+                var em = insCntx.explicitMembers != null ? insCntx.explicitMembers.Find(x => x.DimensionHref == axisName) : null;
                 if (em != null)
                 {
                     var colInfo = GroupCompanyEditor.IsCompanyPresentInColumn(lyt, col, ws);
