@@ -488,11 +488,11 @@ namespace iFile.iFileCore.Classes
                             }
                         }
 
-                        // When the remaining row was found after index 0, each column is trimmed
+                        // When the remaining row was found, each column is trimmed
                         // to 21 entries and the moved row stays last. For example, with 25
                         // entries, indexes 20 to 23 are removed and the remaining row becomes
                         // index 20. Otherwise each column keeps only its first 20 entries.
-                        if (showHide > 0)
+                        if (showHide >= 0)
                         {
                             for (int ij = 0; ij < serviceVals.Count; ij++)
                             {
@@ -700,8 +700,8 @@ namespace iFile.iFileCore.Classes
                                 if (!string.IsNullOrEmpty(elePreferred))
                                 {
                                     xsdEle = taxMngr.GetXsdElementById(elePreferred);
-                                    // A missing taxonomy element is only logged. The next lines
-                                    // still read xsdEle.Type.
+                                    // A missing taxonomy element is logged and treated as
+                                    // neither a date nor a text block.
                                     if (xsdEle == null)
                                     {
                                         ApplicationLog.WriteEvent("Missing element in taxonomy with prel ID " + elePreferred);
@@ -710,8 +710,8 @@ namespace iFile.iFileCore.Classes
                                             ApplicationLog.WriteEvent("Taxonomy entry point path is " + TaxonomyManaging._DTS.EntryPath);
                                         }
                                     }
-                                    lstChkInsValues.Add(XbrlType.IsDateType(xsdEle.Type));
-                                    lstChkInsValuesTblBlk.Add(XbrlType.IsTextBlockType(xsdEle.Type));
+                                    lstChkInsValues.Add(xsdEle != null && XbrlType.IsDateType(xsdEle.Type));
+                                    lstChkInsValuesTblBlk.Add(xsdEle != null && XbrlType.IsTextBlockType(xsdEle.Type));
                                 }
                                 else
                                 {
@@ -833,8 +833,8 @@ namespace iFile.iFileCore.Classes
                                             ApplicationLog.WriteEvent("Taxonomy entry point path is " + TaxonomyManaging._DTS.EntryPath);
                                         }
                                     }
-                                    lstChkInsValues.Add(XbrlType.IsDateType(xsdEle.Type));
-                                    lstChkInsValuesTblBlk.Add(XbrlType.IsTextBlockType(xsdEle.Type));
+                                    lstChkInsValues.Add(xsdEle != null && XbrlType.IsDateType(xsdEle.Type));
+                                    lstChkInsValuesTblBlk.Add(xsdEle != null && XbrlType.IsTextBlockType(xsdEle.Type));
                                 }
                                 else
                                 {
