@@ -35,6 +35,7 @@ namespace iFile.iFileCore.Classes
                 if (firstCell != null && firstCell.Column == 4)
                 {
                     int r = firstCell.Row;
+                    i = r;
                     while (true)
                     {
                         if (Convert.ToString(mws["D" + i].Value2) == "#LBLEND#")
@@ -93,10 +94,12 @@ namespace iFile.iFileCore.Classes
                             mws["E" + i].Value2 = prmUsrInfo;
                         }
 
-                        // When a row has both labels, both pairs go to the same D/E row, so the
-                        // dimension pair is the one kept.
+                        // When a row has both labels, the dimension pair goes to the next D/E row,
+                        // so both pairs are kept.
                         if (!string.IsNullOrEmpty(dimUsrInfo))
                         {
+                            if (!string.IsNullOrEmpty(prmUsrInfo))
+                                i++;
                             mws["D" + i].Value2 = ws[lytDet.GetLeftDomainCol() + row].Value2;
                             mws["E" + i].Value2 = dimUsrInfo;
                         }
@@ -132,6 +135,8 @@ namespace iFile.iFileCore.Classes
 
                         if (dimphl != null)
                         {
+                            if (prmphl != null)
+                                i++;
                             mws["D" + i].Value2 = ws[ExtensionMethods.Chr(col) + lytDet.GetTopDomainRow()].Value2;
                             mws["E" + i].Value2 = dimUsrInfo;
                         }
@@ -161,6 +166,7 @@ namespace iFile.iFileCore.Classes
                 if (firstCell != null && firstCell.Column == 6)
                 {
                     int r = firstCell.Row;
+                    i = r;
                     while (true)
                     {
                         if (Convert.ToString(mws["F" + i].Value2) == "#SEREND#")
