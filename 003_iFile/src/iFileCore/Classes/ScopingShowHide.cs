@@ -320,7 +320,7 @@ namespace iFile.iFileCore.Classes
                                                                     // re-enables it.
                                                                     EnableDisableCell(iRow, colName, sheet.Name, !bHide, true, layout);
                                                                 }
-                                                                else if (!string.IsNullOrEmpty(cell.DimensionElement) && !string.IsNullOrEmpty(cell.PrimaryElement))
+                                                                else if (!string.IsNullOrEmpty(cell.DimensionElement) && string.IsNullOrEmpty(cell.PrimaryElement))
                                                                 {
                                                                     EnableDisableCell(iRow, colName, sheet.Name, !bHide, true, layout);
                                                                 }
