@@ -150,9 +150,9 @@ namespace iFile.iFileCore.Classes
         private List<string> CallHandlePreviousToPreviousYearOMultiple(List<string> allSheets, ref Exception expection)
         {
             List<TableXmlSheet> allTableXmlSheet = TableXml.GetSheetXmlForSheets(allSheets);
-            // Returning null here makes the caller's errSheets.Count throw a
-            // NullReferenceException when no table XML is found for any sheet.
-            if (allTableXmlSheet == null || allTableXmlSheet.Count == 0) { return null; }
+            // When no table XML is found for any sheet, there is nothing to change, so an empty
+            // failure list is returned.
+            if (allTableXmlSheet == null || allTableXmlSheet.Count == 0) { return new List<string>(); }
             string OldStPPYear = CommonData._OldStPrevToPrevYear.ToString("dd/MM/yyyy");
             string OldEndPPYear = CommonData._OldEndPrevToPrevYear.ToString("dd/MM/yyyy");
             string startDate = GetPlaceholderValue.GlobalDateFormula("PrevToPrev StartDate");
@@ -280,7 +280,7 @@ namespace iFile.iFileCore.Classes
             bgFrm.SetActionName("Making changes to templates", true);
             bgFrm.ReportProgress(84, 88, apprxTime);
 
-            Microsoft.Office.Interop.Excel.Worksheet contentWorksheet = CommonData._WORKBOOK.Sheets["Content Page"] as Excel.Worksheet;
+            Microsoft.Office.Interop.Excel.Worksheet contentWorksheet = CommonData._WORKBOOK.Sheets.OfType<Excel.Worksheet>().FirstOrDefault(s => s.Name == "Content Page");
             if (contentWorksheet == null) { toClearSheetData = false; }
 
             List<string> errSheets = new List<string>();
@@ -1479,14 +1479,14 @@ namespace iFile.iFileCore.Classes
                                 {
                                     if (layout.IsPlaceholderVertical(custPlh))
                                     {
-                                        // isDomainVertical is never reset inside the loop. Once
-                                        // one vertical #CustPlc# is met, every later custom
-                                        // placeholder in this layout is treated as vertical.
+                                        // isDomainVertical is set for each #CustPlc# from its own
+                                        // orientation.
                                         isDomainVertical = true;
                                         primaries = CommonData.GetListValues((Range)ws1.Range[(custPlh.StartCol + custPlh.StartRow), (custPlh.EndCol + custPlh.EndRow)], false);
                                     }
                                     else
                                     {
+                                        isDomainVertical = false;
                                         primaries = CommonData.GetListValues((Range)ws1.Range[(custPlh.StartCol + custPlh.StartRow), (custPlh.EndCol + custPlh.EndRow)], true);
                                     }
                                     if (isDomainVertical)
