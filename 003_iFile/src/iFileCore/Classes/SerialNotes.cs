@@ -234,8 +234,11 @@ namespace iFile.iFileCore.Classes
                         // says #SEND#, so that it starts one row above the current #SEND#. For
                         // example, if the layout ID is in row 10, its #SEREND# is in row 13 and
                         // #SEND# is in row 30, then F10:G13 moves to rows 29 to 32 and covers the
-                        // old #SEND#. The only #SEND# left is then in row 32.
+                        // old #SEND#. The old tag rows below the layout ID are then cleared and the
+                        // only #SEND# left is placed in row 30, right after the layout ID.
                         wsHidden.Range["F" + prevRow + ":" + "G" + i].Cut(wsHidden.Range["F" + (endRow - 1)]);
+                        wsHidden.Range["F" + endRow + ":" + "G" + (endRow - 1 + i - prevRow)].ClearContents();
+                        wsHidden.Range["F" + endRow].Value2 = "#SEND#";
                         SerialHiddenReplaced = true;
                         break;
                     }
