@@ -676,20 +676,22 @@ namespace iFile.Project
                         colIndex.Chr() + "1").EntireColumn);
 
                     startRow = 1;
-                    // startRow ends on the first empty row, or one past the array length when the
-                    // column is full; it becomes the first row written to.
-                    for (startRow = 1; startRow <= data.Length; startRow++)
+                    // startRow ends on the row below the last used cell, or one past the array
+                    // length when the last row is used; empty cells between earlier values are
+                    // skipped. It becomes the first row written to.
+                    for (startRow = data.Length; startRow >= 1; startRow--)
                     {
-                        if (data.GetValue(startRow, 1) == null)
+                        if (data.GetValue(startRow, 1) != null)
                         {
                             break;
                         }
                     }
+                    startRow++;
 
-                    // A column is taken only if its first empty row lies more than the label count
+                    // A column is taken only if its first free row lies more than the label count
                     // plus 100 rows above the end of the read column, so lists are not written too
                     // close to the sheet's bottom. Example: with 1,048,576 rows and 5 labels, the
-                    // first gap must be before row 1,048,471.
+                    // first free row must be before row 1,048,471.
                     if (startRow < (data.Length - DomainLabels.Count - 100))
                     {
                         break;

@@ -77,13 +77,13 @@ namespace iFile.iFileCore.Classes
         System.Array _myArr = CommonData.ReadAllValues(((Excel.Worksheet)_wsS).Range[ExtensionMethods.Chr(_col) + "1"].EntireColumn);
         _firstempcell = 1;
 
-        // Find first empty cell in column
-        for (_firstempcell = 1; _firstempcell <= _myArr.Length; _firstempcell++)
+        // Find first empty cell below the last used cell in column
+        for (_firstempcell = _myArr.Length; _firstempcell >= 1; _firstempcell--)
         {
-          // The scan stops at the first empty cell, so any values further down in the column can
-          // be overwritten.
-          if (_myArr.GetValue(_firstempcell, 1) == null) break;
+          // The scan runs upward from the bottom, so empty cells between earlier values are skipped.
+          if (_myArr.GetValue(_firstempcell, 1) != null) break;
         }
+        _firstempcell += 1;
         // For example, with 1,048,576 rows and 10 labels, the first empty cell must be below
         // 1,048,466. If no column qualifies, the loop ends with _col at 25 and column 25 is used.
         if (_firstempcell < _myArr.Length - DomainLabels.Count - 100)
