@@ -1019,10 +1019,13 @@ namespace iFile.iFileCore.Classes
                     string strcurr = DescriptionofPresentationCurrency;
                     string strscale = LevelOfRoundingText;
                     List<Unit> unitList = Unit.GetUnits(false, true, false, false);
-                    strcurr = unitList.Find(p => p.UnitLabel == DescriptionofPresentationCurrency).UnitID;
+                    Unit foundUnit = unitList.Find(p => p.UnitLabel == DescriptionofPresentationCurrency);
+                    if (foundUnit != null)
+                        strcurr = foundUnit.UnitID;
 
                     List<ScaleDetails> scaleList = ScaleDetails.GetScales();
-                    strscale = scaleList.Find(p => (p.ScaleLabel == LevelOfRoundingText) || (p.ScaleArabicLabel == LevelOfRoundingText)).ScaleMultiplier;
+                    ScaleDetails foundScale = scaleList.Find(p => (p.ScaleLabel == LevelOfRoundingText) || (p.ScaleArabicLabel == LevelOfRoundingText));
+                    strscale = foundScale != null ? foundScale.ScaleMultiplier : string.Empty;
                     if (strscale == string.Empty)
                     {
                         strValue = strcurr;
