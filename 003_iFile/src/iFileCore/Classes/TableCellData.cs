@@ -215,7 +215,7 @@ namespace iFile.iFileCore.Classes
                         if (stPHolder != null)
                             tblCellData.StartDate = Convert.ToString(ws.Range[(stPHolder.StartCol.Asc() + count).Chr() + stPHolder.StartRow].Value2);
                         if (enPHolder != null)
-                            tblCellData.EndDate = Convert.ToString(ws.Range[(stPHolder.StartCol.Asc() + count).Chr() + enPHolder.StartRow].Value2);
+                            tblCellData.EndDate = Convert.ToString(ws.Range[((stPHolder ?? enPHolder).StartCol.Asc() + count).Chr() + enPHolder.StartRow].Value2);
 
                         // The object is added before its footnote list is filled. This works
                         // because the list is assigned to the same object afterwards.
