@@ -134,6 +134,9 @@ namespace iFile.iFileCore.Classes {
                         string first = (lastTreeNode.Tag as PresentationArc).ToHref + "@" + (lastTreeNode.Tag as PresentationArc).PreferredLabel;
                         if (XbrlType.IsTextBlockType(txm.GetElementDetailByHref((lastTreeNode.Tag as PresentationArc).ToHref).Type)) {
                             string[] absPrIDList = System.Text.RegularExpressions.Regex.Split(absTreeNodes[i].AbsPrimEl, "::");
+                            if (absPrIDList.Length < 3) {
+                                continue;
+                            }
                             // AbsPrimEl of a hypercube layout is a "::"-joined path that ends at a
                             // sibling of the hypercube, so the third part from the end is the
                             // hypercube's grandparent. For "T@l::P@l::S@l" it is "T@l". The path
@@ -203,19 +206,20 @@ namespace iFile.iFileCore.Classes {
                 if (absTreeNodes[i].LayoutType == "LytLin" && absTreeNodes[i].LytTreeNode.Nodes.Count > 1) {
                     //node 0 doesnt need conversion 
                     //iterate the nodes to convert to LytLin
-                    for (int j = 1; j < absTreeNodes[i].LytTreeNode.Nodes.Count; j++) {
+                    LayoutTreeNode rootLyt = absTreeNodes[i];
+                    for (int j = 1; j < rootLyt.LytTreeNode.Nodes.Count; j++) {
                         // Split-off layouts get a root with the full tree's text, so they look
                         // like the original root.
                         TreeNode treeNodeToCreate = new TreeNode(this.mainTree.Text);
-                        treeNodeToCreate.Nodes.Add(absTreeNodes[i].LytTreeNode.Nodes[j].Clone() as TreeNode);
+                        treeNodeToCreate.Nodes.Add(rootLyt.LytTreeNode.Nodes[j].Clone() as TreeNode);
                         LayoutTreeNode newNode = new LayoutTreeNode() {
-                            AbsPrimEl = (absTreeNodes[i].LytTreeNode.Nodes[j].Tag as PresentationArc).ToHref + "@" + (absTreeNodes[i].LytTreeNode.Nodes[j].Tag as PresentationArc).PreferredLabel,
+                            AbsPrimEl = (rootLyt.LytTreeNode.Nodes[j].Tag as PresentationArc).ToHref + "@" + (rootLyt.LytTreeNode.Nodes[j].Tag as PresentationArc).PreferredLabel,
                             RowsToHide = 0,
                             LayoutType = "LytLin",
                             LytTreeNode = treeNodeToCreate
                         };
                         absTreeNodes.Insert(i + 1, newNode);
-                        absTreeNodes[i].LytTreeNode.Nodes.RemoveAt(j);
+                        rootLyt.LytTreeNode.Nodes.RemoveAt(j);
                         i++;
                         j--;
                     }
@@ -433,7 +437,7 @@ namespace iFile.iFileCore.Classes {
                     TreeNode newTreeNode = (TreeNode)this.mainTree.Clone();
                     //if returns true there is hypercube. no lin node add else add
                     bool hasStop = CreateSingleNonHypercubeLayoutRecursive(newTreeNode);
-                    if (!hasStop) {
+                    if (!hasStop && newTreeNode.Nodes.Count > 0) {
                         LayoutTreeNode lyt = (new LayoutTreeNode() {
                             LytTreeNode = newTreeNode,
                             AbsPrimEl = (newTreeNode.Nodes[0].Tag as PresentationArc).ToHref + "@" + (newTreeNode.Nodes[0].Tag as PresentationArc).PreferredLabel,
