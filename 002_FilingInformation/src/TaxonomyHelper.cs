@@ -233,13 +233,15 @@ namespace FilingInformation
         }
 
         /// <summary>
-        /// Counts completed GetImportTree calls and is never reset here. After 1001 completions,
-        /// every later call returns null, and the recursive caller drops null children.
+        /// Counts GetImportTree calls and is never reset here. Past 1000 calls, every later call
+        /// returns null, and the recursive caller drops null children, which bounds cycles between
+        /// schemas that import each other.
         /// </summary>
         public int impX = 0;
         public TreeNode GetImportTree(string txPath)
         {
             if (impX > 1000) return null; // for bug IWT-2751
+            impX++;
             // m_font must be set before this is called. The bold copy is used for this node and
             // for every import child node.
             Font ft = new Font(m_font, FontStyle.Bold);
@@ -277,9 +279,6 @@ namespace FilingInformation
                     trn.Nodes.Add(treeNode2nd);
                 }
             }
-            // Incremented only after the whole subtree is built, so inner calls are counted before
-            // their parent.
-            impX++;
             return trn;
         }
     }

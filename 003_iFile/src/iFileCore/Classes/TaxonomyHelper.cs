@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -26,6 +27,10 @@ namespace iFile.iFileCore.Classes
         /// reads it to tell a domain member from an abstract primary element.
         /// </summary>
         private bool isDimensionChild = false;
+        /// <summary>
+        /// Schema paths whose import tree is being built on the current call chain.
+        /// </summary>
+        private HashSet<string> importPathsInWalk = new HashSet<string>();
         // присл - Presentation links (full name - PresentationLinkbase)
 
         #region Presentation Arc
@@ -241,6 +246,7 @@ namespace iFile.iFileCore.Classes
             // m_font must be assigned before the first call, because the bold font is derived from
             // it.
             Font m_font_bold = new Font(m_font, FontStyle.Bold);
+            bool addedToWalk = importPathsInWalk.Add(txPath);
             var treeImp = new TreeNode();
             treeImp.Text = txPath;
             treeImp.NodeFont = m_font_bold;
@@ -268,6 +274,8 @@ namespace iFile.iFileCore.Classes
                         // The import namespace is resolved to a schema file, and that file is
                         // expanded recursively in the same way.
                         var impPath = txm.GetSchemaFileNameByNamespace(imp.ImpNs);
+                        if (importPathsInWalk.Contains(impPath))
+                            continue;
                         var tImp = GetImportTree(impPath);
                         tImp.NodeFont = m_font_bold;
                         if (tImp != null)
@@ -277,6 +285,8 @@ namespace iFile.iFileCore.Classes
                     treeImp.Nodes.Add(trImp);
                 }
             }
+            if (addedToWalk)
+                importPathsInWalk.Remove(txPath);
             return treeImp;
         }
     }
