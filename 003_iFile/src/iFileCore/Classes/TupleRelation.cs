@@ -92,28 +92,26 @@ namespace iFile.iFileCore.Classes
             string[] tupleRange = new string[2];
             int colNo = ExtensionMethods.Asc(lyt.StartCol);
             int rowNo = lyt.GetTupleRelationRow();
-            // Value2 of an empty cell is null, so ToString throws if the scan meets a blank cell
-            // in the relation row before a match.
-            while (!sh.Range[ExtensionMethods.Chr(colNo) + rowNo.ToString(), Type.Missing].Value2.ToString().Contains(tupleRel))
+            // Value2 of an empty cell is null, so it is read through Convert.ToString, which gives
+            // an empty string for a blank cell in the relation row.
+            while (!Convert.ToString((object)sh.Range[ExtensionMethods.Chr(colNo) + rowNo.ToString(), Type.Missing].Value2).Contains(tupleRel))
             {
                 colNo += 1;
-                // The scan stops one column short of EndCol, then steps one more column so that
+                // The scan stops once it passes EndCol, so that
                 // the end index below lands on the last column inside the layout.
-                if (colNo >= ExtensionMethods.Asc(lyt.EndCol) - 1)
+                if (colNo > ExtensionMethods.Asc(lyt.EndCol))
                 {
-                    colNo += 1;
                     break;
                 }
             }
             // When nothing matches, the start is the column just past the scanned area and the end
             // comes out one column earlier.
             tupleRange[0] = ExtensionMethods.Chr(colNo);
-            while (sh.Range[ExtensionMethods.Chr(colNo) + rowNo.ToString(), Type.Missing].Value2.ToString().Contains(tupleRel))
+            while (colNo <= ExtensionMethods.Asc(lyt.EndCol) && Convert.ToString((object)sh.Range[ExtensionMethods.Chr(colNo) + rowNo.ToString(), Type.Missing].Value2).Contains(tupleRel))
             {
                 colNo += 1;
-                if (colNo >= ExtensionMethods.Asc(lyt.EndCol) - 1)
+                if (colNo > ExtensionMethods.Asc(lyt.EndCol))
                 {
-                    colNo += 1;
                     break;
                 }
             }
