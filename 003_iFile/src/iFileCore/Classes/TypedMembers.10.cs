@@ -289,7 +289,7 @@ namespace iFile.iFileCore.Classes
                             if (xeleinDim == memberOfCurrencyAxis)
                             {
 
-                                if (!alreadyAddedindcol.Contains(exm.TypedDomian))
+                                if (exm != null && !alreadyAddedindcol.Contains(exm.TypedDomian))
                                 {
                                     alreadyAddedindcol.Add(exm.TypedDomian);
                                 }
