@@ -84,9 +84,9 @@ namespace iFile.iFileCore.Classes
                             string[] dimType = Regex.Split(d, DomainElement.S_HycDimDom);
                             if (dimType != null)
                             {
-                                // Unlike the left-side branch, a header that has no separator
-                                // gives a one-element array, and indexing [1] then throws.
-                                if (dimType[1] == typedDomhref) { plc = p; break; }
+                                // As in the left-side branch, a header that has no separator
+                                // gives a one-element array and is compared whole.
+                                if (dimType.Length > 1 ? dimType[1] == typedDomhref : dimType[0] == typedDomhref) { plc = p; break; }
                             }
                         }
                     }
