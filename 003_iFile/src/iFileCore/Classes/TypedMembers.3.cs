@@ -105,7 +105,7 @@ namespace iFile.iFileCore.Classes
                                     {
                                         string valuestr = Convert.ToString(dtTemp.Rows[j][i]);
                                         DateTime dtvalue = DateTime.MinValue;
-                                        if (!DateTime.TryParse(valuestr, out dtvalue))
+                                        if (!DateTime.TryParseExact(valuestr, "dd-MM-yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dtvalue) && !DateTime.TryParse(valuestr, out dtvalue))
                                         {
                                             // Column and row numbers in the message are 1-based.
                                             ValidationErrorTypedValue = ValidationErrorTypedValue + " Please enter valid date value in datagrid at column number: " + (i + 1) + " row number: " + (j + 1) + "\n";
@@ -174,11 +174,11 @@ namespace iFile.iFileCore.Classes
                                         string value = Convert.ToString(dtTemp.Rows[j][i]);
 
                                         DateTime dtvalue = DateTime.MinValue;
-                                        if (DateTime.TryParse(value, out dtvalue))
+                                        if (DateTime.TryParseExact(value, "dd-MM-yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dtvalue) || DateTime.TryParse(value, out dtvalue))
                                         {
-                                            // Date cells are rewritten as dd-MM-yyyy, parsed under
-                                            // the current culture. For example, 5 March 2023
-                                            // becomes "05-03-2023".
+                                            // Date cells are rewritten as dd-MM-yyyy, parsed as
+                                            // dd-MM-yyyy first, else under the current culture.
+                                            // For example, 5 March 2023 becomes "05-03-2023".
                                             dtTemp.Rows[j][i] = dtvalue.ToString("dd-MM-yyyy");
                                         }
 
