@@ -42,7 +42,8 @@ namespace iFile.iFileCore.Classes
 
                if( CommonData.IsARIndebtednessLayout1(lyt))
                 {
-                    startRank = startRank + 1;
+                    // Every row is read, the total row first; the caller drops that row.
+                    endTablerank = lyt.TablePlaceholder.EndRow;
                 }
                else if(CommonData.isARSectionE_ii(lyt))
                 {
@@ -208,7 +209,7 @@ namespace iFile.iFileCore.Classes
                                 {
                                     // Members already present are skipped, which keeps repeated
                                     // saves from adding duplicates.
-                                    if (!existingMemberList.Contains(strVal))
+                                    if (!existingMemberList.Contains(v))
                                     {
                                         tempElement = XElement.Parse("<Member Name=\"" + strVal + "\"></Member>");
                                         ds.Add(tempElement);
@@ -340,7 +341,10 @@ namespace iFile.iFileCore.Classes
                                                 });
                                                 strMemberHref = member;
 
-                                                ele.DomHref = strMemberHref.strHref;
+                                                if (strMemberHref != null)
+                                                {
+                                                    ele.DomHref = strMemberHref.strHref;
+                                                }
                                             }
                                         }
                                     }
