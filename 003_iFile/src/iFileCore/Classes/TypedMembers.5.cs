@@ -50,9 +50,9 @@ namespace iFile.iFileCore.Classes
                                     // Empty cells still add a comma.
                                     strDom += "," + Convert.ToString(ws.Range[p.StartCol + Convert.ToString(i)].Value2);
                                 }
-                                // Only leading commas are trimmed, so a row whose first domain
-                                // cell is empty loses that slot from the front.
-                                strDom = strDom.TrimStart(",".ToCharArray());
+                                // Only the single leading comma is removed, so empty domain
+                                // cells at the front keep their slots.
+                                strDom = strDom.Substring(1);
                             }
 
                             PrimaryData pData = new PrimaryData();
