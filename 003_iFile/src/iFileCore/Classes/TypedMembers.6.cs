@@ -293,6 +293,11 @@ namespace iFile.iFileCore.Classes
                                             pData.strVal = Convert.ToString(rng.Formula);
                                         }
                                     }
+                                    else if (CheckPrimaryElement.IsCurrentCellDate(strCol, rowNum, ref ws))
+                                    {
+                                        pData.strVal = Convert.ToString(ws.Range[strCol + rowNum].Value2);
+                                        pData.IsTextBlock = false;
+                                    }
                                     else
                                     {
                                         pData.IsTextBlock = false;
