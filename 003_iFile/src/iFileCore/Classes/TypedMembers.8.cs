@@ -198,6 +198,7 @@ namespace iFile.iFileCore.Classes
 								childValues = CommonData.GetListValues(currWs.Range[childColumn + childLayout.TablePlaceholder.StartRow, childColumn + childLayout.TablePlaceholder.EndRow], false);
 							}
 						}
+						List<string> oldChildValues = new List<string>(childValues);
 						int num = 0;
 						for (int i = lyt.TablePlaceholder.StartRow; i <= lyt.TablePlaceholder.EndRow; i++)
 						{
@@ -214,7 +215,7 @@ namespace iFile.iFileCore.Classes
 									// serial. For example, if parent row 3 held "0007", child
 									// cells holding "0007" become "0003", so the links follow the
 									// renumbering.
-									if (childValues[j] == cellValue)
+									if (oldChildValues[j] == cellValue)
 									{
 										childValues[j] = serialNumber;
 									}
