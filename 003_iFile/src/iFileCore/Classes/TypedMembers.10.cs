@@ -150,14 +150,14 @@ namespace iFile.iFileCore.Classes
                             strWsCellValue = null;
                             // The header cell is in the placeholder's column on the layout's top
                             // domain row. The part after the dimension/domain separator is the
-                            // element href.
+                            // element href, or the whole text when there is no separator.
                             strWsCellValue = Convert.ToString(ws.Range[plc.StartCol + lyt.GetTopDomainRow()].Value2);
                             if (!string.IsNullOrEmpty(strWsCellValue))
                             {
                                 string[] split = Regex.Split(strWsCellValue, DomainElement.S_HycDimDom);
                                 if (split != null)
                                 {
-                                    XsdElement XsdEle = tm.GetElementDetailByHref(split[1]);
+                                    XsdElement XsdEle = tm.GetElementDetailByHref(split.Length > 1 ? split[1] : split[0]);
                                     if (XsdEle != null)
                                     {
                                         if (XsdEle.TypedDomainRef != null)
@@ -192,7 +192,7 @@ namespace iFile.iFileCore.Classes
                                 string[] split = Regex.Split(strWsCellValue, DomainElement.S_HycDimDom);
                                 if (split != null)
                                 {
-                                    XsdElement XsdEle = tm.GetElementDetailByHref(split[1]);
+                                    XsdElement XsdEle = tm.GetElementDetailByHref(split.Length > 1 ? split[1] : split[0]);
                                     if (XsdEle != null)
                                     {
                                         if (XsdEle.TypedDomainRef != null)

@@ -90,8 +90,8 @@ namespace iFile.iFileCore.Classes
 
                                 if (strBreak != null)
                                 {
-                                    // This branch always reads the second part of the split value.
-                                    XsdElement xele = objTaxMgmt.GetElementDetailByHref(strBreak[1]);
+                                    // The second part of the split value is read when there is one; otherwise the whole value.
+                                    XsdElement xele = objTaxMgmt.GetElementDetailByHref(strBreak.Length > 1 ? strBreak[1] : strBreak[0]);
 
                                     if (xele != null)
                                     {
@@ -298,8 +298,8 @@ namespace iFile.iFileCore.Classes
 
                             if (strBreak != null)
                             {
-                                // This branch always reads the second part of the split value.
-                                XsdElement xele = objTaxMgmt.GetElementDetailByHref(strBreak[1]);
+                                // The second part of the split value is read when there is one; otherwise the whole value.
+                                XsdElement xele = objTaxMgmt.GetElementDetailByHref(strBreak.Length > 1 ? strBreak[1] : strBreak[0]);
                                 if (xele != null)
                                 {
                                     if (xele.TypedDomainRef != null)
