@@ -119,8 +119,7 @@ namespace iFile.iFileCore.Classes
                                                                                            Microsoft.Office.Interop.Excel.XlFindLookIn.xlValues, Microsoft.Office.Interop.Excel.XlLookAt.xlWhole,
                                                                                            Microsoft.Office.Interop.Excel.XlSearchOrder.xlByColumns, Microsoft.Office.Interop.Excel.XlSearchDirection.xlNext, true,
                                                                                            Type.Missing, Type.Missing);
-                        // Row of the current #LEND# marker. The block is moved to the row above
-                        // it, which keeps every stored block ahead of #LEND#.
+                        // Row of the current #LEND# marker.
                         int oldInsrVal = range.Row;
 
                         // Walks down column D from the row after the layout ID until it reaches
@@ -132,13 +131,11 @@ namespace iFile.iFileCore.Classes
                             if (layoutInfo == "#LBLEND#")
                             {
                                 mainSheet.Range["D" + mainSheetRow, System.Type.Missing].Value2 = "#LEND#";
-                                // The old block (ID row through #LBLEND#, columns D:E) is cut and
-                                // pasted just above the old #LEND# row. Its #LBLEND# row has
-                                // already become the new #LEND#, so the later #LEND# search lands
-                                // inside the moved block, and rewriting starts at the row where
-                                // #LBLEND# ended up.
-                                mainSheet.Range["D" + rowValue, "E" + mainSheetRow].Cut(mainSheet.Range["D" + (oldInsrVal - 1), System.Type.Missing]);
-                                enterNewData = true;
+                                // The old block (#LBLSTART# row through #LBLEND#, columns D:E) is
+                                // removed and the rows below shift up, so a fresh block is then
+                                // written at #LEND# after every other stored block.
+                                mainSheet.Range["D" + (rowValue - 1), "E" + mainSheetRow].Delete(Microsoft.Office.Interop.Excel.XlDeleteShiftDirection.xlShiftUp);
+                                enterNewData = false;
                                 break;
                             }
                             mainSheetRow=mainSheetRow+1;
@@ -146,16 +143,17 @@ namespace iFile.iFileCore.Classes
                         } while (true);
                     }
 
-                    // Searched again after any cut, because moving the block shifts where #LEND#
-                    // sits.
+                    // Searched again after any removal, because removing the block shifts where
+                    // #LEND# sits.
                     Microsoft.Office.Interop.Excel.Range findRng = mainSheet.Cells.Find("#LEND#", mainSheet.Cells[1, 4],
                                                                                    Microsoft.Office.Interop.Excel.XlFindLookIn.xlValues, Microsoft.Office.Interop.Excel.XlLookAt.xlWhole,
                                                                                    Microsoft.Office.Interop.Excel.XlSearchOrder.xlByColumns, Microsoft.Office.Interop.Excel.XlSearchDirection.xlNext, true,
                                                                                    Type.Missing, Type.Missing);
                     mainSheetRow = findRng.Row;
 
-                    // No earlier block for this layout, so a fresh one opens at #LEND# with a
-                    // #LBLSTART# row and then the layout ID row. Tag/label pairs follow.
+                    // No earlier block for this layout (or it was removed), so a fresh one opens
+                    // at #LEND# with a #LBLSTART# row and then the layout ID row. Tag/label pairs
+                    // follow.
                     if (!enterNewData)
                     {
                         mainSheet.Range["D" + mainSheetRow, System.Type.Missing].Value2 = "#LBLSTART#";
@@ -409,8 +407,8 @@ namespace iFile.iFileCore.Classes
                         else
                         {
                             string tag = Convert.ToString(ws.Range[lytDet.GetLeftPrimaryCol() + i.ToString(), System.Type.Missing].Value2);
-                            // Find returns null when no stored row matches the tag, and reading
-                            // .value on null throws. Nothing in this method catches it.
+                            // PlcData is a struct: when no stored row matches the tag, Find gives
+                            // a default whose value is null, so that row gets no label.
                             usrLbl = prmUserInfo.Find(p => p.tag == tag).value;
                         }
                         prmEle.UserLabel = usrLbl;
@@ -439,7 +437,7 @@ namespace iFile.iFileCore.Classes
                         else
                         {
                             string tag = Convert.ToString(ws.Range[ExtensionMethods.Chr(i) + lytDet.GetTopPrimaryRow(), System.Type.Missing].Value2);
-                            // Same lookup as the vertical case: a missing tag row throws here.
+                            // Same lookup as the vertical case: a missing tag row gives no label.
                             usrLbl = prmUserInfo.Find(p => p.tag == tag).value;
                         }
                         prmEle.UserLabel = usrLbl;
