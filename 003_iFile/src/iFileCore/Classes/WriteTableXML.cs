@@ -194,15 +194,13 @@ namespace iFile.iFileCore.Classes
                 tableXmlSheet.Customization.ShowAllDomains = "False";
                 tableXmlSheet.Customization.TotalDomain = "True";
 
-                // A "Statements" group from the role-group file sets two default dates, but the
-                // spreadsheet check below runs afterwards and resets it to "1" unless the
-                // spreadsheet also says "Statements".
+                // A "Statements" group from the role-group file sets two default dates; otherwise
+                // the spreadsheet check below decides between "2" and "1".
                 if (getGroupTypeUri != null && getGroupTypeUri.strGroup == "Statements")
                 {
                     tableXmlSheet.Customization.DefaultDates = "2";
                 }
-
-                if (elrGroup != null && elrGroup.GroupName == "Statements")
+                else if (elrGroup != null && elrGroup.GroupName == "Statements")
                 {
                     tableXmlSheet.Customization.DefaultDates = "2";
                 }
@@ -339,9 +337,8 @@ namespace iFile.iFileCore.Classes
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(TableXml));
-                // OpenOrCreate does not truncate, so a shorter output over an existing longer file
-                // leaves stale bytes at the end.
-                FileStream fs = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Write);
+                // Create truncates an existing file, so no stale bytes remain at the end.
+                FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write);
                 serializer.Serialize(fs, tablXmlToCreate);
                 fs.Close();
                 fs.Dispose();
@@ -433,7 +430,7 @@ namespace iFile.iFileCore.Classes
 
                 // The remaining budget is shared over all words, short ones included; with 4 words
                 // and one of length 3, floor(28/4) = 7 characters each.
-                int subStringLength = Convert.ToInt32(Math.Floor((double)strLength / (double)lstString.Count));
+                int subStringLength = Math.Max(0, Convert.ToInt32(Math.Floor((double)strLength / (double)lstString.Count)));
 
                 for (int i = 0; i < lstString.Count; i++)
                 {
@@ -535,7 +532,7 @@ namespace iFile.iFileCore.Classes
 
                 // For example, 6 words with two short ones of total length 7 give floor(24/6) = 4
                 // characters per long word.
-                int subStringLength = Convert.ToInt32(Math.Floor((double)strLength / (double)lstString.Count));
+                int subStringLength = Math.Max(0, Convert.ToInt32(Math.Floor((double)strLength / (double)lstString.Count)));
 
                 for (int i = 0; i < lstString.Count; i++)
                 {
