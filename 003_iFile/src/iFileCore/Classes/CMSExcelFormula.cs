@@ -271,12 +271,12 @@ namespace iFile.iFileCore.Classes
                     // Function names, operators, parentheses and commas are handed to
                     // ReplaceExcludingSheetNames so that what remains can be split on spaces into
                     // cell and range tokens, while sheet names are left as they are.
-                    formula = ZeroFormulaCalculation.ReplaceExcludingSheetNames("SUM", formula);
+                    formula = ZeroFormulaCalculation.ReplaceExcludingSheetNames("SUM(", formula);
                     formula = ZeroFormulaCalculation.ReplaceExcludingSheetNames("AVERAGE", formula);
                     formula = ZeroFormulaCalculation.ReplaceExcludingSheetNames("ROUND", formula);
-                    formula = ZeroFormulaCalculation.ReplaceExcludingSheetNames("ABS", formula);
-                    formula = ZeroFormulaCalculation.ReplaceExcludingSheetNames("MIN", formula);
-                    formula = ZeroFormulaCalculation.ReplaceExcludingSheetNames("MAX", formula);
+                    formula = ZeroFormulaCalculation.ReplaceExcludingSheetNames("ABS(", formula);
+                    formula = ZeroFormulaCalculation.ReplaceExcludingSheetNames("MIN(", formula);
+                    formula = ZeroFormulaCalculation.ReplaceExcludingSheetNames("MAX(", formula);
 
                     formula = ZeroFormulaCalculation.ReplaceExcludingSheetNames("+", formula);
                     formula = ZeroFormulaCalculation.ReplaceExcludingSheetNames("-", formula);

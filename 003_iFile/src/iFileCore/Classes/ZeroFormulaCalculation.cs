@@ -90,14 +90,31 @@ namespace iFile.iFileCore.Classes
                 if (evaluatefomula.StartsWith("="))
                 {
 
-                    // Cuts a SUMIF/SUMIFS call down to its summed range by removing the text from
-                    // the function name to the first comma, twice. For example,
+                    // Cuts a SUMIF call down to its summed range by removing the text from
+                    // the function name to the first comma, twice. A SUMIFS call keeps only its
+                    // first argument, which is its summed range. For example,
                     // =SUMIF(A1:A5,">0",B1:B5) loses "SUMIF(A1:A5," and then "">0",", leaving
                     // =B1:B5). Only the summed cells are followed as inputs, so the criteria range
                     // and criteria are dropped.
                     while (evaluatefomula.Contains("SUMIF"))
                     {
                         int chk1 = evaluatefomula.IndexOf("SUMIF");
+                        if (evaluatefomula.Substring(chk1).StartsWith("SUMIFS("))
+                        {
+                            int depth = 0, chk3 = -1;
+                            for (int k = chk1 + 6; k < evaluatefomula.Length && chk3 < 0; k++)
+                            {
+                                if (evaluatefomula[k] == '(') depth++;
+                                else if (evaluatefomula[k] == ')' && --depth == 0) chk3 = k;
+                            }
+                            int chkComma = evaluatefomula.IndexOf(",", chk1);
+                            if (chkComma > chk1 && chk3 > chkComma)
+                            {
+                                evaluatefomula = evaluatefomula.Remove(chkComma, chk3 - chkComma);
+                            }
+                            evaluatefomula = evaluatefomula.Remove(chk1, 6);
+                            continue;
+                        }
                         int chk2 = evaluatefomula.IndexOf(",", chk1);
                         if (chk2 > chk1)
                         {
@@ -128,7 +145,7 @@ namespace iFile.iFileCore.Classes
                     // branches stay as references. For example, IF(A1>0,B1,C1) becomes B1,C1).
                     while (evaluatefomula.Contains("IF("))
                     {
-                        int chk1 = evaluatefomula.IndexOf("IF");
+                        int chk1 = evaluatefomula.IndexOf("IF(");
                         int chk2 = evaluatefomula.IndexOf(",", chk1);
                         if (chk2 > chk1)
                         {
@@ -139,18 +156,19 @@ namespace iFile.iFileCore.Classes
 
                     // Each function name and operator is replaced by a space, so that cell
                     // references are left separated by whitespace. Quoted sheet names are skipped
-                    // so a name like 'P-L' keeps its hyphen. SUM must run after the SUMIF/SUMIFS
-                    // stripping above, or it would leave "IF(" or "IFS(" fragments behind.
-                    evaluatefomula = ReplaceExcludingSheetNames("SUM", evaluatefomula);
+                    // so a name like 'P-L' keeps its hyphen. SUM, ABS, MIN and MAX are matched
+                    // with their opening bracket, so SUMIF/SUMIFS and unquoted sheet names such
+                    // as SUMMARY are not touched.
+                    evaluatefomula = ReplaceExcludingSheetNames("SUM(", evaluatefomula);
                     evaluatefomula = ReplaceExcludingSheetNames("AVERAGE", evaluatefomula);
                     // ROUNDDOWN must be replaced before ROUND. Otherwise ROUND would match first
                     // and leave "DOWN" behind as a token that starts with a letter and would be
                     // read as a cell address.
                     evaluatefomula = ReplaceExcludingSheetNames("ROUNDDOWN", evaluatefomula);
                     evaluatefomula = ReplaceExcludingSheetNames("ROUND", evaluatefomula);
-                    evaluatefomula = ReplaceExcludingSheetNames("ABS", evaluatefomula);
-                    evaluatefomula = ReplaceExcludingSheetNames("MIN", evaluatefomula);
-                    evaluatefomula = ReplaceExcludingSheetNames("MAX", evaluatefomula);
+                    evaluatefomula = ReplaceExcludingSheetNames("ABS(", evaluatefomula);
+                    evaluatefomula = ReplaceExcludingSheetNames("MIN(", evaluatefomula);
+                    evaluatefomula = ReplaceExcludingSheetNames("MAX(", evaluatefomula);
                     evaluatefomula = ReplaceExcludingSheetNames("+", evaluatefomula);
                     evaluatefomula = ReplaceExcludingSheetNames("-", evaluatefomula);
                     evaluatefomula = ReplaceExcludingSheetNames("*", evaluatefomula);
