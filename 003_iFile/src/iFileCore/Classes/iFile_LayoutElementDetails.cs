@@ -189,9 +189,15 @@ namespace iFile.iFileCore.Classes
             System.Xml.Serialization.XmlSerializer b = new System.Xml.Serialization.XmlSerializer(typeof(List<LayoutElementDetail>));
 
             #region Changes for Layout Displaying issue
-            GenDataInstance.lytEdList = b.Deserialize(StreamRead) as List<LayoutElementDetail>;
-            StreamRead.Close();
-            StreamRead.Dispose();
+            try
+            {
+                GenDataInstance.lytEdList = b.Deserialize(StreamRead) as List<LayoutElementDetail>;
+            }
+            finally
+            {
+                StreamRead.Close();
+                StreamRead.Dispose();
+            }
 
             TaxonomyLoader.TaxonomyManaging objTaxonomyManaging = new TaxonomyLoader.TaxonomyManaging();
             TypedAxisDefaultLinItms = objTaxonomyManaging.GetTypedAxisDefaultLineItems();
@@ -385,15 +391,14 @@ namespace iFile.iFileCore.Classes
                                     #region NewCode
                                     try
                                     {
-                                        // newcontext builds across every candidate: each one
-                                        // prepends its period prefix to what is already there and
-                                        // adds its members. A DomainId with no '_' throws on
+                                        // newcontext is reset by each candidate's period prefix and
+                                        // then takes its members. A DomainId with no '_' throws on
                                         // Split('_')[1], and the catch keeps whatever text was
                                         // built so far.
-                                        if (xsdPerioedType == "duration" && !contextRef.StartsWith("fromto_"))
-                                            newcontext = "fromto_" + Convert.ToDateTime(lytEle.FromDate).ToString("yyyyMMdd") + "_" + Convert.ToDateTime(lytEle.ToDate).ToString("yyyyMMdd") + newcontext;
-                                        else if (xsdPerioedType == "instant" && !contextRef.StartsWith("asof_"))
-                                            newcontext = "asof_" + Convert.ToDateTime(lytEle.ToDate).ToString("yyyyMMdd") + newcontext;
+                                        if (xsdPerioedType == "duration")
+                                            newcontext = "fromto_" + Convert.ToDateTime(lytEle.FromDate).ToString("yyyyMMdd") + "_" + Convert.ToDateTime(lytEle.ToDate).ToString("yyyyMMdd");
+                                        else if (xsdPerioedType == "instant")
+                                            newcontext = "asof_" + Convert.ToDateTime(lytEle.ToDate).ToString("yyyyMMdd");
                                         foreach (DimensionDomainStr tempDimDom in lytEle.DimDomList)
                                         {
                                             newcontext += "_" + tempDimDom.DomainId.Split('_')[1];
@@ -497,7 +502,7 @@ namespace iFile.iFileCore.Classes
                             }
                             #endregion
                             #region Generic Table (Category Dimension value instead of Axis Dimension)
-                            // Unlike newcontext, newcontext1 is reset by each candidate's period
+                            // As newcontext, newcontext1 is reset by each candidate's period
                             // prefix, so it ends with the period of the last candidate plus that
                             // candidate's members.
                             if (isDimMatch == false && (isDomMatch == isDomExec))
@@ -505,9 +510,9 @@ namespace iFile.iFileCore.Classes
                                 #region NewCode
                                 try
                                 {
-                                    if (xsdPerioedType == "duration" && !contextRef.StartsWith("fromto_"))
+                                    if (xsdPerioedType == "duration")
                                         newcontext1 = "fromto_" + Convert.ToDateTime(lytEle.FromDate).ToString("yyyyMMdd") + "_" + Convert.ToDateTime(lytEle.ToDate).ToString("yyyyMMdd");
-                                    else if (xsdPerioedType == "instant" && !contextRef.StartsWith("asof_"))
+                                    else if (xsdPerioedType == "instant")
                                         newcontext1 = "asof_" + Convert.ToDateTime(lytEle.ToDate).ToString("yyyyMMdd");
                                     foreach (DimensionDomainStr tempDimDom in lytEle.DimDomList)
                                     {
