@@ -88,7 +88,7 @@ namespace iFile.iFileCore.UI.Forms
         {
             DateTime myDate,myDate1;
             DateTime minDate = Convert.ToDateTime("01/01/1900");
-            DateTime maxDate = Convert.ToDateTime("31/12/2050");
+            DateTime maxDate = new DateTime(2050, 12, 31);
             int year0; int year1;
             // If the start text does not parse, it is split on '-' as DD-MM-YYYY. Any path through
             // this block ends in a return, so an unparsed start date never reaches the range
@@ -111,8 +111,8 @@ namespace iFile.iFileCore.UI.Forms
                 return;
             }
 
-            // This block can overwrite myDate with the parsed end date. The start range check that
-            // follows then tests whatever myDate last held.
+            // This block parses the end date into myDate1, so the start range check that follows
+            // tests the start date held in myDate.
             string[] vom = txtEndDate.Text.Split('-');
             if (int.TryParse(vom[1], out year0))
             {
@@ -120,7 +120,7 @@ namespace iFile.iFileCore.UI.Forms
                 {
                     if ((year1 >= 1900) && (year1 <= 2050))
                     {
-                        if (!DateTime.TryParse(txtEndDate.Text, out myDate))
+                        if (!DateTime.TryParse(txtEndDate.Text, out myDate1))
                             return;
                     }
                 }
@@ -167,9 +167,10 @@ namespace iFile.iFileCore.UI.Forms
                 else
                 {
                     // The sheet is unlocked before any layout is changed and locked again at the
-                    // end. An error message between these points returns with the sheet still
-                    // unlocked.
+                    // end, also when an error message returns early.
                     Startup.UnlockAllSheets(_currws.Name);
+                    try
+                    {
 
                     LayoutEditorBL layoutEditorBL = new LayoutEditorBL();
                     CustomDateEditor customDateEditor = new CustomDateEditor();
@@ -368,7 +369,11 @@ namespace iFile.iFileCore.UI.Forms
                             }
                         }
                     }
-                    Startup.LockAllSheets(_currws.Name);
+                    }
+                    finally
+                    {
+                        Startup.LockAllSheets(_currws.Name);
+                    }
                     this.Close();
                 }
             }
@@ -544,7 +549,7 @@ namespace iFile.iFileCore.UI.Forms
             {
                 string date = string.Empty;
                 DateTime minDate = Convert.ToDateTime("01/01/1900");
-                DateTime maxDate = Convert.ToDateTime("31/12/2050");
+                DateTime maxDate = new DateTime(2050, 12, 31);
 
                 DateTime myStartDate;
                 if (DateTime.TryParse(txtStartDate.Text, out myStartDate) && (myStartDate >= minDate && myStartDate < maxDate))
