@@ -173,10 +173,9 @@ namespace iFile.iFileCore.UI.Forms
             string strDate = string.Empty;
             DateTime date = mcDate.SelectionStart;
             strDate = date.ToString(ConfigurationManager.AppSettings["dateFormat"]);
-            // The formatted string is parsed back before it is compared with today, so the check
-            // sees the date exactly as it will be written.
+            // The selected date is compared with today before anything is written.
             if (CommonData._PROJECTCONFIG.IsAnnexture &&
-                             Convert.ToDateTime(strDate) > DateTime.Today)
+                             date.Date > DateTime.Today)
             {
                 // The dialog stays open so the user can pick another date.
                 MessageBox.Show("Please select date less than or equal to current system date");
@@ -239,6 +238,12 @@ namespace iFile.iFileCore.UI.Forms
                     // example stepping forward from any 2050 date. The catch then skips all
                     // writes. AddYears moves 29 Feb to 28 Feb in a non-leap year. The dialog stays
                     // open after a year step.
+                    if (CommonData._PROJECTCONFIG.IsAnnexture &&
+                        mcDate.SelectionStart.AddYears(1).Date > DateTime.Today)
+                    {
+                        MessageBox.Show("Please select date less than or equal to current system date");
+                        return;
+                    }
                     this.mcDate.SetDate(mcDate.SelectionStart.AddYears(1));
                     strDate = mcDate.SelectionStart.ToString(ConfigurationManager.AppSettings["dateFormat"]);
                 }
@@ -327,7 +332,7 @@ namespace iFile.iFileCore.UI.Forms
             // These bounds match the calendar's MinDate and MaxDate, so a date that passes the
             // range check below cannot make SetDate throw.
             DateTime minDate = Convert.ToDateTime("01/01/1900");
-            DateTime maxDate = Convert.ToDateTime("31/12/2050");
+            DateTime maxDate = new DateTime(2050, 12, 31);
             // This is the masked text with no digits typed. With separator "-" it starts "  -  -".
             // It only matches when the configured separator is the one used in the mask.
             string chkControl = "  " + ConfigurationManager.AppSettings["dateFormatSeperator"] + "  " + ConfigurationManager.AppSettings["dateFormatSeperator"];
@@ -345,12 +350,17 @@ namespace iFile.iFileCore.UI.Forms
 
                 }
             }
-            else if (DateTime.TryParse(txtDate.Text, out date))
+            else if (DateTime.TryParseExact(txtDate.Text, "dd" + ConfigurationManager.AppSettings["dateFormatSeperator"] + "MM" + ConfigurationManager.AppSettings["dateFormatSeperator"] + "yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date))
             {
                 // The range check comes before SetDate so that an out-of-range date shows a
                 // message instead of raising an exception.
                 if (date >= minDate && date <= maxDate)
                 {
+                    if (CommonData._PROJECTCONFIG.IsAnnexture && date.Date > DateTime.Today)
+                    {
+                        MessageBox.Show("Please select date less than or equal to current system date");
+                        return;
+                    }
                     this.mcDate.SetDate(date);
                     strDate = mcDate.SelectionStart.ToString(ConfigurationManager.AppSettings["dateFormat"]);
                     DateCustomization.SetDateValue(strDate, _row, _col, _ws);
