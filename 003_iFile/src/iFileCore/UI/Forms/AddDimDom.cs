@@ -548,16 +548,16 @@ namespace iFile.iFileCore.UI.Forms
 
             FillVerticalDg(dgAvilDom, shtMems, domainTags, true);
 
-            // Column 1 of the filter row starts checked and is cleared as soon as any data row is
-            // unchecked.
-            dgAvilDom[1, 0].Value = true;
+            // The select cell of the filter row starts checked and is cleared as soon as any data
+            // row is unchecked.
+            dgAvilDom[dgAvilDom.Columns.Count - 1, 0].Value = true;
             if (dgAvilDom.Rows.Count > 1)
             {
                 for (int i = 1; i < dgAvilDom.Rows.Count; i++)
                 {
                     if (!Convert.ToBoolean(dgAvilDom[dgAvilDom.Columns.Count - 1, i].Value))
                     {
-                        dgAvilDom[1, 0].Value = false;
+                        dgAvilDom[dgAvilDom.Columns.Count - 1, 0].Value = false;
                         break;
                     }
                 }
@@ -734,7 +734,7 @@ namespace iFile.iFileCore.UI.Forms
             bool isSuccess = false;
 
             // Sheets are unlocked before writing and locked again afterwards. An early return for
-            // the language check leaves them unlocked.
+            // the language check locks them again first.
             iFile.iFileCore.Classes.Startup.UnlockAllSheets(curWs.Name);
 
             List<string> shtDomTags = new List<string>();
@@ -768,11 +768,13 @@ namespace iFile.iFileCore.UI.Forms
                     if (!arabicPresent)
                     {
                         MessageBox.Show("Cannot remove ArabicMember from domain list");
+                        iFileCore.Classes.Startup.LockAllSheets(curWs.Name);
                         return false;
                     }
                     if (!englishPresent)
                     {
                         MessageBox.Show("Cannot remove EnglishMember from domain list");
+                        iFileCore.Classes.Startup.LockAllSheets(curWs.Name);
                         return false;
                     }
                 }
@@ -1095,7 +1097,7 @@ namespace iFile.iFileCore.UI.Forms
             btnReorder.Enabled = true;
             btnBack.Enabled = false;
 
-            for (int i = 0; i < dgShtDom.Rows.Count; i++)
+            for (int i = 0; i < dgShtDom.Rows.Count; )
             {
                 int IndxOffset1 = GetIndexOf(dgShtDom.Rows[i], true);
                 int index = i;
