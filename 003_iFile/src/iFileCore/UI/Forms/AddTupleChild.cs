@@ -100,7 +100,7 @@ namespace iFile.iFileCore.UI.Forms
 
                 // Steps left while the relation-row cell names the selected tuple, to find the
                 // first column of its block; stops one column before the table's start column.
-                while (_ws.Range[string.Concat(curCol.Chr(), rowOfRel)].Value2.ToString().Contains(tupleName))
+                while (Convert.ToString(_ws.Range[string.Concat(curCol.Chr(), rowOfRel)].Value2).Contains(tupleName))
                 {
                     curCol--;
                     if (curCol <= lyt.StartCol.Asc())
@@ -218,7 +218,7 @@ namespace iFile.iFileCore.UI.Forms
 
             // Walks right to the first column whose relation-row text contains the tuple path,
             // then on to the end of that run; both walks stop near the table's end column.
-            while (!_ws.Range[string.Concat(curCol.Chr(), relRow)].Value2.ToString().Contains(tupleRel))
+            while (!Convert.ToString(_ws.Range[string.Concat(curCol.Chr(), relRow)].Value2).Contains(tupleRel))
             {
                 curCol = curCol + 1;
                 if (curCol >= lyt.EndCol.Asc() - 1)
@@ -228,7 +228,7 @@ namespace iFile.iFileCore.UI.Forms
                 }
             }
             startCol = curCol.Chr();
-            while (_ws.Range[string.Concat(curCol.Chr(), relRow)].Value2.ToString().Contains(tupleRel))
+            while (Convert.ToString(_ws.Range[string.Concat(curCol.Chr(), relRow)].Value2).Contains(tupleRel))
             {
                 curCol = curCol + 1;
                 if (curCol >= lyt.EndCol.Asc() - 1)
