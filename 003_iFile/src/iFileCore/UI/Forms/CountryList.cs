@@ -231,8 +231,8 @@ namespace iFile.iFileCore.UI.Forms
                 }
                 if (searchedcountries.Contains(txtbxSearchCountry.Text.ToLower()))
                 {
-                    lstbxCountry.SelectedIndex = lstbxCountry.SelectedIndex + 1;
-                    activecell.Value2 = Convert.ToString(lstbxCountry.SelectedItem);
+                    lstbxCountry.SelectedIndex = searchedcountries.IndexOf(txtbxSearchCountry.Text.ToLower());
+                    lstbxCountry_SelectedIndexChanged(lstbxCountry, EventArgs.Empty);
                     this.Close();
                 }
             }
