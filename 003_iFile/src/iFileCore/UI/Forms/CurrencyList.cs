@@ -23,6 +23,7 @@ namespace iFile.iFileCore.UI.Forms
         private PictureBox pbSearchCurrency;
 
         List<Unit> units = new List<Unit>();
+        private bool isFiltering;
         private System.ComponentModel.IContainer components = null;
 
         public CurrencyList()
@@ -291,13 +292,12 @@ namespace iFile.iFileCore.UI.Forms
                 // is written.
                 if (items.Contains(this.txtbxSearchCurrency.Text.ToLower()))
                 {
-                    lstbxCurrency.SelectedIndex = lstbxCurrency.SelectedIndex + 1;
+                    lstbxCurrency.SelectedIndex = items.IndexOf(this.txtbxSearchCurrency.Text.ToLower());
                     foreach (Unit unit in units1)
                     {
                         if (Convert.ToString(lstbxCurrency.SelectedItem) == unit.UnitLabel.ToString())
                         {
-                            var dsd = unit.UnitID;
-                            activeCell.Value2 = dsd;
+                            lstbxCurrency_SelectedIndexChanged(lstbxCurrency, EventArgs.Empty);
                             this.Close();
                             break;
                         }
@@ -312,6 +312,7 @@ namespace iFile.iFileCore.UI.Forms
         /// </summary>
         private void txtbxSearch_TextChanged(object sender, EventArgs e)
         {
+            isFiltering = true;
             if (!string.IsNullOrEmpty(this.txtbxSearchCurrency.Text.Trim()))
             {
                 lstbxCurrency.Items.Clear();
@@ -350,6 +351,7 @@ namespace iFile.iFileCore.UI.Forms
                     }
                 }
             }
+            isFiltering = false;
         }
 
         /// <summary>
@@ -359,6 +361,10 @@ namespace iFile.iFileCore.UI.Forms
         /// </summary>
         private void lstbxCurrency_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (isFiltering)
+            {
+                return;
+            }
             Excel.Range activeCell = CommonData._WORKBOOK.Application.ActiveCell;
             Excel.Worksheet activeSheet = CommonData._WORKBOOK.ActiveSheet as Excel.Worksheet;
             iFile.iFileCore.Classes.Placeholder _placeholder = null;
