@@ -91,6 +91,8 @@ namespace iFile.iFileCore.UI.Forms
             if (stdt > endt)
             {
                 MsgBox.Show(string.Format(MessageResource.BP02_01_EM10, stdt.ToString(DateConstant.TemplateDateFormat), endt.ToString(DateConstant.TemplateDateFormat)), MessageBoxIcon.Error);
+                stdt = DateTime.MinValue;
+                endt = DateTime.MinValue;
                 return;
             }
 
@@ -99,6 +101,8 @@ namespace iFile.iFileCore.UI.Forms
             if (prevStDt > prevEnDt)
             {
                 MsgBox.Show(string.Format(MessageResource.BP02_01_EM11, prevStDt.ToString(DateConstant.TemplateDateFormat), prevEnDt.ToString(DateConstant.TemplateDateFormat)), MessageBoxIcon.Error);
+                stdt = DateTime.MinValue;
+                endt = DateTime.MinValue;
                 return;
             }
 
