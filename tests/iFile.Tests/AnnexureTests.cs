@@ -45,6 +45,7 @@ namespace iFile.Tests
         // rows imported over them, with a blank line between the rows (skipped); the serial numbers follow. The file is
         // laid out as Generate txt writes it: the hidden labels of row 6 (A to AF) for its header, columns G to AF empty.
         // The first owner's NRIC begins with a zero, and Generate txt writes it with its 12 digits.
+        // The second owner's name has a letter outside ASCII, which the import keeps as Generate txt writes it (UTF-8).
         [Fact]
         public void RowsAreAddedAndDeletedAndATxtFileImported()
         {
@@ -55,7 +56,7 @@ namespace iFile.Tests
                 string file = Path.Combine(Environment.CurrentDirectory, "owners.txt");
                 string header = string.Join("\t", Enumerable.Range(1, 32).Select(c => Convert.ToString(((Excel.Range)ws.Cells[6, c]).Value2)));
                 string rest = new string('\t', 26);
-                File.WriteAllText(file, header + "\n1\tAli bin Abu\tMalaysian\t020614105533\t\t01-02-2020" + rest + "\n\n2\tJohn Smith\tNon-Malaysian\t\tA1234567\t15-06-2021" + rest + "\n");
+                File.WriteAllText(file, header + "\n1\tAli bin Abu\tMalaysian\t020614105533\t\t01-02-2020" + rest + "\n\n2\tJos\u00e9 Smith\tNon-Malaysian\t\tA1234567\t15-06-2021" + rest + "\n");
                 user.OnForm = f => f.GetType().Name == "AddAnnextureForm" ? user.Submit(f, "textBox1", "2", "btnnnex")
                     : f.GetType().Name == "DeleteAnnextureForm" ? user.Submit(f, "txtdeleannexture", "1", "btnAnnexDelete")
                     : f.GetType().Name == "ImportCsvForm" && user.Submit(f, "waterMarkTextBox2", file, "btnProc");
@@ -68,7 +69,7 @@ namespace iFile.Tests
                 Assert.Equal(new[] { "1", "2", "#EndRow" }, Column(ws, "A", 7, 9));
                 user.Click("pictureBoxAnex9");
                 Assert.Equal(new[] { "Data imported" }, user.Messages);
-                Assert.Equal(new[] { "Ali bin Abu", "John Smith", "" }, Column(ws, "B", 7, 9));
+                Assert.Equal(new[] { "Ali bin Abu", "Jos\u00e9 Smith", "" }, Column(ws, "B", 7, 9));
                 Assert.Equal(new[] { "1", "2", "#EndRow" }, Column(ws, "A", 7, 9));
                 // The Malaysian owner's passport column is cleared and locked; the other owner's stays open.
                 Assert.Equal(new[] { true, false }, new[] { (bool)((Excel.Range)ws.Range["E7"]).Locked, (bool)((Excel.Range)ws.Range["E8"]).Locked });

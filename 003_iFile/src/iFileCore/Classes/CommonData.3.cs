@@ -40,9 +40,9 @@ namespace iFile.iFileCore.Classes
             try
             {
                 Startup.UnlockAllSheets(worksheet.Name);
-                // The file is read as UTF-7, so '+' sequences in the data are decoded as UTF-7
-                // escapes rather than kept as literal text.
-                string[] lines = File.ReadAllLines(instDocPath, Encoding.UTF7);
+                // The file is read as UTF-8, so '+' and non-ASCII characters in the data are kept
+                // as literal text.
+                string[] lines = File.ReadAllLines(instDocPath, Encoding.UTF8);
                 if (rowInserted == false)
                 {
                     nonStaticRow = _lyt.TablePlaceholder.StartRow;

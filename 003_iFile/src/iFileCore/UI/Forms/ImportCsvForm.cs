@@ -39,7 +39,7 @@ namespace iFile.iFileCore.UI.Forms
                 // back even after an exception or the early return on invalid data.
                 Startup.UnlockAllSheets(srcXLWorksheet.Name);
 
-                string[] alllines = File.ReadAllLines(instDocPath, System.Text.Encoding.UTF7);
+                string[] alllines = File.ReadAllLines(instDocPath, System.Text.Encoding.UTF8);
 
                 CommonData._AnnextureLastRowNo = CommonData.GetLastRowOFAnnexture(ref srcXLWorksheet);
                 int lrow = CommonData._AnnextureLastRowNo;
