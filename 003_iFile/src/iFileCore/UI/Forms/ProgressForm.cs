@@ -52,6 +52,7 @@ namespace iFile.iFileCore.UI.Forms
         private bool isCancel = false;
         public bool isUICancel = true;
         private Timer t = null;
+        private Exception _bgError = null;
 
         /// <summary>
         /// private: Required designer variable.
@@ -156,6 +157,7 @@ namespace iFile.iFileCore.UI.Forms
             // Clearing the flag first lets FormClosing allow this close even when cancelling is
             // disabled.
             isUICancel = false;
+            _bgError = e.Error;
             if (t != null)
             {
                 t.Stop();
@@ -224,6 +226,8 @@ namespace iFile.iFileCore.UI.Forms
             _bgWorker.RunWorkerAsync();
 
             ShowDialog();
+            if (_bgError != null)
+                throw _bgError;
         }
 
         public void CloseProgressForm()
@@ -268,7 +272,7 @@ namespace iFile.iFileCore.UI.Forms
             // Interval in ms spreads appxTime seconds over the remaining points: appxTime 10,
             // percentage 40, maxPercentage 60 gives 10000 / 20 = 500 ms per tick. Integer division
             // truncates, so a result under 1 ms gives 0 and no timer starts.
-            int appxTimer = (appxTime * 1000) / (maxPercentage - percentage);
+            int appxTimer = maxPercentage != percentage ? (appxTime * 1000) / (maxPercentage - percentage) : 0;
 
             if (appxTimer > 0)
             {
