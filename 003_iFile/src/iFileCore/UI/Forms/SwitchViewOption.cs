@@ -112,6 +112,7 @@ namespace iFile.iFileCore.UI.Forms
                     dgFullView.DataSource = lstSwitchView;
                     // The snapshot is taken after DataSource is bound, so Rows.Count matches the
                     // list, Select All row included.
+                    this.check = new bool[lstSwitchView.Count];
                     for (int t = 0; t < dgFullView.Rows.Count; t++)
                     {
                         this.check[t] = lstSwitchView.ElementAt(t).CheckFullView;
@@ -344,7 +345,7 @@ namespace iFile.iFileCore.UI.Forms
             bool isView = false;
             // Current full view flags, compared row by row with the snapshot taken when the dialog
             // opened.
-            bool[] resetCheck = new bool[20];
+            bool[] resetCheck = new bool[dataSource.Count];
             bool isCommentsRemovalAuthorized = false;
 
             for (int t = 0; t < dgFullView.Rows.Count; t++)
@@ -537,6 +538,7 @@ namespace iFile.iFileCore.UI.Forms
                 dgFullView.AutoGenerateColumns = false;
                 dgFullView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
                 dgFullView.DataSource = CommonData.dgView.DataSource;
+                this.check = new bool[(dgFullView.DataSource as List<GridCheckForSwitchView>).Count];
                 ApplyChanges(dgFullView);
             }
         }
