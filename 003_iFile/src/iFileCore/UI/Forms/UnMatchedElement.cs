@@ -383,7 +383,7 @@ namespace iFile.iFileCore.UI.Forms
 			// example, with columns that sum to 700 in a 763-wide grid, the filler is 63 wide.
 			// When the columns are wider than the grid, it is hidden.
 			dgUnMatchedInsEles.Columns.Add("clmExtra", "");
-			dgUnMatchedInsEles.Columns["clmExtra"].Width = dgUnMatchedInsEles.Width - actualColWidth;
+			dgUnMatchedInsEles.Columns["clmExtra"].Width = Math.Max(dgUnMatchedInsEles.Width - actualColWidth, dgUnMatchedInsEles.Columns["clmExtra"].MinimumWidth);
 			if (actualColWidth > dgUnMatchedInsEles.Width)
 			{
 				dgUnMatchedInsEles.Columns["clmExtra"].Visible = false;
