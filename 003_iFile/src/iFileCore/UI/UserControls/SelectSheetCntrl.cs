@@ -1365,6 +1365,11 @@ namespace iFile.iFileCore.UI.UserControls
             {
 
             }
+            finally
+            {
+                CommonData.ApplyLoadRestoreSettings = true;
+                CommonData.RestoreSettings();
+            }
             return label1Vis;
         }
     }
