@@ -94,7 +94,10 @@ namespace iFile.iFileCore.UI.UserControls
                             // nodes, because ResetHighlighter and HighlightSearch later overwrite
                             // BackColor and the grey marks are lost.
                             minTagIndexs = new List<bool>();
-                            FillMinTagIndexes(tn);
+                            foreach (TreeNode rootNode in trvwPres.Nodes)
+                            {
+                                FillMinTagIndexes(rootNode);
+                            }
                         }
                     }
                 }
@@ -663,7 +666,7 @@ namespace iFile.iFileCore.UI.UserControls
 
         /// <summary>
         /// A null or empty flag list means no minimum-tagging sheet applies, so every element may
-        /// be selected. Otherwise the node is looked up by its position under the first root of
+        /// be selected. Otherwise the node is looked up by its position across all roots of
         /// trvwPres.
         /// </summary>
         private bool GetMinTagLinkForTreeNode(TreeNode trn)
@@ -675,8 +678,15 @@ namespace iFile.iFileCore.UI.UserControls
             else
             {
                  trnPrsIdx = 0;
-                 int index = GetTreeNodeIndex(trn, this.trvwPres.Nodes[0]);
-                 return minTagIndexs[index];
+                 foreach (TreeNode rootNode in this.trvwPres.Nodes)
+                 {
+                     int index = GetTreeNodeIndex(trn, rootNode);
+                     if (index != -1)
+                     {
+                         return minTagIndexs[index];
+                     }
+                 }
+                 return false;
             }
         }
         /// <summary>
