@@ -170,7 +170,7 @@ namespace iFile.iFileCore.UI.UserControls
                     else
                     {
                         // Sheets stay unlocked from here on; the lock at the end of the branch
-                        // restores them, but the dropdown refusal returns before reaching it.
+                        // restores them, and the dropdown refusal locks them itself before returning.
                         Startup.UnlockAllSheets(objActiveSheet.Name);
                         if (CheckPrimaryElement.IsCurrentCellDate(actCol, actRow, ref objActiveSheet))
                         {
@@ -190,6 +190,7 @@ namespace iFile.iFileCore.UI.UserControls
                             else
                             {
                                 MsgBox.Show("Cannot delete as cell dropdown is locked", MessageBoxIcon.Asterisk);
+                                Startup.LockAllSheets(objActiveSheet.Name);
                                 return;
                             }
 
