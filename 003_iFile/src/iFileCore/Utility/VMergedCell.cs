@@ -23,26 +23,29 @@ namespace iFile.iFileCore.Utility
                               DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle,
                               DataGridViewPaintParts paintParts)
         {
+            Pen whitePen = new Pen(Brushes.Black);
+            StringFormat format = new StringFormat();
             try
             {
-                Pen whitePen = new Pen(Brushes.Black);
-
                 if (this.DataGridView[ColumnIndex, rowIndex].Selected == true)
-                    graphics.FillRectangle(new SolidBrush(SystemColors.MenuHighlight), cellBounds);
+                    using (SolidBrush fillBrush = new SolidBrush(SystemColors.MenuHighlight))
+                        graphics.FillRectangle(fillBrush, cellBounds);
                 else
-                    graphics.FillRectangle(new SolidBrush(Color.White), cellBounds);
+                    using (SolidBrush fillBrush = new SolidBrush(Color.White))
+                        graphics.FillRectangle(fillBrush, cellBounds);
 
                 // Only the bottom row gets a horizontal grid line, so the stacked rows read as one
                 // cell.
                 if (rowIndex == this.m_nBottomRow)
-                    graphics.DrawLine(new Pen(new SolidBrush(this.DataGridView.GridColor)), cellBounds.Left,
-                                      cellBounds.Bottom - 1, cellBounds.Right, cellBounds.Bottom - 1);
+                    using (Pen gridPen = new Pen(this.DataGridView.GridColor))
+                        graphics.DrawLine(gridPen, cellBounds.Left,
+                                          cellBounds.Bottom - 1, cellBounds.Right, cellBounds.Bottom - 1);
 
-                graphics.DrawLine(new Pen(new SolidBrush(this.DataGridView.GridColor)), cellBounds.Right - 1,
-                                  cellBounds.Top, cellBounds.Right - 1, cellBounds.Bottom);
+                using (Pen gridPen = new Pen(this.DataGridView.GridColor))
+                    graphics.DrawLine(gridPen, cellBounds.Right - 1,
+                                      cellBounds.Top, cellBounds.Right - 1, cellBounds.Bottom);
 
                 RectangleF newRect = RectangleF.Empty;
-                StringFormat format = new StringFormat();
 
                 if (this.ColumnIndex == (int)eColumnIndexMain.XBRLElement || this.ColumnIndex == (int)eColumnIndexMain.Tag ||
                     this.ColumnIndex == (int)eColumnIndexMain.TaggedData)
@@ -81,6 +84,11 @@ namespace iFile.iFileCore.Utility
             {
                 // Failures are only traced, so the cell may be left partly painted.
                 Trace.WriteLine(e.ToString());
+            }
+            finally
+            {
+                whitePen.Dispose();
+                format.Dispose();
             }
         }
     }
