@@ -1451,6 +1451,7 @@ namespace iFile.iFileCustom.UI.Forms
                 string strActiveCellRow = "";
                 int intActiveCellColumn = 0;
                 Core.UI.UserControls.Toolbox.GetPlaceholderLayoutForActiveCell(ref strActiveCellRow, ref intActiveCellColumn, ref selectedPlaceholder, ref selLayoutDetailsToCheckPlaceholder);
+                if (selLayoutDetailsToCheckPlaceholder == null) return;
                 Core.Classes.Placeholder primaryPlaceholderSoughtByActionPane = selLayoutDetailsToCheckPlaceholder.GetPrecedencePlaceholder("#PRIM#");
                 if (selLayoutDetailsToCheckPlaceholder.IsPlaceholderVertical(primaryPlaceholderSoughtByActionPane))
                 {
