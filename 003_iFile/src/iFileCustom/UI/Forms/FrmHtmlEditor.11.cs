@@ -625,14 +625,15 @@ namespace iFile.iFileCustom.UI.Forms
                     var tempList = new List<string>();
                     // FindAll is used only for its side effect. Blank items are always kept.
                     // Non-blank items are kept only while fewer items have been gathered than
-                    // there are primary items, so text past that point is dropped.
+                    // there are primary items times the column count, so text past that point
+                    // is dropped.
                     arrItems.ToList().FindAll(x =>
                     {
                         if (string.IsNullOrEmpty(x.Trim()))
                         {
                             tempList.Add(x);
                         }
-                        else if (primaryItems.Count > tempList.Count)
+                        else if (primaryItems.Count * colCount > tempList.Count)
                         {
                             tempList.Add(x);
                         }
@@ -692,7 +693,7 @@ namespace iFile.iFileCustom.UI.Forms
                                     row["NotesNumber"] = arrItems[1 + (r * colCount)];
                                 }
                             }
-                            else
+                            else if (arrItems.Length > 1)
                             {
                                 row["NotesNumber"] = arrItems[1];
                             }
