@@ -82,7 +82,7 @@ namespace iFile.iFileCustom.Utility
                     (openForm as FrmHtmlEditor).EditorControl.Refresh();
 
                     openForm.WindowState = objFormWindowState;
-                    string detachCaption = LngLbl.Get("Detach", "ms");
+                    string detachCaption = LngLbl.Get("Detach", CommonData._ToolLanguage);
                     // The button caption is compared against both the English "Detach" and the
                     // localised label. A caption that shows neither means the form is detached, so
                     // it is attached again and the editor gets focus.

@@ -230,7 +230,7 @@ namespace iFile.iFileCustom.UI.Forms
         {
             // The detach label is compared both in English and in its localised form,
             // case-insensitively, since the button text may be either.
-            string bpLabel = iFile.iFileCore.Classes.LngLbl.Get("Detach", "ms");
+            string bpLabel = iFile.iFileCore.Classes.LngLbl.Get("Detach", iFile.iFileCore.Classes.CommonData._ToolLanguage);
             if (btnAttachDetach.Text.ToLower().Equals("Detach".ToLower()) || btnAttachDetach.Text.ToLower().Equals(bpLabel.ToLower()))
             {
                 // The standard tool box is expected as the first control in the actions pane; if

@@ -425,7 +425,7 @@ namespace iFile.iFileCustom.UI.Forms
             {
                 // The button caption is compared with both the plain word and its localized form,
                 // because the caption is set from LngLbl.Get after each toggle.
-                string checkAttach = iFileCore.Classes.LngLbl.Get("Attach", "ms");
+                string checkAttach = iFileCore.Classes.LngLbl.Get("Attach", iFileCore.Classes.CommonData._ToolLanguage);
                 if (this.btnAttachDetach.Text.ToLower().Equals("Attach".ToLower()) || this.btnAttachDetach.Text.ToLower().Equals(checkAttach.ToLower()))
                 {
                     try
@@ -637,7 +637,7 @@ namespace iFile.iFileCustom.UI.Forms
 
                             // The draft header is added only to sections that have no header yet,
                             // so an existing header is kept without the marker. Unchecking removes
-                            // the header of every section after the first, whatever it contains.
+                            // only headers after the first section that hold the draft-copy text.
                             if (tbcPrimary == null)
                             {
                                 section.HeadersAndFooters.Add(HeaderFooterType.Header);
@@ -651,7 +651,8 @@ namespace iFile.iFileCustom.UI.Forms
                 {
                     foreach (Section section in this.EditorControl.Sections)
                     {
-                        if (section.Number != 1)
+                        var draftHeader = section.HeadersAndFooters.GetItem(HeaderFooterType.Header);
+                        if (section.Number != 1 && draftHeader != null && draftHeader.Selection.Text.Contains("[ Draft Copy ]"))
                         {
                             section.HeadersAndFooters.Remove(HeaderFooterType.Header);
                         }

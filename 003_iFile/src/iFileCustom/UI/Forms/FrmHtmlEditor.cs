@@ -419,7 +419,7 @@ namespace iFile.iFileCustom.UI.Forms
                 // English or in the localized text, which keeps the window fixed in place.
                 if (intWparam == SC_MOVE)
                 {
-                    string setDetachCap = LngLbl.Get("Detach", "ms");
+                    string setDetachCap = LngLbl.Get("Detach", CommonData._ToolLanguage);
                     if (this.btnAttachDetach.Text.ToLower().Equals("Detach".ToLower()) || this.btnAttachDetach.Text.ToLower().Equals(setDetachCap.ToLower()))
                     {
                         // Returning without calling base.WndProc drops the message, so the move
