@@ -52,9 +52,9 @@ namespace iFile.iFileCustom.UI.Forms
         private void AutofitToWindow(TextControl txc)
         {
 
-            // Inches are set first so page size, margins and column widths are all read in the
-            // same unit.
-            txc.PageUnit = MeasuringUnit.Inch;
+            // Twips are set first so page size and margins are read in the unit of the column
+            // widths.
+            txc.PageUnit = MeasuringUnit.Twips;
             foreach (Table tb in txc.Tables)
             {
                 if (tb != null)
@@ -75,8 +75,8 @@ namespace iFile.iFileCustom.UI.Forms
 
                     bool boolken = section.Format.Landscape;
                     var margins = section.Format.PageMargins;
-                    // Printable width is page width minus left and right margins, e.g. 8.5 - (1 +
-                    // 1) = 6.5.
+                    // Printable width is page width minus left and right margins, e.g. 12240 -
+                    // (1440 + 1440) = 9360.
                     double pagewidth = section.Format.PageSize.Width - (margins.Left + margins.Right);
                     double tableWidth = 0;
                     foreach (TableColumn column in tb.Columns)
@@ -85,9 +85,9 @@ namespace iFile.iFileCustom.UI.Forms
 
                     }
 
-                    // Ratio applied to every column, e.g. 6.5 / 13 = 0.5 halves each width. A zero
-                    // total gives infinity, so the conversion below throws and that column keeps
-                    // its width.
+                    // Ratio applied to every column, e.g. 9360 / 18720 = 0.5 halves each width. A
+                    // zero total gives infinity, so the conversion below throws and that column
+                    // keeps its width.
                     double multiplier = pagewidth / tableWidth;
 
                     foreach (TableColumn column in tb.Columns)
@@ -116,7 +116,7 @@ namespace iFile.iFileCustom.UI.Forms
         private void AutofitToWindow(Table tb)
         {
 
-            EditorControl.PageUnit = MeasuringUnit.Inch;
+            EditorControl.PageUnit = MeasuringUnit.Twips;
 
             if (tb != null)
             {
@@ -160,7 +160,7 @@ namespace iFile.iFileCustom.UI.Forms
         private void AutofitToWindow(TextControl txc, int strpg)
         {
 
-            txc.PageUnit = MeasuringUnit.Inch;
+            txc.PageUnit = MeasuringUnit.Twips;
             foreach (Table tb in txc.Tables)
             {
                 if (tb != null)

@@ -895,7 +895,8 @@ namespace iFile.iFileCustom.UI.UserControls
         private void AutofitToWindow(TextControl txc)
         {
 
-            txc.PageUnit = TXTextControl.MeasuringUnit.Inch;
+            // Twips, the unit of the column widths, so page size and margins are read in it too.
+            txc.PageUnit = TXTextControl.MeasuringUnit.Twips;
 
             foreach (Table tb in txc.Tables)
             {
@@ -934,9 +935,8 @@ namespace iFile.iFileCustom.UI.UserControls
                     }
 
                     // The column widths are scaled so the table fills the width between the
-                    // margins. For example, a client width of 6.5 and a total width of 8 give a
-                    // factor of 0.8125, and a column of 2 becomes 1.625, which is then rounded to
-                    // an int.
+                    // margins. For example, a client width of 9360 and a total width of 11520
+                    // give a factor of 0.8125, and a column of 2880 becomes 2340.
                     double zoomFactor = clientWidth / totalWidth;
 
                     foreach (TableColumn tc in tb.Columns)
