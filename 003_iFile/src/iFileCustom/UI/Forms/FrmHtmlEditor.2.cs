@@ -448,9 +448,11 @@ namespace iFile.iFileCustom.UI.Forms
                         IsDocumentDirty = false;
 
                     }
-                    catch
+                    catch (Exception Ex)
                     {
                         IsDocumentDirty = true;
+                        ApplicationLog.WriteLog(Ex);
+                        MsgBox.Show(MessageResource.GEN_02, Ex);
                     }
                 }
                 else
@@ -463,6 +465,7 @@ namespace iFile.iFileCustom.UI.Forms
                     catch
                     {
                         IsDocumentDirty = true;
+                        throw;
                     }
                 }
             }
