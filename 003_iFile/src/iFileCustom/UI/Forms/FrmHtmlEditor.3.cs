@@ -158,7 +158,7 @@ namespace iFile.iFileCustom.UI.Forms
                                 }
                                 else if (Datestr3 == "Company limited by guarantee")
                                 {
-                                    Datestr1 = "</p><p style='font-size:28.0pt; font-family:\"Times New Roman\"'>Annual Return of a Company Having a Share Capital </p><p style='font-size:18.0pt;font-family:\"Times New Roman\"'>";
+                                    Datestr1 = "</p><p style='font-size:28.0pt; font-family:\"Times New Roman\"'>Annual Return of a Company not Having a Share Capital </p><p style='font-size:18.0pt;font-family:\"Times New Roman\"'>";
                                 }
                             }
                             else if (Datestr2 == "Incorporated outside Malaysia")
@@ -253,7 +253,7 @@ namespace iFile.iFileCustom.UI.Forms
                         }
                         else
                         {
-                            reviewstr = "<center><br/><br/><br/><br/><p style='font-size:28.0pt;font-family:\"Times New Roman\"'><b></b></p><p style='font-size:18.0pt;font-family:\"Times New Roman\"><b><b><b>'>Company Name:   " + FilingInformationExec.GetValueForFilingInfoElement(FilingInfoConstant.CompanyIDElement) + "</b></p><p style='font-size:16.0pt;font-family:\"Times New Roman\"><b><b><b>'>Company No: " + FilingInformationExec.GetValueForFilingInfoElement(FilingInfoConstant.NewRegIDElement) + "</p><p style='font-size:28.0pt;font-family:\"Times New Roman\"'><b>FINANCIAL STATEMENTS</b></p><p style='font-size:18.0pt;font-family:\"Times New Roman\"'>Year ended " + GetPlaceholderValue.GlobalCurrentEndDate().ToString("dd MMMMM yyyy") + "</p></center>INSERTPAGEBREAKHERE";
+                            reviewstr = "<center><br/><br/><br/><br/><p style='font-size:28.0pt;font-family:\"Times New Roman\"'><b></b></p><p style='font-size:18.0pt;font-family:\"Times New Roman\"><b><b><b>'>Company Name:   " + FilingInformationExec.GetValueForFilingInfoElement(FilingInfoConstant.CompanyNameElementID) + "</b></p><p style='font-size:16.0pt;font-family:\"Times New Roman\"><b><b><b>'>Company No: " + FilingInformationExec.GetValueForFilingInfoElement(FilingInfoConstant.NewRegIDElement) + "</p><p style='font-size:28.0pt;font-family:\"Times New Roman\"'><b>FINANCIAL STATEMENTS</b></p><p style='font-size:18.0pt;font-family:\"Times New Roman\"'>Year ended " + GetPlaceholderValue.GlobalCurrentEndDate().ToString("dd MMMMM yyyy") + "</p></center>INSERTPAGEBREAKHERE";
                         }
                     }
 
