@@ -321,10 +321,10 @@ namespace iFile.iFileCustom.UI.Forms
                     PrimaryElement primaryEleUI = GetPlaceholderValue.GetPrimaryElementForCell(COL, ROW, ref ws, ref layout, primaryPlaceholder, true);
 
 
-                    // This dereferences primaryEleUI before its null check below. A primary
+                    // The row is looked up only when a primary element was found. A primary
                     // element on a hidden row blocks the save.
-                    Microsoft.Office.Interop.Excel.Range cl = ((Microsoft.Office.Interop.Excel._Worksheet)ws).Range[primaryEleUI.Column + primaryEleUI.Row].EntireRow;
-                    if (Convert.ToBoolean(cl.EntireRow.Hidden) == true)
+                    Microsoft.Office.Interop.Excel.Range cl = primaryEleUI == null ? null : ((Microsoft.Office.Interop.Excel._Worksheet)ws).Range[primaryEleUI.Column + primaryEleUI.Row].EntireRow;
+                    if (cl != null && Convert.ToBoolean(cl.EntireRow.Hidden) == true)
                     {
                         Utility.MsgBox.Show(MessageResource.BP03_04_EM16, MessageBoxIcon.Hand);
                         return;
@@ -383,6 +383,7 @@ namespace iFile.iFileCustom.UI.Forms
             {
                 Utility.ApplicationLog.WriteLog(ex);
                 Utility.MsgBox.Show(MessageResource.GEN_02, ex);
+                return;
             }
 
             // formDisposing is set before Close so the close path does not run this save a second
