@@ -506,21 +506,20 @@ namespace iFile.iFileCustom.UI.Forms
                     EditorControl.ListFormatDialog();
                     break;
                 case "TextColor":
-                    // The colour is applied even when the dialog is cancelled. In that case it is
-                    // the dialog's current Color.
+                    // The colour is applied only when the dialog is confirmed with OK.
                     objColorDlg = new ColorDialog();
-                    objColorDlg.ShowDialog();
-                    EditorControl.Selection.ForeColor = objColorDlg.Color;
+                    if (objColorDlg.ShowDialog() == DialogResult.OK)
+                        EditorControl.Selection.ForeColor = objColorDlg.Color;
                     break;
                 case "TextBgColor":
                     objColorDlg = new ColorDialog();
-                    objColorDlg.ShowDialog();
-                    EditorControl.Selection.TextBackColor = objColorDlg.Color;
+                    if (objColorDlg.ShowDialog() == DialogResult.OK)
+                        EditorControl.Selection.TextBackColor = objColorDlg.Color;
                     break;
                 case "DocumentBg":
                     objColorDlg = new ColorDialog();
-                    objColorDlg.ShowDialog();
-                    EditorControl.BackColor = objColorDlg.Color;
+                    if (objColorDlg.ShowDialog() == DialogResult.OK)
+                        EditorControl.BackColor = objColorDlg.Color;
                     break;
                 case "IncIndent":
                     EditorControl.Selection.IncreaseIndent();
