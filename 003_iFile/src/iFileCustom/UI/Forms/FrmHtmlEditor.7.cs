@@ -119,6 +119,10 @@ namespace iFile.iFileCustom.UI.Forms
                             // pasted number is written as is. For example, existing 100 plus
                             // pasted "(40)" gives 60.
                             decimal.TryParse(cValue, out result1);
+                            if (IsPercentage && Convert.ToString(Target.NumberFormat).Contains("%"))
+                            {
+                                result1 = result1 * 100;
+                            }
                             result = result + result1;
                             if (IsPercentage == false)
                             {
