@@ -65,7 +65,7 @@ namespace iFile.iFileCustom.UI.Forms
                 string dimensionValue = string.Empty;
                 dimensionValue = GetValueForPlaceholderTarget(objLineItemPH, Target, ws, objLayout);
 
-                string lineItemValue = GetValueForPlaceholderTarget(objValuePH, Target, ws, objLayout);
+                string lineItemValue = GetValueForPlaceholderTarget(objLineItemPH, Target, ws, objLayout);
                 Range lineItemRange = GetTableRangeOnlyRowWise(objLineItemPH, Target, ws, objLayout);
 
                 string notetValue = GetValueForPlaceholderTarget(objNotePH, Target, ws, objLayout);
