@@ -325,10 +325,10 @@ namespace iFile.iFileCustom.UI.Forms
                                 fan.RangeCell.Column.Chr());
 
                                 Startup.LockAllSheets(ws.Name);
-                                // The text is cleared after a write, so the next column starts its
-                                // own footnote.
-                                sbGlobalFootnote = new StringBuilder();
                             }
+                            // The text is cleared after each column, so the next column starts its
+                            // own footnote.
+                            sbGlobalFootnote = new StringBuilder();
                         }
                     }
                 }
@@ -437,9 +437,9 @@ namespace iFile.iFileCustom.UI.Forms
 
         private long GetTemplateScale(Microsoft.Office.Interop.Excel.Worksheet ws, string col, int row, LayoutDetails lyt)
         {
-            // If no scale label matches, the result stays 0, and every scaled footnote amount
-            // becomes 0.
-            long scaleMultiplier = 0;
+            // If no scale label matches, the result stays 1, and footnote amounts are left
+            // unscaled.
+            long scaleMultiplier = 1;
 
             string scaleLabel = GetPlaceholderValue.GetLocalScale(col, row, ref ws, ref lyt);
 
