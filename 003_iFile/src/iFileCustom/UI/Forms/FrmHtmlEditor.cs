@@ -519,7 +519,7 @@ namespace iFile.iFileCustom.UI.Forms
                 e.Effect = DragDropEffects.Copy;
                 // A drag over several selected cells is not passed on to DragItem. Only a single
                 // cell or no cell is.
-                if (!CheckIfSingleCellData())
+                if (CheckIfSingleCellData())
                 {
                     DragItem(Convert.ToString(e.Data.GetData(DataFormats.Text)));
                 }
