@@ -36,7 +36,7 @@ namespace iFile.iFileCustom.UI.Forms
         /// <returns></returns>
         public static FrmToolTipInfo GetInstance()
         {
-            if (tooltipActive == null)
+            if (tooltipActive == null || tooltipActive.IsDisposed)
             {
                 tooltipActive = new FrmToolTipInfo();
             }
@@ -159,10 +159,12 @@ namespace iFile.iFileCustom.UI.Forms
                     string sWith = Convert.ToString(ConfigurationManager.AppSettings["ScopingToolTipWidthInPixel"]);
                     // When the setting parses, the form is parked off-screen at the configured
                     // width and 500 px tall. This lets the rich text box lay out the text and
-                    // report line positions before anything is visible. TryParse leaves width at 0
+                    // report line positions before anything is visible. Width keeps its default
                     // when parsing fails.
-                    if (Decimal.TryParse(sWith, out width))
+                    decimal parsedWidth;
+                    if (Decimal.TryParse(sWith, out parsedWidth))
                     {
+                        width = parsedWidth;
                         this.Location = new Point(-500, -500);
                         this.Size = new Size((int)width, 500);
                     }
