@@ -61,12 +61,22 @@ namespace iFile.iFileCustom.UI.Forms
             {
                 // Split() with no arguments splits on whitespace.
                 words = txtsearch.Text.Split();
+                string filter = string.Empty;
                 foreach (string word in words)
                 {
+                    if (string.IsNullOrEmpty(word))
+                    {
+                        continue;
+                    }
+                    if (filter.Length > 0)
+                    {
+                        filter += " and ";
+                    }
                     // Each word is matched as a substring of the code or of either description.
-                    dv.RowFilter = string.Format("[MSIC Code] LIKE '%{0}%' or [Bahasa Malaysia Description] LIKE '%{0}%' or [English Description] LIKE '%{0}%'", EscapeLikeValue(word));
-                    dataGridView1.DataSource = dv;
+                    filter += string.Format("([MSIC Code] LIKE '%{0}%' or [Bahasa Malaysia Description] LIKE '%{0}%' or [English Description] LIKE '%{0}%')", EscapeLikeValue(word));
                 }
+                dv.RowFilter = filter;
+                dataGridView1.DataSource = dv;
             }
         }
 
