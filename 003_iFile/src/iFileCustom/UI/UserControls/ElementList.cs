@@ -103,14 +103,14 @@ namespace iFile.iFileCustom.UI.UserControls
                                 // Replace("-","") turns the key into the address "C12". Each child
                                 // key uses the table column with the row, while its text is read
                                 // from the primary column of that row.
-                                oItemNode.Nodes.Add(objTable.StartCol + "-" + j, ws.Range[EleValue.StartCol + j].Value2.ToString());    //changed from _ to - ,because range split split preceding String shud be CellAddress mandatory
+                                oItemNode.Nodes.Add(objTable.StartCol + "-" + j, Convert.ToString((object)ws.Range[EleValue.StartCol + j].Value2));    //changed from _ to - ,because range split split preceding String shud be CellAddress mandatory
                              }
                          }
                         else
                         {
                             for (int j = EleValue.StartRow; j <= EleValue.EndRow; j++)
                             {
-                                TreeNode nd = new TreeNode(ws.Range[EleValue.StartCol + j].Value2.ToString());
+                                TreeNode nd = new TreeNode(Convert.ToString((object)ws.Range[EleValue.StartCol + j].Value2));
 
                                 // Asc and Chr step through column letters, so with StartCol "B"
                                 // and EndCol "D" a child node is added for each of B, C and D on
@@ -132,7 +132,7 @@ namespace iFile.iFileCustom.UI.UserControls
                             // The heading of each column element is read from the primary
                             // placeholder's start row, and its children run down the table rows
                             // StartRow..EndRow, e.g. "D-5".
-                            TreeNode nd = new TreeNode(ws.Range[ExtensionMethods.Chr(k) + EleValue.StartRow ].Value2.ToString());
+                            TreeNode nd = new TreeNode(Convert.ToString((object)ws.Range[ExtensionMethods.Chr(k) + EleValue.StartRow ].Value2));
                             for (int l = objTable.StartRow; l <= objTable.EndRow; l++)
                             {
                                 nd.Nodes.Add(ExtensionMethods.Chr(k) + "-" + l, "Cell  - " + ExtensionMethods.Chr(k) + l);
@@ -222,11 +222,11 @@ namespace iFile.iFileCustom.UI.UserControls
                             // The label passed to the editor comes from the primary cell of the
                             // element: in a single column that is the same row, and across columns
                             // it is the start row of the selected column.
-                            colNote = objSheet.Range[EleValue.StartCol + rowCol[1]].Value2.ToString();
+                            colNote = Convert.ToString((object)objSheet.Range[EleValue.StartCol + rowCol[1]].Value2);
                         }
                         else
                         {
-                            colNote = objSheet.Range[rowCol[0] + EleValue.StartRow].Value2.ToString();
+                            colNote = Convert.ToString((object)objSheet.Range[rowCol[0] + EleValue.StartRow].Value2);
                         }
                         // The first argument is false for a note; the footnote handler passes
                         // true.
@@ -336,11 +336,11 @@ namespace iFile.iFileCustom.UI.UserControls
 
                         if (EleValue.StartCol == EleValue.EndCol)
                         {
-                            colNote = objSheet.Range[EleValue.StartCol + rowCol[1]].Value2.ToString();
+                            colNote = Convert.ToString((object)objSheet.Range[EleValue.StartCol + rowCol[1]].Value2);
                         }
                         else
                         {
-                            colNote = objSheet.Range[rowCol[0] + EleValue.StartRow].Value2.ToString();
+                            colNote = Convert.ToString((object)objSheet.Range[rowCol[0] + EleValue.StartRow].Value2);
                         }
                         FrmHtmlEditor frmNotes = new FrmHtmlEditor(true, Convert.ToInt32(rowCol[1]), rowCol[0], colNote, objSheet);
                         frmNotes.ShowDialog();
