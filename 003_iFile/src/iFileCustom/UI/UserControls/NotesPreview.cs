@@ -843,7 +843,12 @@ namespace iFile.iFileCustom.UI.UserControls
                                 }
                                 isTxtChanged = false;
                             }
-                            catch { }
+                            catch (Exception ex)
+                            {
+                                ApplicationLog.WriteLog(ex);
+                                MsgBox.Show(MessageResource.GEN_02, ex);
+                                return false;
+                            }
                             finally
                             {
                                 savingTextblock = false;
@@ -1026,12 +1031,13 @@ namespace iFile.iFileCustom.UI.UserControls
                         }
                         // The baseline is moved to the new HTML before writing, so a repeat save
                         // with no further edits does not prompt again.
+                        string previousEditorText = initialEditorText;
                         initialEditorText = htmlContent;
                         try
                         {
                             // The sheets are unlocked for the write. The finally block relocks
                             // them on every exit, including the over-limit return and any
-                            // swallowed exception.
+                            // exception.
                             Startup.UnlockAllSheets(ws.Name);
                             savingTextblock = true;
 
@@ -1089,7 +1095,13 @@ namespace iFile.iFileCustom.UI.UserControls
                             isTxtChanged = false;
 
                         }
-                        catch { }
+                        catch (Exception ex)
+                        {
+                            initialEditorText = previousEditorText;
+                            ApplicationLog.WriteLog(ex);
+                            MsgBox.Show(MessageResource.GEN_02, ex);
+                            return false;
+                        }
                         finally
                         {
                             Startup.LockAllSheets(ws.Name);
