@@ -77,10 +77,10 @@ namespace iFile.iFileCustom.Utility
                     bool isLocked = (bool)ws.Range[plcHld.StartCol + Target.Row].Locked;
                     if (!isLocked)
                     {
-                        // Duplicates are matched by comparing the ToString of the Cells objects,
-                        // not by cell address. A target already in the list is skipped.
+                        // Duplicates are matched by comparing the address of the written cell.
+                        // A target already in the list is skipped.
                         if (rngUpdatedList.Exists(
-                            delegate(Range rng) { return rng.Cells.ToString().Equals(Target.Cells.ToString()); }))
+                            delegate(Range rng) { return rng.get_Address().Equals(ws.Range[(plcHld.StartCol + Target.Row)].get_Address()); }))
                         { }
                         else
                         {
@@ -124,7 +124,7 @@ namespace iFile.iFileCustom.Utility
                     if (!isLocked)
                     {
                         if (rngUpdatedList.Exists(
-                            delegate(Range rng) { return rng.Cells.ToString().Equals(Target.Cells.ToString()); }))
+                            delegate(Range rng) { return rng.get_Address().Equals(ws.Range[ExtensionMethods.Chr(Target.Column) + plcHld.StartRow].get_Address()); }))
                         {
                             // dont do anything since this data has already been auto tagged
                         }
