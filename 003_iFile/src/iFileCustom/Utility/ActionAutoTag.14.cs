@@ -65,8 +65,7 @@ namespace iFile.iFileCustom.Utility
 
             iFileCore.Classes.Placeholder pPrimLabel = null;
             iFileCore.Classes.Placeholder pPrmUsrLbl = null;
-            // pSerialNote is not cleared for each layout. A later layout that has no #SERIAL#
-            // placeholder keeps the one found in an earlier layout.
+            // pSerialNote is cleared for each layout, like the other placeholders.
             iFileCore.Classes.Placeholder pSerialNote = null;
             iFileCore.Classes.Placeholder pFigureValue = null;
             
@@ -80,6 +79,7 @@ namespace iFile.iFileCustom.Utility
                 {
                     pPrimLabel = null;
                     pPrmUsrLbl = null;
+                    pSerialNote = null;
                     // The figure columns and rows come from the layout's table placeholder, not
                     // from the placeholder list.
                     pFigureValue = bLayoutDt.TablePlaceholder;
@@ -337,9 +337,8 @@ namespace iFile.iFileCustom.Utility
                             var startCol = pPrimLabel.StartCol.Asc();
                             var col = 0;
 
-                            // Uses < rather than <=, so pPrimLabel.EndCol is not processed as a
-                            // series column.
-                            while (startCol < pPrimLabel.EndCol.Asc()) //series across columns
+                            // Uses <=, so pPrimLabel.EndCol is also processed as a series column.
+                            while (startCol <= pPrimLabel.EndCol.Asc()) //series across columns
                             {
                                 try
                                 {
@@ -408,10 +407,9 @@ namespace iFile.iFileCustom.Utility
                                             { break; }
                                         }
 
-                                        // The edit check here looks at the first figure column
-                                        // plus the row offset, not at figureCell itself.
+                                        // The edit check here looks at figureCell itself.
                                         if (!IsFigValueNull(strPrimaryLabel, dtResult, isNoteColumn, row)
-                                            && IsFigureValueCellForEdit(ws, pFigureValue.StartCol + (pFigureValue.StartRow + row), sheetUnitsValue)
+                                            && IsFigureValueCellForEdit(ws, figureCell, sheetUnitsValue)
                                             && ((overWriteData ?? true) || string.IsNullOrEmpty(Convert.ToString(ws.Range[figureCell].Value2))))
                                         {
                                             if (!(bool)ws.Range[figureCell].Locked)
@@ -429,19 +427,17 @@ namespace iFile.iFileCustom.Utility
 
                                     var figureRow = pFigureValue.StartRow;
                                     var figureCol = (pFigureValue.StartCol.Asc() + col).Chr();
-                                    var labelRow = pFigureValue.StartRow;
-                                    // These lines dereference pPrmUsrLbl and pSerialNote before
-                                    // the null checks below. A missing placeholder throws here,
-                                    // and the outer catch then ends the whole horizontal pass for
-                                    // this layout.
-                                    var labelCol = (pPrmUsrLbl.StartCol.Asc() + col).Chr();
-                                    var noteRow = pSerialNote.StartRow;
-                                    var noteCol = (pSerialNote.StartCol.Asc() + col).Chr();
+                                    var labelRow = pPrmUsrLbl != null ? pPrmUsrLbl.StartRow : figureRow;
+                                    // A missing placeholder falls back to the figure cell here,
+                                    // and the null checks below then skip it.
+                                    var labelCol = pPrmUsrLbl != null ? (pPrmUsrLbl.StartCol.Asc() + col).Chr() : figureCol;
+                                    var noteRow = pSerialNote != null ? pSerialNote.StartRow : figureRow;
+                                    var noteCol = pSerialNote != null ? (pSerialNote.StartCol.Asc() + col).Chr() : figureCol;
 
                                     if (pPrmUsrLbl != null && IsFigureValueCellForEdit(ws, figureCol + figureRow, sheetUnitsValue)
                                         && ((overWriteData ?? true) || ws.Range[labelCol + noteRow].Value2 == null))
                                     {
-                                        string labelText = Convert.ToString(ws.Range[noteCol + labelRow].Value2);
+                                        string labelText = Convert.ToString(ws.Range[labelCol + labelRow].Value2);
 
                                         if (footnoteText != null && footnoteText.Count > 0 && !isOverwriteDragDrop && !string.IsNullOrEmpty(labelText))
                                         {
