@@ -46,11 +46,13 @@ namespace iFile.iFileCustom.Utility
                                 int key, LayoutDetails lyt,
                                 string labelPrimarytag, bool isOverWrite)
         {
+            bool sheetsUnlocked = false;
             try
             {
                 if (aggregateFootnote.ContainsKey(key))
                 {
                     iFileCore.Classes.Startup.UnlockAllSheets(ws.Name);
+                    sheetsUnlocked = true;
                     AggregateFootnote agg = aggregateFootnote[key];
                     if (!string.IsNullOrEmpty(labelPrimarytag))
                     {
@@ -200,6 +202,13 @@ namespace iFile.iFileCustom.Utility
             {
 
             }
+            finally
+            {
+                if (sheetsUnlocked)
+                {
+                    iFileCore.Classes.Startup.LockAllSheets(ws.Name);
+                }
+            }
         }
 
         /// <summary>
@@ -323,9 +332,8 @@ namespace iFile.iFileCustom.Utility
                 foreach (DataTable dt in dsLayout.Tables)
                 {
                     // Tables are searched in order and the first match in any table wins.
-                    // Field<string> returns null for a DBNull tag, and calling Equals on that null
-                    // throws.
-                    IEnumerable<DataRow> dataRow = dt.AsEnumerable().ToList().Where(x => x.Field<string>("Tags").Equals(tag));
+                    // Field<string> returns null for a DBNull tag, which simply does not match.
+                    IEnumerable<DataRow> dataRow = dt.AsEnumerable().ToList().Where(x => tag.Equals(x.Field<string>("Tags")));
                     if (dataRow != null && dataRow.Count() > 0 && dataRow.First() != null)
                     {
                         return System.Convert.ToString(dataRow.First()["LineItems"]);
