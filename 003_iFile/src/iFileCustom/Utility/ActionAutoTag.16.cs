@@ -94,16 +94,15 @@ namespace iFile.iFileCustom.Utility
                                 string ScreenName = ws.Name;
 
                                 ws.UsedRange.Copy();
-                                // The start column is built from the used range's first column
-                                // index, while the end column and end row are built from the
-                                // column and row counts.
+                                // The start and end columns and rows are the used range's first
+                                // and last column and row.
                                 string start_Column_Alphabet = ExtensionMethods.Chr(ws.UsedRange.Column);
-                                string end_Column_Alphabet = ExtensionMethods.Chr(ws.UsedRange.Columns.Count);
+                                string end_Column_Alphabet = ExtensionMethods.Chr(ws.UsedRange.Column + ws.UsedRange.Columns.Count - 1);
                                 int start_Row_No = ws.UsedRange.Row;
-                                int end_Row_No = ws.UsedRange.Rows.Count;
-                                // A sheet whose used range is a single cell with an empty A1 is
-                                // skipped, so it gets no heading and no page.
-                                if (start_Column_Alphabet == end_Column_Alphabet && start_Row_No == end_Row_No && ws.Cells["A1"].Value2 == null)
+                                int end_Row_No = start_Row_No + ws.UsedRange.Rows.Count - 1;
+                                // A sheet whose used range is a single empty cell is skipped, so
+                                // it gets no heading and no page.
+                                if (start_Column_Alphabet == end_Column_Alphabet && start_Row_No == end_Row_No && ws.get_Range(start_Column_Alphabet + start_Row_No).Value2 == null)
                                 {
                                     //In case of export all of template containing  empty cell the range value of the cell becomes 1:1 not A1:A1 therefore handled this gracefully
                                     continue;
@@ -128,7 +127,7 @@ namespace iFile.iFileCustom.Utility
                                 copyText = Clipboard.GetData(DataFormats.Rtf).ToString();
 
                                 //header with Worksheet name, out of the text hence separated it as ','
-                                txtControl.Selection.Load("<h2>" + ScreenName + "</h2>", StringStreamType.RichTextFormat);
+                                txtControl.Selection.Load("<h2>" + ScreenName + "</h2>", StringStreamType.HTMLFormat);
                                 txtControl.Selection.Load(copyText, StringStreamType.RichTextFormat);
                                 //Add the page break 
                                 txtControl.Selection.Text = "\f";
