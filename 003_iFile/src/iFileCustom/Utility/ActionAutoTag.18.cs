@@ -83,8 +83,8 @@ namespace iFile.iFileCustom.Utility
                                                     if (tableCell != null && processSource.Contains(seq) == false)
                                                     {
                                                         // The sheet is unlocked before any cell is written.
-                                                        // Early returns that happen after this point exit
-                                                        // without running the matching lock call below.
+                                                        // Early returns that happen after this point lock
+                                                        // the sheets again before they exit.
                                                         Startup.UnlockAllSheets(ws.Name);
                                                         processSource.Add(seq);
                                                         // overWriteData is three-state. Null means the user
@@ -109,6 +109,7 @@ namespace iFile.iFileCustom.Utility
                                                                     }
                                                                 }
                                                             }
+                                                            Startup.LockAllSheets(ws.Name);
                                                             return false;
                                                         }
 
@@ -150,6 +151,7 @@ namespace iFile.iFileCustom.Utility
                                                                             }
                                                                         }
                                                                     }
+                                                                    Startup.LockAllSheets(ws.Name);
                                                                     return false;
                                                                 }
                                                             }
@@ -207,6 +209,7 @@ namespace iFile.iFileCustom.Utility
                                                                             }
                                                                         }
                                                                     }
+                                                                    Startup.LockAllSheets(ws.Name);
                                                                     return false;
                                                                 }
                                                             }
@@ -278,6 +281,7 @@ namespace iFile.iFileCustom.Utility
                                                                             }
                                                                         }
                                                                     }
+                                                                    Startup.LockAllSheets(ws.Name);
                                                                     return false;
                                                                 }
                                                             }

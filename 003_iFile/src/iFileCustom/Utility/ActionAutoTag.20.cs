@@ -74,6 +74,7 @@ namespace iFile.iFileCustom.Utility
                                                 if (highlightCell.ElementID != null && highlightCell.ElementID.Equals(tag) && highlightCell.TxTableCell.Column >= 1)
                                                     highlightCell.TxTableCell.CellFormat.BackColor = System.Drawing.Color.Orange;
                                             }
+                                            Startup.LockAllSheets(ws.Name);
                                             return false;
                                         }
 
@@ -104,6 +105,7 @@ namespace iFile.iFileCustom.Utility
                                                         if (highlightCell.ElementID != null && highlightCell.ElementID.Equals(tag) && highlightCell.TxTableCell.Column >= 1)
                                                             highlightCell.TxTableCell.CellFormat.BackColor = System.Drawing.Color.Orange;
                                                     }
+                                                    Startup.LockAllSheets(ws.Name);
                                                     return false;
                                                 }
                                             }
@@ -144,6 +146,7 @@ namespace iFile.iFileCustom.Utility
                                                         if (highlightCell.ElementID != null && highlightCell.ElementID.Equals(tag) && highlightCell.TxTableCell.Column >= 2)
                                                             highlightCell.TxTableCell.CellFormat.BackColor = System.Drawing.Color.Orange;
                                                     }
+                                                    Startup.LockAllSheets(ws.Name);
                                                     return false;
                                                 }
                                             }
@@ -190,6 +193,7 @@ namespace iFile.iFileCustom.Utility
                                                         if (highlightCell.ElementID != null && highlightCell.ElementID.Equals(tag) && highlightCell.TxTableCell.Column >= row)
                                                             highlightCell.TxTableCell.CellFormat.BackColor = System.Drawing.Color.Orange;
                                                     }
+                                                    Startup.LockAllSheets(ws.Name);
                                                     return false;
                                                 }
                                             }
