@@ -408,7 +408,7 @@ namespace iFile.iFileCustom.Utility
                         {
                             // Only rows whose FilingIndicator equals the cleaned document name,
                             // ignoring case and outer spaces, are processed.
-                            if (linkdoc.ToLower().Trim() != currentDocName.ToLower().Trim())
+                            if (linkdoc == null || linkdoc.ToLower().Trim() != currentDocName.ToLower().Trim())
                             {
                                 continue;
                             }
@@ -550,7 +550,7 @@ namespace iFile.iFileCustom.Utility
                     var uniqueValues = ExecutionController.dtLinkExcelData.AsEnumerable().Select(r => r.Field<string>("FilingIndicator")).Distinct().ToList();
                     foreach (string linkdoc in uniqueValues)
                     {
-                        if (linkdoc.ToLower().Trim() != currentDocName.ToLower().Trim()) continue;
+                        if (linkdoc == null || linkdoc.ToLower().Trim() != currentDocName.ToLower().Trim()) continue;
 
                         DataRow[] rows = ExecutionController.dtLinkExcelData.Select(ExecutionController.dataStructure.SelectedFUNDocument.LabelColumnName + " = '" + EscapeFilterValue(linkdoc) + "'");
                         if (rows != null && rows.Length > 0)
