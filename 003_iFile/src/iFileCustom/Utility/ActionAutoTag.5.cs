@@ -313,10 +313,12 @@ namespace iFile.iFileCustom.Utility
                                     var count = GetColumnCount(tag);
                                     HighlightExtraColumn(selectedTable, tableCell.Row, intResulRowIndex, isNotesColExist, count);
                                     int dataIndex = 1;
-                                    // Figure columns in the result table start at 1, or at 2 when
-                                    // there is a Notes column. A row with no figure in any of them
-                                    // is marked untagged even though it matched.
-                                    if (isNotesColExist) { dataIndex = 2; }
+                                    // Figure columns in the result table start after the tag
+                                    // column, one further on when there is a Notes column. A row
+                                    // with no figure in any of them is marked untagged even though
+                                    // it matched.
+                                    dataIndex = indexForTags + 1;
+                                    if (isNotesColExist) { dataIndex = indexForTags + 2; }
                                     bool FigFilled = false;
                                     for (int i = dataIndex; i < DataStructure.AutoMapResultTable.Columns.Count; i++)
                                     {
@@ -326,15 +328,10 @@ namespace iFile.iFileCustom.Utility
                                         }
                                     }
                                     if (!FigFilled) { HighlightRowWithUnTag(tableCell.Row, selectedTable); }
-                                    if (!lstAggregarteTagsAlredyAdded.Contains(tag))
-                                    {
-                                        lstAggregarteTagsAlredyAdded.Add(tag);
-                                    }
                                     // If any key in dicRuleToLabel is an aggregate tag that was
-                                    // already used, including the one just added, this row's label
-                                    // is cleared and the row is marked untagged. Because the tag
-                                    // was added to the list just above, this fires whenever the
-                                    // tag is a key in dicRuleToLabel.
+                                    // already used by an earlier label, this row's label is
+                                    // cleared and the row is marked untagged. The current tag is
+                                    // recorded as used only after this check.
                                     foreach (string duplicateAggregateTag in dicRuleToLabel.Keys)
                                     {
                                         if (lstAggregarteTagsAlredyAdded.Contains(duplicateAggregateTag))
@@ -342,6 +339,10 @@ namespace iFile.iFileCustom.Utility
                                             DataStructure.AutoMapResultTable.Rows[intResulRowIndex][index] = string.Empty;
                                             HighlightRowWithUnTag(tableCell.Row, selectedTable);
                                         }
+                                    }
+                                    if (!lstAggregarteTagsAlredyAdded.Contains(tag))
+                                    {
+                                        lstAggregarteTagsAlredyAdded.Add(tag);
                                     }
                                 }
                             }
