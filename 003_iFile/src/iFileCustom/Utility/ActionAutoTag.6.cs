@@ -397,7 +397,7 @@ namespace iFile.iFileCustom.Utility
                                                 }
                                                 else
                                                 {
-                                                    if (openTableList.Count > i && (savedTableList[i].ToLower().IndexOf(openTableList[i].ToLower()) >= 0 || openTableList[i].ToLower().IndexOf(savedTableList[i].ToLower()) >= 0) && ((savedTableList[i].Length - openTableList[i].Length > DataStructure.IgnoreCharacterDifferenceOf) || (openTableList[i].Length - savedTableList[i].Length > DataStructure.IgnoreCharacterDifferenceOf)) && ((openTableList[i].Length - savedTableList[i].Length) <= DataStructure.IgnoreCharacterDifferenceOf && (savedTableList[i].Length - openTableList[i].Length) <= DataStructure.IgnoreCharacterDifferenceOf) == true)
+                                                    if (openTableList.Count > i && (savedTableList[i].ToLower().IndexOf(openTableList[i].ToLower()) >= 0 || openTableList[i].ToLower().IndexOf(savedTableList[i].ToLower()) >= 0) && ((openTableList[i].Length - savedTableList[i].Length) <= DataStructure.IgnoreCharacterDifferenceOf && (savedTableList[i].Length - openTableList[i].Length) <= DataStructure.IgnoreCharacterDifferenceOf) == true)
                                                     {
                                                         flagMatchCount++;
                                                     }
