@@ -274,9 +274,8 @@ namespace iFile.iFileCustom.Utility
             }
 
 
-            // At least one grid must have been found, or indexing datagrids[0] throws. Only the
-            // first grid's row count decides whether the save dialog is shown.
-            if (datagrids[0].Rows.Count != 0)
+            // The save dialog is shown when any found grid has rows.
+            if (datagrids.Exists(g => g.Rows.Count != 0))
             {
                 SaveFileDialog sfd = new SaveFileDialog();
 
@@ -326,6 +325,11 @@ namespace iFile.iFileCustom.Utility
                     c.Close(false, System.Type.Missing, System.Type.Missing);
                     a.Quit();
                 }
+            }
+            else
+            {
+                c.Close(false, System.Type.Missing, System.Type.Missing);
+                a.Quit();
             }
 
             // The worksheet, workbook and application are released in that order, child objects
