@@ -214,9 +214,9 @@ namespace iFile.iFileCustom.Utility
                 {
                     if (!string.IsNullOrEmpty(item.Trim()))
                     {
-                        // Parts are appended untrimmed, unlike companyLabel, so inner spaces
-                        // around pipes in addedItem still count.
-                        bui.Append(item);
+                        // Parts are appended trimmed, like companyLabel, so inner spaces
+                        // around pipes in addedItem do not count.
+                        bui.Append(item.Trim());
                         bui.Append("|");
                     }
                 }
