@@ -461,10 +461,9 @@ namespace iFile.iFileCustom.Utility
                                 firstDataRow = layoutDetails.TablePlaceholder.StartRow;
                             }
 
-                            // tableIndex advances on every sheet row, including skipped ones, so
-                            // it matches a table only while skipped rows do not come before
-                            // reportable ones. Otherwise it can run past lstMultipleDt.
-                            for (int row = firstDataRow; row <= layoutDetails.EndRow; row++, tableIndex++)
+                            // tableIndex advances only after a data row has filled its table, so
+                            // skipped rows do not move it.
+                            for (int row = firstDataRow; row <= layoutDetails.EndRow; row++)
                             {
                                 // If row is not visible in excel file then it will not be considered in FS Implementation.
                                 if (Convert.ToBoolean(ws.Range["A" + row].EntireRow.Hidden) == true)
@@ -579,6 +578,7 @@ namespace iFile.iFileCustom.Utility
                                             }
                                         }
                                     }
+                                    tableIndex++;
                                 }
                                 else
                                 {
@@ -1249,9 +1249,9 @@ namespace iFile.iFileCustom.Utility
                                                     NoteTextBlock block = new NoteTextBlock();
                                                     block.noteNum = Convert.ToString(drFsLayoutRow[2]);
                                                     // The block remembers its row's label from column 0,
-                                                    // before any "[Notes]" prefix. It is later matched
+                                                    // with the "[Notes]" prefix its row gets. It is later matched
                                                     // against the filtered rows' column 0.
-                                                    block.element = Convert.ToString(drFsLayoutRow[0]);
+                                                    block.element = (row > noteAbsStart ? "[Notes]" : string.Empty) + Convert.ToString(drFsLayoutRow[0]);
                                                     block.textBlock = fn.HtmlText;
                                                     BlockList.Add(block);
                                                 }
