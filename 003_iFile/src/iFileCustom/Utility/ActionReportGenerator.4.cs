@@ -176,7 +176,7 @@ namespace iFile.iFileCustom.Utility
                                     WorksheetCellValue = rng.Value2;
                                     if (WorksheetCellValue != null)
                                     {
-                                        if ((Convert.ToBoolean(rng.HasFormula) == true && Convert.ToDouble(WorksheetCellValue) == 0) != true)
+                                        if ((Convert.ToBoolean(rng.HasFormula) == true && WorksheetCellValue is double && Convert.ToDouble(WorksheetCellValue) == 0) != true)
                                         {
                                             has_hidden_column = true;
                                             break;
@@ -371,6 +371,7 @@ namespace iFile.iFileCustom.Utility
                 }
                 catch
                 {
+                    throw;
                 }
             }
 
