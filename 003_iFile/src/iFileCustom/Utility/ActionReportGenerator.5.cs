@@ -393,7 +393,7 @@ namespace iFile.iFileCustom.Utility
                                         FinStatements.Append("ADDLANDSCAPESECTION");
                                         blnIsFinancialStatsSeg = false;
                                     }
-                                    if ((sheetName != "Filing Information" && sheetName != "Maklumat Pemfailan") && blnForm9_10Second)
+                                    if ((sheetName != " Filing Information" && sheetName != " Maklumat Pemfailan") && blnForm9_10Second)
                                     {
                                         FinStatements.Append("INSERTSIMPLESECTION");
                                         blnForm9_10Second = false;
