@@ -290,7 +290,7 @@ namespace iFile.iFileCustom.Utility
         }
 
         /// <summary>
-        /// Returns the address of every cell in the table area whose Formula text does not start
+        /// Returns the address of every cell in the table area whose Formula text starts
         /// with "=", each listed once.
         /// </summary>
         public static List<string> GetCellFormulaList(LayoutDetails lytDet, Worksheet currWs)
@@ -305,7 +305,7 @@ namespace iFile.iFileCustom.Utility
 
             foreach (Range newIDChange in _range.Cells)
             {
-                if (!Convert.ToString(newIDChange.Formula).StartsWith("="))
+                if (Convert.ToString(newIDChange.Formula).StartsWith("="))
                 {
                     if (!lstCells.Contains(newIDChange.Column.Chr() + newIDChange.Row))
                     {
@@ -372,7 +372,7 @@ namespace iFile.iFileCustom.Utility
         }
         /// <summary>
         /// Splits on "+" and keeps the text after the first "*" in each term, e.g. "=1*C5+2*C7"
-        /// gives C5 and C7. A term with no "*" throws.
+        /// gives C5 and C7. A term with no "*" is kept whole.
         /// </summary>
         public static string[] SplitFormula(string strForm)
         {
@@ -380,7 +380,8 @@ namespace iFile.iFileCustom.Utility
             string[] strArrFormula = strTemp.Split('+');
             for (int i = 0; i < strArrFormula.Count(); i++)
             {
-                strArrFormula[i] = strArrFormula[i].Split('*')[1];
+                string[] parts = strArrFormula[i].Split('*');
+                strArrFormula[i] = parts.Length > 1 ? parts[1] : parts[0];
             }
 
             return strArrFormula;
