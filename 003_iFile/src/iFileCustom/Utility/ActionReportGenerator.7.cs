@@ -73,7 +73,7 @@ namespace iFile.iFileCustom.Utility
                                         int currIndent = (int)prevCell.IndentLevel;
                                         if (currIndent > 0)
                                         {
-                                            if (prevCell.Value2.ToString().StartsWith("*")) currIndent++;
+                                            if (Convert.ToString(prevCell.Value2).StartsWith("*")) currIndent++;
                                         }
                                         if (currIndent < maxIndent)
                                         {
