@@ -60,9 +60,9 @@ namespace iFile.iFileCustom.Utility
 
             List<DataTable> lstDt = new List<DataTable>();
 
-            // If noOfCols is equal to or larger than maxNoOfColumn, this value is zero or
-            // negative, so the loop below never advances.
-            int noOfTable = maxNoOfColumn - (noOfCols);
+            // If noOfCols is equal to or larger than maxNoOfColumn, each page still takes one
+            // data column, so the loop below always advances.
+            int noOfTable = Math.Max(1, maxNoOfColumn - (noOfCols));
 
             // Each page keeps the first noOfCols columns as fixed row labels and takes up to
             // maxNoOfColumn - noOfCols data columns. With 9 columns, 2 label columns and portrait
@@ -151,9 +151,9 @@ namespace iFile.iFileCustom.Utility
         {
             for (int i = 1; i < source.Columns.Count; i++)
             {
-                for (int j = startRow; j <= source.Rows.Count; j++)
+                for (int j = startRow; j < source.Rows.Count; j++)
                 {
-                    if (source.Rows[colIndex][startRow].ToString() != string.Empty)
+                    if (source.Rows[j][colIndex].ToString() != string.Empty)
                     {
                         return true;
                     }
