@@ -65,6 +65,9 @@ namespace iFile.iFileCustom.Utility
 			List<NoteTextBlock> list2 = list;
 			List<string> list3 = Enumerable.ToList(Enumerable.Select(list2, x => x.noteNum));
 			list3 = SortSerialNotes(list3);
+			List<NoteTextBlock> sorted = Enumerable.ToList(Enumerable.OrderBy(list2, x => x.noteNum, Comparer<string>.Default));
+			list.Clear();
+			list.AddRange(sorted);
 			result = list;
 			return result;
 		}
