@@ -48,7 +48,7 @@ namespace iFile.iFileCustom.Utility
             var dsReportData = new DataSet();
 
             // Workbook events stay off while sheets are read and come back on once the loop
-            // finishes. A return on cancellation inside the loop leaves them off.
+            // finishes, including on a return on cancellation inside the loop.
             CommonData._WORKBOOK.UnloadEvents();
 
             List<DataSet> fullNotCompleted = new List<DataSet>();
@@ -63,10 +63,11 @@ namespace iFile.iFileCustom.Utility
             ProgressForm ObjProgress = ProgressForm.ActiveInstance();
 
             var _with1 = wb.Worksheets;
+            try
             {
                 foreach (Worksheet wsSheet in _with1)
                 {
-                    if (ObjProgress._bgWorker.CancellationPending)
+                    if (ObjProgress != null && ObjProgress._bgWorker.CancellationPending)
                         return;
                     
                     // Locked sheet names are compared in upper case, so the locked list must hold
@@ -151,8 +152,10 @@ namespace iFile.iFileCustom.Utility
                     }
                 }
             }
-
-            CommonData._WORKBOOK.LoadEvents();
+            finally
+            {
+                CommonData._WORKBOOK.LoadEvents();
+            }
 
             // Not-completed full-statement sets are placed after the full-set details, and then
             // the list is reused to build the final report order: full set, completed,
@@ -228,7 +231,7 @@ namespace iFile.iFileCustom.Utility
         }
 
         /// <summary>
-        /// Returns false only when the sheet loads and has at most one layout. A missing sheet or
+        /// Returns false only when the sheet loads and has more than one layout. A missing sheet or
         /// any exception returns true.
         /// </summary>
         private bool CheckIfSheetIsMinimum(string sheetName)
@@ -238,7 +241,7 @@ namespace iFile.iFileCustom.Utility
             {
                 var objSheet = (Worksheet)iFile.iFileCore.Classes.CommonData._WORKBOOK.Worksheets[sheetName];
                 var sheetDetails = obSheetEditorBL.GetSheetDetails(objSheet.Name, true, true);
-                if (sheetDetails.Layouts.Count <= 1)
+                if (sheetDetails.Layouts.Count > 1)
                     return false;
             }
             catch
