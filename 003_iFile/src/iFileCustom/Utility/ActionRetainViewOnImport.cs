@@ -204,10 +204,9 @@ namespace iFile.iFileCustom.Utility
                 HypercubeDimension dim = new HypercubeDimension();
                 dim.Element = key.ElementId();
                 dim.DomainMembers = new List<HypercubeDimensionDomainMembers>();
-                // Starts at 1 and pairs member i with Order i, so the last entry of each list is
-                // never written; a list of one member yields a dimension with no domain members,
-                // and an empty list does the same.
-                for (int i = 1; i < domArc[key].Count; i++)
+                // Starts at 1 and pairs member i - 1 with Order i, so every entry of each list is
+                // written; an empty list yields a dimension with no domain members.
+                for (int i = 1; i <= domArc[key].Count; i++)
                 {
                     HypercubeDimensionDomainMembers dom = new HypercubeDimensionDomainMembers();
                     dom.From = key.ElementId();
