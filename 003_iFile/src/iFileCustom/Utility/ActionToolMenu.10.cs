@@ -307,9 +307,8 @@ namespace iFile.iFileCustom.Utility
                 worksheet.Range[@"D" + iRow].Select();
                 GetPlaceholderLayoutForActiveCell(ref sActiveColumn, ref iActiveRow, ref objPlaceholder, ref objCurrentLayout);
                 // This reselects the user's original column on the row returned by the lookup. If
-                // iActiveRow is 0, the lookup failed; the address becomes column + "0", which is
-                // not a valid cell reference.
-                worksheet.Range[column + iActiveRow].Select();
+                // iActiveRow is 0, the lookup failed, and the user's original row is reselected.
+                worksheet.Range[column + (iActiveRow == 0 ? iRow : iActiveRow)].Select();
                 sActiveColumn = column;
             }
             else
@@ -409,7 +408,7 @@ namespace iFile.iFileCustom.Utility
                 // the two in step so add and delete accept the same cells.
                 worksheet.Range[@"D" + iRow].Select();
                 GetPlaceholderLayoutForActiveCell(ref sActiveColumn, ref iActiveRow, ref objPlaceholder, ref objCurrentLayout);
-                worksheet.Range[column + iActiveRow].Select();
+                worksheet.Range[column + (iActiveRow == 0 ? iRow : iActiveRow)].Select();
                 sActiveColumn = column;
             }
             else 
