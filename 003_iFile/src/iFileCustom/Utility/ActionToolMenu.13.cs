@@ -195,7 +195,7 @@ namespace iFile.iFileCustom.Utility
                                         if (!string.IsNullOrEmpty(Convert.ToString(tmpRange.Value2)) && Convert.ToString(tmpRange.Value2) == "0")
                                         {
                                             //Formula calculation
-                                            List<string> lstFormula = null;
+                                            List<string> lstFormula = new List<string>();
                                             string _Row = "";
                                             if (isHorizontal)
                                             {
