@@ -281,6 +281,10 @@ namespace iFile.iFileCustom.Utility
                                 }
 
                                 primaryMatch.prel = GetPlaceholderValue.GetPrimaryElementForCell(layoutDetails_1.TablePlaceholder.StartCol, i, ref worksheetObj, ref layoutDetails_1, primaryPlaceholder, true);
+                                if (primaryMatch.prel == null)
+                                {
+                                    continue;
+                                }
                                 if (primaryMatch.prel != null)
                                 {
 
