@@ -124,10 +124,16 @@ namespace iFile.iFileCustom.Utility
                 }
 
                 if (rowIndex == 0)
+                {
+                    Startup.LockAllSheets(activesheet.Name);
                     goto Err;
+                }
 
                 if (Convert.ToBoolean(activesheet.get_Range($"{temp_layout.TablePlaceholder.StartCol}{rowIndex}").EntireRow.Hidden) == true)
+                {
+                    Startup.LockAllSheets(activesheet.Name);
                     goto Err;
+                }
             }
             //检查并处理表格内其他类型(非隐藏)的元素
             for (int t = 0; t < layoutList.Count; t++)
@@ -148,10 +154,16 @@ namespace iFile.iFileCustom.Utility
                 }
 
                 if (rowIndex == 0)
+                {
+                    Startup.LockAllSheets(activesheet.Name);
                     goto Err;
+                }
 
                 if (Convert.ToBoolean(activesheet.get_Range($"{temp_layout.TablePlaceholder.StartCol}{rowIndex}").EntireRow.Hidden) == true)
+                {
+                    Startup.LockAllSheets(activesheet.Name);
                     goto Err;
+                }
             }
 
             // Layouts without a left "#PRIM#" placeholder, or without the line, are skipped rather
@@ -268,7 +280,8 @@ namespace iFile.iFileCustom.Utility
                                 {
                                     totalNum = totalNum + 1;
                                     moveNum = moveNum + 1;
-                                    indexOffset = (SELL[index + 1].Row - 1) - lastEndRow;
+                                    if (index + 1 < SELL.Count)
+                                        indexOffset = (SELL[index + 1].Row - 1) - lastEndRow;
                                     continue;
                                 }
                                 endElement = SELL[totalNum];
