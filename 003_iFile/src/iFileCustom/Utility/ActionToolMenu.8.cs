@@ -220,7 +220,8 @@ namespace iFile.iFileCustom.Utility
                 // The placeholder from the active cell is replaced by the one whose TableId
                 // matches the sheet's list object named "<sheet name>_<DplTables name>", so the
                 // rest of the method works on that table's placeholder.
-                objPlaceholder = layout.Placeholders.Find(delegate (Placeholder val) { return val.TableId == objWorksheet.ListObjects.Cast<ListObject>().Where(delegate (ListObject x) { return x.Name == objWorksheet.Name + "_" + iFile.iFileCore.Classes.CommonData._XMLTABS.DplTables.Name; }).FirstOrDefault().Name; });
+                ListObject objListObject = objWorksheet.ListObjects.Cast<ListObject>().Where(delegate (ListObject x) { return x.Name == objWorksheet.Name + "_" + iFile.iFileCore.Classes.CommonData._XMLTABS.DplTables.Name; }).FirstOrDefault();
+                objPlaceholder = objListObject == null ? null : layout.Placeholders.Find(delegate (Placeholder val) { return val.TableId == objListObject.Name; });
             }
 
             if (objPlaceholder == null) return;
