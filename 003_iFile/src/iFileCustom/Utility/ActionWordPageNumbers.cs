@@ -142,20 +142,19 @@ namespace iFile.iFileCustom.Utility
                         xlWorksheet.UsedRange.Copy();
 
                         cId = iFile.iFileCore.Classes.ExtensionMethods.Chr(xlWorksheet.UsedRange.Column);
-                        cn = iFile.iFileCore.Classes.ExtensionMethods.Chr(xlWorksheet.UsedRange.Columns.Count);
+                        cn = iFile.iFileCore.Classes.ExtensionMethods.Chr(xlWorksheet.UsedRange.Column + xlWorksheet.UsedRange.Columns.Count - 1);
                         fr = xlWorksheet.UsedRange.Row;
-                        lr = xlWorksheet.UsedRange.Rows.Count;
-                        // A used range of a single cell whose A1 holds no value counts as an empty
+                        lr = fr + xlWorksheet.UsedRange.Rows.Count - 1;
+                        // A used range of a single cell that holds no value counts as an empty
                         // sheet and adds no heading or page.
-                        if ((cId == cn && fr == lr) && xlWorksheet.Range["A1"].Value2 == null)//empty sheet
+                        if ((cId == cn && fr == lr) && xlWorksheet.Range[cId + fr].Value2 == null)//empty sheet
                         {
                             continue;
 
                         }
-                        // The address is built from the letter of the first column and the column
-                        // count, and from the first row and the row count. For example, a range
-                        // starting at B3 with 4 columns and 5 rows gives B3:D5 when Chr maps 2 to
-                        // B and 4 to D.
+                        // The address is built from the letters of the first and last columns, and
+                        // from the first and last rows. For example, a range starting at B3 with 4
+                        // columns and 5 rows gives B3:E7 when Chr maps 2 to B and 5 to E.
                         Microsoft.Office.Interop.Excel.Range rng = xlWorksheet.Range[cId + fr, cn + lr];
                         try
                         {
@@ -234,13 +233,18 @@ namespace iFile.iFileCustom.Utility
             }
             catch (Exception ex)
             {
+                try
+                {
+                    wordApp.Quit(ref doNotSaveChanges, ref misValue, ref misValue);
+                }
+                catch { }
                 throw ex;
             }
             finally
             {
                 // Excel is closed without saving, and the COM references are released even on
-                // failure, so no Excel process stays running. Word is only quit on the success
-                // path.
+                // failure, so no Excel process stays running. Word is quit on the success path
+                // and when the conversion fails.
                 if (xlWorkbook != null) xlWorkbook.Close(false, fileName, Missing.Value);
                 if (ExcelApp != null) ExcelApp.Quit();
 
