@@ -21,26 +21,16 @@ namespace iFile.iFileCustom.Utility
         {
             try
             {
-                string directory = Path.GetDirectoryName(path);
-                if (!Directory.Exists(directory))
-                {
-                    Directory.CreateDirectory(directory);
-                }
-                // The existing file is deleted before writing, so if serialization fails the
-                // previous contents are already gone.
-                if (File.Exists(path))
-                {
-                    File.Delete(path);
-                }
-                using (var output = new FileStream(path, FileMode.Create, FileAccess.Write))
+                byte[] data;
+                using (var buffer = new MemoryStream())
                 {
                     try
                     {
                         // Uses the runtime type, so a derived object is written with its own
                         // members. Load reads back using T only.
                         var serializer = new XmlSerializer(objectToSerialize.GetType());
-                        serializer.Serialize(output, objectToSerialize);
-                        output.Close();
+                        serializer.Serialize(buffer, objectToSerialize);
+                        buffer.Close();
                     }
                     catch (Exception e)
                     {
@@ -49,6 +39,34 @@ namespace iFile.iFileCustom.Utility
                         CommonData.CheckAndCopyDll(e.ToString());
                         throw e;
                     }
+                    data = buffer.ToArray();
+                }
+                if (isolatedStorageFolder != null)
+                {
+                    string storeDirectory = Path.GetDirectoryName(path);
+                    if (!string.IsNullOrEmpty(storeDirectory))
+                    {
+                        isolatedStorageFolder.CreateDirectory(storeDirectory);
+                    }
+                    using (var storeOutput = new IsolatedStorageFileStream(path, FileMode.Create, isolatedStorageFolder))
+                    {
+                        storeOutput.Write(data, 0, data.Length);
+                    }
+                    return;
+                }
+                string directory = Path.GetDirectoryName(path);
+                if (!Directory.Exists(directory))
+                {
+                    Directory.CreateDirectory(directory);
+                }
+                // The existing file is deleted only after serialization has succeeded.
+                if (File.Exists(path))
+                {
+                    File.Delete(path);
+                }
+                using (var output = new FileStream(path, FileMode.Create, FileAccess.Write))
+                {
+                    output.Write(data, 0, data.Length);
                 }
             }
             catch (Exception e)
