@@ -464,10 +464,10 @@ namespace iFile.iFileCore.Classes
 								bool flag24 = flag23;
 								if (flag24)
 								{
-									// Assumes each layout with a left #DOM# also has a top #PRIM#.
-									// If it does not, placeholder5 is null here.
+									// A layout with a left #DOM# may have no top #PRIM#; that row
+									// autofit is then skipped.
 									Placeholder placeholder5 = layoutDetails.TopPlaceholders().Find((Placeholder ph) => ph.PlaceholderId == "#PRIM#");
-									ws.Range[placeholder5.StartCol + placeholder5.StartRow].EntireRow.AutoFit();
+									if (placeholder5 != null) ws.Range[placeholder5.StartCol + placeholder5.StartRow].EntireRow.AutoFit();
 									ws.Range[layoutDetails.StartCol + (layoutDetails.TablePlaceholder.StartRow - 1)].EntireRow.AutoFit();
 								}
 							}
