@@ -608,8 +608,7 @@ namespace iFile.iFileCustom.Utility
                     }
                     catch
                     {
-                        zipEntry = null;
-                        continue;
+                        throw;
                     }
                     if (zipEntry == null)
                         break;
