@@ -72,8 +72,8 @@ namespace iFile.iFileCore.Classes
 
                 string prmUsrInfo, dimUsrInfo;
 
-                // One saved row is written per table row that has a primary or dimension label.
-                // Column D holds the row's tag and column E the typed label.
+                // One saved row is written per primary or dimension label, so a table row with
+                // both gets two. Column D holds the row's tag and column E the typed label.
                 for (int row = lytDet.TablePlaceholder.StartRow; row <= lytDet.TablePlaceholder.EndRow; row++)
                 {
                     prmUsrInfo = null;

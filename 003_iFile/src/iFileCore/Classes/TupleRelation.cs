@@ -97,8 +97,7 @@ namespace iFile.iFileCore.Classes
             while (!Convert.ToString((object)sh.Range[ExtensionMethods.Chr(colNo) + rowNo.ToString(), Type.Missing].Value2).Contains(tupleRel))
             {
                 colNo += 1;
-                // The scan stops once it passes EndCol, so that
-                // the end index below lands on the last column inside the layout.
+                // The scan stops once it passes EndCol, the last column it checks.
                 if (colNo > ExtensionMethods.Asc(lyt.EndCol))
                 {
                     break;
