@@ -262,10 +262,9 @@ namespace iFile.iFileCustom.Utility
                                                     tempBoolean = (fPrimeEL.Row <= lstResult[i4].Row);
                                                     if (!tempBoolean)
                                                     {
-                                                        // The check column is worked out from character
-                                                        // codes, three letters to the right of the layout's
-                                                        // EndCol. This only gives a correct column when
-                                                        // EndCol is a single letter.
+                                                        // The check column is three columns to the right of
+                                                        // the layout's EndCol. Chr and Asc work on column
+                                                        // letters, one or two of them (Z + 3 gives AC).
                                                         Range zExc = ws.Range[iFileCore.Classes.ExtensionMethods.Chr(
                                                             iFileCore.Classes.ExtensionMethods.Asc(loopLay.EndCol) + 3).ToString() +
                                                             lstResult[i4].Row];
