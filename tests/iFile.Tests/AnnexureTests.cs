@@ -11,7 +11,7 @@ namespace iFile.Tests
 {
     public class AnnexureTests
     {
-        // Job 2: an annexure template starts as an annexure workbook: its one sheet with the header labels, a first row
+        // An annexure template starts as an annexure workbook: its one sheet with the header labels, a first row
         // and the end marker, the title, its dropdown lists on double-click (the list's dialog is the first the user
         // sees), and the pane's validate button turned into "Generate txt". (The other annexure templates start the same way.)
         [Fact]
@@ -41,7 +41,7 @@ namespace iFile.Tests
             }
         }
 
-        // Job 45 on the BO annexure: two rows added below the first, the middle one deleted, then a TXT file of two
+        // On the BO annexure: two rows added below the first, the middle one deleted, then a TXT file of two
         // rows imported over them, with a blank line between the rows (skipped); the serial numbers follow. The file is
         // laid out as Generate txt writes it: the hidden labels of row 6 (A to AF) for its header, columns G to AF empty.
         // The first owner's NRIC begins with a zero, and Generate txt writes it with its 12 digits.
@@ -80,7 +80,7 @@ namespace iFile.Tests
             }
         }
 
-        // Jobs 30 and 44 on the BO annexure: two criteria ticked in the multi-select dialog of AF7 (double-click) go into
+        // On the BO annexure: two criteria ticked in the multi-select dialog of AF7 (double-click) go into
         // the cell comma-separated and pass the check; Generate txt writes the hidden header labels (A to AF) and each
         // row, tab-separated, to the file the user saves.
         [Fact]
@@ -112,7 +112,7 @@ namespace iFile.Tests
             }
         }
 
-        // Job 28 and 44's error path: Delete Cell Value clears the owner's nationality (and opens the passport column it
+        // The error path of Delete Cell Value and Generate txt: Delete Cell Value clears the owner's nationality (and opens the passport column it
         // had locked); Generate txt then lists the required cell left empty and writes no file.
         [Fact]
         public void ARequiredCellClearedByDeleteCellValueIsListedAndNoTxtWritten()

@@ -12,7 +12,7 @@ namespace iFile.Tests
     // taxonomy/ar-entry.xsd, whose table linkbase gives the sheet SectionC and its indebtedness layout.
     public class ArPackageTests
     {
-        // Job 29: "Add currency" adds a pair of currency columns beside the indebtedness table, "Delete currency" takes
+        // "Add currency" adds a pair of currency columns beside the indebtedness table, "Delete currency" takes
         // the picked pair away.
         [Fact]
         public void CurrencyColumnsAreAddedAndDeleted()
@@ -44,7 +44,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 8: a new AR filing whose web service answer (Data/ARService.xml, the Uri of WebserviceMap.xml) is there
+        // A new AR filing whose web service answer (Data/ARService.xml, the Uri of WebserviceMap.xml) is there
         // takes the mapped values into the indebtedness table, each charge in a row of its own below the table's totals
         // row (the map's row mode adds the rows), and the nature of business into the Startup sheet, and the answer is used once.
         [Fact]
@@ -63,7 +63,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 48: Toolbox > export the current template, on SectionE_i of an AR1 return (where customized validation
+        // Toolbox > export the current template, on SectionE_i of an AR1 return (where customized validation
         // applies), writes the sheet's layout headers to a workbook of its own, saved under the name offered in the
         // current folder; on SectionC the export is refused.
         [Fact]
@@ -110,7 +110,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 50 on an AR1 return: its filing package holds, beside the instance, the members of SectionE_i as a CSV
+        // On an AR1 return: its filing package holds, beside the instance, the members of SectionE_i as a CSV
         // (PM_AR1_<registration>_<end date>.csv, as Generate XBRL document writes it: the first layout's header and rows,
         // a blank line, the second layout's row, which the import leaves out). Imported (the package's files in the
         // import folder, then the import as the start of an imported filing runs it), the CSV lands in the layout the

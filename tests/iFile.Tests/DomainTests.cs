@@ -15,7 +15,7 @@ namespace iFile.Tests
     // F Wholesale, G Total; row 9 the segments, row 10 the typed branches (and every class of the PPE note).
     public class DomainTests
     {
-        // Jobs 14 and 17: the "Edit Segments" link (column D) opens the table's domain combinations (the layout has a
+        // The "Edit Segments" link (column D) opens the table's domain combinations (the layout has a
         // typed branch, so the typed-domain dialog); a branch given to each member is written to the branch row. Then
         // Toolbox > Domain > Delete Current Domain on a member's column leaves the other member and one Total column.
         [Fact]
@@ -49,7 +49,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Jobs 14 and 17 in the typed-domain dialog: a click on a member cell swaps its drop-down in (the row keeps its two
+        // In the typed-domain dialog: a click on a member cell swaps its drop-down in (the row keeps its two
         // cells), Add appends an empty row and leaves the branches given, Delete takes the selected rows only, and Save
         // writes what the table holds.
         [Fact]
@@ -84,7 +84,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 14 on an explicit axis: the note's "Edit Classes" link opens the members dialog; an unticked class leaves
+        // On an explicit axis: the note's "Edit Classes" link opens the members dialog; an unticked class leaves
         // the sheet with Apply, the others and the Total stay.
         [Fact]
         public void EditLinkOfAnExplicitAxisRemovesAnUntickedClass()
@@ -106,7 +106,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 15: Save Domain Combination writes the layout's combinations (its instant-period dimensions) to the file
+        // Save Domain Combination writes the layout's combinations (its instant-period dimensions) to the file
         // the user names.
         [Fact]
         public void SaveDomainCombinationWritesTheLayoutsCombinations()
@@ -122,7 +122,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 21: in a consolidated filing, the company (separate) columns are added beside the group's, with the group
+        // In a consolidated filing, the company (separate) columns are added beside the group's, with the group
         // columns' period (their start and end date formulas name the filing's period cells), and deleted.
         [Fact]
         public void ConsolidatedColumnsAreAddedAndDeleted()
@@ -146,8 +146,8 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 19: Toolbox > Date > Add on a value cell adds a column of the period the user gives beside each column of
-        // the table; job 20 sets that period restated and clears it.
+        // Toolbox > Date > Add on a value cell adds a column of the period the user gives beside each column of
+        // the table; the date panel's Set sets that period restated and Clear clears it.
         [Fact]
         public void CustomPeriodColumnIsAddedThenRestatedAndCleared()
         {
@@ -168,7 +168,7 @@ namespace iFile.Tests
             Assert.Equal("#TABLE#", Convert.ToString(ws.Range["K8"].Value2));
             Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
 
-            // Job 20: in a restated filing (the filing information's answer), the new period is set restated (a
+            // In a restated filing (the filing information's answer), the new period is set restated (a
             // restated row over its columns) and cleared again.
             typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.CommonData").GetField("_IsRestated").SetValue(null, true);
             ws.Range["F18"].Select();
@@ -181,7 +181,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 16: Toolbox > Calculate Parent Domain on the current layout writes each line item's Total column as the sum
+        // Toolbox > Calculate Parent Domain on the current layout writes each line item's Total column as the sum
         // of its segment columns (same branch), and keeps the columns and their formulas.
         [Fact]
         public void ParentDomainCalculationWritesTheTotalColumn()
@@ -202,7 +202,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 16 from the sheet: the "Auto Calculate Total" link rolls each class's reported value (its own member of the
+        // From the sheet: the "Auto Calculate Total" link rolls each class's reported value (its own member of the
         // axis with a default) up to the Total column of the property, plant and equipment note (columns E Land and
         // buildings, F Machinery, G Total), the sheet the templates carry the link on; followed from another sheet, it
         // still totals the note and leaves that sheet as it is.

@@ -14,7 +14,7 @@ namespace iFile.Tests
 {
     public class HostJobsTests
     {
-        // Job 7: Submit of the filing information on another taxonomy retains the filing's data for FilingInformation.exe:
+        // Submit of the filing information on another taxonomy retains the filing's data for FilingInformation.exe:
         // the retain package holds the instance of the values typed in and ToolInfo.xml as FilingInformation.exe reads
         // it (each Task's Parameters straight after it: the language, then the package).
         [Fact]
@@ -43,7 +43,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 7 from the toolbox, with the shipped sheets (Patch): Edit Filing Information, the open questions answered and
+        // From the toolbox, with the shipped sheets (Patch): Edit Filing Information, the open questions answered and
         // the period moved into 2023, Submit. The answers name the 2017 form version's entry point, another taxonomy, so
         // the filing is retained and FilingInformation.exe is started on it: it takes every answer from the retained
         // instance, asks nothing, and leaves them for the new filing, which is of the 2017 version and gets the retained
@@ -107,7 +107,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 13: with the shipped sheets and element links (Patch), the note's text block has a "See details" link to the
+        // With the shipped sheets and element links (Patch), the note's text block has a "See details" link to the
         // statement of income's sales: while the statement is not ticked in, following it offers nothing ("No link
         // found"); ticked in, the statement has one at its sales, and following the note's offers the statement,
         // which, chosen, is shown with the sales' row selected.
@@ -142,7 +142,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 11: an optional statement unticked in View Templates is removed by Update Template (answered Yes), and
+        // An optional statement unticked in View Templates is removed by Update Template (answered Yes), and
         // ticked again it is generated again.
         [Fact]
         public void UntickedStatementIsRemovedAndTickedAgainIsGenerated()
@@ -159,7 +159,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 12: the filing information sheet starts in its minimum-requirement view; View Templates > Switch View, its
+        // The filing information sheet starts in its minimum-requirement view; View Templates > Switch View, its
         // row ticked Full view, Apply Changes: the switch ends without an error, the sheet shows the elements the minimum
         // list leaves out and keeps its period and the startup answers.
         [Fact]
@@ -189,7 +189,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 12 from the sheet: a new filing's filing information sheet shows, in row 3, the view-switch link right of
+        // From the sheet: a new filing's filing information sheet shows, in row 3, the view-switch link right of
         // the "Edit Filing Information" link; following it switches the sheet to the full taxonomy list.
         [Fact]
         public void FilingInformationSwitchLinkSwitchesTheView()
@@ -209,7 +209,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 28: Delete Cell Value clears the selected value cell only; Clear Sheet Data (answered Yes) clears the
+        // Delete Cell Value clears the selected value cell only; Clear Sheet Data (answered Yes) clears the
         // sheet's values and keeps its line items.
         [Fact]
         public void DeleteCellValueAndClearSheetDataClearTheValues()
@@ -231,7 +231,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 28 with the company and serial labels (ClearSheetData's IsDeUsrSrLbl): the label and serial-number columns
+        // With the company and serial labels (ClearSheetData's IsDeUsrSrLbl): the label and serial-number columns
         // are shown, the values cleared, the unit and serial placeholders found by name (the unit-scale row is the top
         // unit), and the columns taken away again.
         [Fact]
@@ -247,7 +247,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 27: Toolbox > Print prints the active sheet; with no printer, to the sheet's name + ".txt" beside the workbook
+        // Toolbox > Print prints the active sheet; with no printer, to the sheet's name + ".txt" beside the workbook
         // (a new filing, not saved yet: the current folder).
         [Fact]
         public void PrintWritesTheActiveSheet()
@@ -290,7 +290,7 @@ namespace iFile.Tests
             closer.Start();
         }
 
-        // Job 9: Toolbox > Fetch Master Data starts from the backups of the shipped dropdown lists and writes them back
+        // Toolbox > Fetch Master Data starts from the backups of the shipped dropdown lists and writes them back
         // with what the service gave; a service that cannot be reached gives nothing, and the ID types of Individual
         // and Body corporate stay as shipped.
         [Fact]

@@ -9,7 +9,7 @@ namespace iFile.Tests
 {
     public class HostTests
     {
-        // Job 5: the auto-save interval chosen in the toolbox's Auto Save window is stored, and the window shows it again.
+        // The auto-save interval chosen in the toolbox's Auto Save window is stored, and the window shows it again.
         [Fact]
         public void AutoSaveIntervalIsStoredAndShownAgain()
         {
@@ -27,7 +27,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 5: the auto-save timer's tick saves a filing on disk that was edited since it was saved.
+        // The auto-save timer's tick saves a filing on disk that was edited since it was saved.
         [Fact]
         public void AutoSaveTickSavesTheEditedFiling()
         {
@@ -43,7 +43,7 @@ namespace iFile.Tests
 
         // Reopening a saved filing: the add-in starts from the saved workbook without an error and shows its toolbox. The
         // workbook keeps the customization's mark, by which the host starts the add-in in it, and its links: a Content Page
-        // link still leads to its sheet (job 13), and Filinginformation keeps Edit Filing Information and the view switch.
+        // link still leads to its sheet, and Filinginformation keeps Edit Filing Information and the view switch.
         [Fact]
         public void SavedFilingReopensWithItsSheetsAndToolbox()
         {
@@ -75,7 +75,7 @@ namespace iFile.Tests
             return TestHost.StartNewFiling(saved);
         }
 
-        // Job 10: changing the tool language to Malay relabels every statement, the Directors sheet with its tuple
+        // Changing the tool language to Malay relabels every statement, the Directors sheet with its tuple
         // layout (which has no #PRIM#) among them.
         [Fact]
         public void LanguageChangeRelabelsTheStatements()
@@ -89,7 +89,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 4: a filing saved by an older version (VersionNo 0.9.0) is migrated: its values, the Directors sheet's
+        // A filing saved by an older version (VersionNo 0.9.0) is migrated: its values, the Directors sheet's
         // tuple layout passed over, become the XBRL instance that FilingInformation.exe is then started on; here the
         // retail sales of the statement of income (a segment column of DomainPatch's sheet, no branch given). The filing
         // then started on FilingInformation's answers (IsImport) imports that instance from the migration folder

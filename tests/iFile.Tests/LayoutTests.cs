@@ -30,7 +30,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 25: a value cell's format gets one more decimal in each section, and one fewer again.
+        // A value cell's format gets one more decimal in each section, and one fewer again.
         [Fact]
         public void IncreaseAndDecreaseDecimalsChangeEachSectionOfTheFormat()
         {
@@ -46,7 +46,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 26: rows without a value are hidden, and shown again.
+        // Rows without a value are hidden, and shown again.
         [Fact]
         public void HiddenUntaggedRowsAreShownAgain()
         {
@@ -61,7 +61,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 22: Move Up on cost of sales puts it above sales; gross profit, the total of both, still adds them up from
+        // Move Up on cost of sales puts it above sales; gross profit, the total of both, still adds them up from
         // their new rows (the rows are cut and inserted, and the references follow the cut cells).
         [Fact]
         public void MovedLineItemKeepsItsTotalFormula()
@@ -76,7 +76,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 23: the company-label column is added beside the line items, the domain rows' "Edit" links moved into it;
+        // The company-label column is added beside the line items, the domain rows' "Edit" links moved into it;
         // a label typed there is deleted by Delete Selected; the column is taken away again.
         [Fact]
         public void CompanyLabelsAreShownDeletedAndHidden()
@@ -101,7 +101,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Generating templates (job 11) prints each layout after making room beside it: a layout to the right that starts
+        // Generating templates prints each layout after making room beside it: a layout to the right that starts
         // lower down (its rows H12:H26 meet only the new layout's lower rows, 5 to 20) is still the nearest one there.
         [Fact]
         public void PrintingALayoutFindsTheRightNeighbourBesideItsLowerRows()

@@ -16,7 +16,7 @@ namespace iFile.Tests
 {
     public class NotesAndHelpTests
     {
-        // Job 34: a Word document with a table, loaded as the source document, fills the editor; Auto Tag on the
+        // A Word document with a table, loaded as the source document, fills the editor; Auto Tag on the
         // selected table puts its figures in the sheet's line items.
         [Fact]
         public void SourceDocumentImportLoadsAndAutoTagsTheTable()
@@ -28,7 +28,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 34 for a company the rule repository does not hold (the branch where the company master list has no entry
+        // For a company the rule repository does not hold (the branch where the company master list has no entry
         // for it): no company rules and no error; Auto Tag still puts the table's figures in the sheet's line items,
         // tagged from the taxonomy's labels.
         [Fact]
@@ -41,7 +41,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 34 with the company's rules: a label renamed in the rule repository (smp_CostOfSales as "Cost of goods
+        // With the company's rules: a label renamed in the rule repository (smp_CostOfSales as "Cost of goods
         // sold", as Edit Rule Repository leaves it in memory) places the figure of a line with that label.
         [Fact]
         public void AutoTagPlacesALineByTheCompanysRule()
@@ -74,7 +74,7 @@ namespace iFile.Tests
             return new[] { "E18", "E19" }.Select(c => Convert.ToString(sheet.Range[c].Value2)).ToArray();
         }
 
-        // Job 35: the rule repository shipped with the add-in holds the sample company's rules; Edit Rule Repository
+        // The rule repository shipped with the add-in holds the sample company's rules; Edit Rule Repository
         // shows them.
         [Fact]
         public void EditRuleRepositoryShowsTheCompanysRules()
@@ -91,7 +91,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 36: Taxonomy Search shows the active sheet's presentation in the task pane; a search marks the matches;
+        // Taxonomy Search shows the active sheet's presentation in the task pane; a search marks the matches;
         // opening one selects its cell.
         [Fact]
         public void TaxonomySearchShowsTheSheetsElementsAndMarksASearch()
@@ -114,7 +114,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Jobs 39 and 40: the header buttons of a statement sheet are pictures whose OnAction the host runs: Help shows
+        // The header buttons of a statement sheet are pictures whose OnAction the host runs: Help shows
         // the element help in the task pane, Legend opens the legend.
         [Fact]
         public void HeaderButtonsRunTheirClicks()
@@ -133,7 +133,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 40: Return Information shows the return instructions shipped with the add-in.
+        // Return Information shows the return instructions shipped with the add-in.
         [Fact]
         public void ReturnInformationShowsTheReturnInstructions()
         {
@@ -156,7 +156,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Jobs 31 and 33: footnotes written for two cells are stored on +FootnoteTexts; the footnote preview shows the
+        // Footnotes written for two cells are stored on +FootnoteTexts; the footnote preview shows the
         // selected cell's footnote; deleting the selected cell's footnote leaves the other one.
         [Fact]
         public void FootnotesAreStoredPreviewedAndDeleted()
@@ -193,7 +193,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 37: XBRL Details of a line item's cell shows its element from the taxonomy.
+        // XBRL Details of a line item's cell shows its element from the taxonomy.
         [Fact]
         public void XbrlDetailsShowsTheElementOfTheCell()
         {
@@ -218,7 +218,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 30: a double-click on a date cell opens the date editor; the date picked goes into the cell. (The filing
+        // A double-click on a date cell opens the date editor; the date picked goes into the cell. (The filing
         // information sheet is filled from the startup answers and read-only: a director's appointment date is typed.)
         [Fact]
         public void DateCellTakesThePickedDate()
@@ -245,7 +245,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 30: a double-click on a dropdown cell lists the element's values; the value picked goes into the cell. (The
+        // A double-click on a dropdown cell lists the element's values; the value picked goes into the cell. (The
         // filing information sheet is filled from the startup answers and read-only: a scoping question is answered.)
         [Fact]
         public void DropdownCellTakesThePickedValue()
@@ -275,7 +275,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 32: the text-block editor opens on the text-block line item's cell in the table, stores the text typed
+        // The text-block editor opens on the text-block line item's cell in the table, stores the text typed
         // (+FootnoteTexts, beside the footnotes) and Clear Rich Text removes it.
         [Fact]
         public void TextBlockIsStoredAndCleared()

@@ -11,7 +11,7 @@ namespace iFile.Tests
 {
     public class StartupTests
     {
-        // Job 1 and 11: a new workbook from the add-in's template, with the answers FilingInformation.exe's questionnaire
+        // A new workbook from the add-in's template, with the answers FilingInformation.exe's questionnaire
         // wrote and the program's Patch, starts the add-in; it loads the taxonomy the answers name, generates the shipped
         // sheet list (the optional statement of income left out), puts the filing information answers (the questionnaire's
         // own among them) on their sheet and the scoping answer on the scoping sheet, heads the Content Page with the form's

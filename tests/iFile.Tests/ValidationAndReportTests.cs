@@ -30,7 +30,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 46: the review copy button opens the "Human Readable Output" window with the cover (company name,
+        // The review copy button opens the "Human Readable Output" window with the cover (company name,
         // year end), the table of contents and the statements' line items reported, with their values.
         [Fact]
         public void ReviewCopyShowsTheCoverAndTheTableOfContents()
@@ -51,7 +51,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 47: the AGM copy names the company on its cover next to the registration number, and its body is the
+        // The AGM copy names the company on its cover next to the registration number, and its body is the
         // text typed into the text block of the full set of financial statements.
         [Fact]
         public void AgmCopyNamesTheCompanyOnItsCover()
@@ -86,7 +86,7 @@ namespace iFile.Tests
             return text;
         }
 
-        // Job 51: the proxy settings the user saves in the proxy window come back when the window is opened again.
+        // The proxy settings the user saves in the proxy window come back when the window is opened again.
         [Fact]
         public void ProxySettingsAreSavedAndReadBack()
         {
@@ -125,7 +125,7 @@ namespace iFile.Tests
             timer.Start();
         }
 
-        // Job 42: Generate XBRL document writes an instance of the values typed in: their context (the period of the
+        // Generate XBRL document writes an instance of the values typed in: their context (the period of the
         // filing), their unit and the facts (the filing information's first), against the form's entry point.
         [Fact]
         public void GenerateXbrlDocumentWritesTheContextsUnitsAndFactsTypedIn()
@@ -184,7 +184,7 @@ namespace iFile.Tests
             }
         }
 
-        // Job 50: importing the filing's XBRL document for all periods, back into the filing. On the host's layout of the
+        // Importing the filing's XBRL document for all periods, back into the filing. On the host's layout of the
         // statement (DomainPatch: segment columns E Retail, F Wholesale, G Total) its facts carry the segment and the
         // branch typed in (a typed member); the import takes the axes of the layout's domain placeholders (the branch row
         // among them, PriorYearData.GetAxis), so each value goes back into the column whose segment and branch cells
@@ -194,7 +194,7 @@ namespace iFile.Tests
         public void ImportCurrentPeriodPutsTheBranchsValuesBackInItsColumn()
         {
             TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
-            // The filing's XBRL document, written as job 42 writes it (from the add-in's folder, see there), then the
+            // The filing's XBRL document, written as Generate XBRL document writes it (from the add-in's folder, see there), then the
             // values cleared.
             string filingFolder = Environment.CurrentDirectory;
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
@@ -242,7 +242,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 49: importing last year's filing (the sample instance as the company's 2023 filing, with its directors'
+        // Importing last year's filing (the sample instance as the company's 2023 filing, with its directors'
         // tuple) for the prior period runs through: the statement has no prior period column, so its values are offered
         // as elements without a place, and this year's value stays.
         [Fact]

@@ -15,7 +15,7 @@ namespace iFile.Tests
 {
     public class ValidationJobsTests
     {
-        // Job 41: with the mandatory line item (sales) left empty and the gross profit not the sum of its items, the
+        // With the mandatory line item (sales) left empty and the gross profit not the sum of its items, the
         // validation window lists both: the business rule on the mandatory element and the validator's calculation check.
         [Fact]
         public void ValidationListsAnEmptyMandatoryItemAndAWrongCalculation()
@@ -43,7 +43,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 41, the serial-number-to-notes rule (Custom4): a statement line whose link (Config/LinkData.xml, its
+        // The serial-number-to-notes rule (Custom4): a statement line whose link (Config/LinkData.xml, its
         // element id made an href by the taxonomy) leads to a note text block is reported when the index of notes
         // gives that text block another serial number than the line's, and not when both give the same; a link of
         // the same element id in another schema file is not the line's.
@@ -90,7 +90,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 43: a filing saved by an older version whose cost of sales holds text is not migrated: the pane shows the
+        // A filing saved by an older version whose cost of sales holds text is not migrated: the pane shows the
         // error list, which names the value's error and its line item, and the continue button.
         [Fact]
         public void MigrationWithAnInvalidValueListsTheErrorInThePane()
@@ -116,7 +116,7 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // Job 50 from a plain instance file: the sample instance, as the company's XBRL document of this year, imported
+        // From a plain instance file: the sample instance, as the company's XBRL document of this year, imported
         // for all periods puts its undimensioned values in the statement's value column, on the rows of their elements,
         // and its director in the Directors sheet's tuple table.
         [Fact]
