@@ -416,7 +416,6 @@ namespace FilingInformation
 
                 DataGridViewRow _EndDateRow = GetDatagridRow(dgFilingInfo, _CurrEndDate);
                 string _EndDateVal = String.Empty;
-                //Added for bug request 68949
                 if (LauncherScreen.PackageName == "EA")
                 {
                     // For the EA package the grid's end date is not used; today's date is written
@@ -474,7 +473,7 @@ namespace FilingInformation
                         _Val1.ElementId = MapRow.CheckAndReSet_OrigElID_MapRow(dgFilingInfo, _Val1.ElementId);
                         string _Value = Convert.ToString(row.Cells["Values"].Value);
                         if (!string.IsNullOrEmpty(_Value))
-                            _Value = _Value.Trim();// Added expliciate line to trim the leading & trailing white spaces  for defect 63711.
+                            _Value = _Value.Trim();// Added expliciate line to trim the leading & trailing white spaces.
                         if (CustomDropdown.IsCustomDropdown(_Val1.ElementId))
                         {
                             // A custom dropdown shows descriptions in the grid but stores codes.

@@ -50,7 +50,7 @@ namespace iFile.Classes
 
         public static string DefinationlinkbaseforFilingQuestion = "filinginfo-definition.xml";
 
-        //iFile1214 - 8524589 - Reporting discription
+        //Reporting discription
         public static string GuildValue = "{9D464D58-4FAD-4758-A826-6A433BFB4418}";
 
         public static string NavigatorSheet = "Navigation";
@@ -65,7 +65,7 @@ namespace iFile.Classes
 
         public static string Documents = "Documentation";
 
-        //iFile1215 - 8465619 - Decimals Validation issue
+        //Decimals Validation
         public static int NoOfDigitsUpperLimit = 15;
         //iFile1215 - END
 
@@ -263,7 +263,7 @@ namespace iFile.Classes
 
             public const string CRR0100 = "CRR0100";
 
-            //iFile1215 - 8538317 - Startup sheet not available
+            //Startup sheet not available
             public const string StartUp = "StartUp";
 
             public const string CAR0110 = "CAR0110";

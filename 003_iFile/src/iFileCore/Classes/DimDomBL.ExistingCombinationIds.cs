@@ -91,7 +91,7 @@ namespace iFile.iFileCore.Classes
                             shtDomTags.Add(currentDomainTag);
                         }
                         #endregion
-                        #region #591
+                        #region Typed members
                         List<TaxonomyLoader.XsdElement> typedDimList = new List<TaxonomyLoader.XsdElement>();
                         // When the layout has typed members, this branch handles the row
                         // completely and the continue below skips the untyped loop. If no typed
@@ -321,7 +321,7 @@ namespace iFile.iFileCore.Classes
                             shtDomTags.Add(currentDomainTag);
                         }
 
-                        #region #591
+                        #region Typed members
                         // The typed branch mirrors the vertical one but reads typed values at the
                         // table's first row and the current column. When no typed domain is
                         // present, the column adds nothing to shtDomArcs.

@@ -282,7 +282,7 @@ namespace iFile.iFileCustom.Utility
         {
             if (ws != null && startCellRange != null && !string.IsNullOrEmpty(primaryTagWithHref))
             {
-                //issue : 919039 - no value inserted in figure value primary tag was unlocked
+                //no value inserted in figure value primary tag was unlocked
                 if ((bool)ws.get_Range(startCellRange).Locked)
                     return false;
                 else
@@ -417,7 +417,7 @@ namespace iFile.iFileCustom.Utility
                             // Only the highlight cell that has the same tag and the same column is
                             // coloured, so that another cell with that tag in a different column
                             // is not highlighted.
-                            if (hc.ElementID != null && hc.ElementID.Equals(primaryTagCellVal))// issue : 804036- wrong cell is getting highlited
+                            if (hc.ElementID != null && hc.ElementID.Equals(primaryTagCellVal))
                             {
                                 if (hc.TxTableCell.Column == columnIndex + tableIndex)
                                 {

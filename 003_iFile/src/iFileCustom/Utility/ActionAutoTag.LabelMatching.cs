@@ -65,7 +65,7 @@ namespace iFile.iFileCustom.Utility
                                 if (currentText.Equals("-") || currentText.Equals("–"))
                                     currentText = "0";
 
-                                // Redundant Bracket Handling- #G01c
+                                // Redundant Bracket Handling
                                 inBracketOpenIndex = currentText.IndexOf("(");
                                 // A figure counts as bracketed if it contains both brackets, in
                                 // any order. For example "(1,234)" becomes "-1,234" and then

@@ -96,7 +96,7 @@ namespace iFile.iFileCore.UI.UserControls
                     MsgBox.Show(MessageResource.BP03_07_EM07, MessageBoxIcon.Asterisk);
                     return;
                 }
-                #region 63637: iFile | Delete cell value |
+                #region Delete cell value
                 PrimaryElement selectedpe = GetPlaceholderValue.GetPrimaryElementForCell(Convert.ToString(actCol), actRow, ref objActiveSheet, ref curLayout, phCurChildTable, true);
                 // A locked cell that carries filing information data and already holds a value is
                 // refused; a locked cell outside that data, or an empty one, passes on to the
@@ -132,7 +132,7 @@ namespace iFile.iFileCore.UI.UserControls
                 else
                 {
                     #endregion
-                    //63353: iFile - dropdown validations................. 63353: iFile | Missing delete cell LOCKED validation
+                    //Dropdown validations: delete cell LOCKED validation
                     if ((phCurChildTable == null) || (curLayout == null) || (phCurChildTable.PlaceholderId != "#TABLE#"))
                     {
                         MsgBox.Show(MessageResource.BP03_07_EM08, MessageBoxIcon.Asterisk);
