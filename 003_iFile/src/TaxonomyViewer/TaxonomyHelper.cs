@@ -145,7 +145,7 @@ namespace iFile.TaxonomyViewer
 
             // The search flag is cleared after one tree build, so highlighting applies only to the
             // build that follows a search.
-            TaxonomyViewerUserControl.a = false;
+            TaxonomyViewerUserControl.IsSearching = false;
 
             return trn;
         }
@@ -183,7 +183,7 @@ namespace iFile.TaxonomyViewer
             trn.Nodes.Add(tn1);
             if (tn1.IsExpanded) trn.Expand();
             
-            if (TaxonomyViewerUserControl.a)
+            if (TaxonomyViewerUserControl.IsSearching)
             {
                 // A presentation node matches on its label, its element name or its id,
                 // case-insensitively. The calculation and definition trees match on the label
@@ -213,7 +213,7 @@ namespace iFile.TaxonomyViewer
                 GetCalculationTreeRecursive(calArc, ref trn);
             }
 
-            TaxonomyViewerUserControl.a = false;
+            TaxonomyViewerUserControl.IsSearching = false;
 
 
             return trn;
@@ -242,7 +242,7 @@ namespace iFile.TaxonomyViewer
             trn.Nodes.Add(tn1);
             if (tn1.IsExpanded) trn.Expand();
 
-            if (TaxonomyViewerUserControl.a)
+            if (TaxonomyViewerUserControl.IsSearching)
             {
                 if (tn1.Text.ToLower().Contains(TaxonomyViewerUserControl.Srchtxt.ToLower()))
                 {
@@ -261,7 +261,7 @@ namespace iFile.TaxonomyViewer
                 GetDefinitionTreeRecursive(dfArc, ref trn);
             }
 
-            TaxonomyViewerUserControl.a = false;
+            TaxonomyViewerUserControl.IsSearching = false;
 
             return trn;
         }
@@ -289,7 +289,7 @@ namespace iFile.TaxonomyViewer
             trn.Nodes.Add(tn1);
             if (tn1.IsExpanded) trn.Expand();
 
-            if (TaxonomyViewerUserControl.a)
+            if (TaxonomyViewerUserControl.IsSearching)
             {
                 if (tn1.Text.ToLower().Contains(TaxonomyViewerUserControl.Srchtxt.ToLower()))
                 {

@@ -80,7 +80,7 @@ namespace iFile.iFileCore.Classes
         /// </summary>
         /// <param name="cell">The cell.</param>
         /// <returns>Return the digits of the cell address</returns>
-        public static string GetColumnNumber(string cell)
+        public static string GetRowNumber(string cell)
         {
             // Keeps every digit wherever it is in the string, so "AC3" gives "3" and a string
             // without digits gives an empty string.

@@ -46,11 +46,11 @@ namespace iFile.iFileCore.Classes
 
             string str = String.Empty;
 
-            Excel.Worksheet rng = (_WORKBOOK.Application.ActiveSheet as Excel.Worksheet);
-            Excel._Worksheet oSheet = rng;
-            Excel.Range oSheetRange = rng.UsedRange;
+            Excel.Worksheet activeSheet = (_WORKBOOK.Application.ActiveSheet as Excel.Worksheet);
+            Excel._Worksheet oSheet = activeSheet;
+            Excel.Range oSheetRange = activeSheet.UsedRange;
 
-            _AnnextureLastRowNo = GetLastRowOFAnnexture(ref rng);
+            _AnnextureLastRowNo = GetLastRowOFAnnexture(ref activeSheet);
             annextureEndRowNo = _AnnextureLastRowNo;
             
 
@@ -75,7 +75,7 @@ namespace iFile.iFileCore.Classes
 
             // write the header
             int tmphidelabel =getAnnextureHiddenLabelRow();
-            string seprator = string.Empty;
+            string headerText = string.Empty;
             // Columns are walked by character code from the first to the last annexure column
             // letter, so only single-letter columns A to Z can be reached this way.
             for (int i = (ExtensionMethods.Asc(_AnnextureFirstColumnname)); i <= ExtensionMethods.Asc(_AnnextureLastColumnm); i++)
@@ -100,13 +100,13 @@ namespace iFile.iFileCore.Classes
                     tmpVal = tmpVal.Trim();
                 }
 
-                seprator = String.Concat(seprator, tmpVal);
+                headerText = String.Concat(headerText, tmpVal);
                 if (i != ExtensionMethods.Asc(_AnnextureLastColumnm))
                 {
-                    seprator = String.Concat(seprator, tabseprator);
+                    headerText = String.Concat(headerText, tabseprator);
                 }
             }
-            File.AppendAllText(strPath, seprator);
+            File.AppendAllText(strPath, headerText);
 
            
 
@@ -120,7 +120,7 @@ namespace iFile.iFileCore.Classes
                 }
                 // Each data row starts with a line break, so the file has no trailing newline and
                 // the header stays on the first line without one of its own.
-                string seprator2 = Environment.NewLine;
+                string lineText = Environment.NewLine;
                 for (int i = (ExtensionMethods.Asc(_AnnextureFirstColumnname)); i <= ExtensionMethods.Asc(_AnnextureLastColumnm); i++)
                 {
                     // An empty cell still adds a tab unless it is the last column, so every line
@@ -156,7 +156,7 @@ namespace iFile.iFileCore.Classes
                             }
                             // The trailing tab was appended to str before this concat, so a cell
                             // that trims to an empty string still adds its separator.
-                            seprator2 = String.Concat(seprator2, str);
+                            lineText = String.Concat(lineText, str);
                         }
 
                     }
@@ -164,12 +164,12 @@ namespace iFile.iFileCore.Classes
                     {
                         if (i != ExtensionMethods.Asc(_AnnextureLastColumnm))
                         {
-                            seprator2 = String.Concat(seprator2, tabseprator);
+                            lineText = String.Concat(lineText, tabseprator);
                         }
                         continue;
                     }
                 }
-                File.AppendAllText(strPath, seprator2);
+                File.AppendAllText(strPath, lineText);
             }
             if (string.IsNullOrEmpty(OutputFileName))
             {

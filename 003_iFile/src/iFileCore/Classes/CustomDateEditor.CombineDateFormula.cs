@@ -152,10 +152,10 @@ namespace iFile.iFileCore.Classes
 
                         if (!string.IsNullOrEmpty(Convert.ToString(stdt_rng.Text)) && !string.IsNullOrEmpty(Convert.ToString(stdtenddate_rng.Text)))
                         {
-                            string prevEndDate = Convert.ToString(stdt_rng.Text.ToString());
-                            string prevEndDateTemp = Convert.ToString(stdtenddate_rng.Text.ToString());
-                            DateTime startPrevDate = Convert.ToDateTime(prevEndDate);
-                            DateTime endPrevDate = Convert.ToDateTime(prevEndDateTemp);
+                            string startDateText = Convert.ToString(stdt_rng.Text.ToString());
+                            string endDateText = Convert.ToString(stdtenddate_rng.Text.ToString());
+                            DateTime startPrevDate = Convert.ToDateTime(startDateText);
+                            DateTime endPrevDate = Convert.ToDateTime(endDateText);
 
 
                             //To check prev prev date
@@ -167,9 +167,7 @@ namespace iFile.iFileCore.Classes
                                 if (chkStrtPrevDate.AddYears(-1) == GetPlaceholderValue.GlobalPreviousStartDate())
                                     blnPrevDate = true;
                             }
-                            // Variable names are swapped here: prevEndDate holds the start date
-                            // text and prevEndDateTemp holds the end date text.
-                            strCombDateTemp = GetCombineDateFormula(prevEndDate, prevEndDateTemp, stdt_rng, currWs.Name, out blnPrevPreDate);
+                            strCombDateTemp = GetCombineDateFormula(startDateText, endDateText, stdt_rng, currWs.Name, out blnPrevPreDate);
                         }
 
                         if (strCombDateTemp != String.Empty)

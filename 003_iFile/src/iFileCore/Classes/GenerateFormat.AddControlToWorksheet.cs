@@ -42,7 +42,7 @@ namespace iFile.iFileCore.Classes
         /// <summary>
         /// The primary-statements placeholder of a layout, which gives the element of each cell.
         /// </summary>
-        private static bool cff(Placeholder p)
+        private static bool IsPrimaryPlaceholder(Placeholder p)
         {
             return p.PlaceholderId == "#PRIM#";
         }

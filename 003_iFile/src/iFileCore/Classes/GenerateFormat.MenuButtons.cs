@@ -384,8 +384,8 @@ namespace iFile.iFileCore.Classes
             {
                 return;
             }
-            var isS = CommonData.StartupDataSaved();
-            if (isS)
+            var isStartupSaved = CommonData.StartupDataSaved();
+            if (isStartupSaved)
             {                
                 MsgBox.Show(MessageResource.BP02_01_EM31, MessageBoxIcon.Information);
                 return;
@@ -436,8 +436,8 @@ namespace iFile.iFileCore.Classes
             }
             // When startup data has already been saved, the edit window is not opened and a
             // message is shown instead.
-            var isS = CommonData.StartupDataSaved();
-            if (isS)
+            var isStartupSaved = CommonData.StartupDataSaved();
+            if (isStartupSaved)
             {               
                 MsgBox.Show(MessageResource.BP02_01_EM31, MessageBoxIcon.Information);
                 return;

@@ -22,23 +22,23 @@ namespace iFile.iFileCore.Classes
             {
                 Worksheet ws = CommonData._WORKBOOK.ActiveSheet as Worksheet;
 
-                Microsoft.Office.Interop.Excel.Shape page2btn = null;
+                Microsoft.Office.Interop.Excel.Shape buttonShape = null;
 
                 foreach (Microsoft.Office.Interop.Excel.Shape shp in ws.Shapes)
                 {
                     if (shp == null) continue;
                     if (shp.Name == "AppUpBtn")
                     {
-                        page2btn = shp as Microsoft.Office.Interop.Excel.Shape;
+                        buttonShape = shp;
                         break;
                     }
                 }
 
 
-                if (page2btn != null)
+                if (buttonShape != null)
                 {
-                    page2btn.Height = 40;
-                    page2btn.Width = 196;
+                    buttonShape.Height = 40;
+                    buttonShape.Width = 196;
                 }
             }
             catch
@@ -57,23 +57,23 @@ namespace iFile.iFileCore.Classes
             {
                 Worksheet ws = CommonData._WORKBOOK.ActiveSheet as Worksheet;
 
-                Microsoft.Office.Interop.Excel.Shape page2btn = null;
+                Microsoft.Office.Interop.Excel.Shape buttonShape = null;
 
                 foreach (Microsoft.Office.Interop.Excel.Shape shp in ws.Shapes)
                 {
                     if (shp == null) continue;
                     if (shp.Name == "BizPortBtn")
                     {
-                        page2btn = shp as Microsoft.Office.Interop.Excel.Shape;
+                        buttonShape = shp;
                         break;
                     }
                 }
 
 
-                if (page2btn != null)
+                if (buttonShape != null)
                 {
-                    page2btn.Height = 40;
-                    page2btn.Width = 196;
+                    buttonShape.Height = 40;
+                    buttonShape.Width = 196;
                 }
             }
             catch
@@ -102,23 +102,23 @@ namespace iFile.iFileCore.Classes
             {
                 Worksheet ws = CommonData._WORKBOOK.ActiveSheet as Worksheet;
 
-                Microsoft.Office.Interop.Excel.Shape page2btn = null;
+                Microsoft.Office.Interop.Excel.Shape buttonShape = null;
 
                 foreach (Microsoft.Office.Interop.Excel.Shape shp in ws.Shapes)
                 {
                     if (shp == null) continue;
                     if (shp.Name == "UserguideBtn")
                     {
-                        page2btn = shp as Microsoft.Office.Interop.Excel.Shape;
+                        buttonShape = shp;
                         break;
                     }
                 }
 
 
-                if (page2btn != null)
+                if (buttonShape != null)
                 {
-                    page2btn.Height = 40;
-                    page2btn.Width = 196;
+                    buttonShape.Height = 40;
+                    buttonShape.Width = 196;
                 }
             }
             catch
@@ -144,23 +144,23 @@ namespace iFile.iFileCore.Classes
             {
                 Worksheet ws = CommonData._WORKBOOK.ActiveSheet as Worksheet;
 
-                Microsoft.Office.Interop.Excel.Shape page2btn = null;
+                Microsoft.Office.Interop.Excel.Shape buttonShape = null;
 
                 foreach (Microsoft.Office.Interop.Excel.Shape shp in ws.Shapes)
                 {
                     if (shp == null) continue;
                     if (shp.Name == "OthrUsefulBtn")
                     {
-                        page2btn = shp as Microsoft.Office.Interop.Excel.Shape;
+                        buttonShape = shp;
                         break;
                     }
                 }
 
 
-                if (page2btn != null)
+                if (buttonShape != null)
                 {
-                    page2btn.Height = 40;
-                    page2btn.Width = 196;
+                    buttonShape.Height = 40;
+                    buttonShape.Width = 196;
                 }
             }
             catch

@@ -33,10 +33,10 @@ namespace iFile.iFileCore.Classes
             List<Placeholder> lstPlaceholder = lyt.Placeholders;
             if (placeholderMatch == null)
             {
-                placeholderMatch = new Predicate<Placeholder>(cff);
+                placeholderMatch = new Predicate<Placeholder>(IsPrimaryPlaceholder);
             }
 
-            // bl is the placeholder selected by cff; its orientation decides which branch below
+            // bl is the placeholder selected by IsPrimaryPlaceholder; its orientation decides which branch below
             // runs, and it is passed to every element lookup, so it must be found before the loop.
             Placeholder bl = lstPlaceholder.Find(placeholderMatch);
             for (int i = 0; i < lyt.Placeholders.Count; i++)

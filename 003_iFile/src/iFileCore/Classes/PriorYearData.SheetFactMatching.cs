@@ -28,7 +28,7 @@ namespace iFile.iFileCore.Classes
             lstFileInfo = FilingInformationElementData.GetData();
             // May be null when no progress window is open. Every progress call below is guarded
             // for that.
-            ProgressForm potings = ProgressForm.ActiveInstance();
+            ProgressForm progressForm = ProgressForm.ActiveInstance();
             List<string> problematicSheets = new List<string>();
 
             TemplateDateInfo dateInfo = new TemplateDateInfo();
@@ -69,10 +69,10 @@ namespace iFile.iFileCore.Classes
                     if ((!args.flagImportAll) && (!args.sheetsForData.Contains(worksheet.Name)))
                         continue;
 
-                    if (potings != null)
+                    if (progressForm != null)
                     {
                         string sheetName = worksheet.Name;
-                        potings.SetActionName(LngLbl.Get("Importing XBRL Data for", CommonData._ToolLanguage) + " " + worksheet.Name, false);
+                        progressForm.SetActionName(LngLbl.Get("Importing XBRL Data for", CommonData._ToolLanguage) + " " + worksheet.Name, false);
                     }
 
                     // Builds a map from cell address (for example "C12") to the sheet-local part
@@ -411,12 +411,12 @@ namespace iFile.iFileCore.Classes
                     CommonData.GcCollect();
                 }
                 CommonData.GcCollect();
-                if (potings != null)
+                if (progressForm != null)
                 {
                     // Each sheet adds an equal share, 100 divided by (sheet count minus 5), on top
                     // of the current percentage. For example, 25 sheets gives 5% per sheet.
                     // Skipped sheets still advance the bar.
-                    double pc = (100.0 / (CommonData._WORKBOOK.Worksheets.Count - 5)); pc = pc + potings._bgWorker.GetExactPercentage(); potings._bgWorker.ReportProgress(pc);
+                    double pc = (100.0 / (CommonData._WORKBOOK.Worksheets.Count - 5)); pc = pc + progressForm._bgWorker.GetExactPercentage(); progressForm._bgWorker.ReportProgress(pc);
                 }
             }
 

@@ -126,18 +126,18 @@ namespace iFile.iFileCustom.Utility
             {
                 if (DataStructure.AutoMapResultTable != null && DataStructure.AutoMapResultTable.Rows.Count > 0)
                 {
-                    var fila = new List<DataRow>();
+                    var rowsWithoutLineItem = new List<DataRow>();
                     foreach (DataRow row in DataStructure.AutoMapResultTable.Rows)
                     {
                         if (string.IsNullOrEmpty(Convert.ToString(row["LineItems"])))
                         {
-                            fila.Add(row);
+                            rowsWithoutLineItem.Add(row);
                         }
                     }
 
-                    if (bat == null)
-                        bat = new Predicate<DataRow>(bbf);
-                    fila.Find(bat);
+                    if (clearTagPredicate == null)
+                        clearTagPredicate = new Predicate<DataRow>(ClearTag);
+                    rowsWithoutLineItem.Find(clearTagPredicate);
 
                     // Every row sharing a tag is blanked, not just the extra ones, so a tag used
                     // by two line items is dropped from both.
@@ -149,7 +149,7 @@ namespace iFile.iFileCustom.Utility
                             // Comparison is exact and case-sensitive; rows already blanked share
                             // the empty tag but are skipped here only when their LineItems is
                             // empty.
-                            var result = ((DataTable)DataStructure.AutoMapResultTable).AsEnumerable().ToList().Where(a => a["Tags"].ToString().Equals(tag));
+                            var result = DataStructure.AutoMapResultTable.AsEnumerable().ToList().Where(a => a["Tags"].ToString().Equals(tag));
                             if (result.Count() > 1)
                             {
                                 foreach (var row in result)
@@ -169,13 +169,13 @@ namespace iFile.iFileCustom.Utility
             }
         }
 
-        private static Predicate<DataRow> bat;
+        private static Predicate<DataRow> clearTagPredicate;
 
         /// <summary>
         /// A row without a line item keeps no tag: the tag was not found in the document.
         /// Returns false so that Find visits every row.
         /// </summary>
-        private static bool bbf(DataRow row)
+        private static bool ClearTag(DataRow row)
         {
             row["Tags"] = string.Empty;
             return false;

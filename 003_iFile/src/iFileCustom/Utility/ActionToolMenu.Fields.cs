@@ -22,7 +22,7 @@ namespace iFile.iFileCustom.Utility
         /// <summary>
         /// The tool languages, by their language code.
         /// </summary>
-        private enum pgenum
+        private enum ToolLanguage
         {
             en,
             ms

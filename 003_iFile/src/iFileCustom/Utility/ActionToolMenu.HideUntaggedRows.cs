@@ -271,7 +271,7 @@ namespace iFile.iFileCustom.Utility
                             for (i = layoutDetails_1.TablePlaceholder.StartRow; i <= layoutDetails_1.TablePlaceholder.EndRow; i++)
                             {
                                 tmpP = null;
-                                var primaryMatch = new mPrim();
+                                var primaryMatch = new RowPrimaryElement();
 
                                 differenceObjExists = false;
                                 oTemp1 = worksheetObj.Range[layoutDetails_1.TablePlaceholder.StartCol + "" + i];
@@ -303,7 +303,7 @@ namespace iFile.iFileCustom.Utility
                                     preserveBlankLabel = new PrimaryElement();
                                     GetSameLevelElementList(primaryElements, primaryMatch.prel, ref sameLevelElements, sheetDetails.ExtendedLink);
 
-                                    tmpP = new Predicate<PrimaryElement>(primaryMatch.mBChild);
+                                    tmpP = new Predicate<PrimaryElement>(primaryMatch.IsSameElement);
                                     // The element found may be null if no same-level element
                                     // matches; the expansion lookup then receives that null.
                                     origPrimaryElement = sameLevelElements.Find(tmpP);
@@ -392,11 +392,11 @@ namespace iFile.iFileCustom.Utility
 		/// The primary element of a row, and the test that finds the same element (same href, same
 		/// row) among its siblings.
 		/// </summary>
-		private class mPrim
+		private class RowPrimaryElement
 		{
 			public PrimaryElement prel;
 
-			public bool mBChild(PrimaryElement x)
+			public bool IsSameElement(PrimaryElement x)
 			{
 				return x.ElHref == prel.ElHref && x.Row == prel.Row;
 			}

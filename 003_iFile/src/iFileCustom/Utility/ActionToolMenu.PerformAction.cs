@@ -154,7 +154,7 @@ namespace iFile.iFileCustom.Utility
                                         MsgBox.Show(MessageResource.BP02_09_EM03, MessageBoxIcon.Information);
                                         nvf.Show();
 
-                                        string s1 = LngLbl.Get("Detach", pgenum.ms.ToString());
+                                        string s1 = LngLbl.Get("Detach", ToolLanguage.ms.ToString());
                                         // The button's text is compared against both the English
                                         // "Detach" and the localised label, so the check works in
                                         // either UI language.
@@ -233,7 +233,7 @@ namespace iFile.iFileCustom.Utility
                                         MsgBox.Show(MessageResource.BP02_09_EM03, MessageBoxIcon.Information);
                                         nvf.Show();
 
-                                        string s1 = LngLbl.Get("Detach", pgenum.ms.ToString());
+                                        string s1 = LngLbl.Get("Detach", ToolLanguage.ms.ToString());
                                         if (nvf.btnAttachDetach.Text.ToLower().Equals("Detach".ToLower()) || nvf.btnAttachDetach.Text.Equals(s1))
                                         {
                                             nvf.AttachForm();

@@ -6,6 +6,6 @@ namespace iFile.iFileCore.UI.UserControls
         /// Search flag of the older version's tree builders (TaxonomyViewer/TaxonomyHelper): while
         /// set, the next tree built highlights the nodes matching Srchtxt.
         /// </summary>
-        public static bool a;
+        public static bool IsSearching;
     }
 }

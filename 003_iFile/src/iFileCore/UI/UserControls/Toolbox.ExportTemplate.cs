@@ -241,9 +241,9 @@ namespace iFile.iFileCore.UI.UserControls
                     // Only layouts whose precedence placeholder is reported as horizontal by
                     // IsPlaceholderHorizontal are exported. All other layouts are skipped
                     // entirely.
-                    bool isvertical = _details.IsPlaceholderHorizontal(_child_as_aRow);
+                    bool isHorizontal = _details.IsPlaceholderHorizontal(_child_as_aRow);
 
-                    if (isvertical)
+                    if (isHorizontal)
                     {
                         endrow = _child_as_aRow.EndRow;
 
