@@ -381,8 +381,8 @@ namespace FilingInformation
                     }
                     using (FileStream fs = File.Create(xmlfilePath))
                     {
-                        // UTF8Encoding(true) is created with the BRADENO option, but GetBytes returns
-                        // only the encoded characters and adds no BRADENO.
+                        // UTF8Encoding(true) is created with the byte order mark option, but GetBytes returns
+                        // only the encoded characters and adds no byte order mark.
                         byte[] info = new UTF8Encoding(true).GetBytes(_XmlOutput);
                         fs.Write(info, 0, info.Length);
                         fs.Close();
