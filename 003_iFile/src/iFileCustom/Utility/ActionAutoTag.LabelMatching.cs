@@ -310,9 +310,9 @@ namespace iFile.iFileCustom.Utility
                                 // Each configured keyword is removed from both labels. For
                                 // example, with the keyword "total", "total assets" and "assets"
                                 // compare equal.
-                                if (FrmHtmlEditor.ingWords != null && FrmHtmlEditor.ingWords.AutoTagKeywords != null && FrmHtmlEditor.ingWords.AutoTagKeywords.KeyWord != null && FrmHtmlEditor.ingWords.AutoTagKeywords.KeyWord.Count > 0)
+                                if (FrmHtmlEditor.ignoreWords != null && FrmHtmlEditor.ignoreWords.AutoTagKeywords != null && FrmHtmlEditor.ignoreWords.AutoTagKeywords.KeyWord != null && FrmHtmlEditor.ignoreWords.AutoTagKeywords.KeyWord.Count > 0)
                                 {
-                                    foreach (KeyWords item in FrmHtmlEditor.ingWords.AutoTagKeywords.KeyWord)
+                                    foreach (KeyWords item in FrmHtmlEditor.ignoreWords.AutoTagKeywords.KeyWord)
                                     {
                                         if (item != null && !string.IsNullOrEmpty(item.LabelText))
                                         {
@@ -691,9 +691,9 @@ namespace iFile.iFileCustom.Utility
                     string replacedDocumentBrowsedLabel = documentBrowsedLabel.ToLower().Trim();
                     string replacedSavedLabel = savedLabel.ToLower().Trim();
 
-                    if (FrmHtmlEditor.ingWords != null && FrmHtmlEditor.ingWords.AutoTagKeywords != null && FrmHtmlEditor.ingWords.AutoTagKeywords.KeyWord != null && FrmHtmlEditor.ingWords.AutoTagKeywords.KeyWord.Count > 0)
+                    if (FrmHtmlEditor.ignoreWords != null && FrmHtmlEditor.ignoreWords.AutoTagKeywords != null && FrmHtmlEditor.ignoreWords.AutoTagKeywords.KeyWord != null && FrmHtmlEditor.ignoreWords.AutoTagKeywords.KeyWord.Count > 0)
                     {
-                        foreach (KeyWords item in FrmHtmlEditor.ingWords.AutoTagKeywords.KeyWord)
+                        foreach (KeyWords item in FrmHtmlEditor.ignoreWords.AutoTagKeywords.KeyWord)
                         {
                             if (item != null && !string.IsNullOrEmpty(item.LabelText))
                             {

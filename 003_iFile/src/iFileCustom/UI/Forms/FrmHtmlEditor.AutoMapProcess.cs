@@ -71,7 +71,7 @@ namespace iFile.iFileCustom.UI.Forms
                  IgnoreWordPath = CommonData.GetPath("IgnoreWords");
                 if (!string.IsNullOrEmpty(IgnoreWordPath) && File.Exists(IgnoreWordPath))
                 {
-                    ingWords = ActionXMLSerializer<IgnoreWords>.Load(IgnoreWordPath, null);   
+                    ignoreWords = ActionXMLSerializer<IgnoreWords>.Load(IgnoreWordPath, null);   
                 }
                 autoTagObject.overWriteData = null;
                 // Removing the handler before adding it keeps a single subscription per run.

@@ -17,7 +17,7 @@ namespace iFile.iFileCustom.UI.Forms
         /// <summary>
         /// The words auto tagging ignores when it compares labels (IgnoreWords.xml).
         /// </summary>
-        public static IgnoreWords ingWords;
+        public static IgnoreWords ignoreWords;
 
         /// <summary>
         /// Set once auto mapping has tagged the dropped data.

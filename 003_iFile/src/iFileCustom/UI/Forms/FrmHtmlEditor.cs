@@ -266,7 +266,7 @@ namespace iFile.iFileCustom.UI.Forms
                 EditorControl.SpellChecker = null;
             }
 
-            ingWords = null;
+            ignoreWords = null;
             TextNotes = null;
             ws = null;
             note = null;
