@@ -282,7 +282,7 @@ namespace iFile.iFileCustom.Utility
         {
             if (ws != null && startCellRange != null && !string.IsNullOrEmpty(primaryTagWithHref))
             {
-                //no value inserted in figure value primary tag was unlocked
+                //a locked figure value cell takes no value
                 if ((bool)ws.get_Range(startCellRange).Locked)
                     return false;
                 else
