@@ -58,9 +58,9 @@ namespace FilingInformation
                 case "Daily":
                     {
                         isValidDate = true;
-                        // Every date is accepted, and the start is set to the day before. For
-                        // example 2024-05-10 gives a start of 2024-05-09.
-                        StartDate = (new DateTime(date.Year, date.Month, date.Day)).AddDays(-1).ToString(CustomFormat);
+                        // Every date is accepted, and the period is that one day. For example
+                        // 2024-05-10 gives a start of 2024-05-10.
+                        StartDate = (new DateTime(date.Year, date.Month, date.Day)).ToString(CustomFormat);
                         EndDate = date.ToString(CustomFormat);
                     }
                     break;

@@ -56,9 +56,9 @@ namespace iFile.Classes
                     break;
                 case "Daily":
                     result = true;
-                    // The daily start is the day before, so the period spans two days, e.g.
-                    // 15-03-2016 gives 14-03-2016 to 15-03-2016.
-                    StartDate = (new DateTime(date.Year, date.Month, date.Day)).AddDays(-1).ToString("dd'-'MM'-'yyyy");
+                    // The daily period is that one day, e.g. 15-03-2016 gives 15-03-2016 to
+                    // 15-03-2016.
+                    StartDate = (new DateTime(date.Year, date.Month, date.Day)).ToString("dd'-'MM'-'yyyy");
                     EndDate = date.ToString("dd'-'MM'-'yyyy");
                     break;
                 case "Weekly":
