@@ -30,13 +30,13 @@ namespace FilingInformation
         /// </summary>
         public void IntializeValuesCommon()
         {
-            if (!string.IsNullOrEmpty(LauncherScreen.ToolLanguage)) ChangeControlLanguage(this);
             if (this != null)
             {
                 this.FrmToolTip = null;
                 this.SetFormToolTip(this);
                 this.AutoScaleMode = AutoScaleMode.Font;
             }
+            if (!string.IsNullOrEmpty(LauncherScreen.ToolLanguage)) ChangeControlLanguage(this);
         }
 
         /// <summary>

@@ -59,6 +59,22 @@ namespace FilingInformation.Tests
             Assert.Contains("Adakah entiti mempunyai anak syarikat", questions);
         }
 
+        // In Malay the launcher's buttons carry Malay tooltips.
+        [Fact]
+        public void TheMalayLauncherShowsMalayTooltips()
+        {
+            string tip = null;
+            UiThread.Run(() =>
+            {
+                LauncherScreen.ToolLanguage = "ms";
+                LauncherScreen launcher = new LauncherScreen();
+                tip = launcher.FrmToolTip.GetToolTip(launcher.Controls.Find("btnVersionCheck", true).Single());
+                launcher.Close();
+            });
+            LauncherScreen.ToolLanguage = "en";
+            Assert.Equal("Semak kemas kini", tip);
+        }
+
         // The installer the version check offers is downloaded after the sign-in dialog and stored beside the
         // program under the name it has on the server, byte for byte as served (an installer is binary); also
         // from the add-in, whose BaseFolder is "." (no separator).
