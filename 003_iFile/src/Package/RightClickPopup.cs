@@ -505,10 +505,9 @@ namespace iFile.Package
                 }
                 else
                 {
-                    // The cell is emptied before the sheets are unlocked, so this write happens
-                    // while the sheet may still be protected.
-                    actSht.Range[colName + rowNo].Value2 = "";
+                    // The sheet is unlocked first, so the cell can be emptied while it is locked.
                     st.UnlockAllSheets(actSht.Name);
+                    actSht.Range[colName + rowNo].Value2 = "";
                     // The cell is left unlocked so the user can type a new value once the sheets
                     // are relocked.
                     actSht.Range[colName + rowNo].Locked = false;
