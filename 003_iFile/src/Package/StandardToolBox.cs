@@ -56,6 +56,12 @@ namespace iFile.Package
                 case ControlsUI.Help:
                     ViewElementHelp();
                     break;
+
+                case ControlsUI.TaxonomyViewer:
+                    ClearToolBox();
+                    PanelContainer.Controls.Add(new iFile.iFileCore.UI.UserControls.TaxonomyViewerUserControl());
+                    PanelContainer.Controls[0].Dock = DockStyle.Fill;
+                    break;
             }
         }
 
