@@ -155,10 +155,10 @@ namespace iFile.Classes
         public const string SerialToNotes = "#SERIALTONOTES#";
         public const string PrmUserLabel = "#PRMUSRLBL#";
         /// <summary>
-        /// Both fields share one token, so a template cannot tell a domain user label from a
-        /// dimension user label.
+        /// Each field has its own token, named as the field is, so a template can tell a domain
+        /// user label from a dimension user label.
         /// </summary>
-        public const string DomUserLabel = "#DIMUSRLBL#";
+        public const string DomUserLabel = "#DOMUSRLBL#";
         public const string DimUserLabel = "#DIMUSRLBL#";
         public const string CustomPlaceholder = "#CustPlc#";
         public const string TypedDimension = "#TYPDIM#";
