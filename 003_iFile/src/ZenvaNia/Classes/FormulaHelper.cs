@@ -516,9 +516,12 @@ namespace ZenvaNia.Classes
 
             if (strformulaString.Contains("!"))
             {
-                // Only the text after the first '!' is kept, so the sheet prefix is lost. Later
-                // lookups then resolve against currws.
-                strformulaString = strformulaString.Split('!')[1];
+                // The sheet named before the first '!' becomes currws and its prefix is removed
+                // wherever it stands, so the lookups below resolve against that sheet.
+                string sheetPrefix = strformulaString.Split('!')[0];
+                sheetPrefix = sheetPrefix.Substring(sheetPrefix.LastIndexOfAny(new[] { '=', '(', '+', '-', '*', '/', ',' }) + 1);
+                currws = CommonData._WORKBOOK.Sheets[sheetPrefix.Replace("'", string.Empty)] as Worksheet;
+                strformulaString = strformulaString.Replace(sheetPrefix + "!", string.Empty);
             }
 
             if (strformulaString.StartsWith("=IF(") || strformulaString.StartsWith("=SUM(IF")
@@ -610,8 +613,9 @@ namespace ZenvaNia.Classes
                                                 range1 = rangetext.Split(':')[0];
                                                 range2 = rangetext.Split(':')[1];
                                                 // Ranges inside SUM are always read from currws.
-                                                // This is the starting sheet unless an earlier
-                                                // operand with a sheet prefix changed it.
+                                                // This is the sheet the formula's first sheet
+                                                // prefix names, else the starting sheet, unless an
+                                                // earlier operand with a sheet prefix changed it.
                                                 Range rng = currws.get_Range(range1, range2);
                                                 foreach (Range cellRange in rng)
                                                 {
