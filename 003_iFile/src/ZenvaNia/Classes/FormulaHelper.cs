@@ -519,7 +519,8 @@ namespace ZenvaNia.Classes
                 // The sheet named before the first '!' becomes currws and its prefix is removed
                 // wherever it stands, so the lookups below resolve against that sheet.
                 string sheetPrefix = strformulaString.Split('!')[0];
-                sheetPrefix = sheetPrefix.Substring(sheetPrefix.LastIndexOfAny(new[] { '=', '(', '+', '-', '*', '/', ',' }) + 1);
+                sheetPrefix = sheetPrefix.EndsWith("'") ? sheetPrefix.Substring(sheetPrefix.LastIndexOf('\'', sheetPrefix.Length - 2))
+                    : sheetPrefix.Substring(sheetPrefix.LastIndexOfAny(new[] { '=', '(', '+', '-', '*', '/', ',' }) + 1);
                 currws = CommonData._WORKBOOK.Sheets[sheetPrefix.Replace("'", string.Empty)] as Worksheet;
                 strformulaString = strformulaString.Replace(sheetPrefix + "!", string.Empty);
             }
