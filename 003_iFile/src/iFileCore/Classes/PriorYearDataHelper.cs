@@ -175,7 +175,7 @@ namespace iFile.iFileCore.Classes
             {
                 Microsoft.Office.Interop.Excel.Range range = ((_Worksheet)(CommonData._WORKBOOK.Sheets[strs[0]] as Microsoft.Office.Interop.Excel.Worksheet)).Range[strs[1]];
                 range.NumberFormat = "@";
-                range.Value2 = Convert.ToDateTime(GetValueFromInstanceForElementName(insData, StartupElementKeys.GetElementNameForStartupKey(FilingInfoConstant.ConsolidatedElementId), null), dtfi).ToString("dd/MM/yyyy");
+                range.Value2 = Convert.ToDateTime(GetValueFromInstanceForElementName(insData, StartupElementKeys.GetElementNameForStartupKey("PreviousStartDate"), null), dtfi).ToString("dd/MM/yyyy");
             }
 
             strs = null;
