@@ -360,7 +360,7 @@ namespace iFile.iFileCore.Classes
                     // instance multiplier of 1000 and a template multiplier of 1000000 give 0.001,
                     // so 5000 (in thousands) becomes 5 (in millions). A label that matches no
                     // scale keeps its multiplier at 1.
-                    AdjustmentScale = templateMultiplier / InstanceMultiplier;
+                    AdjustmentScale = InstanceMultiplier / templateMultiplier;
                 }
             }
 
