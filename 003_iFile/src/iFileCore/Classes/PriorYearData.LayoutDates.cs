@@ -332,7 +332,7 @@ namespace iFile.iFileCore.Classes
                         {
                             // Dates are passed as dd/MM/yyyy strings. The layout is re-read after
                             // each marker because it can shift cells.
-                            cde.SetRestatedInLayout(iDate.StartDate.ToString("dd/MM/yyyy"), iDate.EndDate.ToString("dd/MM/yyyy"), ws, lyt, "Consolidated");
+                            cde.SetRestatedInLayout(iDate.StartDate.ToString("dd/MM/yyyy"), iDate.EndDate.ToString("dd/MM/yyyy"), ws, lyt, "Separate");
                             collDetailsThisWs = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
                             lyt = collDetailsThisWs.Find(x => x.LayoutName == lyt.LayoutName);
                             lytBl.GetLayoutDetailsFromLayoutCordinates(ref ws, ref lyt, true);
@@ -350,7 +350,7 @@ namespace iFile.iFileCore.Classes
                     {
                         if (!IsMintoFull)
                         {
-                            cde.SetRestatedInLayout(iDate.StartDate.ToString("dd/MM/yyyy"), iDate.EndDate.ToString("dd/MM/yyyy"), ws, lyt, "Separate");
+                            cde.SetRestatedInLayout(iDate.StartDate.ToString("dd/MM/yyyy"), iDate.EndDate.ToString("dd/MM/yyyy"), ws, lyt, "Consolidated");
 
                             collDetailsThisWs = lytBl.GetLayoutDetailsFromSheet(ws.Name, false);
                             lyt = collDetailsThisWs.Find(x => x.LayoutName == lyt.LayoutName);
