@@ -159,6 +159,31 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // In a restated filing (a prior-to-prior period end date given), a statement whose sheet list entry has no
+        // customization of its own, only its table's, is generated again when ticked in View Templates.
+        [Fact]
+        public void StatementWithOnlyItsTablesCustomizationIsGeneratedInARestatedFiling()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            XDocument tableXml = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Patch", "filinginfo-entry", "TableXml.xml"));
+            XElement sheet = tableXml.Root.Elements("Sheet").Single(s => (string)s.Attribute("SheetName") == "Statementofincome");
+            XElement customization = sheet.Element("Customization");
+            customization.Remove();
+            sheet.Element("Layout").AddFirst(customization);
+            tableXml.Save(Path.Combine("Patch", "filinginfo-entry", "TableXml.xml"));
+            ((Excel.Worksheet)host.Workbook.Sheets["Startup"]).Range["B6"].Value2 = "2022-12-31";
+
+            ApplyTemplates(host, false);
+            // Ticked again with the host's dialog closer on, which notes a failure's message.
+            Click(host, "pbViewTemplates");
+            TreeView tree = (TreeView)host.ActionsPane.Controls.Find("treeViewSheets", true).Single();
+            tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text.Contains("Statement of income")).Checked = true;
+            ((Button)host.ActionsPane.Controls.Find("btnApply", true).Single()).PerformClick();
+            Assert.Equal(new[] { "Save workbook: " }, host.Dialogs);
+            Assert.Contains("Statementofincome", Sheets(host));
+            host.Finish();
+        }
+
         // The filing information sheet starts in its minimum-requirement view; View Templates > Switch View, its
         // row ticked Full view, Apply Changes: the switch ends without an error, the sheet shows the elements the minimum
         // list leaves out and keeps its period and the startup answers.

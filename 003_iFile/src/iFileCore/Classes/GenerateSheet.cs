@@ -716,8 +716,8 @@ namespace iFile.iFileCore.Classes
                     sht.MinimumTagStatus = "None";
                 }
 
-                if (IsEqualPrevDate == true)
-                    shtX.Customization.DefaultDates = "3";
+                if (IsEqualPrevDate == true && sht.shtCustomization != null)
+                    sht.shtCustomization.DefaultDates = "3";
 
                 string sheetafter = string.Empty;
                 sheetafter = GetAfterSheet(shtX.SheetName);
