@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
@@ -61,15 +62,15 @@ namespace iFile.iFileCore.Classes
                 }
 
                 StringBuilder sbLytProperties = new StringBuilder();
-                // Built as text instead of XElement, so values are not escaped; a quote or angle
-                // bracket in a name or date would make the file unreadable by ReadXML.
+                // Built as text instead of XElement, so the name and date values are escaped as
+                // XML when appended; ReadXML gets them back unescaped.
                 sbLytProperties.AppendLine("<LayoutProperty>" + Environment.NewLine); // Root node
 
 
                 foreach (var layoutCustomPropertiesElr in GenDataInstance.lytElrProperties)
                 {
                     //ELR Node
-                    sbLytProperties.Append("<ELR").Append(" Name=\"").Append(layoutCustomPropertiesElr.ElrPart).Append("\" >").Append(Environment.NewLine);
+                    sbLytProperties.Append("<ELR").Append(" Name=\"").Append(SecurityElement.Escape(layoutCustomPropertiesElr.ElrPart)).Append("\" >").Append(Environment.NewLine);
                     foreach (var layoutCustomProperties in layoutCustomPropertiesElr.layoutCustomProperties)
                     {
                         sbLytProperties.Append("<Layout").Append(" Index=\"").Append(layoutCustomProperties.lytIndex).Append("\" GroupDates=\"");
@@ -91,7 +92,7 @@ namespace iFile.iFileCore.Classes
                         // list ends right after the final flag.
                         strDateDetails = strDateDetails.TrimEnd(';', ';');
                         strDateDetails = strDateDetails.TrimEnd(';', ';');
-                        sbLytProperties.Append(strDateDetails);
+                        sbLytProperties.Append(SecurityElement.Escape(strDateDetails));
 
                         sbLytProperties.Append("\" CompanyDates=\"");
 
@@ -105,7 +106,7 @@ namespace iFile.iFileCore.Classes
                         }
                         strDateDetails = strDateDetails.TrimEnd(';', ';');
                         strDateDetails = strDateDetails.TrimEnd(';', ';');
-                        sbLytProperties.Append(strDateDetails);
+                        sbLytProperties.Append(SecurityElement.Escape(strDateDetails));
 
                         sbLytProperties.Append("\" />").Append(Environment.NewLine);
                     }
