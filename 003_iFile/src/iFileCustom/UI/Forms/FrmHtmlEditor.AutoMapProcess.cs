@@ -624,10 +624,10 @@ namespace iFile.iFileCustom.UI.Forms
             bool temp = isNotesColumn;
             try
             {
-                // Summing starts at data column 2 with notes and 3 without. This is one column
-                // further than the figure columns in the result table.
+                // Summing starts at the dragged table's first figure column: 2 without notes and
+                // 3 with them, after LineItems, Tags and NotesNumber.
                 int figStart = 2;
-                if (!temp)
+                if (temp)
                 {
                     figStart = figStart + 1;
                 }
@@ -675,7 +675,7 @@ namespace iFile.iFileCustom.UI.Forms
             try
             {
                 int figStart = 2;
-                if (!temp)
+                if (temp)
                 {
                     figStart = figStart + 1;
                 }
