@@ -239,6 +239,7 @@ namespace iFile.iFileCustom.UI.Forms
                                     if (listDimensions.Count > 0 && autoTagObject.CheckIfResultantTagExistDimension(listDimensions))
                                     {
                                         AutoMapDimension(false, listDimensions);
+                                        isAutoMappingPerformed = true;
                                         progressValue = 100 / tableList.Count / 5;
                                         ProgressPollingCheck4Autotagging();
                                     }
@@ -269,6 +270,7 @@ namespace iFile.iFileCustom.UI.Forms
                                     if (listDimensions.Count > 0 && autoTagObject.CheckIfResultantTagExistDimension(listDimensions))
                                     {
                                         AutoMapDimension(true, listDimensions);
+                                        isAutoMappingPerformed = true;
                                         progressValue = 100 / tableList.Count / 5;
                                         ProgressPollingCheck4Autotagging();
                                     }
