@@ -480,11 +480,39 @@ namespace iFile.iFileCore.Classes
 
                             if (chkEle.ThenElement.Contains("("))
                             {
-                                // The resolved then-value is stored but never compared, so a
-                                // passing if-condition with a then-element yields no rule type and
-                                // no result.
+                                // The then-value is compared with each pipe-separated then-constant,
+                                // as for explicit elements; a then-element not in the instance
+                                // leaves the rule not applicable.
                                 strIfEle = ProcessElementValue(chkEle.ThenElement, false, insd);
+
+                                if (strIfEle != null)
+                                {
+                                    bool thCondFlag = false;
+
+                                    foreach (string strCons in chkEle.ThenConstant.Split('|'))
+                                    {
+                                        if (IsValueCompare(chkEle.ThenOperator, strIfEle, strCons))
+                                        {
+                                            thCondFlag = true;
+                                            break;
+                                        }
+                                    }
+
+                                    _br.RuleType = "CheckElement";
+                                    _br.elementContext = null;
+                                    _br.IfelementId = chkEle.IfElement.Split('(')[0];
+                                    _br.ThenelementId = chkEle.ThenElement.Split('(')[0];
+                                    _br.ruleResult = thCondFlag;
+                                }
                             }
+                        }
+                        else
+                        {
+                            _br.RuleType = "CheckElement";
+                            _br.elementContext = null;
+                            _br.IfelementId = chkEle.IfElement.Split('(')[0];
+                            _br.ThenelementId = chkEle.IfElement.Split('(')[0];
+                            _br.ruleResult = true;
                         }
                     }
                     else
