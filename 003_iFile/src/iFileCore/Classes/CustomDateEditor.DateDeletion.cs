@@ -304,10 +304,10 @@ namespace iFile.iFileCore.Classes
         /// </summary>
         private void AddColumnsInLayout(Worksheet currWs, string strCol, LayoutDetails lytDet)
         {
-            // strCol is a comma-separated list of column letters; an empty string yields one empty
-            // entry.
+            // strCol is a comma-separated list of column letters, given right to left; an empty
+            // string yields one empty entry.
             List<string> lstColStrings = strCol.Split(",".ToCharArray()).ToList();
-            // The list is walked right to left, in the reverse of the given order.
+            // The list is walked left to right, in the reverse of the given order.
             lstColStrings.Reverse();
 
             string currCol = string.Empty;
@@ -333,11 +333,16 @@ namespace iFile.iFileCore.Classes
                         idx = idx + 1;
                         // After a column is inserted to the right, every column still to be
                         // handled has moved one letter further right. idx counts the inserts so
-                        // far and is added to the next letter: with "B,D" reversed to "D,B" and D
-                        // receiving a column, B becomes C. Column letters are treated as single
-                        // characters, so this arithmetic holds only for single-letter columns.
+                        // far and is added to the next letter: with "D,B" reversed to "B,D" and B
+                        // receiving a column, D becomes E.
                         lstColStrings[i + 1] = ExtensionMethods.Chr(ExtensionMethods.Asc(lstColStrings[i + 1]) + idx);
                     }
+                }
+                else if (i + 1 < lstColStrings.Count)
+                {
+                    // A column that gets no comparative column still has the earlier inserts to
+                    // its left, so the next letter moves by them all the same.
+                    lstColStrings[i + 1] = ExtensionMethods.Chr(ExtensionMethods.Asc(lstColStrings[i + 1]) + idx);
                 }
             }
         }
