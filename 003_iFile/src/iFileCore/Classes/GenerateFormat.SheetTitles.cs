@@ -303,9 +303,8 @@ namespace iFile.iFileCore.Classes
                 {
                     for (int j = selRange.Column; j < colEnd; j++)
                     {
-                        // Columns are addressed by a single letter from Chr(j), so a selection
-                        // wider than one letter of columns produces addresses that are not the
-                        // selected cells.
+                        // Chr(j) names the column by its letters, one or two (up to ZZ), as the
+                        // generator names its columns.
                         string fmt = objSheet.Range[ExtensionMethods.Chr(j) + (i)].NumberFormat.ToString();
                         // Only formats starting with "#" or ending with "%" are changed;
                         // "General", dates and text formats pass through untouched.
