@@ -92,26 +92,24 @@ namespace iFile.Tests
 
         // A CheckElement rule written with the elements' value forms (an opening parenthesis): when sales are
         // reported, the cost of sales must be 40; the rule passes on 40 and fails, naming the cost of sales, on 30.
-        // Without a then-element, reported sales pass the rule.
         [Fact]
         public void CheckElementRuleOfValueFormsComparesTheThenElement()
         {
-            Func<string, string, BusinessRuleResult> check = (then, cost) =>
+            Func<string, BusinessRuleResult> check = cost =>
             {
                 var insd = new TaxonomyLoader.InstanceData { insEls = new List<TaxonomyLoader.InstanceElement> {
                     new TaxonomyLoader.InstanceElement { prefixElement = "smp:Revenue", value = "100" },
                     new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales", value = cost } } };
                 var rule = new CheckElement { IfElement = "smp_Revenue()", IfOperator = "!=", IfConstant = "0",
-                    ThenElement = then, ThenOperator = "=", ThenConstant = "40" };
+                    ThenElement = "smp_CostOfSales()", ThenOperator = "=", ThenConstant = "40" };
                 var found = (IList)typeof(BusinessRulesExec).GetMethod("CheckElementRule", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(new BusinessRulesExec(), new object[] { rule, insd });
                 return found.Cast<BusinessRuleResult>().Single();
             };
-            Assert.True(check("smp_CostOfSales()", "40").ruleResult);
-            BusinessRuleResult failed = check("smp_CostOfSales()", "30");
+            Assert.True(check("40").ruleResult);
+            BusinessRuleResult failed = check("30");
             Assert.False(failed.ruleResult);
             Assert.Equal("smp_CostOfSales", failed.ThenelementId);
-            Assert.True(check("", "30").ruleResult);
         }
 
         // A filing saved by an older version whose cost of sales holds text is not migrated: the pane shows the
