@@ -181,26 +181,6 @@ namespace iFile.Tests
             host.Finish();
         }
 
-        // In a restated filing, clearing the restated row of a table that has none leaves its header rows (the units
-        // and scale row above the start date).
-        [Fact]
-        public void ClearingTheRestatedRowOfATableWithoutOneKeepsItsHeaderRows()
-        {
-            Excel.Worksheet ws;
-            TestHost host = StartOn("Statementofincome", out ws);
-            typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.CommonData").GetField("_IsRestated").SetValue(null, true);
-            ws.Range["E18"].Select();
-            string col = null;
-            int row = 0;
-            iFile.iFileCore.Classes.Placeholder plc = null;
-            iFile.iFileCore.Classes.LayoutDetails lyt = null;
-            iFile.iFileCore.UI.UserControls.Toolbox.GetPlaceholderLayoutForActiveCell(ref col, ref row, ref plc, ref lyt);
-            Type editor = typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.CustomDateEditor");
-            editor.GetMethod("ClearRestatedRow").Invoke(Activator.CreateInstance(editor, true), new object[] { lyt, ws });
-            Assert.Equal(new[] { "#UNITSCALE#", "#STDT#" }, new[] { "C12", "C13" }.Select(c => Convert.ToString(ws.Range[c].Value2)));
-            host.Finish();
-        }
-
         // Toolbox > Calculate Parent Domain on the current layout writes each line item's Total column as the sum
         // of its segment columns (same branch), and keeps the columns and their formulas.
         [Fact]

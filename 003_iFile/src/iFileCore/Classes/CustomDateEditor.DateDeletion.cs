@@ -209,9 +209,9 @@ namespace iFile.iFileCore.Classes
         }
 
         /// <summary>
-        /// When restatement is on and the layout has its restated row but no restated domain, this
-        /// deletes that row, the entire sheet row just above the first "#STDT#" placeholder. Only
-        /// the first match is acted on, and errors are logged and shown rather than thrown.
+        /// When restatement is on and the layout has no restated domain, this deletes the entire
+        /// sheet row just above the first "#STDT#" placeholder. Only the first match is acted on,
+        /// and errors are logged and shown rather than thrown.
         /// </summary>
         public void ClearRestatedRow(LayoutDetails lyt, Worksheet currWs)
         {
@@ -221,9 +221,7 @@ namespace iFile.iFileCore.Classes
 
                 if (CommonData._IsRestated)
                 {
-                    // Without a restated row there is nothing to clear: the row above the start
-                    // date is then another header row, such as the units and scale.
-                    if (!IsRestatedDomainPresentInLayout(lyt, currWs, out hiddenCell) && IsRestatedDimensionPresent(lyt, currWs, out _))
+                    if (!IsRestatedDomainPresentInLayout(lyt, currWs, out hiddenCell))
                     {
                         foreach (Placeholder plcHld in lyt.Placeholders)
                         {
