@@ -506,14 +506,6 @@ namespace iFile.iFileCore.Classes
                                 }
                             }
                         }
-                        else
-                        {
-                            _br.RuleType = "CheckElement";
-                            _br.elementContext = null;
-                            _br.IfelementId = chkEle.IfElement.Split('(')[0];
-                            _br.ThenelementId = chkEle.IfElement.Split('(')[0];
-                            _br.ruleResult = true;
-                        }
                     }
                     else
                     {
