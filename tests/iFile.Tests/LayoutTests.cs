@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -99,6 +100,33 @@ namespace iFile.Tests
             Assert.Equal("#TABLE#", Lookup(ws, "E18", out lyt).PlaceholderId);
             Assert.Empty(host.Dialogs.Where(d => d.StartsWith("MBRS")));
             host.Finish();
+        }
+
+        // A company label typed in that column is saved as the company's rule for its line item when the rule
+        // repository is opened. The repository lives beside iFile.dll: the shipped one is put back.
+        [Fact]
+        public void CompanyLabelIsSavedAsTheCompanysRule()
+        {
+            string repository = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "CompanyRuleMaster.xml");
+            string shipped = File.ReadAllText(repository);
+            try
+            {
+                TestHost host = TestHost.StartNewFiling(patch: "DomainPatch");
+                Excel.Worksheet ws = Select(host, "E18");
+                Click(host, "btnShowUsrLbl");
+                ws.Range["E20"].Value2 = "Cost of goods sold";
+                Click(host, "btnEditRuleRepository");
+
+                Form editor = Application.OpenForms.Cast<Form>().Single(f => f.Name == "FrmEditRuleRepository");
+                DataGridView rules = (DataGridView)editor.Controls.Find("dgRules", true).Single();
+                Assert.Contains("smp_CostOfSales Cost of goods sold", rules.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[1].Value));
+                editor.Close();
+                host.Finish();
+            }
+            finally
+            {
+                File.WriteAllText(repository, shipped);
+            }
         }
 
         // Generating templates prints each layout after making room beside it: a layout to the right that starts

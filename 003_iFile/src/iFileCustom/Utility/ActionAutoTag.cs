@@ -95,10 +95,16 @@ namespace iFile.iFileCustom.Utility
 			{
 				if (keyValue.Value != null)
 				{
-					keyValue.Value.FindAll((DomainElement x) => !(x.PreferredLabel == "http://www.xbrl.org/2003/role/terseLabel"));
+					foreach (DomainElement domEl in keyValue.Value.FindAll((DomainElement x) => !(x.PreferredLabel == "http://www.xbrl.org/2003/role/terseLabel")))
+					{
+						dtLayout.Rows.Add(domEl.UserLabel, domEl.DomHref.ElementId(), domEl.LabelValue, title);
+					}
 				}
 			}
-			prmLbls.FindAll((PrimaryElement x) => !(x.LabelRole == "http://www.xbrl.org/2003/role/terseLabel"));
+			foreach (PrimaryElement prmEl in prmLbls.FindAll((PrimaryElement x) => !(x.LabelRole == "http://www.xbrl.org/2003/role/terseLabel")))
+			{
+				dtLayout.Rows.Add(prmEl.UserLabel, prmEl.ElHref.ElementId(), prmEl.LabelValue, title);
+			}
 			// A table is added to the dataset only when it has rows, so an empty sheet adds
 			// nothing.
 			if (dtLayout.Rows != null && dtLayout.Rows.Count > 0)
