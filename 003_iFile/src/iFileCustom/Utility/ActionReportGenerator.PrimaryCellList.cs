@@ -132,11 +132,11 @@ namespace iFile.iFileCustom.Utility
                 iFile.iFileCore.Classes.Placeholder tupleTab = lytDet.GetPrecedencePlaceholder("#TUPLE#");
                 if (tupleTab != null)
                 {
-                    // The bounds use "<", so the last row and last column of the table are not
-                    // scanned in this case.
-                    for (int rw = lytDet.TablePlaceholder.StartRow; rw < lytDet.TablePlaceholder.EndRow; rw++)
+                    // Every row and column of the table is scanned, last ones included, as in the
+                    // primary cases above.
+                    for (int rw = lytDet.TablePlaceholder.StartRow; rw <= lytDet.TablePlaceholder.EndRow; rw++)
                     {
-                        for (int cl = lytDet.TablePlaceholder.StartCol.Asc(); cl < lytDet.TablePlaceholder.EndCol.Asc(); cl++)
+                        for (int cl = lytDet.TablePlaceholder.StartCol.Asc(); cl <= lytDet.TablePlaceholder.EndCol.Asc(); cl++)
                         {
                             MSXL2.Range cl_obj = (MSXL2.Range)currWs.get_Range(cl.Chr() + "" + rw + "");
                             string cl_val = (string)Convert.ToString(cl_obj.Value2);
