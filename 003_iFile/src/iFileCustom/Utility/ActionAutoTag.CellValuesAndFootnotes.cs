@@ -200,7 +200,7 @@ namespace iFile.iFileCustom.Utility
             }
             catch
             {
-
+                throw;
             }
             finally
             {
