@@ -17,8 +17,8 @@ namespace iFile.iFileCustom.Utility
         /// Builds the report body as one HTML string. Placeholder tokens such as
         /// INSERTPAGEBREAKHERE, INSERTPAGENUMBER, MYTEXTBLOCKNUMBER, ADDLANDSCAPESECTION and
         /// INSERTSIMPLESECTION are written into the markup alongside the tags. If any exception is
-        /// thrown, the rest of the work is skipped and the partly built text is returned without
-        /// the body wrapper.
+        /// thrown, the rest of the work is skipped, its stack trace is shown, as the statements'
+        /// own errors are, and the partly built text is returned without the body wrapper.
         /// </summary>
         public StringBuilder FinalReport(List<DataSet> datasets)
         {
@@ -850,8 +850,9 @@ namespace iFile.iFileCustom.Utility
                 FinStatements.Insert(0, "<body style=\"font-family:'Times New Roman';font-size:12.0pt;text-align:left;\">");
                 FinStatements.Append("</body>");
             }
-            catch
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.StackTrace);
             }
             return FinStatements;
         }
