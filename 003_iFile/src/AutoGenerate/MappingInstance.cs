@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml;
 using iFile.Classes;
 using iFile.Project;
+using iFile.Package;
 using Microsoft.Office.Interop.Excel;
 
 namespace iFile.AutoGenerate
@@ -72,7 +73,7 @@ namespace iFile.AutoGenerate
                 XsdElement elxsd = txm.GetElementDetailByHref(elHref, ref elNs);
                 if (elxsd == null)
                 {
-                    errorStr.Append("Error>> Element not found in taxonomy " + mp.PrimaryTag);
+                    errorStr.Append("Error>> Element not found in taxonomy " + mp.PrimaryTag).Append(Environment.NewLine);
                     continue;
                 }
                 // Each namespace is recorded once; the list is later passed to the generator with
@@ -130,13 +131,13 @@ namespace iFile.AutoGenerate
 
 
                 // A derived type is mapped to its known base type; if that still fails, the error
-                // is logged but the fact is still processed.
+                // is listed for the user but the fact is still processed.
                 if (!XbrlType.IsKnownXbrlType(name))
                 {
                     name = XbrlType.GetKnownBaseType(name);
                     if (!XbrlType.IsKnownXbrlType(name))
                     {
-                        errorStr.Append("Error>> Unknown datatype " + elxsd.Type);
+                        errorStr.Append("Error>> Unknown datatype " + elxsd.Type).Append(Environment.NewLine);
                     }
                 }
                 if (XbrlType.IsStringType(name))
@@ -240,7 +241,7 @@ namespace iFile.AutoGenerate
 
 
                 // A fact is identified by element and context; the first one found is kept and a
-                // later one with a different value is only logged.
+                // later one with a different value is only listed as an error.
                 InstanceElement currEl = null;
                 foreach (InstanceElement inel in _instance.insEls)
                 {
@@ -284,6 +285,12 @@ namespace iFile.AutoGenerate
             InstanceClass insGen = new InstanceClass();
             bool isPackage = false;
             insGen.GenerateInstance(_instance, instFileOutput, namespacePrefixes, nsrefs, CommonData._PROJECTCONFIG.VersionNo,ref isPackage,String.Empty, new string[0], new string[0]);
+            // The mappings that failed are listed for the user, as the validators list theirs.
+            if (errorStr.Length > 0)
+            {
+                ErrorWindow errWind = new ErrorWindow(errorStr.ToString());
+                errWind.Show();
+            }
         }
     }
 }
