@@ -24,8 +24,8 @@ namespace iFile.Package.InsGen
         /// <summary>
         /// Results are appended to the ref lists, which are shared across sheets: allHycs gathers
         /// distinct hypercube hrefs and tempdefaultDefArcs holds one dimension-default arc per
-        /// dimension. Any exception is swallowed, so a failing sheet may leave the lists partly
-        /// filled.
+        /// dimension. Any exception is passed on to the caller, and a failing sheet may leave the
+        /// lists partly filled.
         /// </summary>
         public void CreateTaxonomyExtension(Microsoft.Office.Interop.Excel.Worksheet ws, bool _WithExtension, ref List<string> allHycs, ref List<TaxonomyLoader.DefinitionArc> tempdefaultDefArcs, ref List<TaxonomyLoader.DefinitionLink> tempDfLinks, ref List<TaxonomyLoader.CalculationLink> tempCaLinks, ref List<PresentationLink> tempPrLinks)
         {
@@ -313,6 +313,7 @@ namespace iFile.Package.InsGen
             }
             catch
             {
+                throw;
             }
         }
 
