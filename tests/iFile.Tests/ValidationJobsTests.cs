@@ -112,6 +112,55 @@ namespace iFile.Tests
             Assert.Equal("smp_CostOfSales", failed.ThenelementId);
         }
 
+        // A CheckElement rule of explicit elements checked by context: when sales are reported, the cost of sales
+        // of the same context must be 40; the cost of sales of another context (30) is not compared.
+        [Fact]
+        public void CheckElementRuleByContextComparesTheThenElementOfThatContext()
+        {
+            var insd = new TaxonomyLoader.InstanceData { insEls = new List<TaxonomyLoader.InstanceElement> {
+                new TaxonomyLoader.InstanceElement { prefixElement = "smp:Revenue", value = "100", contextRef = "C1" },
+                new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales", value = "40", contextRef = "C1" },
+                new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales", value = "30", contextRef = "C2" } } };
+            var rule = new CheckElement { IfElement = "smp_Revenue", IfOperator = "!=", IfConstant = "0",
+                ThenElement = "smp:CostOfSales", ThenOperator = "=", ThenConstant = "40", ToCheckContext = true };
+            var found = (IList)typeof(BusinessRulesExec).GetMethod("CheckElementRule", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(new BusinessRulesExec(), new object[] { rule, insd });
+            BusinessRuleResult result = found.Cast<BusinessRuleResult>().Single();
+            Assert.True(result.ruleResult);
+            Assert.Equal("C1", result.elementContext);
+        }
+
+        // A CheckElement rule of explicit elements: when sales are reported, the cost of sales must be 40; with the
+        // cost of sales reported as 30 and as 40, the rule fails, naming the cost of sales.
+        [Fact]
+        public void CheckElementRuleFailsWhenAnyThenElementFails()
+        {
+            var insd = new TaxonomyLoader.InstanceData { insEls = new List<TaxonomyLoader.InstanceElement> {
+                new TaxonomyLoader.InstanceElement { prefixElement = "smp:Revenue", value = "100", contextRef = "C1" },
+                new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales", value = "30", contextRef = "C1" },
+                new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales", value = "40", contextRef = "C2" } } };
+            var rule = new CheckElement { IfElement = "smp_Revenue", IfOperator = "!=", IfConstant = "0",
+                ThenElement = "smp:CostOfSales", ThenOperator = "=", ThenConstant = "40" };
+            var found = (IList)typeof(BusinessRulesExec).GetMethod("CheckElementRule", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(new BusinessRulesExec(), new object[] { rule, insd });
+            BusinessRuleResult result = found.Cast<BusinessRuleResult>().Single();
+            Assert.False(result.ruleResult);
+            Assert.Equal("smp_CostOfSales", result.ThenelementId);
+        }
+
+        // On an AR1 return, a formula's reference to an empty cell of SectionE_i (where customized validation
+        // applies) with nothing below it gives that one cell as the input.
+        [Fact]
+        public void CustomizedValidationSheetsEmptyReferenceIsOneInput()
+        {
+            TestHost host = TestHost.StartNewFiling(answers: "AR");
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["SectionC"];
+            object[] args = { "SectionE_i!Z10", ws, new List<string>(), false, "C" };
+            typeof(ThisWorkbook).Assembly.GetType("iFile.iFileCore.Classes.ZeroFormulaCalculation").GetMethod("GetRelatedFormula").Invoke(null, args);
+            Assert.Equal(new[] { "SECTIONE_I!Z10" }, (List<string>)args[2]);
+            host.Finish();
+        }
+
         // A filing saved by an older version whose cost of sales holds text is not migrated: the pane shows the
         // error list, which names the value's error and its line item, and the continue button.
         [Fact]

@@ -613,10 +613,9 @@ namespace iFile.iFileCore.Classes
 
                                 if (chkEle.ToCheckContext)
                                 {
-                                    // Context checking matches by element ID containing the
-                                    // if-element's context reference, so it is a substring match
-                                    // rather than an equality test.
-                                    allCheEle = insd.insEls.FindAll(m => m.footnoteId.Contains(instEle.contextRef));
+                                    // Context checking takes only the then-element's facts
+                                    // reported in the if-element's context.
+                                    allCheEle = insd.insEls.FindAll(m => m.prefixElement == (chkEle.ThenElement) && m.contextRef == instEle.contextRef);
                                 }
                                 else
                                 {
@@ -644,14 +643,18 @@ namespace iFile.iFileCore.Classes
                                             }
                                         }
 
-                                        // The result is overwritten on every pass, so when several
-                                        // then-elements match, only the last one compared decides
-                                        // the recorded outcome and element id.
+                                        // The result is overwritten on every pass until a
+                                        // then-element fails the then-condition, so the rule passes
+                                        // only when every matching then-element meets it, and a
+                                        // failure keeps the failing element id.
                                         _br.RuleType = "CheckElement";
                                         _br.elementContext = instEle.contextRef;
                                         _br.IfelementId = instEle.prefixElement.ElementId();
                                         _br.ThenelementId = thenEle.prefixElement.ElementId();
                                         _br.ruleResult = thCondFlag;
+
+                                        if (!thCondFlag)
+                                            break;
                                     }
                                 }
                                 else

@@ -286,10 +286,12 @@ namespace iFile.iFileCore.Classes
                             string strColChar = tmpRng.Column.Chr();
                             int iStartRowNum, iEndRowNum;
                             iStartRowNum = tmpRng.Row;
-                            // End[xlDown] stops at the last filled cell before a blank. From an
-                            // empty cell it jumps to the next filled cell or to the sheet's last
-                            // row, so the count of rows depends on the layout.
-                            iEndRowNum = tmpRng.End[XlDirection.xlDown].Row;
+                            // End[xlDown] stops at the last filled cell before a blank. Past a
+                            // blank it would jump to the next filled cell or to the sheet's last
+                            // row, so with a blank cell below the reference the block is that
+                            // one row.
+                            iEndRowNum = string.IsNullOrEmpty(Convert.ToString(tmpRng.Worksheet.Range[strColChar + (iStartRowNum + 1)].Formula))
+                                ? iStartRowNum : tmpRng.End[XlDirection.xlDown].Row;
                             for (int iRowNum = iStartRowNum; iRowNum <= iEndRowNum; iRowNum++)
                             {
                                 string strCellRef = strSheetName + "!" + strColChar + iRowNum;
