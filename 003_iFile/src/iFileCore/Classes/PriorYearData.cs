@@ -159,7 +159,7 @@ namespace iFile.iFileCore.Classes
                 foreach (var instanceDoc in filenames)
                 {
                     var fInfo = new FileInfo(instanceDoc);
-                    if (fInfo.Extension.ToLower() != ".xml" && fInfo.Extension.ToLower() != ".xml")
+                    if (fInfo.Extension.ToLower() != ".xml" && fInfo.Extension.ToLower() != ".xbrl")
                         continue;
                     // The instance is read only when no contexts are loaded yet, so data already
                     // held in insData is not read again.
