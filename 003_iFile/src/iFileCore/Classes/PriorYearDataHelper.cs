@@ -191,15 +191,15 @@ namespace iFile.iFileCore.Classes
 
             strs = null;
             strs = CommonData._APPCONFIG.PrevToPrevEndDate.Split('!');
-            // The previous start date goes into the prev-to-prev end cell only when it parses. pp
-            // stays MinValue otherwise, and the prev-to-prev start cell below is skipped.
+            // The day before the previous start date goes into the prev-to-prev end cell only when
+            // it parses. pp stays MinValue otherwise, and the prev-to-prev start cell below is skipped.
             if (strs != null && GetValueFromInstanceForElementName(insData, StartupElementKeys.GetElementNameForStartupKey("PreviousStartDate"), null) != null)
             {
                 Microsoft.Office.Interop.Excel.Range range = ((_Worksheet)(CommonData._WORKBOOK.Sheets[strs[0]] as Microsoft.Office.Interop.Excel.Worksheet)).Range[strs[1]];
                 DateTime val;
                 if (DateTime.TryParse(GetValueFromInstanceForElementName(insData, StartupElementKeys.GetElementNameForStartupKey("PreviousStartDate"), null), out val))
                 {
-                    pp = val;
+                    pp = val.AddDays(-1);
                     range.NumberFormat = "@";
                     range.Value2 = pp.ToString("dd/MM/yyyy");
 
@@ -211,8 +211,8 @@ namespace iFile.iFileCore.Classes
             if (strs != null && !pp.Equals(DateTime.MinValue))
             {
                 Microsoft.Office.Interop.Excel.Range range = ((_Worksheet)(CommonData._WORKBOOK.Sheets[strs[0]] as Microsoft.Office.Interop.Excel.Worksheet)).Range[strs[1]];
-                // The prev-to-prev start is one year back plus one day. For example, 01/04/2022
-                // gives 01/04/2021 and then 02/04/2021.
+                // The prev-to-prev start is one year back plus one day. For example, 31/03/2022
+                // gives 31/03/2021 and then 01/04/2021.
                 DateTime dtCurEnd = pp.AddYears(-1);
                 DateTime val = dtCurEnd.AddDays(1);
                 range.NumberFormat = "@";
@@ -262,7 +262,9 @@ namespace iFile.iFileCore.Classes
             {
                 Microsoft.Office.Interop.Excel.Range range = ((_Worksheet)(CommonData._WORKBOOK.Sheets[strs[0]] as Microsoft.Office.Interop.Excel.Worksheet)).Range[strs[1]];
                 string writeStr = string.Empty, scale = GetValueFromInstanceForElementName(insData, StartupElementKeys.GetElementNameForStartupKey(FilingInfoConstant.ScaleElementId), null), writeScaleStr = string.Empty;
-                string unitValue = string.Empty;
+                // The multiplier of the instance's scale label (English or Arabic); a label that
+                // matches no scale keeps the multiplier at 1, which writes the scale alone.
+                string unitValue = ScaleDetails.GetScales().Find(p => p.ScaleLabel == scale || p.ScaleArabicLabel == scale)?.ScaleMultiplier ?? "1";
                 double Number = System.Convert.ToDouble(unitValue);
                 string NumberFormat = Number.ToString("#,##0");
                 string str = NumberFormat.Replace("1", string.Empty);
