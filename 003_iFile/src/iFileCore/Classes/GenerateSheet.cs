@@ -1074,8 +1074,8 @@ namespace iFile.iFileCore.Classes
         {
             // Returns the retained dimension and member order saved for this hypercube and ELR,
             // with ids converted to hrefs. If no hypercube details exist, or the first dimension
-            // has no members, the input is returned unchanged. If nothing matches, an empty
-            // dictionary is returned. The first duplicate dimension is kept.
+            // has no members, the input is returned unchanged. If nothing matches, the input is
+            // also returned unchanged. The first duplicate dimension is kept.
             if (retainViewImport.HypercubeDetails == null)
             {
                 return dimDomArcs;
@@ -1111,7 +1111,7 @@ namespace iFile.iFileCore.Classes
                         }
                     }
                 }
-                return dimdomlstretain;
+                return dimdomlstretain.Count > 0 ? dimdomlstretain : dimDomArcs;
             }
         }
 
