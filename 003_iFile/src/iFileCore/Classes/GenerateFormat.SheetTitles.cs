@@ -177,8 +177,8 @@ namespace iFile.iFileCore.Classes
                 String extLinkName = sht.ExtendedLink;
                 TaxonomyLoader.TaxonomyManaging.ExtendedLink extLink = allExtLinks.Find(delegate (TaxonomyLoader.TaxonomyManaging.ExtendedLink match) { return (match.RoleUri == extLinkName); });
                 // extLink.Title is compared without the "]" prefix stripped, unlike
-                // InsertSheetTitle, and extLink is not null-checked here.
-                LabelDescripttion objLbl = CommonData._LABELDESC.Find(match => match.EngLabel == extLink.Title);
+                // InsertSheetTitle; with no extended link found no label is looked up.
+                LabelDescripttion objLbl = extLink == null ? null : CommonData._LABELDESC.Find(match => match.EngLabel == extLink.Title);
                 if (strLanguage == "ms")
                 {
                     shapeSheetTitle.TextFrame.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignLeft;

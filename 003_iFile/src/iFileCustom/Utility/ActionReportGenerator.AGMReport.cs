@@ -53,11 +53,11 @@ namespace iFile.iFileCustom.Utility
                     for (int layout_idx = 0; layout_idx < sheetDetails.Layouts.Count; layout_idx++)
                     {
                         // Only the first layout is ever processed: on reaching the second the
-                        // method returns at once, so the footnote and notes tables are never added
-                        // in that case, and the layout_idx != 0 block below never runs.
+                        // loop ends, so the layout_idx != 0 block below never runs; the first
+                        // layout's footnotes still go to the FootNotes table after the loop.
                         if (layout_idx == 1)
                         {
-                            return ds;
+                            break;
                         }
                         LayoutDetails layout = sheetDetails.Layouts[layout_idx];
 

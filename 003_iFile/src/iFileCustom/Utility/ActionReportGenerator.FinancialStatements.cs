@@ -123,9 +123,9 @@ namespace iFile.iFileCustom.Utility
             {
                 try
                 {
-                    // The inner empty catch swallows any failure while building the tables. The
-                    // DataSet built so far is returned without its footnote and notes tables, and
-                    // the outer MessageBox is never reached from inside this block.
+                    // The inner catch passes any failure while building the tables on to the
+                    // outer one, which shows it; the DataSet built so far is then returned
+                    // without its footnote and notes tables.
                     try
                     {
                         #region Repeat For Each Layout...
@@ -806,7 +806,7 @@ namespace iFile.iFileCustom.Utility
                         #endregion
                     }
                     catch
-                    { }
+                    { throw; }
                 }
                 catch (Exception ex)
                 {

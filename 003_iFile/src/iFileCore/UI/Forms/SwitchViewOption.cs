@@ -474,8 +474,9 @@ namespace iFile.iFileCore.UI.Forms
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
+                MsgBox.Show(MessageResource.GEN_02, ex);
             }
             finally
             {
