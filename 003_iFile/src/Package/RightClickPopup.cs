@@ -351,19 +351,20 @@ namespace iFile.Package
             Excel.Range range = actSht.Range[colName + rowNo];
 
             // Confirmation is asked only when the cell has a value and a footnote comment; an
-            // empty cell or a cell without the comment skips the prompt and goes straight to
-            // deletion.
+            // empty cell with the comment skips the prompt and goes straight to deletion, a cell
+            // without the comment gets the warning below.
             if (cellValue != null && cellValue.ToString() != "" && CommentData.HasFootnoteComment(ref range))
             {
                 if (MessageBox.Show(LngLbl.Get("Do you want to delete footnote for this cell?"), LngLbl.Get("Confirm Delete"), MessageBoxButtons.OKCancel) == DialogResult.Cancel)
                     return;
             }
             
-            // This message does not return, so the footnote delete and comment removal below still
-            // run even when no footnote comment exists.
+            // Without a footnote comment there is nothing to clear: warn and leave the cell and the
+            // stored data as they are.
             if (!CommentData.HasFootnoteComment(ref range))
             {
                 MessageBox.Show(LngLbl.Get("Cannot clear footnote because no footnote data is entered"));
+                return;
             }
             // A failed delete is reported but does not stop the comment removal that follows, so
             // the cell's comment can be cleared while the stored footnote remains.
@@ -482,11 +483,12 @@ namespace iFile.Package
                     { return; }
                 }
 
-                // This warning does not return, so the delete below still runs for plain text or
-                // an empty cell.
+                // Plain text or an empty cell has no rich text to clear: warn and leave the cell
+                // and the stored data as they are.
                 if (cellValue == null || cellValue.ToString() != TextData.RichTextKey)
                 {
                     MessageBox.Show(LngLbl.Get("Cannot clear richtext because no richtext data is entered"));
+                    return;
                 }
 
                 // DeleteFootnote is also used to remove rich-text data for the cell; a failure is
@@ -496,8 +498,7 @@ namespace iFile.Package
                     MessageBox.Show(LngLbl.Get("Clearing Rich Text failed"));
                 }
 
-                // Plain text is written back unchanged; only the rich-text key, or an empty cell,
-                // leads to blanking the cell in the else branch.
+                // Only the rich-text key gets here, so the else branch blanks the cell.
                 if (cellValue != null && cellValue.ToString() != TextData.RichTextKey)
                 {
                     

@@ -232,10 +232,10 @@ namespace iFile.iFileCore.Classes
         public bool validateColumnsValueInAnnexure(ColumnsDetails coDet, string col, int row, string value, ref Excel.Worksheet actSht, string ParentValue = "")
         {
             List<string> lstdropdownList;
-            // Find returns null when the column has no template element, and the dropdown branch
-            // then dereferences ane.
+            // Find returns null when the column has no template element; such a column has no
+            // list to check against, so it is not checked, like any kind not checked below.
             AnnextureTemplateElement ane = AnnextureTemplateDetails._AnnextureTemplateElement.Find(p => p.ColNo == col);
-            if (coDet.typeOfCell.ToLower() == "dropdown")
+            if (coDet.typeOfCell.ToLower() == "dropdown" && ane != null)
             {
                 lstdropdownList = new List<string>();
 

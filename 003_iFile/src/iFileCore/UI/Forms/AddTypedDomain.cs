@@ -460,7 +460,9 @@ namespace iFile.iFileCore.UI.Forms
                 if (lbl.IsNumeric)
                 {
                     dgDimDom.Rows[e.RowIndex].Cells[e.ColumnIndex].ReadOnly = true;
-                    dgDimDom.BeginEdit(false);
+                    // A read-only cell opens no editor, so no EndEdit attaches the handler again.
+                    if (!dgDimDom.BeginEdit(false))
+                        dgDimDom.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(dgDimDom_CellClick);
                 }
                 else
                 {

@@ -256,24 +256,27 @@ namespace iFile.iFileCustom.UI.Forms
         private void SetRichtextboxValue(TagHelp toolInfoTag)
         {
             richTextBoxToolTip.Text = "";
+            // The part of Info after the markers handled so far.
+            string restStr = toolInfoTag.Info;
             foreach (LinkFileInfo linkInfo in toolInfoTag.LinkInfo)
             {
-                // Each marker ID must occur in Info. Element 1 of the split does not exist when
-                // the ID is missing, and that exception reaches the outer catch. postStr holds
-                // only the text between this marker and the next one.
-                string preStr = toolInfoTag.Info.Split(new[] { linkInfo.ID }, StringSplitOptions.None).First();
-                string postStr = toolInfoTag.Info.Split(new[] { linkInfo.ID }, StringSplitOptions.None).GetValue(1).ToString();
-                int point = toolInfoTag.Info.IndexOf(linkInfo.ID);
+                // Each marker ID must occur in what is left of Info, so the markers are listed in
+                // the order of the text. Element 1 of the split does not exist when the ID is
+                // missing, and that exception reaches the outer catch. postStr holds the text
+                // after this marker, up to the next marker with the same ID.
+                string preStr = restStr.Split(new[] { linkInfo.ID }, StringSplitOptions.None).First();
+                string postStr = restStr.Split(new[] { linkInfo.ID }, StringSplitOptions.None).GetValue(1).ToString();
+                int point = richTextBoxToolTip.TextLength + preStr.Length;
 
                 // Setting SelectedText inserts at the caret, so the pieces are added one after
-                // another.
+                // another; the text after the last marker is added below the loop.
                 richTextBoxToolTip.SelectedText = preStr;
-                richTextBoxToolTip.SelectedText = postStr;
+                restStr = postStr;
 
-                // The link text is inserted at the marker's index in the original Info, not in the
-                // text built so far.
+                // The link text is inserted at the marker's place in the text built so far.
                 richTextBoxToolTip.InsertLink(linkInfo.Value, point);
             }
+            richTextBoxToolTip.SelectedText = restStr;
             //// If there no link file present then reset the whole string
 
             if (string.IsNullOrEmpty(richTextBoxToolTip.Text))
