@@ -955,6 +955,9 @@ namespace iFile
             {
                 List<string> strDropdownItem = new List<string>();
                 var anorwsItem = AnnextureTemplateDetails._AnnextureTemplateElement.Find(p => p.ColNo == col);
+                // A column without a template element has no list to offer.
+                if (anorwsItem == null)
+                    return;
                 if (anorwsItem.IsDynamic == false)
                 {
                     AnnextureDropdownItem objDropdownItem = AnnextureDropdownItems.getAnnextureDropdownItems(anorwsItem.dropdownItem);

@@ -1704,8 +1704,8 @@ namespace iFile.iFileCore.Classes
             tblDetails.TablePlaceholder.StartCol = ExtensionMethods.Chr(ExtensionMethods.Asc(tblDetails.StartCol) + placeholdersLeft.Count + 1);
             if (topValsCount > 0)
             {
-                // Columns are found by character arithmetic through Asc/Chr, so a single-letter
-                // column is assumed. A wide top list could go past Z.
+                // Columns are found by column-number arithmetic through Asc/Chr, which name
+                // columns past Z in two letters.
                 tblDetails.TablePlaceholder.EndCol = ExtensionMethods.Chr(ExtensionMethods.Asc(tblDetails.TablePlaceholder.StartCol) + topValsCount - 1);
             }
             else
