@@ -285,7 +285,7 @@ namespace iFile.iFileCustom.Utility
 
                         }
                     }
-                    else//Checking how many column is layout and after that row
+                    else if (rowHeader != null)//Checking how many column is layout and after that row
                     {
                         // Otherwise tags are read across the columns from StartCol up to, but not
                         // including, EndCol, taken from the row three above the layout's StartRow.

@@ -305,10 +305,10 @@ namespace iFile.iFileCustom.Utility
                                     List<string> rules = new List<string>();
                                     rules = GetRuleFromInputDataset(eachCell.Text.Trim(), 100);
 
-                                    // A single exact dataset hit is rejected when
-                                    // CheckPrimaryItemExist is true for it, and synonyms are tried
-                                    // instead. The same test guards every later stage.
-                                    if (rules != null && rules.Count == 1 && !CheckPrimaryItemExist(rules[0]))
+                                    // A single exact dataset hit is used only when
+                                    // CheckPrimaryItemExist finds it on the sheet; otherwise synonyms
+                                    // are tried instead. The same test guards every later stage.
+                                    if (rules != null && rules.Count == 1 && CheckPrimaryItemExist(rules[0]))
                                     {
                                         list = rules;
                                     }
@@ -317,7 +317,7 @@ namespace iFile.iFileCustom.Utility
                                         list = GetSynonymMasterRules(eachCell.Text.Trim(), 100);
                                     }
 
-                                    if (list != null && list.Count == 1 && !CheckPrimaryItemExist(list[0]))
+                                    if (list != null && list.Count == 1 && CheckPrimaryItemExist(list[0]))
                                     {
                                         ruleElementID = list[0];// No need to populate rules because it have only one item
                                     }
@@ -338,7 +338,7 @@ namespace iFile.iFileCustom.Utility
                                             list = GetSynonymMasterRules(eachCell.Text.Trim(), accuracyLevel);
                                             // Unlike the other stages, this result list is not
                                             // null-checked before Count is read.
-                                            if (list.Count == 1 && !CheckPrimaryItemExist(list[0]))
+                                            if (list.Count == 1 && CheckPrimaryItemExist(list[0]))
                                             {
                                                 ruleElementID = list[0];
                                                 AddDimensionObject(listDimensionData, figColCount, eachCell, isNotesColExist, ruleElementID, selectedTable);
@@ -350,7 +350,7 @@ namespace iFile.iFileCustom.Utility
                                         {
                                             list = GetRuleFromInputDataset(eachCell.Text.Trim(), accuracyLevel);
 
-                                            if (list != null && list.Count == 1 && !CheckPrimaryItemExist(list[0]))
+                                            if (list != null && list.Count == 1 && CheckPrimaryItemExist(list[0]))
                                             {
                                                 ruleElementID = list[0];
                                                 AddDimensionObject(listDimensionData, figColCount, eachCell, isNotesColExist, ruleElementID, selectedTable);
