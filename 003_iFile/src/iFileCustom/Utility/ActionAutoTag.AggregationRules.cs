@@ -289,8 +289,7 @@ namespace iFile.iFileCustom.Utility
                     {
                         // Otherwise tags are read across the columns from StartCol up to, but not
                         // including, EndCol, taken from the row three above the layout's StartRow.
-                        // ExtensionMethods.Asc and Chr map single-letter column names to codes, so
-                        // only columns A–Z are covered.
+                        // ExtensionMethods.Asc and Chr map column names to numbers and back.
                         for (int i = ExtensionMethods.Asc(rowHeader.StartCol), j = 0; i < ExtensionMethods.Asc(rowHeader.EndCol); i++, j++)
                         {
                             parentTag = Convert.ToString(Convert.ToString(ws.Range[ExtensionMethods.Chr(i) + (obj.StartRow - 3)].Value2));
