@@ -95,57 +95,43 @@ namespace iFile.Tests
         [Fact]
         public void CheckElementRuleOfValueFormsComparesTheThenElement()
         {
-            Func<string, BusinessRuleResult> check = cost =>
-            {
-                var insd = new TaxonomyLoader.InstanceData { insEls = new List<TaxonomyLoader.InstanceElement> {
-                    new TaxonomyLoader.InstanceElement { prefixElement = "smp:Revenue", value = "100" },
-                    new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales", value = cost } } };
-                var rule = new CheckElement { IfElement = "smp_Revenue()", IfOperator = "!=", IfConstant = "0",
-                    ThenElement = "smp_CostOfSales()", ThenOperator = "=", ThenConstant = "40" };
-                var found = (IList)typeof(BusinessRulesExec).GetMethod("CheckElementRule", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(new BusinessRulesExec(), new object[] { rule, insd });
-                return found.Cast<BusinessRuleResult>().Single();
-            };
+            Func<string, BusinessRuleResult> check = cost => CheckElementRuleResult(
+                new CheckElement { IfElement = "smp_Revenue()", IfOperator = "!=", IfConstant = "0",
+                    ThenElement = "smp_CostOfSales()", ThenOperator = "=", ThenConstant = "40" },
+                new TaxonomyLoader.InstanceElement { prefixElement = "smp:Revenue", value = "100" },
+                new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales", value = cost });
             Assert.True(check("40").ruleResult);
             BusinessRuleResult failed = check("30");
             Assert.False(failed.ruleResult);
             Assert.Equal("smp_CostOfSales", failed.ThenelementId);
         }
 
-        // A CheckElement rule of explicit elements checked by context: when sales are reported, the cost of sales
-        // of the same context must be 40; the cost of sales of another context (30) is not compared.
+        // A CheckElement rule of explicit elements: when sales are reported (context C1), the cost of sales must be
+        // 40. Checked by context, only the cost of sales of C1 (40) is compared and the rule passes; checked across
+        // contexts, the cost of sales of C2 (30) fails it, though C1's 40 is compared after it.
         [Fact]
-        public void CheckElementRuleByContextComparesTheThenElementOfThatContext()
+        public void CheckElementRuleOfExplicitElementsComparesEachThenFactOfItsContexts()
         {
-            var insd = new TaxonomyLoader.InstanceData { insEls = new List<TaxonomyLoader.InstanceElement> {
+            Func<bool, BusinessRuleResult> check = byContext => CheckElementRuleResult(
+                new CheckElement { IfElement = "smp_Revenue", IfOperator = "!=", IfConstant = "0",
+                    ThenElement = "smp:CostOfSales", ThenOperator = "=", ThenConstant = "40", ToCheckContext = byContext },
                 new TaxonomyLoader.InstanceElement { prefixElement = "smp:Revenue", value = "100", contextRef = "C1" },
-                new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales", value = "40", contextRef = "C1" },
-                new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales", value = "30", contextRef = "C2" } } };
-            var rule = new CheckElement { IfElement = "smp_Revenue", IfOperator = "!=", IfConstant = "0",
-                ThenElement = "smp:CostOfSales", ThenOperator = "=", ThenConstant = "40", ToCheckContext = true };
-            var found = (IList)typeof(BusinessRulesExec).GetMethod("CheckElementRule", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(new BusinessRulesExec(), new object[] { rule, insd });
-            BusinessRuleResult result = found.Cast<BusinessRuleResult>().Single();
-            Assert.True(result.ruleResult);
-            Assert.Equal("C1", result.elementContext);
+                new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales", value = "30", contextRef = "C2" },
+                new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales", value = "40", contextRef = "C1" });
+            BusinessRuleResult byContextResult = check(true);
+            Assert.True(byContextResult.ruleResult);
+            Assert.Equal("C1", byContextResult.elementContext);
+            BusinessRuleResult failed = check(false);
+            Assert.False(failed.ruleResult);
+            Assert.Equal("smp_CostOfSales", failed.ThenelementId);
         }
 
-        // A CheckElement rule of explicit elements: when sales are reported, the cost of sales must be 40; with the
-        // cost of sales reported as 30 and as 40, the rule fails, naming the cost of sales.
-        [Fact]
-        public void CheckElementRuleFailsWhenAnyThenElementFails()
+        private static BusinessRuleResult CheckElementRuleResult(CheckElement rule, params TaxonomyLoader.InstanceElement[] facts)
         {
-            var insd = new TaxonomyLoader.InstanceData { insEls = new List<TaxonomyLoader.InstanceElement> {
-                new TaxonomyLoader.InstanceElement { prefixElement = "smp:Revenue", value = "100", contextRef = "C1" },
-                new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales", value = "30", contextRef = "C1" },
-                new TaxonomyLoader.InstanceElement { prefixElement = "smp:CostOfSales", value = "40", contextRef = "C2" } } };
-            var rule = new CheckElement { IfElement = "smp_Revenue", IfOperator = "!=", IfConstant = "0",
-                ThenElement = "smp:CostOfSales", ThenOperator = "=", ThenConstant = "40" };
+            var insd = new TaxonomyLoader.InstanceData { insEls = new List<TaxonomyLoader.InstanceElement>(facts) };
             var found = (IList)typeof(BusinessRulesExec).GetMethod("CheckElementRule", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(new BusinessRulesExec(), new object[] { rule, insd });
-            BusinessRuleResult result = found.Cast<BusinessRuleResult>().Single();
-            Assert.False(result.ruleResult);
-            Assert.Equal("smp_CostOfSales", result.ThenelementId);
+            return found.Cast<BusinessRuleResult>().Single();
         }
 
         // On an AR1 return, a formula's reference to an empty cell of SectionE_i (where customized validation
