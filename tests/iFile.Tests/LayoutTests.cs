@@ -141,6 +141,26 @@ namespace iFile.Tests
             Assert.Equal(8, col);
         }
 
+        // With the statement of income's line items on top, an element's instruction (Data/Instructions.xml) goes in
+        // the row above the table body, in its line item's column: sales, shown with its terse label (a tag with a
+        // label role), gets its note above the body's first cell F14.
+        [Fact]
+        public void InstructionOfATopLineItemWithALabelRoleIsPlacedAboveIt()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "ifile-top-" + Guid.NewGuid().ToString("N"));
+            CopyFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DomainPatch"), Path.Combine(folder, "Patch"));
+            string tableXml = Path.Combine(folder, "Patch", "filinginfo-entry", "TableXml.xml");
+            File.WriteAllText(tableXml, File.ReadAllText(tableXml).Replace("PrimaryPosition=\"Left\" DimensionPosition=\"Top\"", "PrimaryPosition=\"Top\" DimensionPosition=\"Left\""));
+            Directory.CreateDirectory(Path.Combine(folder, "Data"));
+            File.WriteAllText(Path.Combine(folder, "Data", "Instructions.xml"), "<Instructions><Element elId=\"smp_Revenue\" sheetId=\"Statementofincome\">Sales of goods only</Element></Instructions>");
+            TestHost host = TestHost.StartNewFiling(answers: Path.Combine(folder, "Data"), patch: Path.Combine(folder, "Patch"));
+            Directory.Delete(folder, true);
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            Assert.Equal("sample-core.xsd#smp_Revenue@http://www.xbrl.org/2003/role/terseLabel", Convert.ToString(ws.Range["F6"].Value2));
+            Assert.Equal("Sales of goods only", Convert.ToString(ws.Range["F13"].Value2));
+            host.Finish();
+        }
+
         static Excel.Worksheet Select(TestHost host, string cell)
         {
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];

@@ -1044,7 +1044,7 @@ namespace iFile.iFileCore.Classes
                         {
                             if (string.IsNullOrEmpty(PrimaryTagsTop[strCnt]))
                                 continue;
-                            if (elementInst[intCnt].InstId == ExtensionMethods.ElementId(PrimaryTagsTop[strCnt]))
+                            if (elementInst[intCnt].InstId == ExtensionMethods.ElementId(PrimaryTagsTop[strCnt]).Split('@')[0])
                             {
                                 // For top primaries, the instruction goes in the row above the
                                 // body, on the primary's column.
