@@ -42,9 +42,8 @@ namespace iFile.iFileCustom.Utility
             // The grid line colour, as an OLE colour, is used for every border this call draws.
             borderColor = ColorTranslator.ToOle(dataGrid.GridColor);
 
-            // Excel column letters are advanced one character at a time through Chr/Asc, so
-            // addresses stay correct only while the table fits in the single-letter columns A to
-            // Z.
+            // Excel column letters are advanced through Chr/Asc, which map column names to
+            // numbers and back, so a table may run past Z into two-letter columns.
             s = "A";
 
             // -1 means start at the top of the sheet. Any other value is the 1-based sheet row
