@@ -161,6 +161,51 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // The older layer's custom datapoints (+LineItems, from row 2) are read back beside a primary tag that the
+        // older taxonomy viewer keeps in that sheet's first free row (a range name in column A, no sheet reference):
+        // adding the datapoints of a second sheet keeps those of the first.
+        [Fact]
+        public void CustomDatapointsOfEachSheetAreKeptBesideAPrimaryTag()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            StartOlderLayer(host);
+            Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            CustomLineItem tag = CustomLineItem.GetLineItemData(ws.Name, "fn_E18_0_01012024", 18, "E", ref ws);
+            tag.href = "sample-core.xsd#smp_Revenue";
+            tag.SetLineItems(tag);
+            iFile.Classes.LayoutData.AddCustomDatapointToSheet(new System.Collections.Generic.List<iFile.Classes.CustomRange> { new iFile.Classes.CustomRange { CellAddress = "E18", SheetName = ws.Name, LayoutName = "Income", PrimaryHref = "sample-core.xsd#smp_Revenue", Unit = "USD" } });
+            iFile.Classes.LayoutData.AddCustomDatapointToSheet(new System.Collections.Generic.List<iFile.Classes.CustomRange> { new iFile.Classes.CustomRange { CellAddress = "F5", SheetName = "Directors", LayoutName = "Board" } });
+
+            Assert.Equal(new[] { "Directors!F5", "Statementofincome!E18" }, iFile.Classes.LayoutData.GetCustomDatapointList("", "").Select(d => d.SheetName + "!" + d.CellAddress));
+            Assert.Equal("USD", iFile.Classes.LayoutData.GetCustomDatapointListLayoutWise("Income", ws.Name).Single().Unit);
+            Assert.Equal("sample-core.xsd#smp_Revenue", iFile.Classes.LayoutData.GetSingleCustomDatapoint("Income", "E", 18, ws.Name).PrimaryHref);
+            host.Finish();
+        }
+
+        // A note that the older layer's settings put in a cell's comment stays when markers are set after it.
+        [Fact]
+        public void CommentNoteStaysWhenMarkersAreSet()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            StartOlderLayer(host);
+            Type commentData = typeof(ThisWorkbook).Assembly.GetType("iFile.Classes.CommentData");
+            object[] cell = { ((Excel.Worksheet)host.Workbook.Sheets["Statementofincome"]).Range["E12"] };
+            string note = "[This value is default unit for all monetary values]";
+            commentData.GetMethod("AddCustomComment").Invoke(null, new[] { cell[0], note });
+            commentData.GetMethod("AddFootnoteComment").Invoke(null, cell);
+            commentData.GetMethod("SetUnit").Invoke(null, new[] { cell[0], "USD" });
+            Assert.Equal("[This value has footnote][Unit: USD]" + note, commentData.GetMethod("GetAllCommentText").Invoke(null, cell));
+            host.Finish();
+        }
+
+        // The older layer's workbook, as its start sets it (ZenvaNia.ThisWorkbook's settings), on the host's workbook.
+        static void StartOlderLayer(TestHost host)
+        {
+            ZenvaNia.ThisWorkbook older = new ZenvaNia.ThisWorkbook();
+            typeof(Microsoft.Office.Tools.Excel.WorkbookBase).GetProperty("InnerObject").SetValue(older, host.Workbook);
+            typeof(ThisWorkbook).Assembly.GetType("iFile.Classes.CommonData").GetField("_WORKBOOK").SetValue(null, older);
+        }
+
         static Excel.Worksheet Select(TestHost host, string cell)
         {
             Excel.Worksheet ws = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];

@@ -36,7 +36,7 @@ namespace iFile.Classes
 
         /// <summary>
         /// Parsed form of a comment's markers. GetCommentString writes them back in a fixed order,
-        /// whatever order they were in before.
+        /// whatever order they were in before, followed by any other text of the comment.
         /// </summary>
         private class CommentObject
         {
@@ -48,6 +48,7 @@ namespace iFile.Classes
             public string Unit;
             public string Scale;
             public string PrimElement;
+            public string CustomText;
             /// <summary>
             /// Each flag is set by a Contains test, so a marker found anywhere in the text counts,
             /// and a repeated marker is treated the same as a single one.
@@ -90,6 +91,12 @@ namespace iFile.Classes
                     endIndex = cmtStr.IndexOf(PrimaryEnd, startIndex);
                     PrimElement = cmtStr.Substring(startIndex, endIndex - startIndex);
                 }
+
+                // What is left once every marker and the date prompt are taken out is free text,
+                // such as a note added by AddCustomComment, and is kept for GetCommentString.
+                CustomText = cmtStr.Replace(HighPrecedence, "").Replace(FootnoteComment, "").Replace(DateFormatComment, "")
+                    .Replace("Please double click to show the popup", "").Replace(NegativeComment, "").Replace(CustomDate, "")
+                    .Replace(UnitStart + Unit + UnitEnd, "").Replace(ScaleStart + Scale + ScaleEnd, "").Replace(PrimaryStart + PrimElement + PrimaryEnd, "");
             }
 
             /// <summary>
@@ -137,6 +144,7 @@ namespace iFile.Classes
                 {
                     cmtStr += PrimaryStart + PrimElement + PrimaryEnd + "\n";
                 }
+                cmtStr += CustomText;
                 return cmtStr;
             }
         }
@@ -180,8 +188,8 @@ namespace iFile.Classes
                  // that already has a comment raises an error.
                  rng.ClearComments();
                  cmtStr = cmtObj.GetCommentString();
-                 // If no markers are left, nothing is added, so the cell ends up with no comment
-                 // at all.
+                 // If no markers or other text are left, nothing is added, so the cell ends up
+                 // with no comment at all.
                  if (cmtStr != "")
                      rng.AddComment((object)cmtStr);
              }

@@ -1714,7 +1714,7 @@ namespace iFile.Classes
                 int lastrow = wsheet.UsedRange.Row + wsheet.UsedRange.Rows.Count - 1;
                 if (lastrow < 2) lastrow = 2;
                 // Starts at A1, unlike the footnote sheets, so the header row is read too and is
-                // dropped only if one of its key fields is empty.
+                // dropped if one of its key fields is empty or column A holds no sheet reference.
                 Microsoft.Office.Interop.Excel.Range rg = wsheet.get_Range("A1", "G" + lastrow);
                 int rows = rg.Rows.Count;
                 int cols = rg.Columns.Count; ;
@@ -1723,13 +1723,14 @@ namespace iFile.Classes
                 {
                     // Column A is read through Formula, not Value, because it holds a sheet
                     // reference; the part after '!' becomes the cell address.
-                    string cellAddress = (wsheet.get_Range(1.Chr() + i, Type.Missing).Formula).ToNullString();
+                    string cellAddress = ((object)wsheet.get_Range(1.Chr() + i, Type.Missing).Formula).ToNullString();
                     string sheet_name = data.GetValue(i, 2).ToNullString();
                     string layoutname = data.GetValue(i, 3).ToNullString();
                     if (string.IsNullOrEmpty(cellAddress)) continue;
                     if (string.IsNullOrEmpty(sheet_name)) continue;
                     if (string.IsNullOrEmpty(layoutname)) continue;
                     if (sheetName != string.Empty && sheet_name != sheetName) continue;
+                    if (!cellAddress.Contains("!")) continue;
 
                     CustomRange objCustDp = new CustomRange();
                     objCustDp.CellAddress = cellAddress.Split('!')[1];
@@ -1766,7 +1767,7 @@ namespace iFile.Classes
 
                 for (int i = 1; i <= rows; i++)
                 {
-                    string cellAddress = (wsheet.get_Range(1.Chr() + i, Type.Missing).Formula).ToNullString();
+                    string cellAddress = ((object)wsheet.get_Range(1.Chr() + i, Type.Missing).Formula).ToNullString();
                     string sheet_name = data.GetValue(i, 2).ToNullString();
                     string layoutname = data.GetValue(i, 3).ToNullString();
                     if (string.IsNullOrEmpty(cellAddress)) continue;
@@ -1850,7 +1851,7 @@ namespace iFile.Classes
                 System.Array data = (System.Array)rg.Cells.get_Value(System.Reflection.Missing.Value);
                 for (int i = 1; i <= rows; i++)
                 {
-                    string cellAddress = (wsheet.get_Range(1.Chr() + i, Type.Missing).Formula).ToNullString();
+                    string cellAddress = ((object)wsheet.get_Range(1.Chr() + i, Type.Missing).Formula).ToNullString();
                     string sheet_name = data.GetValue(i, 2).ToNullString();
                     string layoutname = data.GetValue(i, 3).ToNullString();
                     if (string.IsNullOrEmpty(cellAddress)) continue;
@@ -1859,6 +1860,7 @@ namespace iFile.Classes
                     if (string.IsNullOrEmpty(sheet_name)) continue;
                     if (layoutName != string.Empty && layoutname != layoutName) continue;
                     if (sheetName != string.Empty && sheet_name != sheetName) continue;
+                    if (!cellAddress.Contains("!")) continue;
 
                     CustomRange objCustDp = new CustomRange();
                     objCustDp.CellAddress = cellAddress.Split('!')[1];
