@@ -296,7 +296,21 @@ namespace iFile.Tests
             DataGridViewRow row = Controls(list).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>()
                 .First(r => r.Cells.Cast<DataGridViewCell>().Any(c => Equals(c.Value, "3999")));
             Assert.Equal(new object[] { "GrossProfitWS_JB03", "3999" }, new[] { "clmElementName", "clmValue" }.Select(c => row.Cells[c].Value));
+            // The user exports the list to a workbook and closes the list: within a few seconds the export says it is
+            // complete, and the workbook holds that row.
+            string export = Path.GetFullPath("unmatched.xls");
+            OnWindow("Save As", f => AnswerFileDialog(f, export));
+            Click(list, "btnExport");
             list.Close();
+            for (int i = 0; i < 100 && !host.Dialogs.Any(d => d.Contains("The export is complete.")); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Contains(host.Dialogs, d => d.Contains("The export is complete."));
+            Excel.Worksheet exported = (Excel.Worksheet)new Excel.Application().Workbooks.Open(export).Sheets[1];
+            Assert.Contains(Enumerable.Range(3, 20), r => Row(exported, r, "B", "C").SequenceEqual(new[] { "GrossProfitWS_JB03", "3999" }));
+            File.Delete(export);
             File.Delete(instance);
             host.Finish();
         }

@@ -170,21 +170,22 @@ namespace iFile.iFileCore.UI.Forms
 					}
 				}
 
-				// The loading image is brought forward and painted right away, before the work
-				// moves off the UI thread.
+				// The loading image is brought forward and painted right away, before the export
+				// keeps the UI thread busy.
 				imgLoading.BringToFront();
 				this.Update();
 				delExportToExcel exToExcel = this.ExportToExcel;
-				// The export runs on a thread-pool thread through BeginInvoke, so the form stays
-				// responsive while Excel works.
-				exToExcel.BeginInvoke(svDg.FileName, ExportToExcelCallBack, null);
+				// The export runs on the UI thread, which owns the grid it reads, so the form cannot
+				// be closed or changed while Excel works.
+				exToExcel.Invoke(svDg.FileName);
+				ExportToExcelCallBack(null);
 			}
 		}
 
 		private void ExportToExcelCallBack(IAsyncResult iAsynRes)
 		{
-			// The callback runs on the worker thread, so the completion UI is marshalled to the
-			// form's thread.
+			// Runs once the export is done; the completion UI is shown on the form's thread, where
+			// the export ran.
 			this.Invoke(new System.Action(ShowExportCompleted));
 		}
 
