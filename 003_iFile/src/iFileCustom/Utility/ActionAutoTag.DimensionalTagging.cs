@@ -259,16 +259,22 @@ namespace iFile.iFileCustom.Utility
                         autoTagObject.ElementID = cmpMstObject_item.ElementName;
                         autoTagObject.ItemName = cmpMstObject_item.Label;
 
-                        // An entry reused from the list is still added again below, so the same
-                        // object can appear twice.
+                        // Only a new entry is added to the list; one reused from it is there
+                        // already.
                         if (dimensionData == null)
                         {
                             dimensionData = new Classes.DimensionDataAutoTag();
+                            listDimensionData.Add(dimensionData);
                         }
 
                         dimensionData.PrimaryTag = cmpMstObject_item.ElementName;
                         dimensionData.PrimaryLabel = cell.Text.Trim();
-                        listDimensionData.Add(dimensionData);
+                        dimensionData.DataRowIndex = cell.Row;
+                        dimensionData.TableColCount = selectedTable.Columns.Count;
+                        dimensionData.TableRowCount = selectedTable.Rows.Count;
+                        dimensionData.IsNoteColumnExist = isNotesColExist;
+                        dimensionData.NotesData = string.Empty;
+                        dimensionData.LabelCell = cell;
                         HighlightCell.HighlightCellsList.Add(autoTagObject);
                         isCompanyLabelFound = true;
                         isTagFound = true;
