@@ -193,6 +193,60 @@ namespace iFile.Tests
             host.Finish();
         }
 
+        // A footnote, then a text block, typed in the notes preview longer than the TextDataLimit setting is not stored;
+        // Save (Yes to the save prompt) says the text is too long, as the footnote editor does. (The add-in runs with a
+        // limit of 1,000 in its settings, in an AppDomain of its own as a host starts it: Mono's text box takes the
+        // shipped limit's 19,620,000 characters in no reasonable time.)
+        [Fact]
+        public void NotesPreviewSaysAnOverlongTextIsTooLong()
+        {
+            string config = Path.Combine(Path.GetTempPath(), "ifile-limit-" + Guid.NewGuid().ToString("N") + ".config");
+            File.WriteAllText(config, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Replace("\"TextDataLimit\" value=\"19620000\"", "\"TextDataLimit\" value=\"1000\""));
+            AppDomain addIn = AppDomain.CreateDomain("limit", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                addIn.DoCallBack(SaveOverlongTexts);
+                Assert.Equal(2, ((string[])addIn.GetData("dialogs")).Count(d => d == "MBRS Preparation Tool: The text is too long."));
+                Assert.Equal("", addIn.GetData("stored"));
+            }
+            finally
+            {
+                AppDomain.Unload(addIn);
+                File.Delete(config);
+            }
+        }
+
+        static void SaveOverlongTexts()
+        {
+            TestHost host = TestHost.StartNewFiling();
+            Excel.Worksheet sheet = (Excel.Worksheet)host.Workbook.Sheets["Statementofincome"];
+            sheet.Activate();
+            sheet.Range["E18"].Value2 = 1250;
+            Click(host, "pbxFnPrv");
+            Select(host, sheet, "E18");
+            Control preview = host.ActionsPane.Controls.Find("TextControlPreview", true).Single();
+            Timer yes = new Timer { Interval = 20 };
+            yes.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Controls.Cast<Control>().Any(c => c.Text == "Yes"));
+                if (box != null) ((Button)box.Controls.Cast<Control>().First(c => c.Text == "Yes")).PerformClick();
+            };
+            yes.Start();
+            // Typed as SelectedText, which the box can undo: the preview counts only such text as an edit.
+            preview.Controls.OfType<RichTextBox>().Single().SelectedText = new string('x', 1001);
+            Click(host, "btnSave");
+            // The text-block cell, and the preview switched to text blocks.
+            Select(host, sheet, "E22");
+            Click(host, "btnTextToggle");
+            preview.Controls.OfType<RichTextBox>().Single().SelectedText = new string('x', 1001);
+            Click(host, "btnSave");
+            yes.Stop();
+            Excel.Worksheet texts = (Excel.Worksheet)host.Workbook.Sheets["+FootnoteTexts"];
+            AppDomain.CurrentDomain.SetData("dialogs", host.Dialogs.ToArray());
+            AppDomain.CurrentDomain.SetData("stored", Convert.ToString(texts.Range["C1"].Value2) + Convert.ToString(texts.Range["D1"].Value2));
+            host.Finish();
+        }
+
         // XBRL Details of a line item's cell shows its element from the taxonomy.
         [Fact]
         public void XbrlDetailsShowsTheElementOfTheCell()

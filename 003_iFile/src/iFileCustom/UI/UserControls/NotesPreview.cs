@@ -808,13 +808,14 @@ namespace iFile.iFileCustom.UI.UserControls
                                     currentETxtTag.TextBlock.HtmlText = htmlContent;
                                 }
                                 // TextDataLimit is read from the app settings on every save. Text
-                                // longer than this, after trimming, is not written to the sheet
-                                // and false is returned. The finally block still clears the saving
-                                // flag.
+                                // longer than this, after trimming, is not written to the sheet:
+                                // the user is told it is too long and false is returned. The
+                                // finally block still clears the saving flag.
                                 int intLimit = Convert.ToInt32(ConfigurationManager.AppSettings["TextDataLimit"]);
 
                                 if (TextControlPreview.Text.Trim().Length > intLimit)
                                 {
+                                    MsgBox.Show(MessageResource.GEN_12, MessageBoxIcon.Asterisk);
                                     return false;
                                 }
                                 //Other wise save the text block
@@ -1053,6 +1054,7 @@ namespace iFile.iFileCustom.UI.UserControls
                             int intLimit = Convert.ToInt32(ConfigurationManager.AppSettings["TextDataLimit"]);
                             if (TextControlPreview.Text.Trim().Length > intLimit)
                             {
+                                MsgBox.Show(MessageResource.GEN_12, MessageBoxIcon.Asterisk);
                                 return false;
                             }
                             //Other wise save the text block
