@@ -96,19 +96,12 @@ namespace iFile.iFileCore.Classes
                     int sheetOffset = i * FootnoteCellsLimit;
                     for (int j = Convert.ToInt32(footnoteStartCol.Asc()); j <= Convert.ToInt32(lastCol.Asc()); j++)
                     {
-                        try
-                        {
-                            // The last chunk takes the rest of the string. Every other chunk takes
-                            // exactly 32,700 characters from offset sheetOffset * 32700.
-                            if ((sheetOffset + 1) * 32700 > fnHtml.Length)
-                                footnoteSheet.get_Range(j.Chr() + range.Row, Type.Missing).Value2 = paddingChar + fnHtml.Substring(sheetOffset * 32700);
-                            else
-                                footnoteSheet.get_Range(j.Chr() + range.Row, Type.Missing).Value2 = paddingChar + fnHtml.Substring(sheetOffset * 32700, 32700);
-                        }
-                        catch 
-                        {
-
-                        }
+                        // The last chunk takes the rest of the string. Every other chunk takes
+                        // exactly 32,700 characters from offset sheetOffset * 32700.
+                        if ((sheetOffset + 1) * 32700 > fnHtml.Length)
+                            footnoteSheet.get_Range(j.Chr() + range.Row, Type.Missing).Value2 = paddingChar + fnHtml.Substring(sheetOffset * 32700);
+                        else
+                            footnoteSheet.get_Range(j.Chr() + range.Row, Type.Missing).Value2 = paddingChar + fnHtml.Substring(sheetOffset * 32700, 32700);
                         sheetOffset++;
                     }
                 }
